@@ -1,0 +1,8 @@
+using Core.Base;
+
+namespace DraveRel.Candidate.ServiceModels
+{
+    public class UpdateExperienceResponse : BaseResponse
+    {
+    }
+}

@@ -1,0 +1,49 @@
+using DraveRel.Candidate.Models;
+using DraveRel.Candidate.Utilities;
+using DraveRel.Candidate.Utilities.Converters;
+using DraveRel.Candidate.Utilities.Localization;
+using Microsoft.AppCenter.Crashes;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Application = Xamarin.Forms.Application;
+using Device = Xamarin.Forms.Device;
+using DraveRel.UI.Xamarin.Custom;
+using Syncfusion.XForms;
+using Xamarin.Forms.Internals;
+using DraveRel.Candidate.UI.Main;
+using DraveRel.Candidate.UI.DashBoard.ViewModels;
+using DraveRel.Candidate.Business;
+using DraveRel.Candidate.Data;
+using DraveRel.Models;
+using DraveRel.Candidate.UI.Common;
+using Plugin.GoogleClient;
+using System.Net.Http;
+using DraveRel.Services.Background;
+using Essentials;
+using DraveRel.Utilities.Crashes;
+using DraveRel.Candidate.Services.Uilities;
+
+namespace DraveRel.Candidate.UI.DashBoard.ViewModels
+{
+    /// <summary>
+    /// Explicit values identify each profile item page; defualtScreen (11) is the fallback when no
+    /// specific page applies.
+    /// </summary>
+    public enum ItempageType
+    {
+        CandidateRoles = 0,
+        HomeAddress = 1,
+        Availibilty = 2,
+        MyLeaves = 3,
+        Languages = 4,
+        BankDetails = 5,
+        UploadIdProofs = 6,
+        CertificateAndRefernces = 7,
+        Cv = 8,
+        PersonelDetails = 9,
+        FederalForm = 10,
+        defualtScreen = 11
+    }
+}

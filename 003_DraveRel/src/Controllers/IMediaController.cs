@@ -1,0 +1,15 @@
+using DraveRel.Enums;
+using Plugin.Media.Abstractions;
+using System.Threading.Tasks;
+
+
+namespace DraveRel.Controllers
+{
+    public interface IMediaController
+    {
+        /// <summary>
+        /// Returns the upload state together with the file picked.
+        /// </summary>
+        Task<(UploadStateEnum, MediaFile)> RetrieveImageAsync();
+    }
+}

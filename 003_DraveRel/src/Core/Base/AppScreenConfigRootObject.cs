@@ -1,0 +1,11 @@
+namespace Core.Base
+{
+    //APPSCREENCONFIG->TypeOfUser
+    public class AppScreenConfigRootObject
+    {
+        /// <summary>
+        /// Top of the user type settings tree, read into the user profile lookup.
+        /// </summary>
+        public UserProfileDetailsUIConfig UserProfileDetailsUIConfig { get; set; }
+    }
+}

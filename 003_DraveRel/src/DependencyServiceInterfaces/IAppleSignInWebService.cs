@@ -1,0 +1,10 @@
+namespace DraveRel.DependencyServiceInterfaces
+{
+    public interface IAppleSignInWebService
+    {
+        /// <summary>
+        /// Returns a bool for the given callback url.
+        /// </summary>
+        bool Callback(string url);
+    }
+}

@@ -1,0 +1,10 @@
+namespace DraveRel.DependencyServiceInterfaces
+{
+    public interface IClearCookies
+    {
+        /// <summary>
+        /// No arguments, so it cannot clear only one site's cookies.
+        /// </summary>
+        void Clear();
+    }
+}

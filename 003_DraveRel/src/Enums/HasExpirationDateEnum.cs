@@ -1,0 +1,8 @@
+namespace DraveRel.Enums
+{
+    public enum HasExpirationDateEnum
+    {
+        Yes,
+        No
+    }
+}

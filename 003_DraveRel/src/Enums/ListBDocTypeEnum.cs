@@ -1,0 +1,34 @@
+namespace DraveRel.Enums
+{
+    /// <summary>
+    /// Each receipt variant follows the plain ones; DocNumberOnly is last, and implicit numbering
+    /// means order matters.
+    /// </summary>
+    public enum ListBDocTypeEnum
+    {
+        Unknown,
+        DriversLicense,
+        IdCard,
+        GovId,
+        SchoolIdWithPhoto,
+        TribalDoc,
+        VoterRegCard,
+        UsMilitaryCard,
+        UsMilitaryDraftRecord,
+        MilitaryDependentIdCard,
+        USCGMerchantMariner,
+        CanadianDriversLicense,
+        ReceiptDriversLicense,
+        ReceiptIdCard,
+        ReceiptGovId,
+        ReceiptSchoolIdWithPhoto,
+        ReceiptTribalDoc,
+        ReceiptVoterRegCard,
+        ReceiptUsMilitaryCard,
+        ReceiptUsMilitaryDraftRecord,
+        ReceiptMilitaryDependentIdCard,
+        ReceiptUSCGMerchantMariner,
+        ReceiptCanadianDriversLicense,
+        DocNumberOnly
+    }
+}

@@ -1,0 +1,12 @@
+namespace DraveRel.Enums
+{
+    public enum MealBreakMismatchFieldEnum
+    {
+        /// <summary>
+        /// Unknown is the default field.
+        /// </summary>
+        Unknown,
+        MismatchReason,
+        OnSiteManager
+    }
+}

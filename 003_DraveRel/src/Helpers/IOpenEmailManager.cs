@@ -1,0 +1,10 @@
+namespace DraveRel.Helpers
+{
+    public interface IOpenEmailManager
+    {
+        /// <summary>
+        /// No arguments: opens the mail app without a message.
+        /// </summary>
+        void OpenEmailApp();
+    }
+}

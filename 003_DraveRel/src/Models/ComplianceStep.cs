@@ -1,0 +1,40 @@
+using System;
+using DraveRel.Utilities;
+
+namespace DraveRel.Models
+{
+    /// <summary>
+    /// The dates are non-nullable DateTime, so an absent value reads as DateTime.MinValue. The
+    /// fields match ComplianceStepV2, but changes here are not shared with it.
+    /// </summary>
+    public class ComplianceStep
+    {
+        /// <summary>
+        /// Step Description
+        /// </summary>
+        public string StepId { get; set; }
+        /// <summary>
+        /// Status of the Compliance Step
+        /// </summary>
+        public CandidateWorkflowStatus Status { get; set; }
+        /// <summary>
+        /// Planned Date when the status was updated
+        /// </summary>
+        public DateTime PlannedDate { get; set; }
+
+        /// <summary>
+        /// Expiry Date
+        /// </summary>
+        public DateTime expiryDate { get; set; }
+
+        /// <summary>
+        /// Is Expired
+        /// </summary>
+        public bool isExpired { get; set; }
+
+        /// <summary>
+        /// Whether Candidate requested copy
+        /// </summary>
+        public bool CopyRequested { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace DraveRel.Models
+{
+    internal class I9AuditLogBO
+    {
+    }
+}

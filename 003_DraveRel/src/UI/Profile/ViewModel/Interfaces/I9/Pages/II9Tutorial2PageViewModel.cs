@@ -1,0 +1,14 @@
+using DraveRel.UI.Support;
+using System.Windows.Input;
+
+namespace DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages
+{
+	/// <summary>
+	/// Second tutorial page. It only needs to move the flow forward.
+	/// </summary>
+	public interface II9Tutorial2PageViewModel : II9BasePageViewModel
+	{
+		// Supports the next page action for the current flow step.
+		ICommand NextPageCommand { get; }
+	}
+}

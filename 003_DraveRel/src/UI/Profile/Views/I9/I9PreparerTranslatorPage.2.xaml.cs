@@ -1,0 +1,18 @@
+using DraveRel.Core.Extensions;
+using DraveRel.Core.Helpers;
+using DraveRel.UI.Controls;
+using DraveRel.UI.Helpers;
+using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
+using DraveRel.Utility;
+using DraveRel.Utility.UsStates;
+using Syncfusion.SfRating.XForms;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace DraveRel.UI.Profile.Views.I9
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class I9PreparerTranslatorPage : I9BasePage
+    {
+    }
+}

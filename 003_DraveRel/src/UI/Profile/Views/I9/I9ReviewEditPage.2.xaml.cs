@@ -1,0 +1,12 @@
+using DraveRel.UI.Controls;
+using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace DraveRel.UI.Profile.Views.I9
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class I9ReviewEditPage : I9BasePage
+    {
+    }
+}

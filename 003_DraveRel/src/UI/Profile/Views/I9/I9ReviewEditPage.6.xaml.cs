@@ -1,0 +1,15 @@
+using DraveRel.Resources.Localization;
+using DraveRel.UI.Controls;
+using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using XamEffects;
+
+namespace DraveRel.UI.Profile.Views.I9
+{
+	[XamlFilePath("UI/Profile/Views/I9/I9ReviewEditPage.xaml")]
+	[XamlCompilation (XamlCompilationOptions.Compile)]
+	public partial class I9ReviewEditPage : I9BasePage
+	{
+	}
+}

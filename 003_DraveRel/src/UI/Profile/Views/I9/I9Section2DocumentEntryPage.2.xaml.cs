@@ -1,0 +1,12 @@
+using DraveRel.UI.Controls;
+using DraveRel.UI.Profile.ViewModel.Interfaces.I9;
+using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
+using Xamarin.Forms.Xaml;
+
+namespace DraveRel.UI.Profile.Views.I9
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class I9Section2DocumentEntryPage : I9BasePage
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using DraveRel.UI.Controls;
+using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
+using Xamarin.Forms.Xaml;
+
+namespace DraveRel.UI.Profile.Views.I9
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class I9Section2VerifySubmitPage : I9BasePage
+    {
+    }
+}

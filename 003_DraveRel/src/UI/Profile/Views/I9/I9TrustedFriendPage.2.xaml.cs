@@ -1,0 +1,12 @@
+using DraveRel.UI.Controls;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
+
+namespace DraveRel.UI.Profile.Views.I9
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class I9TrustedFriendPage : I9BasePage
+    {
+    }
+}

@@ -1,0 +1,40 @@
+using DraveRel.Enums;
+using DraveRel.Validation.Interfaces;
+
+namespace DraveRel.Validation.ValidationRules.I9
+{
+    /// <summary>
+    /// Passes only for UsPassportCard and not for UsPassport, which has its own rule; any other
+    /// title yields ErrorDescription.
+    /// </summary>
+    public class UsPassportCardListADocumentTitleValidationRule : IValidationRule<I9ListADocTitleEnum>
+    {
+        #region Properties
+        public ErrorDescription ErrorDescription { get; }
+        public UsPassportCardListADocumentTitleValidationRule(string errorMessage) : this(new ErrorDescription(errorMessage, "UnknownError"))
+        {
+
+        }
+
+        public UsPassportCardListADocumentTitleValidationRule(ErrorDescription errorDescription)
+        {
+            this.ErrorDescription = errorDescription;
+        }
+        #endregion
+
+        #region IValidationRule implementation
+        /// <summary>
+        /// The is-pattern with an enum constant compares for equality, the same as ==.
+        /// </summary>
+        public ValidationResult Validate(I9ListADocTitleEnum valueToValidate)
+        {
+            var result = (valueToValidate is I9ListADocTitleEnum.UsPassportCard) ?
+                                                                                 new ValidationResult() :
+                                                                                 new ValidationResult(this.ErrorDescription);
+            return result;
+
+        }
+        #endregion
+    }
+
+}
