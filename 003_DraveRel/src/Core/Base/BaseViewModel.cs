@@ -23,7 +23,7 @@ namespace Core.Base
 
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
-        protected void OnPropertyChanged([CallerMemberName] string propertyName = null)
+        protected override void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
             // Copying the event to a local keeps a handler removed after the null check from being
             // called as null.
