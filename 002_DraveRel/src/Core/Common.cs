@@ -17,14 +17,12 @@ using Newtonsoft.Json;
 using ImageCircle.Forms.Plugin.Abstractions;
 using System.Net;
 using Core.Exceptions;
-using DraveRel.Utilities.Models;
 using Core.SharedModel;
 using System.Text;
 using System.Collections.ObjectModel;
 using Xamarin.Essentials;
 using Core.Helpers;
 using System.Threading.Tasks;
-using DraveRel.Utilities.Constants;
 
 namespace Core
 {

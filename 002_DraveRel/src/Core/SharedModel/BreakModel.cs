@@ -2,6 +2,7 @@ using System;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Core;
+using DraveRel;
 
 namespace Core.SharedModel
 {

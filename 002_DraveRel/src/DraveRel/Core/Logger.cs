@@ -11,7 +11,6 @@ namespace DraveRel.Core
     using System.Text;
     using System.Threading.Tasks;
     using Xamarin.Forms;
-    using global::Core.Connection;
     using global::Core;
     using Xamarin.Essentials;
 

@@ -90,6 +90,16 @@ namespace DraveRel.Core
             return GetUri(uri,queries,urlParams, true);
         }
 
+        public static Uri GetUris(string uri)
+        {
+            return GetUri(uri, null, null, true);
+        }
+
+        public static Uri GetUri(string uri, List<Tuple<string, string>> queries)
+        {
+            return GetUri(uri, queries, null, true);
+        }
+
         private static Uri CreateInternetQueryString(List<Tuple<string, string>> queries, ref string uri)
         {
 

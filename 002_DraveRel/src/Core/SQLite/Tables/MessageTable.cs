@@ -1,5 +1,6 @@
 using SQLite;
 using System;
+using DraveRel;
 namespace Core.SQLite.Tables
 {
     /// <summary>
