@@ -28,6 +28,17 @@ namespace DraveRel.Utilities
         /// <summary>
         /// role type candidate unselected
         /// </summary>
-        CandidateUnSelected
+        CandidateUnSelected,
+        Unselected,
+        SelectedDefault,
+        UnselectedDefaultfilled,
+        UnselectedDefault,
+        Selected,
+        UnSelected,
+        Assignment,
+        RoleIcon,
+        Highlight,
+        NonHighlight,
+        Normal
     }
 }

@@ -31,7 +31,7 @@ namespace DraveRel.Core
         public static string CorrelationId = "";
 
         #region -------------------- API Methods ------------------
-        public static void Log(String logHeader, Exception ex, AppLogLevel AppLogLevel, ErrorInducedIn errorInducedIn = ErrorInducedIn.None,
+        public static void Log(String logHeader, Exception ex, AppLogLevel AppLogLevel = AppLogLevel.Error, ErrorInducedIn errorInducedIn = ErrorInducedIn.None,
                                     Boolean isDebugOnly = false, string correlationId = "", [CallerMemberName] string memberName = "",
                                         [CallerFilePath] string sourceFilePath = "", [CallerLineNumber] int lineNumber = -1)
         {
@@ -89,7 +89,7 @@ namespace DraveRel.Core
         /// <param name="AppLogLevel">App log level.</param>
         /// <param name="isDebugOnly">If set to <c>true</c> is debug only.</param>
         public static async void Log(String logHeader, String logMessage,
-                                    AppLogLevel AppLogLevel, ErrorInducedIn errorInducedIn= ErrorInducedIn.None,
+                                    AppLogLevel AppLogLevel = AppLogLevel.Debug, ErrorInducedIn errorInducedIn= ErrorInducedIn.None,
                                     Boolean isDebugOnly = false, string correlationId="", bool alreadyLoggedException = false,
                                     [CallerMemberName] string memberName = "", 
                                     [CallerFilePath] string sourceFilePath = "", 

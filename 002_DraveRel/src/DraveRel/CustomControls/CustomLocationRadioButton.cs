@@ -49,7 +49,7 @@ namespace DraveRel.CustomControls
         public static readonly BindableProperty TextColorProperty = BindableProperty.Create("TextColor", typeof(Color), typeof(CustomLocationRadioButton), Colors.RedColor, BindingMode.TwoWay);
         public Color TextColor
         {
-            get => GetValue<Color>(TextColorProperty);
+            get => (Color)GetValue(TextColorProperty);
             set => SetValue(TextColorProperty, value);
         }
 

@@ -13,16 +13,16 @@ namespace DraveRel.Core.CustomControls
         /// key.
         /// </summary>
         public static readonly BindableProperty FileSourceProperty =
-            BindableProperty.Create<ImageCircle, string>(p => p.FileSource, string.Empty);
+            BindableProperty.Create<CroppedImageFromLeft, string>(p => p.FileSource, string.Empty);
 
         public static readonly BindableProperty BorderColorProperty =
-            BindableProperty.Create<ImageCircle, Color>(p => p.BorderColor, Color.White);
+            BindableProperty.Create<CroppedImageFromLeft, Color>(p => p.BorderColor, Color.White);
 
         public static readonly BindableProperty HasBorderProperty =
-         BindableProperty.Create<ImageCircle, bool>(p => p.HasBorder, false);
+         BindableProperty.Create<CroppedImageFromLeft, bool>(p => p.HasBorder, false);
 
         public static readonly BindableProperty IsUrlProperty =
-         BindableProperty.Create<ImageCircle, bool>(p => p.HasBorder, false);
+         BindableProperty.Create<CroppedImageFromLeft, bool>(p => p.HasBorder, false);
         public string FileSource
         {
             get { return (string)GetValue(FileSourceProperty); }

@@ -13,16 +13,16 @@ namespace DraveRel.Core.CustomControls
         /// it.
         /// </summary>
         public static readonly BindableProperty FileSourceProperty =
-            BindableProperty.Create<ImageCircle, string>(p => p.FileSource, string.Empty);
+            BindableProperty.Create<CroppedImageFromRight, string>(p => p.FileSource, string.Empty);
 
         public static readonly BindableProperty BorderColorProperty =
-            BindableProperty.Create<ImageCircle, Color>(p => p.BorderColor, Color.White);
+            BindableProperty.Create<CroppedImageFromRight, Color>(p => p.BorderColor, Color.White);
 
         public static readonly BindableProperty HasBorderProperty =
-         BindableProperty.Create<ImageCircle, bool>(p => p.HasBorder, false);
+         BindableProperty.Create<CroppedImageFromRight, bool>(p => p.HasBorder, false);
 
         public static readonly BindableProperty IsUrlProperty =
-         BindableProperty.Create<ImageCircle, bool>(p => p.HasBorder, false);
+         BindableProperty.Create<CroppedImageFromRight, bool>(p => p.HasBorder, false);
         public string FileSource
         {
             get { return (string)GetValue(FileSourceProperty); }
