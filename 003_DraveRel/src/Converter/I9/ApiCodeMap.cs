@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace DraveRel.Converter.I9
+{
+    /// <summary>
+    /// Two-way map between an I-9 document enum and the server's document codes. Each member
+    /// pairs with the constant named after it plus "Pk" in the codes class; other pairs are given.
+    /// </summary>
+    internal class ApiCodeMap<TEnum> where TEnum : struct, Enum
+    {
+        private readonly Dictionary<TEnum, string> codes = new Dictionary<TEnum, string>();
+        private readonly Dictionary<string, TEnum> values = new Dictionary<string, TEnum>();
+
+        public ApiCodeMap(Type codesClass, params (TEnum value, string code)[] extra)
+        {
+            foreach (var value in Enum.GetValues<TEnum>())
+            {
+                var field = codesClass.GetField(value + "Pk", BindingFlags.Public | BindingFlags.Static);
+                if (field != null) Add(value, (string)field.GetValue(null));
+            }
+            foreach (var (value, code) in extra) Add(value, code);
+        }
+
+        private void Add(TEnum value, string code)
+        {
+            codes[value] = code;
+            values.TryAdd(code, value);
+        }
+
+        /// <summary>
+        /// The code of a value, or null for a value the server has no code for.
+        /// </summary>
+        public string ToCode(TEnum value) => codes.TryGetValue(value, out var code) ? code : null;
+
+        /// <summary>
+        /// The value of a code; an unknown code gives the enum's default (Unknown).
+        /// </summary>
+        public TEnum ToValue(string code) => code != null && values.TryGetValue(code, out var value) ? value : default;
+    }
+}

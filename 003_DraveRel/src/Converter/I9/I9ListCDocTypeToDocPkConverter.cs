@@ -1,0 +1,18 @@
+using DraveRel.Enums;
+using DraveRel.Utilities;
+
+namespace DraveRel.Converter.I9
+{
+    /// <summary>
+    /// List C document type ⇄ the server's document code (I9ListCDocApiCodes).
+    /// </summary>
+    public class I9ListCDocTypeToDocPkConverter
+    {
+        private static readonly ApiCodeMap<ListCDocTypeEnum> Map = new ApiCodeMap<ListCDocTypeEnum>(typeof(I9ListCDocApiCodes),
+            (ListCDocTypeEnum.Unknown, I9ListCDocApiCodes.SelectDocPk));
+
+        public string Convert(ListCDocTypeEnum value) => Map.ToCode(value);
+
+        public ListCDocTypeEnum ConvertBack(string code) => Map.ToValue(code);
+    }
+}
