@@ -1,5 +1,7 @@
 using System.Reflection;
 
+[assembly: global::Xamarin.Forms.Xaml.XamlResourceIdAttribute("DraveRel.UI.Theming.Fonts.xaml", "UI/Theming/Fonts.xaml", typeof(global::__XamlGeneratedCode__.__Typebb238cf1010b4b9492eb6dadec1dd772))]
+
 namespace __XamlGeneratedCode__ {
     
     

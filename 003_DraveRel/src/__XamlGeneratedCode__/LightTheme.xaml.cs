@@ -1,5 +1,7 @@
 using System.Reflection;
 
+[assembly: global::Xamarin.Forms.Xaml.XamlResourceIdAttribute("DraveRel.UI.Theming.LightTheme.xaml", "UI/Theming/LightTheme.xaml", typeof(global::__XamlGeneratedCode__.__Typed6892e0708524896a0e88a251437787f))]
+
 namespace __XamlGeneratedCode__ {
     
     
