@@ -96,7 +96,7 @@ namespace Syncfusion.SfCalendar.XForms
 
         /// <summary>What a finger on a day cell does: OnCalendarTapped, then the selection by SelectionMode
         /// (a day outside MinDate..MaxDate or blacked out is not selected).</summary>
-        public void Tap(DateTime date)
+        public void TapDate(DateTime date)
         {
             OnCalendarTapped?.Invoke(this, new CalendarTappedEventArgs { Calendar = this, datetime = date });
             if (!IsEnabled || date.Date < MinDate.Date || date.Date > MaxDate.Date || (BlackoutDates?.Any(d => d.Date == date.Date) ?? false))
