@@ -16,6 +16,22 @@ namespace DraveRel.Utilities
         /// <summary>
         /// Verified
         /// </summary>
-        Verified
+        Verified,
+        /// <summary>
+        /// Profile photo or document still to be uploaded
+        /// </summary>
+        To_Be_Uploaded,
+        /// <summary>
+        /// Registered
+        /// </summary>
+        Registered,
+        /// <summary>
+        /// Approved
+        /// </summary>
+        Approved,
+        /// <summary>
+        /// Active
+        /// </summary>
+        Active
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Core.Base.Models;
 using DraveRel.Candidate.Models;
 using Newtonsoft.Json;
 using Core.Base;

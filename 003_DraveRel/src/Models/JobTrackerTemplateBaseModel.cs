@@ -1,5 +1,3 @@
-using Core.SharedModel.Roster;
-using DraveRel.UI.Controls;
 
 namespace DraveRel.Models
 {

@@ -1,5 +1,4 @@
 using Core.SharedModel;
-using Core.SharedModel.Roster;
 using System.Collections.Generic;
 
 namespace DraveRel.Models

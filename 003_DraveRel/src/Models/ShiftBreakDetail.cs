@@ -1,4 +1,3 @@
-using Core.SharedModel.Roster;
 using DraveRel.Helpers;
 using System;
 

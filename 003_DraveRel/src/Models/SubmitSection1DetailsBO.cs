@@ -1,5 +1,4 @@
 using Core.SharedModel;
-using Core.SharedModel.MU;
 using DraveRel.Models.Response;
 using DraveRel.ServiceModels;
 using System.Collections.Generic;

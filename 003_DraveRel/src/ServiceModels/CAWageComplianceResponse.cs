@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace DraveRel.ServiceModels
 {
-    public class CAWageComplianceResponse : Core.Base.BaseResponse
+    public class CAWageComplianceResponse : global::Core.Base.BaseResponse
     {
         /// <summary>
         /// Each entry pairs a request id with the state code it applies to.

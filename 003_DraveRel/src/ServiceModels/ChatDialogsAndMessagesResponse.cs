@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using DraveRel.Candidate.ServiceModels;
 namespace DraveRel.ServiceModels
 {
-    public class ChatDialogsAndMessagesResponse : Core.Base.BaseResponse
+    public class ChatDialogsAndMessagesResponse : global::Core.Base.BaseResponse
     {
         public int total { get; set; }
         public List<ChatDialogs> dialogs { get; set; }
@@ -11,7 +11,7 @@ namespace DraveRel.ServiceModels
     /// <summary>
     /// Same paging shape as above, but with a different dialog item type.
     /// </summary>
-    public class AllChatDialogsAndMessagesResponse : Core.Base.BaseResponse
+    public class AllChatDialogsAndMessagesResponse : global::Core.Base.BaseResponse
     {
         public int total { get; set; }
         public List<AllNewChatDialogs> dialogs { get; set; }

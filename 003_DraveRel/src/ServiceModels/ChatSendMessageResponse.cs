@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 namespace DraveRel.ServiceModels
 {
-    public class ChatSendMessageResponse : Core.Base.BaseResponse
+    public class ChatSendMessageResponse : global::Core.Base.BaseResponse
     {
         public bool Status { get; set; }
         public int messageId { get; set; }

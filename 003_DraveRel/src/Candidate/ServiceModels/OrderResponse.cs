@@ -45,7 +45,7 @@ namespace DraveRel.Candidate.ServiceModels
         public byte Gender { get; set; }
         public float? HourlyRate { get; set; }
         public float? TotalSalary { get; set; }
-        public List<Core.SharedModel.GroupedShiftModel> Shift { get; set; }
+        public List<global::Core.SharedModel.GroupedShiftModel> Shift { get; set; }
 
         public bool PartialShiftEnabled { get; set; }
     }

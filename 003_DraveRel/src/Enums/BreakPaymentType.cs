@@ -1,0 +1,12 @@
+namespace DraveRel
+{
+    /// <summary>
+    /// Whether a break is paid.
+    /// </summary>
+    public enum BreakPaymentType
+    {
+        Paid,
+        Unpaid,
+        UNPAID
+    }
+}

@@ -1,0 +1,12 @@
+namespace DraveRel
+{
+    /// <summary>
+    /// Category of a compliance tag.
+    /// </summary>
+    public enum CategoryType
+    {
+        OnBoarding,
+        AutonomousInterview,
+        SkillSet
+    }
+}

@@ -1,0 +1,9 @@
+namespace DraveRel.Models
+{
+    /// <summary>
+    /// One entry of the holiday calendar.
+    /// </summary>
+    public class Holidays
+    {
+    }
+}
