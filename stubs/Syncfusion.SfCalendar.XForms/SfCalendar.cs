@@ -108,10 +108,11 @@ namespace Syncfusion.SfCalendar.XForms
                 SelectedDate = date;
                 return;
             }
-            selectedDate = date;
             var next = new List<DateTime>(selectedDates);
-            if (next.RemoveAll(d => d.Date == date.Date) == 0)
+            var added = next.RemoveAll(d => d.Date == date.Date) == 0;
+            if (added)
                 next.Add(date);
+            selectedDate = added ? date : (DateTime?)null;
             SelectedDates = next;
         }
 
