@@ -1,5 +1,4 @@
-// Stand-in for Plugin.Media.CrossMedia: the camera and gallery hand back the file named by MediaImplementation.FilePath
-// or the DRAVEREL_MEDIA_FILE environment variable; with neither (or no such file) they return null, as a cancelled pick does.
+// Stand-in for Plugin.Media.CrossMedia: the camera and gallery hand back the file named by MediaImplementation.FilePath or env DRAVEREL_MEDIA_FILE; with neither (or no such file) they return null, as a cancelled pick does.
 using System;
 using System.IO;
 using System.Threading.Tasks;
