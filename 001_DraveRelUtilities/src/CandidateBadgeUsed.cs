@@ -6,7 +6,9 @@ namespace DraveRel.Utilities
         /// Values start at 1, so a default of zero matches neither platform.
         /// </summary>
         IOS = 1,
-        ANDROID = 2
+        ANDROID = 2,
+        Android = ANDROID,
+        iOS = IOS
     }
     public enum CandidateBadgeUsed
     {

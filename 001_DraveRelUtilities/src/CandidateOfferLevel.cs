@@ -15,5 +15,7 @@ namespace DraveRel.Utilities
         UnSelected = 8,
         Expired = 9,
         Completed = 10,
+        Waitlisted = 11,
+        Available = 12
     }
 }

@@ -19,7 +19,16 @@ namespace DraveRel.Utilities
         InterviewFailed = 11,
         NoShow = 12,
         Expired = 13,
-        Submitted = 14
+        Submitted = 14,
+        ACTIONREQUIRED = 15,
+        INPROGRESS = InProgress,
+        PENDINGREVIEW = VerificationPending,
+        verify = 16,
+        agree = 17,
+        Done = Completed,
+        Assigned = 18,
+        Noshow = NoShow,
+        Approved = 19
     }
     public enum CertificationBoxWorkflowStatus
     {
@@ -37,6 +46,18 @@ namespace DraveRel.Utilities
         Approved = 6,
         Rejected = 3,
         Suspended = 4,
+        Uploading = 17,
+        UPLOADING = Uploading,
+        Uploaded = 18,
+        UPLOADED = Uploaded,
+        Error = ErrorUploading,
+        ERROR_UPLOADING = ErrorUploading,
+        NOT_SUBMITTED = NotSubmitted,
+        DataNotFound = NotSubmitted,
+        UNDER_REVIEW = VerificationPending,
+        ToBeValidated = VerificationPending,
+        VERIFIED = Approved,
+        ERROR_VERIFYING = Rejected
     }
     public enum BackgroundCheckStatus
     {
@@ -52,6 +73,12 @@ namespace DraveRel.Utilities
         PreAdverse = 6,
         Failed = 7,
         Suspended = 8,
-        Clear = 9
+        Clear = 9,
+        ClientPendingReview = 10,
+        EvvatraPendingReview = 11,
+        ClientPendingReviewSection2 = 12,
+        EvvatraPendingSubmit = 13,
+        ClientPendingSubmit = 14,
+        Inactive = 15
     }
 }

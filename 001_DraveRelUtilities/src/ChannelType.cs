@@ -7,5 +7,6 @@ namespace DraveRel.Utilities
         /// </summary>
         email = 1,
         sms = 2,
+        SMS = sms
     }
 }

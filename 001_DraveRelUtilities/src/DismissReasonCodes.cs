@@ -9,6 +9,7 @@ namespace DraveRel.Utilities
         DismissalDueToNoshow = 1,
         DismissalDueToBehavior = 2,
         RoleNolongerNeeded = 3,
-        DismissOptedByCandidate = 4
+        DismissOptedByCandidate = 4,
+        CandidateCancelled = 5
     }
 }

@@ -18,6 +18,7 @@ namespace DraveRel.Utilities
         /// <summary>
         /// Backward
         /// </summary>
-        Backward
+        Backward,
+        None
     }
 }

@@ -40,6 +40,11 @@ namespace DraveRel.Utilities
         /// <summary>
         /// E-Signature Name Text 
         /// </summary>
-        Esignature
+        Esignature,
+        PreaperFirstName = FirstName,
+        PreparerLastName = LastName,
+        StreetName = Street,
+        PreparerSecurityCode = SecurityQuestion,
+        Signature = Esignature
     }
 }

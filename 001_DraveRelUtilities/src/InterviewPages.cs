@@ -16,6 +16,7 @@ namespace DraveRel.Utilities
         /// <summary>
         /// The Preschedule interview page value is 2
         /// </summary>
-        PreSchedule
+        PreSchedule,
+        InterviewSubmitted
     }
 }

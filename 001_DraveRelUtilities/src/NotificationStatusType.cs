@@ -7,6 +7,10 @@ namespace DraveRel.Utilities
         /// </summary>
         NotificationStatusAuthorized=1,
         NotificationStatusDenied,
-        NotificationStatusUndetermined
+        NotificationStatusUndetermined,
+        Enabled = NotificationStatusAuthorized,
+        NotDetermined = NotificationStatusUndetermined,
+        Default,
+        ShowDontAllow
     }
 }

@@ -13,6 +13,7 @@ namespace DraveRel.Utilities
         /// <summary>
         /// Cancel event
         /// </summary>
-        Cancel
+        Cancel,
+        ShiftCancel
     }
 }

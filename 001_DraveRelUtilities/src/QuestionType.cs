@@ -14,6 +14,10 @@ namespace DraveRel.Utilities
         /// <summary>
         /// Multiple
         /// </summary>
-        Multiple
+        Multiple,
+        SingleSelect = Single,
+        MultipleChoice = Single,
+        MultiSelect = Multiple,
+        MultipleChoiceOptions = 2
     }
 }

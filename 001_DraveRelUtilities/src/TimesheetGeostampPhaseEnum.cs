@@ -14,5 +14,7 @@ namespace DraveRel.Utilities
         /// On check-out survey
         /// </summary>
         CheckOut,
+        CHECKIN = CheckIn,
+        CHECKOUT = CheckOut
     }
 }

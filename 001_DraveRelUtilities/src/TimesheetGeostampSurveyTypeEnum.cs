@@ -21,6 +21,11 @@ namespace DraveRel.Utilities
         /// <summary>
         /// Mark mismatch in Meal Break Details
         /// </summary>
-        MealBreakMismatch
+        MealBreakMismatch,
+        TIME = TimeMismatch,
+        LOCATION = GeolocationMismatch,
+        LocationMismatch = GeolocationMismatch,
+        BREAK = MealBreakMismatch,
+        TimesheetSurveyDocument = 4
     }
 }

@@ -13,6 +13,14 @@ namespace DraveRel.Utilities
         /// <summary>
         /// Value assigned to user/non-social
         /// </summary>
-        NonSocialUser = 1
+        NonSocialUser = 1,
+        Candidate = 2,
+        CANDIDATE = Candidate,
+        Email = 3,
+        RECRUITER = 4,
+        UserJob = 5,
+        Evvatra = 6,
+        CTA = 7,
+        MainActivity = 8
     }
 }

@@ -13,6 +13,9 @@ namespace DraveRel.Utilities
         IT_ADMIN = 3,
 
         /// Value assigned to user role "Client"
-        CLIENT = 4
+        CLIENT = 4,
+        Candidate = 5,
+        candidate = 6,
+        Candidates = 7
     }
 }

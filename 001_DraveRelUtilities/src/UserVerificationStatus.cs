@@ -16,6 +16,10 @@ namespace DraveRel.Utilities
         /// <summary>
         /// Verified
         /// </summary>
-        Verified
+        Verified,
+        Approved = 4,
+        To_Be_Uploaded = 5,
+        Active = 6,
+        Registered = 7
     }
 }

@@ -1,0 +1,22 @@
+namespace DraveRel.Utilities
+{
+    public static class UtilMethods
+    {
+        /// <summary>
+        /// Turns a country's configured date format (such as "DD MMM YYYY") into a .NET format
+        /// string; with none configured, day, short month and year.
+        /// </summary>
+        public static string ConvertDateToFormat_DateFormat_dd_MMM_yyyy(string configFormat)
+        {
+            return string.IsNullOrEmpty(configFormat) ? "dd MMM yyyy" : configFormat.Replace('D', 'd').Replace('Y', 'y');
+        }
+
+        /// <summary>
+        /// As ConvertDateToFormat_DateFormat_dd_MMM_yyyy, with dashes when none is configured.
+        /// </summary>
+        public static string ConvertDateToFormat_DateFormat_dd_MMM_yyyy_formatone(string configFormat)
+        {
+            return string.IsNullOrEmpty(configFormat) ? "dd-MMM-yyyy" : ConvertDateToFormat_DateFormat_dd_MMM_yyyy(configFormat);
+        }
+    }
+}
