@@ -151,7 +151,11 @@ namespace DraveRel.Platform
                 if (!popups[popups.Count - 1].SendBackButtonPressed()) PopupNavigation.Instance.PopAsync();
                 return true;
             }
-            return Presenter.Root()?.SendBackButtonPressed() ?? false;
+            var root = Presenter.Root();
+            // An open flyout drawer closes first, as the phone's drawer does.
+            var drawer = ContainerChain(Presenter.Leaf(root ?? new ContentPage())).OfType<FlyoutPage>().FirstOrDefault(f => f.IsPresented);
+            if (drawer != null) { drawer.IsPresented = false; return true; }
+            return root?.SendBackButtonPressed() ?? false;
         });
 
         static Dialog TopDialog()
@@ -187,9 +191,9 @@ namespace DraveRel.Platform
                 foreach (var t in p.ToolbarItems)
                     items.Add(new Item { Kind = "toolbar", Text = t.Text, Name = t.StyleId ?? NameOf(t, names), Element = t, Tap = ((IMenuItemController)t).Activate });
             // FlyoutPage covers MasterDetailPage, which derives from it.
-            var container = ContainerChain(page).Skip(1).FirstOrDefault(p => p is FlyoutPage || p is MultiPage<Page>);
-            if (container is FlyoutPage fp && !fp.IsPresented) items.Add(new Item { Kind = "menu", Name = "menu", Element = fp, Tap = () => fp.IsPresented = true });
-            if (container is MultiPage<Page> tabs)
+            var fp = ContainerChain(page).OfType<FlyoutPage>().FirstOrDefault();
+            if (fp != null && !fp.IsPresented) items.Add(new Item { Kind = "menu", Name = "menu", Element = fp, Tap = () => fp.IsPresented = true });
+            if (ContainerChain(page).Skip(1).OfType<MultiPage<Page>>().FirstOrDefault() is MultiPage<Page> tabs)
                 foreach (var child in tabs.Children)
                     items.Add(new Item { Kind = "tab", Text = child.Title, Extra = child == tabs.CurrentPage ? "(current)" : null, Element = child, Tap = () => tabs.CurrentPage = child });
             Walk(page, 0, null, items, names);
