@@ -17,21 +17,9 @@ namespace DraveRel.Utilities
         /// Verified
         /// </summary>
         Verified,
-        /// <summary>
-        /// Profile photo or document still to be uploaded
-        /// </summary>
-        To_Be_Uploaded,
-        /// <summary>
-        /// Registered
-        /// </summary>
-        Registered,
-        /// <summary>
-        /// Approved
-        /// </summary>
-        Approved,
-        /// <summary>
-        /// Active
-        /// </summary>
-        Active
+        Approved = 4,
+        To_Be_Uploaded = 5,
+        Active = 6,
+        Registered = 7
     }
 }
