@@ -96,7 +96,7 @@ namespace Syncfusion.SfCalendar.XForms
 
         /// <summary>What a finger on a day cell does: OnCalendarTapped, then the selection by SelectionMode
         /// (a day outside MinDate..MaxDate or blacked out is not selected).</summary>
-        public void Tap(DateTime date)
+        public void TapDate(DateTime date)
         {
             OnCalendarTapped?.Invoke(this, new CalendarTappedEventArgs { Calendar = this, datetime = date });
             if (!IsEnabled || date.Date < MinDate.Date || date.Date > MaxDate.Date || (BlackoutDates?.Any(d => d.Date == date.Date) ?? false))
@@ -108,10 +108,11 @@ namespace Syncfusion.SfCalendar.XForms
                 SelectedDate = date;
                 return;
             }
-            selectedDate = date;
             var next = new List<DateTime>(selectedDates);
-            if (next.RemoveAll(d => d.Date == date.Date) == 0)
+            var added = next.RemoveAll(d => d.Date == date.Date) == 0;
+            if (added)
                 next.Add(date);
+            selectedDate = added ? date : (DateTime?)null;
             SelectedDates = next;
         }
 
