@@ -1,4 +1,3 @@
-using Core.Utility;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Models;
 using DraveRel.Core;

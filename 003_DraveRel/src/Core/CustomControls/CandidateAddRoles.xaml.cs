@@ -1,6 +1,5 @@
 using DraveRel.UI.Theming;
 using DraveRel.Utilities;
-using DraveRel.Utilities.UI;
 using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
@@ -17,7 +16,7 @@ namespace DraveRel.Core.CustomControls
 
         public string TitleText
         {
-            get => GetValue<string>(TitleTextProperty);
+            get => this.GetValue<string>(TitleTextProperty);
             set
             {
                 SetValue(TitleTextProperty, value);
@@ -47,7 +46,7 @@ namespace DraveRel.Core.CustomControls
 
         public int RoleExperiencelevel
         {
-            get => GetValue<int>(RoleExperiencelevelProperty);
+            get => this.GetValue<int>(RoleExperiencelevelProperty);
             set
             {
                 SetValue(RoleExperiencelevelProperty, value);
@@ -72,7 +71,7 @@ namespace DraveRel.Core.CustomControls
 
         public int RoleCategoryId
         {
-            get => GetValue<int>(RoleCategoryIdProperty);
+            get => this.GetValue<int>(RoleCategoryIdProperty);
             set => SetValue(RoleCategoryIdProperty, value);
         }
 
@@ -91,7 +90,7 @@ namespace DraveRel.Core.CustomControls
 
         public int RoleId
         {
-            get => GetValue<int>(RoleIdProperty);
+            get => this.GetValue<int>(RoleIdProperty);
             set => SetValue(RoleIdProperty, value);
         }
 
@@ -110,7 +109,7 @@ namespace DraveRel.Core.CustomControls
 
         public string ImageSelectedState
         {
-            get => GetValue<string>(ImageSelectedStateProperty);
+            get => this.GetValue<string>(ImageSelectedStateProperty);
             set { SetValue(ImageSelectedStateProperty, value); }
         }
 
@@ -129,7 +128,7 @@ namespace DraveRel.Core.CustomControls
 
         public string ImageNormalState
         {
-            get => GetValue<string>(ImageNormalStateProperty);
+            get => this.GetValue<string>(ImageNormalStateProperty);
             set
             {
                 SetValue(ImageNormalStateProperty, value);
@@ -154,7 +153,7 @@ namespace DraveRel.Core.CustomControls
 
         public bool Checked
         {
-            get => GetValue<bool>(CheckedProperty);
+            get => this.GetValue<bool>(CheckedProperty);
             set
             {
                 SetValue(CheckedProperty, value);
@@ -169,7 +168,7 @@ namespace DraveRel.Core.CustomControls
 
         public int ExperienceIndex
         {
-            get => GetValue<int>(ExperienceIndexProperty);
+            get => this.GetValue<int>(ExperienceIndexProperty);
             set
             {
                 SetValue(ExperienceIndexProperty, value);
@@ -198,7 +197,7 @@ namespace DraveRel.Core.CustomControls
 
         public string ExperienceRoleText
         {
-            get => GetValue<string>(ExperienceRoleTextProperty);
+            get => this.GetValue<string>(ExperienceRoleTextProperty);
             set
             {
                 SetValue(ExperienceRoleTextProperty, value);
@@ -220,7 +219,7 @@ namespace DraveRel.Core.CustomControls
 
         public int ExperienceMinValue
         {
-            get => GetValue<int>(ExperienceMinValueProperty);
+            get => this.GetValue<int>(ExperienceMinValueProperty);
             set
             {
                 SetValue(ExperienceMinValueProperty, value);
@@ -232,7 +231,7 @@ namespace DraveRel.Core.CustomControls
 
         public int ExperienceMaxValue
         {
-            get => GetValue<int>(ExperienceMaxValueProperty);
+            get => this.GetValue<int>(ExperienceMaxValueProperty);
             set
             {
                 SetValue(ExperienceMaxValueProperty, value);

@@ -5,7 +5,7 @@ namespace DraveRel.Core.CustomControls
     /// <summary>
     /// A progress bar whose bar colour is given by name or hex ("Green", "#01A893").
     /// </summary>
-    public class ColorProgressBar : ProgressBar
+    public class ColorProgressBar : Xamarin.Forms.ProgressBar
     {
         public static readonly BindableProperty BarColorProperty =
             BindableProperty.Create(nameof(BarColor), typeof(string), typeof(ColorProgressBar), default(string),

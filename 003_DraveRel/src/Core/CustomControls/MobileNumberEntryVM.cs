@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Core.Base;
-using Core.CustomControls.ExtendedTimePicker;
 using DraveRel.Candidate;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Models;
