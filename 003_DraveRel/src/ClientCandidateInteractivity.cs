@@ -1,9 +1,11 @@
 namespace DraveRel
 {
     /// <summary>
-    /// Whether client and candidate may interact on a shift, passed on as the server sends it.
+    /// Whether client and candidate may interact on a shift; the server sends it as a number.
     /// </summary>
-    public class ClientCandidateInteractivity
+    public enum ClientCandidateInteractivity
     {
+        Disabled,
+        Enabled
     }
 }
