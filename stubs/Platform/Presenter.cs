@@ -10,7 +10,7 @@ using Rg.Plugins.Popup.Services;
 namespace DraveRel.Platform
 {
     /// <summary>A dialog the app opened (DisplayAlert, DisplayActionSheet, DisplayPromptAsync), waiting for an answer.</summary>
-    public sealed class Dialog
+    sealed class Dialog
     {
         internal Action<string> Answer;
         internal Action Cancel;

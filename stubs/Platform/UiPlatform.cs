@@ -47,6 +47,7 @@ namespace DraveRel.Platform
                 uiThread = new Thread(Loop) { IsBackground = true, Name = "UI" };
                 uiThread.Start();
             }
+            DiagnosticListener.AllListeners.Subscribe(new HttpWatch());
             Device.PlatformServices = new PlatformServices();
             Device.Info = new StandInDeviceInfo();
             Device.SetIdiom(TargetIdiom.Phone);
@@ -90,8 +91,8 @@ namespace DraveRel.Platform
         }
 
         /// <summary>
-        /// Waits until the UI queue is empty and nothing has run on it for <paramref name="quietMs"/> milliseconds
-        /// (animation frames do not count). Returns false when <paramref name="timeoutMs"/> passes first.
+        /// Waits until the UI queue is empty, no HTTP request of the process is in flight, and nothing has run on the queue
+        /// for <paramref name="quietMs"/> milliseconds (animation frames do not count). Returns false when <paramref name="timeoutMs"/> passes first.
         /// Must not be called on the UI thread.
         /// </summary>
         public static bool WaitIdle(int quietMs = 200, int timeoutMs = 30000)
@@ -103,7 +104,7 @@ namespace DraveRel.Platform
                 while (true)
                 {
                     var now = clock.ElapsedMilliseconds;
-                    bool busy = running || HasCountingWork();
+                    bool busy = running || HasCountingWork() || HttpWatch.InFlight > 0;
                     if (!busy && now - lastActivity >= quietMs) return true;
                     if (now >= end) return false;
                     var wait = busy ? 10 : quietMs - (now - lastActivity);
@@ -153,6 +154,12 @@ namespace DraveRel.Platform
             Console.Error.WriteLine("UI thread: unhandled " + ex);
         }
 
+        /// <summary>Marks activity now (an HTTP answer arrived) and wakes idle waiters.</summary>
+        internal static void Touch()
+        {
+            lock (gate) { lastActivity = clock.ElapsedMilliseconds; Monitor.PulseAll(gate); }
+        }
+
         internal static void RecordUri(Uri uri) { lock (gate) openedUris.Add(uri); }
 
         sealed class UiSynchronizationContext : SynchronizationContext
@@ -161,5 +168,27 @@ namespace DraveRel.Platform
             public override void Send(SendOrPostCallback d, object state) => Invoke(() => d(state));
             public override SynchronizationContext CreateCopy() => this;
         }
+    }
+
+    /// <summary>Counts the process's HTTP requests in flight (HttpClient's diagnostic events), so idle waits cover network round trips.</summary>
+    sealed class HttpWatch : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+    {
+        static int inFlight;
+        internal static int InFlight => Volatile.Read(ref inFlight);
+
+        public void OnNext(DiagnosticListener listener)
+        {
+            if (listener.Name == "HttpHandlerDiagnosticListener")
+                listener.Subscribe(this, name => name == "System.Net.Http.Request" || name == "System.Net.Http.Response");
+        }
+
+        public void OnNext(KeyValuePair<string, object> e)
+        {
+            if (e.Key == "System.Net.Http.Request") Interlocked.Increment(ref inFlight);
+            else if (e.Key == "System.Net.Http.Response") { Interlocked.Decrement(ref inFlight); UiPlatform.Touch(); }
+        }
+
+        public void OnCompleted() { }
+        public void OnError(Exception error) { }
     }
 }
