@@ -43,7 +43,8 @@ namespace Rg.Plugins.Popup.Services
 
             public IReadOnlyList<PopupPage> PopupStack { get { lock (stack) return stack.ToArray(); } }
 
-            public Task PushAsync(PopupPage page, bool animate = true)
+            // Like a phone's popup layer, the stack changes on the UI thread whatever thread asks.
+            public Task PushAsync(PopupPage page, bool animate = true) => Device.InvokeOnMainThreadAsync(() =>
             {
                 if (page == null) throw new ArgumentNullException(nameof(page));
                 lock (stack)
@@ -54,8 +55,7 @@ namespace Rg.Plugins.Popup.Services
                 // Parented to the application, as a shown page is, so app resources and styles reach it.
                 page.Parent = Application.Current;
                 page.SendAppearing();
-                return Task.CompletedTask;
-            }
+            });
 
             public Task PopAsync(bool animate = true)
             {
@@ -71,14 +71,13 @@ namespace Rg.Plugins.Popup.Services
                     await RemovePageAsync(page, animate);
             }
 
-            public Task RemovePageAsync(PopupPage page, bool animate = true)
+            public Task RemovePageAsync(PopupPage page, bool animate = true) => Device.InvokeOnMainThreadAsync(() =>
             {
                 lock (stack)
                     if (page == null || !stack.Remove(page)) throw new InvalidOperationException("This popup is not shown");
                 page.SendDisappearing();
                 page.Parent = null;
-                return Task.CompletedTask;
-            }
+            });
         }
     }
 }
