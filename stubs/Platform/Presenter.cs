@@ -37,6 +37,9 @@ namespace DraveRel.Platform
         static readonly List<Dialog> dialogs = new List<Dialog>();
         static List<Page> shown = new List<Page>();
 
+        /// <summary>True while a dialog waits for the user.</summary>
+        internal static bool HasDialog { get { lock (dialogs) return dialogs.Count > 0; } }
+
         /// <summary>Open dialogs, oldest first.</summary>
         internal static List<Dialog> Dialogs => dialogs;
 

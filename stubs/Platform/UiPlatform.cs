@@ -22,6 +22,7 @@ namespace DraveRel.Platform
         static Thread uiThread;
         static bool running;
         static long lastActivity;
+        static int pendingAsync;
 
         /// <summary>Exceptions thrown by work on the UI thread that nothing caught (a phone would crash on them).</summary>
         public static IReadOnlyList<Exception> Errors { get { lock (gate) return errors.ToArray(); } }
@@ -91,11 +92,13 @@ namespace DraveRel.Platform
         }
 
         /// <summary>
-        /// Waits until the UI queue is empty, no HTTP request of the process is in flight, and nothing has run on the queue
-        /// for <paramref name="quietMs"/> milliseconds (animation frames do not count). Returns false when <paramref name="timeoutMs"/> passes first.
-        /// Must not be called on the UI thread.
+        /// Waits until the app has settled: the UI queue is empty, no HTTP request of the process is in flight, and nothing
+        /// has run on the queue for <paramref name="quietMs"/> milliseconds (animation frames do not count). While async void
+        /// work started on the UI thread (event handlers, OnAppearing…) is still awaiting something, the quiet time is
+        /// <paramref name="pendingMs"/> instead, so short delays in flows are waited out, unless a dialog waits for the user.
+        /// Returns false when <paramref name="timeoutMs"/> passes first. Must not be called on the UI thread.
         /// </summary>
-        public static bool WaitIdle(int quietMs = 200, int timeoutMs = 30000)
+        public static bool WaitIdle(int quietMs = 200, int timeoutMs = 30000, int pendingMs = 2000)
         {
             if (IsUiThread) throw new InvalidOperationException("WaitIdle cannot be called on the UI thread");
             var end = clock.ElapsedMilliseconds + timeoutMs;
@@ -105,9 +108,10 @@ namespace DraveRel.Platform
                 {
                     var now = clock.ElapsedMilliseconds;
                     bool busy = running || HasCountingWork() || HttpWatch.InFlight > 0;
-                    if (!busy && now - lastActivity >= quietMs) return true;
+                    var quiet = Volatile.Read(ref pendingAsync) > 0 && !Presenter.HasDialog ? Math.Max(quietMs, pendingMs) : quietMs;
+                    if (!busy && now - lastActivity >= quiet) return true;
                     if (now >= end) return false;
-                    var wait = busy ? 10 : quietMs - (now - lastActivity);
+                    var wait = busy ? 10 : quiet - (now - lastActivity);
                     Monitor.Wait(gate, (int)Math.Max(1, Math.Min(wait, end - now)));
                 }
             }
@@ -167,6 +171,9 @@ namespace DraveRel.Platform
             public override void Post(SendOrPostCallback d, object state) => UiPlatform.Post(() => d(state));
             public override void Send(SendOrPostCallback d, object state) => Invoke(() => d(state));
             public override SynchronizationContext CreateCopy() => this;
+            // Async void methods report their start and end here; WaitIdle uses the count.
+            public override void OperationStarted() => Interlocked.Increment(ref pendingAsync);
+            public override void OperationCompleted() { Interlocked.Decrement(ref pendingAsync); Touch(); }
         }
     }
 
