@@ -15,6 +15,7 @@ namespace DraveRel.Platform
     public static class UiPlatform
     {
         static readonly object gate = new object();
+        static readonly object initGate = new object();
         static readonly Queue<(Action action, bool counts)> queue = new Queue<(Action, bool)>();
         static readonly List<Exception> errors = new List<Exception>();
         static readonly List<Uri> openedUris = new List<Uri>();
@@ -42,18 +43,18 @@ namespace DraveRel.Platform
         /// </summary>
         public static void Init()
         {
-            lock (gate)
+            lock (initGate)
             {
                 if (uiThread != null) return;
                 uiThread = new Thread(Loop) { IsBackground = true, Name = "UI" };
                 uiThread.Start();
+                DiagnosticListener.AllListeners.Subscribe(new HttpWatch());
+                Device.PlatformServices = new PlatformServices();
+                Device.Info = new StandInDeviceInfo();
+                Device.SetIdiom(TargetIdiom.Phone);
+                DependencyService.Register<ISystemResourcesProvider, SystemResources>();
+                Invoke(Presenter.Init);
             }
-            DiagnosticListener.AllListeners.Subscribe(new HttpWatch());
-            Device.PlatformServices = new PlatformServices();
-            Device.Info = new StandInDeviceInfo();
-            Device.SetIdiom(TargetIdiom.Phone);
-            DependencyService.Register<ISystemResourcesProvider, SystemResources>();
-            Invoke(Presenter.Init);
         }
 
         /// <summary>Queues an action on the UI thread (what Device.BeginInvokeOnMainThread does).</summary>

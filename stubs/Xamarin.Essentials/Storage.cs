@@ -59,7 +59,7 @@ namespace Xamarin.Essentials
         }
     }
 
-    /// <summary>The folder that holds the device's stored data: env DRAVEREL_HOME, else a folder under the temp dir.</summary>
+    /// <summary>The folder that holds the device's stored data: env DRAVEREL_HOME, else a folder under the temp dir (each store reads it when first used).</summary>
     public static class DeviceFolder
     {
         /// <summary>Full path of the device folder.</summary>
