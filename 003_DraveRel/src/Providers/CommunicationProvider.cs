@@ -4,10 +4,7 @@ using DraveRel.Models;
 using DraveRel.ServiceModels;
 using Newtonsoft.Json;
 using DraveRel.Utilities;
-using Syncfusion.XForms.Rating;
 using Core;
-using Essential.Push;
-using static DraveRel.Utilities.Constants;
 using Plugin.Media.Abstractions;
 using Plugin.Media;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using DraveRel.Candidate.Data;
 using DraveRel.Candidate.Models;
-using DraveRel.Candidate.Models.service;
 using DraveRel.Candidate.ServiceModels;
 using DraveRel.Core;
 using DraveRel.Utilities;
@@ -11,10 +10,10 @@ using DraveRel.Models;
 using DraveRel.ServiceModels;
 using DraveRel.Helpers;
 using System.Linq;
-using static DraveRel.Utilities.Callbacks;
 using Xamarin.Forms;
-using Plugin.GoogleClient;
 using DraveRel.Services;
+using SupportedLanguagesDetails = DraveRel.Candidate.Models.SupportedLanguagesDetails;
+using DomainDetail = DraveRel.Candidate.Models.DomainDetail;
 
 namespace DraveRel.Candidate.Business
 {

@@ -5,6 +5,7 @@ using DraveRel.Candidate.Models;
 using DraveRel.Candidate.ServiceModels;
 using DraveRel.Models;
 using Xamarin.Essentials;
+using SupportedLanguagesDetails = DraveRel.Candidate.Models.SupportedLanguagesDetails;
 
 namespace DraveRel.Candidate.Business
 {

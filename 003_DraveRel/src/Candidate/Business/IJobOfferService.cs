@@ -7,6 +7,8 @@ using DraveRel.Candidate.ServiceModels;
 using DraveRel.Models;
 using DraveRel.ServiceModels;
 using Xamarin.Essentials;
+using JobOffer = DraveRel.Candidate.Models.JobOffer;
+using Tag = DraveRel.Candidate.Models.Tag;
 
 namespace DraveRel.Candidate.Business
 {

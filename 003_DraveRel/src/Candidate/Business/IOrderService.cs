@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using DraveRel.Candidate.Models;
 using DraveRel.Candidate.ServiceModels;
+using JobOffer = DraveRel.Candidate.Models.JobOffer;
 
 namespace DraveRel.Candidate.Business
 {

@@ -10,6 +10,7 @@ using DraveRel.ServiceModels;
 using DraveRel.Utilities;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using SuggestionList = DraveRel.Candidate.Models.SuggestionList;
 
 namespace DraveRel.Candidate.Business
 {

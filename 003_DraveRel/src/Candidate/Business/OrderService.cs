@@ -3,6 +3,7 @@ using DraveRel.Candidate.Models;
 using DraveRel.Candidate.Data;
 using System;
 using DraveRel.Candidate.ServiceModels;
+using JobOffer = DraveRel.Candidate.Models.JobOffer;
 
 namespace DraveRel.Candidate.Business
 {

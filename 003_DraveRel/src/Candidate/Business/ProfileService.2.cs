@@ -4,24 +4,18 @@ using System.Linq;
 using System.Threading.Tasks;
 using Core;
 using Core.Base;
-using Core.CommsCenter;
 using Core.Exceptions;
 using Core.SQLite.Providers;
 using DraveRel.Candidate.Models;
 using DraveRel.Candidate.ServiceModels;
 using DraveRel.Core;
 using DraveRel.Core.DependencyServices;
-using DraveRel.Core.ServiceAgents.Contracts;
-using DraveRel.Core.Services;
 using DraveRel.Helpers;
 using DraveRel.Models;
 using DraveRel.Utilities;
 using Microsoft.AppCenter;
 using Xamarin.Forms;
 using static Core.Common;
-using static DraveRel.Helpers.CodeSnippets;
-using static DraveRel.Helpers.Constants.DIContainerKeys;
-using static DraveRel.Helpers.Constants.TagTypesConstants;
 using static DraveRel.Utilities.Configuration;
 
 namespace DraveRel.Candidate.Business

@@ -8,6 +8,7 @@ namespace DraveRel.Candidate.Business
     using DraveRel.Candidate.ServiceModels;
     using DraveRel.Core;
     using DraveRel.Helpers;
+using SuggestionList = DraveRel.Candidate.Models.SuggestionList;
 
     public partial class ProfileService : IProfileService
     {
@@ -262,15 +263,6 @@ namespace DraveRel.Candidate.Business
         {
             return await profileServiceAgent.GetSuggestionListFromLatitudeLongitude(SearchLatLong);
         }   
-        public async Task UpdateNotificationStatus(string status)
-        {
-            // Only the exact string "0" turns notifications off. Any other value turns them on.
-            // The cache is written before the server call, so a failed server call leaves the
-            // local setting changed.
-            profileDetails.IsNotificationOn = status.Equals("0") ? false : true;
-            await cacheAgent.SaveDataToCache("Profile.json", profileDetails, true);
-            await profileServiceAgent.UpdateNotificationStatus(status);
-        }
         public async Task<UKAddressAPIAddressModel> GetSuggestionListForUK(string postCode)
         {
             // A null or empty postcode is sent as an empty string. Any other postcode is trimmed

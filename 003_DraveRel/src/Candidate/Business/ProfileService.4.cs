@@ -5,15 +5,12 @@ using Core;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Data;
 using DraveRel.Candidate.Models;
-using DraveRel.Candidate.Services;
 using DraveRel.Candidate.ServiceModels;
 using DraveRel.Core;
-using DraveRel.Core.Services;
 using DraveRel.Helpers;
 using DraveRel.Models;
 using DraveRel.ServiceModels;
 using DraveRel.Services;
-using DraveRel.SharedWorkflow;
 using DraveRel.Utilities;
 
 namespace DraveRel.Candidate.Business

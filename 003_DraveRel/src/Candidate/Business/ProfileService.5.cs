@@ -5,11 +5,7 @@ using DraveRel.Utilities;
 using DraveRel.ServiceModels;
 using DraveRel.Helpers;
 using DraveRel.Services;
-using Core.Models;
-using Core.Enums;
 using DraveRel.Models;
-using DraveRel.Offline;
-using DraveRel.Candidate.Modules;
 using DraveRel.Candidate.Models;
 using DraveRel.Candidate.ServiceModels;
 using Xamarin.Essentials;
@@ -17,7 +13,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using DraveRel.Models.Response;
 using DraveRel.Models.Request;
-using static Core.RestUrls;
+using Location = Xamarin.Essentials.Location;
 
 namespace DraveRel.Candidate.Business
 {
@@ -261,7 +257,6 @@ namespace DraveRel.Candidate.Business
         #endregion Service Calls...
 
         #region User Types
-        public List<UserConsents> UserConsents { get; set; }
 
         public List<UserConsents> GetUserConsents()
         {

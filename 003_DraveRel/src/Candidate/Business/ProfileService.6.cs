@@ -4,18 +4,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Core;
-using Core.BusinessUtilities;
-using Core.BusinessUtilities.Models;
-using Core.BusinessUtilities.Utility;
-using Core.CacheUtilitys;
-using Core.Communication;
-using Core.Design;
 using Core.Exceptions;
-using Core.Services;
-using DraveRel.Candidate.Common;
 using DraveRel.Candidate.Models;
 using DraveRel.Candidate.ServiceModels;
-using DraveRel.Candidate.ViewModels;
 using DraveRel.Core;
 using DraveRel.Helpers;
 using DraveRel.Models;
@@ -24,8 +15,8 @@ using DraveRel.Models.Response;
 using DraveRel.ServiceModels;
 using DraveRel.Utilities;
 using Xamarin.Forms;
-using YouTubeExtends;
 using static DraveRel.ServiceModels.InterviewQuestionsResponse;
+using UserConsent = DraveRel.ServiceModels.UserConsent;
 
 namespace DraveRel.Candidate.Business
 {

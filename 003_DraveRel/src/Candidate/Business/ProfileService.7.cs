@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using System.Linq;
-using DraveRel.Core.Constants;
 using DraveRel.Core;
 using System.IO;
 using DraveRel.Models;
@@ -13,9 +12,6 @@ using DraveRel.Candidate.Models;
 using Newtonsoft.Json;
 using DraveRel.Helpers;
 using DraveRel.Data;
-using Essential.Interfaces;
-using DraveRel.Candidate.EventConstants;
-using DraveRel.Candidate.Common.Enums;
 using DraveRel.Core.DependencyServices;
 using DraveRel.Candidate.ServiceModels;
 using DraveRel.Utilities;
@@ -48,43 +44,6 @@ namespace DraveRel.Candidate.Business
             {
                 Logger.Log("Ignored Exception", ex, AppLogLevel.Error, ErrorInducedIn.App, false, "");
                 return ImageSource.FromFile("defaultImage.jpg");
-            }
-        }
-
-        /// <summary>
-        /// async void with no awaits: the DeleteKeyAsync calls are not awaited, so their failures
-        /// are not caught by these try blocks and callers cannot wait for completion.
-        /// </summary>
-        private async void ClearCachedDataFromKeyChain()
-        {
-            try
-            {
-                DependencyService.Get<ISaveAccount>().DeleteKeyAsync("UniqueId");
-            }
-            catch (Exception ex)
-            {
-                Logger.Log("ProfileService", $"Deleting Constants.UniqueId UniqueId from keychain failed {ex}", AppLogLevel.Error, ErrorInducedIn.App, false, "", false);
-            }
-            // Each key is removed in its own try block so one failed delete does not stop the
-            // others.
-            try
-            {
-                DependencyService.Get<ISaveAccount>().DeleteKeyAsync("SocialAccountUsername");
-            }
-            catch (Exception ex)
-            {
-                Logger.Log("ProfileService", $"Deleting Constants.SocialAccountUsername SocialAccountUsername from keychain failed {ex}", AppLogLevel.Error, ErrorInducedIn.App, false, "", false);
-            }
-            try
-            {
-                DependencyService.Get<ISaveAccount>().DeleteKeyAsync("ServerToken");
-                // The server token is also removed from Xamarin.Essentials secure storage, not
-                // only from the ISaveAccount store.
-                Xamarin.Essentials.SecureStorage.Remove("ServerToken");
-            }
-            catch (Exception ex)
-            {
-                Logger.Log("ProfileService", $"Deleting Constants.ServerToken ServerToken from keychain failed {ex}", AppLogLevel.Error, ErrorInducedIn.App, false, "", false);
             }
         }
 

@@ -5,16 +5,13 @@ using DraveRel.Candidate.ServiceModels;
 using DraveRel.Converter;
 using DraveRel.Core;
 using DraveRel.Core.DependencyServices;
-using DraveRel.DependencyServices;
 using DraveRel.DependencyServiceInterfaces;
 using DraveRel.Helpers;
-using DraveRel.Helpers.Lang;
 using DraveRel.Models;
 using DraveRel.Models.Request;
 using DraveRel.Models.Response;
 using DraveRel.ServiceModels;
 using DraveRel.Utilities;
-using DraveRel.Validations;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,6 +20,7 @@ using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using SubmitScreenShotRequest = DraveRel.ServiceModels.SubmitScreenShotRequest;
+using Document = DraveRel.Candidate.ServiceModels.Document;
 
 namespace DraveRel.Candidate.Business
 {

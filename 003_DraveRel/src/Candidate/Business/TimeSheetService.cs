@@ -1,12 +1,9 @@
 using Core;
-using Core.Business;
 using Core.SharedModel;
 using DraveRel.Business;
 using DraveRel.Candidate.Data;
-using DraveRel.Candidate.Functionality;
 using DraveRel.Candidate.Models;
 using DraveRel.Candidate.ServiceModels;
-using DraveRel.Constants;
 using DraveRel.Core;
 using DraveRel.Helpers;
 using DraveRel.Models;
@@ -18,6 +15,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
+using Location = Xamarin.Essentials.Location;
 
 namespace DraveRel.Candidate.Business
 {

@@ -4,7 +4,6 @@ using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 using DraveRel.ServiceModels;
-using Microsoft.AspNet.SignalR.Client;
 using DraveRel.Candidate.ServiceModels;
 using DraveRel.Candidate.Models;
 using DraveRel.Helpers;

@@ -13,6 +13,7 @@ using Microsoft.AppCenter.Analytics;
 using Xamarin.Forms;
 using Core.SharedModel;
 using Core.Base;
+using JobOffer = DraveRel.Candidate.Models.JobOffer;
 
 namespace DraveRel.Candidate.Data
 {

@@ -18,6 +18,7 @@ using Xamarin.Forms;
 using Location = Xamarin.Essentials.Location;
 using FormattedAddress = DraveRel.Candidate.Models.FormattedAddress;
 using RoleCategory = DraveRel.Candidate.Models.RoleCategory;
+using SuggestionList = DraveRel.Candidate.Models.SuggestionList;
 
 namespace DraveRel.Candidate.Data
 {

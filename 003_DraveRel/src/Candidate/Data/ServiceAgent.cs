@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using Core;
 using Core.Base;
 using DraveRel.Core;
-using Core.Logging;
 using Core.Exceptions;
-using static DraveRel.Core.ViewModels.RemoveAccountPageViewModel;
-using static DraveRel.Core.ViewModels.JobHistoryViewModel;
 
 namespace DraveRel.Candidate.Data
 {

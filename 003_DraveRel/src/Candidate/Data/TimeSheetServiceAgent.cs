@@ -11,12 +11,10 @@ using DraveRel.Candidate.Data;
 using DraveRel.Candidate.Models;
 using DraveRel.Candidate.ServiceModels;
 using DraveRel.Models;
-using DraveRel.Core.Utility;
 using ImageCircle.Forms.Plugin.Abstractions;
 using DraveRel.ServiceModels;
 using DraveRel.Models.Request;
 using DraveRel.Utilities;
-using static DraveRel.Core.ViewModels.MyShiftsViewModel;
 using DraveRel.Helpers;
 
 namespace DraveRel.Candidate.Data
