@@ -49,7 +49,7 @@ namespace DraveRel.Candidate.Data
             var queries = new List<Tuple<string, string>>
             {
                 new Tuple<string, string>("candidateId", CandidateId),
-                new Tuple<string, string>("offerType", offerType.ToString()),
+                new Tuple<string, string>("offerType", ((int)offerType).ToString()),
                 new Tuple<string, string>("pageNumber", pageNumber.ToString()),
                 new Tuple<string, string>("pageSize", pageSize.ToString())
             };

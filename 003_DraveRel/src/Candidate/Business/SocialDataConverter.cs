@@ -1,0 +1,16 @@
+using DraveRel.Candidate.Models;
+using DraveRel.ServiceModels;
+
+namespace DraveRel.Converter
+{
+    /// <summary>
+    /// Turns a social sign-in answer into the profile the sign-up pages fill in.
+    /// </summary>
+    public static class SocialDataConverter
+    {
+        public static CandidateProfileDetails AppleUserToCandidateProfile(PreFlightResponse appleResponse)
+        {
+            return new CandidateProfileDetails { Email = appleResponse.Email, IsSocialAccount = true };
+        }
+    }
+}
