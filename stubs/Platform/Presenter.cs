@@ -10,7 +10,7 @@ using Rg.Plugins.Popup.Services;
 namespace DraveRel.Platform
 {
     /// <summary>A dialog the app opened (DisplayAlert, DisplayActionSheet, DisplayPromptAsync), waiting for an answer.</summary>
-    public sealed class Dialog
+    sealed class Dialog
     {
         internal Action<string> Answer;
         internal Action Cancel;
@@ -36,6 +36,9 @@ namespace DraveRel.Platform
         static readonly PropertyInfo platformEnabled = typeof(VisualElement).GetProperty("IsPlatformEnabled", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
         static readonly List<Dialog> dialogs = new List<Dialog>();
         static List<Page> shown = new List<Page>();
+
+        /// <summary>True while a dialog waits for the user.</summary>
+        internal static bool HasDialog { get { lock (dialogs) return dialogs.Count > 0; } }
 
         /// <summary>Open dialogs, oldest first.</summary>
         internal static List<Dialog> Dialogs => dialogs;

@@ -1,10 +1,10 @@
 using DraveRel.Utilities;
 
-namespace Core
+namespace DraveRel.Candidate.Data
 {
     /// <summary>
-    /// Status codes of the services' responses under the names ServiceAgent checks, taken from
-    /// HttpErrorCodes. NotFoundRegion and DuplicateHire have no entry there.
+    /// The envelope status codes ServiceAgent.ValidateResponse maps to typed exceptions, under the
+    /// names it uses; the values are the HttpErrorCodes ones.
     /// </summary>
     public static class StatusCodes
     {
@@ -22,7 +22,9 @@ namespace Core
         public const string NotSelectedCandidate = HttpErrorCodes.FailToViewOffer;
         public const string AccountLockedCode = HttpErrorCodes.AccountLock;
         public const string InvalidCredentialsCode = HttpErrorCodes.InvalidCredentials;
-        public const string NotFoundRegion = "4041";
-        public const string DuplicateHire = "4091";
+        // No HttpErrorCodes counterpart: the user belongs to another region's back end.
+        public const string NotFoundRegion = "421";
+        // No HttpErrorCodes counterpart: the candidate is already hired for this order.
+        public const string DuplicateHire = "9908";
     }
 }
