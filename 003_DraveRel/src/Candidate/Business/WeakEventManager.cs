@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
+using DraveRel.Candidate.Business;
 
 namespace DraveRel.Candidate.Business
 {
@@ -323,14 +324,14 @@ namespace DraveRel.Candidate.Data
         /// The date filter is off by default, as in ReloadShiftsData.
         /// </summary>
         Task<DraveRel.Candidate.ServiceModels.MyShiftsResponse> GetTimeSheetData(DateTimeOffset fromdate, DateTimeOffset todate, bool needDateFilter = false);
-        Task<bool> CheckInCheckOutTimeSheet(DraveRel.Candidate.Models.MyShiftsCheckInCheckOut checkInCheckOutData, string checkInorOut);
+        Task<bool> CheckInCheckOutTimeSheet(DraveRel.MyShiftsCheckInCheckOut checkInCheckOutData, string checkInorOut);
         Task<bool> SubmitEmailContent(DraveRel.Candidate.Models.EmailDetails emaildetails);
-        Task<DraveRel.Candidate.ServiceModels.SubmitFeedbackResponse> SubmitForApproval(DraveRel.Candidate.Models.ShiftSubmitForApproval obj);
+        Task<DraveRel.Candidate.ServiceModels.SubmitFeedbackResponse> SubmitForApproval(DraveRel.ShiftSubmitForApproval obj);
         Task<bool> SubmitFeedback(DraveRel.Candidate.ServiceModels.ClientRatingDetailsRequest obj);
         Task<bool> ConfirmShift(int assignmentId);
         Task<bool> ShiftConfirm(DraveRel.ServiceModels.ShiftConfirmRequest shiftConfirm);
         Task PlanShifts(DraveRel.Models.PlanShiftOpenOrderRequest planShiftRequest, int StaffRequestId);
-        Task UpdateTimesheetLocationDetails(DraveRel.Candidate.Models.SaveLocationForCheckInCheckOut saveLocationdata);
+        Task UpdateTimesheetLocationDetails(DraveRel.SaveLocationForCheckInCheckOut saveLocationdata);
         Task SaveBreakDetails(SaveBreakRequestModel breakRequestModel, int timeSheetID);
         Task<bool> DeleteShift(DraveRel.ServiceModels.ReleaseShiftRequest obj);
         Task<DraveRel.Models.AssigmentDetails> GetAssigmentDetails(int jobOrderId);

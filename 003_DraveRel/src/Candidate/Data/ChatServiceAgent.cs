@@ -401,6 +401,13 @@ namespace DraveRel.Candidate.Data
 
          }
         
+        /// <summary>
+        /// Keeps a picture the candidate sends in the chat database under its message guid.
+        /// </summary>
+        public void InsertBlobToLocalStorage(byte[] blob, string mesgGuid, int dialogId)
+        {
+            new DraveRel.Data.Implementation.ChatDBAgent().InsertBlobMessage(dialogId, mesgGuid, blob);
+        }
     }
 
     /// <summary>
