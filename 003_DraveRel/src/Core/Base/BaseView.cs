@@ -14,7 +14,6 @@ using DraveRel.Utilities;
 using DraveRel.Core.DependencyServices;
 using DraveRel.Resources;
 using Core.DependencyServices;
-using DraveRel.UI.CandidateSettings.Views;
 using Core.Exceptions;
 using System.Net.Http;
 using Microsoft.AppCenter.Analytics;
