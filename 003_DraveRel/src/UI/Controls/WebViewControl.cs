@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace DraveRel.UI.Controls
+{
+    /// <summary>
+    /// The web view that shows the driving-record disclosure documents.
+    /// </summary>
+    public class WebViewControl : WebView
+    {
+    }
+}
