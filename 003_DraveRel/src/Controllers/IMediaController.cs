@@ -10,6 +10,6 @@ namespace DraveRel.Controllers
         /// <summary>
         /// Returns the upload state together with the file picked.
         /// </summary>
-        Task<(UploadStateEnum, MediaFile)> RetrieveImageAsync();
+        Task<(UploadStateEnum UploadState, MediaFile UploadedIamgeDetails)> RetrieveImageAsync();
     }
 }

@@ -33,6 +33,7 @@ namespace DraveRel.Enums
         ReceiptReplacementForeignPassportDS2019I94_J1,
         ReceiptReplacementForeignPassportI20I94_F1,
         ReceiptRmiPassportI94,
-        ReceiptFsmPassportI94
+        ReceiptFsmPassportI94,
+        NoDocSelected
     }
 }

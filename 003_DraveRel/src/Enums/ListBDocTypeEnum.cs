@@ -29,6 +29,7 @@ namespace DraveRel.Enums
         ReceiptMilitaryDependentIdCard,
         ReceiptUSCGMerchantMariner,
         ReceiptCanadianDriversLicense,
-        DocNumberOnly
+        DocNumberOnly,
+        NoDocSelected
     }
 }

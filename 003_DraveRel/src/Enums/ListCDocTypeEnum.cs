@@ -28,6 +28,7 @@ namespace DraveRel.Enums
         ReceiptReplacementEmploymentAuthDoc,
         I94,
         I765ApprovalNotice,
-        DocNumberOnly      
+        DocNumberOnly,
+        NoDocSelected
     }
 }

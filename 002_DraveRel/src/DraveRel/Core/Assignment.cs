@@ -38,6 +38,7 @@ namespace DraveRel.Core
         public static string ShiftConfirm;
         
         public static string SaveBreak;
+        public static string TimesheetGeostampSurvey;
      
         public static string servername = Api.AssignmentDomainUrl;
         
@@ -80,6 +81,7 @@ namespace DraveRel.Core
             ConfirmShift = TempJobs + "PreCheck";
 
             Geolocation = servername + "TimeSheet/geolocation";
+            TimesheetGeostampSurvey = TimeSheet + "geostampsurvey";
             ShiftConfirm = Candidate + "{candidateId}/ShiftConfirm";
             AssignmentDetails = Candidate + "{candidateId}/AssignmentDetails";
         }

@@ -9,7 +9,7 @@ using System;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using Location = DraveRel.Models.Location;
+using Location = Xamarin.Essentials.Location;
 
 namespace DraveRel.Candidate.Business
 {

@@ -1,6 +1,5 @@
 using Core;
 using Core.SharedModel;
-using DraveRel.Business;
 using DraveRel.Candidate.Data;
 using DraveRel.Candidate.Models;
 using DraveRel.Candidate.ServiceModels;

@@ -109,7 +109,7 @@ namespace DraveRel.Candidate.Data
         /// The encryption flag chosen on save has to match the decryption flag passed on read for
         /// the same file.
         /// </summary>
-        Task SaveDataToCache<T>(string filename, T obj, bool encryptionRequired);
+        Task SaveDataToCache<T>(string key, T obj, bool saveToVauld);
         Task<T> ReadDataFromCache<T>(string filename, bool decryptionRequired);
         bool IfFileExists(string filename);
     }

@@ -7,6 +7,7 @@ using DraveRel.Candidate.Models;
 using DraveRel.Candidate.ServiceModels;
 using DraveRel.Core;
 using DraveRel.Helpers;
+using DraveRel.Utilities;
 using Newtonsoft.Json;
 
 namespace DraveRel.Candidate.Data

@@ -191,14 +191,12 @@ namespace DraveRel.Candidate.Data
         }
 
         /// <summary>
-        /// The server names the pending tags; their details come from the master compliance list.
+        /// The server names only the pending tags' ids.
         /// </summary>
         public async Task<List<ComplianceModel>> GetPendingJobCompliances(string CandidateId)
         {
             var response = await Get<PendingJobComplianceResponse>(Url(Job.CandidatePendingJobCompliances, CandidateId));
-            var master = DataService.Instance().GetAllCompliancesFromBusiness() ?? new List<ComplianceModel>();
-            return (response.tagDefinitionIds ?? new List<string>())
-                .Select(id => master.FirstOrDefault(c => c.TagId == id) ?? new ComplianceModel { TagId = id }).ToList();
+            return (response.tagDefinitionIds ?? new List<string>()).Select(id => new ComplianceModel { TagId = id }).ToList();
         }
 
         public async Task SendAnalytics(AnalyticsModel analytics)

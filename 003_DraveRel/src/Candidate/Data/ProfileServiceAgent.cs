@@ -17,7 +17,6 @@ using Newtonsoft.Json.Linq;
 using Xamarin.Forms;
 using Location = Xamarin.Essentials.Location;
 using FormattedAddress = DraveRel.Candidate.Models.FormattedAddress;
-using RoleCategory = DraveRel.Candidate.Models.RoleCategory;
 using SuggestionList = DraveRel.Candidate.Models.SuggestionList;
 
 namespace DraveRel.Candidate.Data
@@ -341,14 +340,14 @@ namespace DraveRel.Candidate.Data
                 profileDocumentsUrlList = profile.profileDocuments,
                 profileIDDocument = profile.documents,
                 Resumes = profile.Resumes,
-                profileVideourl = profile.profileVideo?.url,
+                profileVideourl = profile.profileVideo?.Url,
                 VerificationStatus = profile.verificationStatus,
                 Languages = profile.languages ?? new List<LanguageProficiencyModel>(),
                 FormattedAddress = profile.FormattedAddress,
-                taxForms = profile.taxForms,
+                taxForms = Map<List<Models.TaxForm>>(profile.taxForms),
                 CandidateUserType = profile.CandidateType,
                 TravelDistance = profile.travelDistance,
-                roleCategory = Map<List<RoleCategory>>(profile.roleCategory) ?? new List<RoleCategory>(),
+                roleCategory = Map<List<Models.RoleCategory>>(profile.roleCategory) ?? new List<Models.RoleCategory>(),
                 MasterContractUrl = profile.MasterContractUrl,
                 IsAvailabilityPreferencePresent = profile.IsAvailabilityPreferencePresent,
                 ClientName = profile.ClientName,
@@ -359,7 +358,6 @@ namespace DraveRel.Candidate.Data
             };
             if (profile.candidateCalendar != null)
             {
-                details.IsCandidateOffline = profile.candidateCalendar.isOffline;
                 details.OfflineTill = profile.candidateCalendar.offlineTill;
             }
             await cacheAgent.SaveDataToCache("Profile.json", details, true);
@@ -678,7 +676,7 @@ namespace DraveRel.Candidate.Data
         public async Task<List<CandidateTagsV2>> GetCandidateCompliancesV2(string candidateId)
         {
             var response = await Get<CandidateComplianceResponseV2>(Url(Profile.CandidateProfileCompliancesV2, candidateId));
-            return (response.tags ?? new List<TagV2>()).Select(t => new CandidateTagsV2
+            return (response.tags ?? new List<TagV2>()).Select(t => new CandidateTagsV2(t.stepId)
             {
                 TagId = t.definitionId,
                 status = t.status,

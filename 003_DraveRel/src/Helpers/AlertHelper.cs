@@ -1,0 +1,24 @@
+using System.Threading.Tasks;
+using Xamarin.Forms;
+
+namespace DraveRel.Helpers
+{
+    /// <summary>
+    /// Shows an alert on the current main page from any thread.
+    /// </summary>
+    public static class AlertHelper
+    {
+        public static Task DisplayAlert(string title, string message, string cancel)
+        {
+            return Device.InvokeOnMainThreadAsync(() => Application.Current.MainPage.DisplayAlert(title, message, cancel));
+        }
+
+        /// <summary>
+        /// True when the user chose accept.
+        /// </summary>
+        public static Task<bool> DisplayAlert(string title, string message, string accept, string cancel)
+        {
+            return Device.InvokeOnMainThreadAsync(() => Application.Current.MainPage.DisplayAlert(title, message, accept, cancel));
+        }
+    }
+}
