@@ -14,6 +14,7 @@ using DraveRel.Utilities;
 using DraveRel.Core.DependencyServices;
 using DraveRel.Resources;
 using Core.DependencyServices;
+using DraveRel.UI.CandidateSettings.Views;
 using Core.Exceptions;
 using System.Net.Http;
 using Microsoft.AppCenter.Analytics;
@@ -252,7 +253,7 @@ namespace Core.Base
                 CreateNavigationBar();
                 SetNavigationBar();
                 contents = value;
-                ((Content as Grid).Children.Add(Contents, 0, 1));
+                (Content as Grid).Children.Add(Contents, 0, 1);
             }
         }
 
