@@ -49,7 +49,7 @@ namespace DraveRel.Core.CustomControls
 		}
 
 		string _defaultColor = "#007C68";
-		string _disabledColor = Extensions.GetHexString(Resource.GetColor("zircon"));
+		string _disabledColor = DraveRel.Utilities.Extensions.GetHexString(Resource.GetColor("zircon"));
 
 
 		public ChatMessageEntryVM()

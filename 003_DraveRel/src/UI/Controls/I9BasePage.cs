@@ -15,7 +15,7 @@ namespace DraveRel.UI.Controls
         public I9BasePage()
         {
             On<Xamarin.Forms.PlatformConfiguration.iOS>().SetUseSafeArea(true);
-            NavigationPage.SetHasNavigationBar(this, false);
+            Xamarin.Forms.NavigationPage.SetHasNavigationBar(this, false);
             if (App.mdpage != null)
                 App.mdpage.IsGestureEnabled = false;
 
