@@ -15,10 +15,10 @@ namespace DraveRel.Converter.I9
 
         public ApiCodeMap(Type codesClass, params (TEnum value, string code)[] extra)
         {
-            foreach (var value in Enum.GetValues<TEnum>())
+            foreach (var name in Enum.GetNames<TEnum>())
             {
-                var field = codesClass.GetField(value + "Pk", BindingFlags.Public | BindingFlags.Static);
-                if (field != null) Add(value, (string)field.GetValue(null));
+                var field = codesClass.GetField(name + "Pk", BindingFlags.Public | BindingFlags.Static);
+                if (field != null) Add(Enum.Parse<TEnum>(name), (string)field.GetValue(null));
             }
             foreach (var (value, code) in extra) Add(value, code);
         }
