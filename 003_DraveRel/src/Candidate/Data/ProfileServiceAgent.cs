@@ -360,6 +360,7 @@ namespace DraveRel.Candidate.Data
             {
                 details.OfflineTill = profile.candidateCalendar.offlineTill;
             }
+            // The profile service reads it back from here on the next start.
             await cacheAgent.SaveDataToCache("Profile.json", details, true);
             return details;
         }
@@ -612,9 +613,7 @@ namespace DraveRel.Candidate.Data
         #region Master data, welcome content, surveys, community map
         public async Task<MasterResponse> GetMasterData()
         {
-            var response = await Get<MasterResponse>(Url(Profile.MastersDetails));
-            await cacheAgent.SaveDataToCache("MasterData.json", response, true);
-            return response;
+            return await Get<MasterResponse>(Url(Profile.MastersDetails));
         }
 
         public async Task<List<WelcomeScreenData>> GetWelcomeContent(string langaugeId, string countryCode)
