@@ -218,16 +218,5 @@ namespace DraveRel
         [JsonProperty(PropertyName = "pages")]
         public string pages { get; set; }
     }
-    public class RoleCategory
-    {
-        [JsonProperty(PropertyName = "roleCategory")]
-        public int roleCategory { get; set; }
-
-        [JsonProperty(PropertyName = "categoryName")]
-        public string categoryName { get; set; }
-
-        [JsonProperty(PropertyName = "roleDetails")]
-        public List<CandidateRoles> roleDetails { get; set; }
-    }
 
 }

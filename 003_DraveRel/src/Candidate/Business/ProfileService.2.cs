@@ -715,11 +715,6 @@ namespace DraveRel.Candidate.Business
             DraveRel.Utilities.Configuration.ClearConfigurationValue();
         }
 
-        public async void ClearCachedDataFromKeyChain()
-        {
-            await Task.Run(() => { ClearKeyChainData(Settings.getSettings("candidateId")); });
-        }
-
         public void ClearChatDataBase()
         {
             Database.Instance().ResetAllChatTable();

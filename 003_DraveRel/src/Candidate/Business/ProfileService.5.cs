@@ -14,6 +14,7 @@ using System.Net.Http.Headers;
 using DraveRel.Models.Response;
 using DraveRel.Models.Request;
 using Location = Xamarin.Essentials.Location;
+using UserConsentAttribute = DraveRel.Models.UserConsentAttribute;
 
 namespace DraveRel.Candidate.Business
 {
@@ -360,7 +361,7 @@ namespace DraveRel.Candidate.Business
             return enrollSource;
         }
 
-        public void SetSelectedEnrollmentLeadSource(string enrollLeadSource, bool isSetByUser)
+        public void SetSelectedEnrollmentLeadSource(string enrollLeadSource, bool isSetByUser = false)
         {
             enrollmentLeadSource = enrollLeadSource;
             isEnrollLeadSourceSetByUser = isSetByUser;

@@ -47,6 +47,43 @@ namespace DraveRel.Candidate.Business
             }
         }
 
+        /// <summary>
+        /// async void with no awaits: the DeleteKeyAsync calls are not awaited, so their failures
+        /// are not caught by these try blocks and callers cannot wait for completion.
+        /// </summary>
+        public async void ClearCachedDataFromKeyChain()
+        {
+            try
+            {
+                DependencyService.Get<ISaveAccount>().DeleteKeyAsync("UniqueId");
+            }
+            catch (Exception ex)
+            {
+                Logger.Log("ProfileService", $"Deleting Constants.UniqueId UniqueId from keychain failed {ex}", AppLogLevel.Error, ErrorInducedIn.App, false, "", false);
+            }
+            // Each key is removed in its own try block so one failed delete does not stop the
+            // others.
+            try
+            {
+                DependencyService.Get<ISaveAccount>().DeleteKeyAsync("SocialAccountUsername");
+            }
+            catch (Exception ex)
+            {
+                Logger.Log("ProfileService", $"Deleting Constants.SocialAccountUsername SocialAccountUsername from keychain failed {ex}", AppLogLevel.Error, ErrorInducedIn.App, false, "", false);
+            }
+            try
+            {
+                DependencyService.Get<ISaveAccount>().DeleteKeyAsync("ServerToken");
+                // The server token is also removed from Xamarin.Essentials secure storage, not
+                // only from the ISaveAccount store.
+                Xamarin.Essentials.SecureStorage.Remove("ServerToken");
+            }
+            catch (Exception ex)
+            {
+                Logger.Log("ProfileService", $"Deleting Constants.ServerToken ServerToken from keychain failed {ex}", AppLogLevel.Error, ErrorInducedIn.App, false, "", false);
+            }
+        }
+
         public async Task UpdateNotificationStatus(string status)
         {
             string candidateId = global::Core.Helpers.Settings.getSettings("candidateId");

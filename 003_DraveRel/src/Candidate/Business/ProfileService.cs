@@ -21,6 +21,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using SubmitScreenShotRequest = DraveRel.ServiceModels.SubmitScreenShotRequest;
 using Document = DraveRel.Candidate.ServiceModels.Document;
+using JobOffer = DraveRel.Candidate.Models.JobOffer;
 
 namespace DraveRel.Candidate.Business
 {

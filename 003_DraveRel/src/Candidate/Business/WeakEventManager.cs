@@ -212,7 +212,7 @@ namespace DraveRel.Candidate.Data
         void ClearAndSetRestClientHeaders();
         #endregion
         #region ClearCacheMethods
-        void ClearCachedFiles(bool isRegFlow);
+        void ClearCachedFiles(bool isRegFlow = false);
         Task<ServiceModels.RoleResponse> DeleteRole(string candidateId, string roleId);
         Task<bool> ForgetPasswordGoToDeepLink(string emailId, string pageId);
         Task GenerateMasterContract(string firstName, string lastName, string emailID, Models.FormattedAddress address);
