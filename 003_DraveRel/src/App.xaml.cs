@@ -37,6 +37,8 @@ using Microsoft.AppCenter.Crashes;
 using Xamarin.Essentials;
 using Syncfusion.Licensing;
 using Logger = DraveRel.Core.Logger;
+using ILocationService = DraveRel.Services.Interfaces.ILocationService;
+using LocationService = DraveRel.Services.LocationService;
 using AppCompatApplication = Xamarin.Forms.PlatformConfiguration.AndroidSpecific.AppCompat.Application;
 
 [assembly: XamlCompilation(XamlCompilationOptions.Compile)]
