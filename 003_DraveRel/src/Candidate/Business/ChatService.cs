@@ -27,7 +27,6 @@ namespace DraveRel.Candidate.Business
         private readonly Dictionary<int, List<ChatMessageModel>> messages = new Dictionary<int, List<ChatMessageModel>>();
         private readonly Queue<ChatMessageModel> messageQueue = new Queue<ChatMessageModel>();
         private bool isDispatching;
-        private string connectionId;
 
         public event EventHandler ChatListEvent;
         public event EventHandler DashboardEvent;
@@ -52,7 +51,6 @@ namespace DraveRel.Candidate.Business
         /// </summary>
         public static void DisableChatService()
         {
-            chatService?.DisconnectChatConnection();
             chatService = null;
         }
 
@@ -328,19 +326,17 @@ namespace DraveRel.Candidate.Business
             await chatDBAgent.InsertBlobMessage(dialogId, mesgGuid, blob);
         }
 
-        public async Task<bool> SendConnectionIdForMapping(string connectionId)
+        public Task<bool> SendConnectionIdForMapping(string connectionId)
         {
-            var mapped = await chatServiceAgent.SendConnectionIdForMapping(connectionId);
-            this.connectionId = mapped ? connectionId : null;
-            return mapped;
+            return chatServiceAgent.SendConnectionIdForMapping(connectionId);
         }
 
         /// <summary>
-        /// Forgets the live connection mapped on the server; a new one maps itself again.
+        /// The service holds no live connection of its own (the chat is fetched over HTTP), so
+        /// there is nothing to end here.
         /// </summary>
         public void DisconnectChatConnection()
         {
-            connectionId = null;
         }
     }
 }

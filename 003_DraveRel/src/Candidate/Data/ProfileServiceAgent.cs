@@ -493,7 +493,7 @@ namespace DraveRel.Candidate.Data
 
         public async Task<int> SaveCandidateAvailability(AvailabilityRequest availability)
         {
-            var response = await Post<BaseResponse>(Url(Profile.CandidateAvailability, availability.candidateID.ToString()), new SaveAvailabilityRequest { listOfShifts = availability.listOfShifts });
+            await Post<BaseResponse>(Url(Profile.CandidateAvailability, availability.candidateID.ToString()), new SaveAvailabilityRequest { listOfShifts = availability.listOfShifts });
             return availability.candidateID;
         }
 
