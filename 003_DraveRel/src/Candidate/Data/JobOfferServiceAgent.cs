@@ -30,19 +30,9 @@ namespace DraveRel.Candidate.Data
 
         private static Uri Url(string template, params string[] urlParams) => UriFactory.GetUri(template, null, urlParams.ToList());
 
-        private async Task<T> Get<T>(Uri uri) where T : BaseResponse
-        {
-            var response = await Client.GetAsync<T>(uri);
-            ValidateResponse(response.Responses);
-            return response;
-        }
+        private Task<T> Get<T>(Uri uri) where T : BaseResponse => GetValidated<T>(Client, uri);
 
-        private async Task<T> Post<T>(Uri uri, object body) where T : BaseResponse
-        {
-            var response = await Client.PostAsync<object, T>(uri, body);
-            ValidateResponse(response.Responses);
-            return response;
-        }
+        private Task<T> Post<T>(Uri uri, object body) where T : BaseResponse => PostValidated<T>(Client, uri, body);
 
         public async Task<CandidateJobOfferModel> GetCandidateJobOffers(string CandidateId, OfferType offerType, int pageNumber = 1, int pageSize = 20)
         {

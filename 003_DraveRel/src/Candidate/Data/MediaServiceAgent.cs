@@ -23,21 +23,16 @@ namespace DraveRel.Candidate.Data
 
         private static Uri Url(string template) => UriFactory.GetUri(template, null, new List<string> { Settings.getSettings("candidateId") });
 
-        private async Task<T> Post<TRequest, T>(string template, TRequest body) where T : BaseResponse
-        {
-            var response = await Client.PostAsync<TRequest, T>(Url(template), body);
-            ValidateResponse(response.Responses);
-            return response;
-        }
+        private Task<T> Post<T>(string template, object body) where T : BaseResponse => PostValidated<T>(Client, Url(template), body);
 
         public async Task<List<Document>> UploadVideo(DocumentRequest doc)
         {
-            return (await Post<DocumentRequest, UploadDocumentResponse>(Profile.UploadVideo, doc)).documents;
+            return (await Post<UploadDocumentResponse>(Profile.UploadVideo, doc)).documents;
         }
 
         public async Task<List<Document>> UploadDocument(DocumentRequest doc)
         {
-            return (await Post<DocumentRequest, UploadDocumentResponse>(Profile.UploadDocument, doc)).documents;
+            return (await Post<UploadDocumentResponse>(Profile.UploadDocument, doc)).documents;
         }
 
         public async Task<List<Document>> UploadDocument(DocumentRequest doc, CancellationToken token)
@@ -49,22 +44,22 @@ namespace DraveRel.Candidate.Data
 
         public async Task<string> UploadI9VerificationFormDocument(DocumentRequest doc)
         {
-            return (await Post<DocumentRequest, FormI9DocumentResponse>(Profile.UploadI9VerificationFormDocument, doc)).documentId;
+            return (await Post<FormI9DocumentResponse>(Profile.UploadI9VerificationFormDocument, doc)).documentId;
         }
 
         public async Task DeleteDiploma(DeleteDocument doc)
         {
-            await Post<DeleteDocument, DeleteDocumentResponse>(Profile.RemoveDocument, doc);
+            await Post<DeleteDocumentResponse>(Profile.RemoveDocument, doc);
         }
 
         public async Task DeleteI9VerificationFormDocument(FormI9DocumentDeleteRequest formI9DocumentDeleteRequest)
         {
-            await Post<FormI9DocumentDeleteRequest, BaseResponse>(Profile.RemoveI9VerificationFormDocument, formI9DocumentDeleteRequest);
+            await Post<BaseResponse>(Profile.RemoveI9VerificationFormDocument, formI9DocumentDeleteRequest);
         }
 
         public async Task<bool> UploadScreenshot(DraveRel.ServiceModels.SubmitScreenShotRequest candidateScreenshot)
         {
-            await Post<DraveRel.ServiceModels.SubmitScreenShotRequest, BaseResponse>(Profile.UploadScreenshot, candidateScreenshot);
+            await Post<BaseResponse>(Profile.UploadScreenshot, candidateScreenshot);
             return true;
         }
     }

@@ -56,26 +56,11 @@ namespace DraveRel.Candidate.Data
             return queries;
         }
 
-        private async Task<T> Get<T>(Uri uri) where T : BaseResponse
-        {
-            var response = await Client.GetAsync<T>(uri);
-            ValidateResponse(response.Responses);
-            return response;
-        }
+        private Task<T> Get<T>(Uri uri) where T : BaseResponse => GetValidated<T>(Client, uri);
 
-        private async Task<T> Post<T>(Uri uri, object body) where T : BaseResponse
-        {
-            var response = await Client.PostAsync<object, T>(uri, body);
-            ValidateResponse(response.Responses);
-            return response;
-        }
+        private Task<T> Post<T>(Uri uri, object body) where T : BaseResponse => PostValidated<T>(Client, uri, body);
 
-        private async Task<T> Put<T>(Uri uri, object body) where T : BaseResponse
-        {
-            var response = await Client.PutAsync<object, T>(uri, body);
-            ValidateResponse(response.Responses);
-            return response;
-        }
+        private Task<T> Put<T>(Uri uri, object body) where T : BaseResponse => PutValidated<T>(Client, uri, body);
 
         /// <summary>
         /// Copies the properties two models share by name (case-insensitive); null stays null.

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Core;
 using Core.Base;
 using DraveRel.Core;
@@ -162,6 +163,31 @@ namespace DraveRel.Candidate.Data
             }
 
             ValidateResponse(responses);
+        }
+
+        /// <summary>
+        /// GET, POST and PUT through a service's client, each answer's envelope checked by
+        /// ValidateResponse.
+        /// </summary>
+        protected async Task<T> GetValidated<T>(RestClient client, Uri uri) where T : BaseResponse
+        {
+            var response = await client.GetAsync<T>(uri);
+            ValidateResponse(response.Responses);
+            return response;
+        }
+
+        protected async Task<T> PostValidated<T>(RestClient client, Uri uri, object body) where T : BaseResponse
+        {
+            var response = await client.PostAsync<object, T>(uri, body);
+            ValidateResponse(response.Responses);
+            return response;
+        }
+
+        protected async Task<T> PutValidated<T>(RestClient client, Uri uri, object body) where T : BaseResponse
+        {
+            var response = await client.PutAsync<object, T>(uri, body);
+            ValidateResponse(response.Responses);
+            return response;
         }
     }
 }
