@@ -61,13 +61,15 @@ namespace DraveRel.Core.CustomControls
         private readonly GradientView background = new GradientView();
         private readonly Label label = new Label { HorizontalTextAlignment = TextAlignment.Center, VerticalTextAlignment = TextAlignment.Center, InputTransparent = true };
         private readonly IconView icon = new IconView { IsVisible = false, InputTransparent = true, VerticalOptions = LayoutOptions.Center };
-        private readonly Button button = new Button { BackgroundColor = Color.Transparent };
+        private readonly Button button = new Button { BackgroundColor = Color.Transparent, InputTransparent = true };
 
         public event EventHandler Clicked;
 
         public BiColorButton()
         {
-            button.Clicked += (sender, e) => Clicked?.Invoke(this, e);
+            var tap = new TapGestureRecognizer();
+            tap.Tapped += (sender, e) => OnTapped();
+            GestureRecognizers.Add(tap);
 
             var text = new StackLayout
             {
@@ -102,5 +104,12 @@ namespace DraveRel.Core.CustomControls
         public bool ShowIcon { get => (bool)GetValue(ShowIconProperty); set => SetValue(ShowIconProperty, value); }
 
         public string SvgIcon { get => (string)GetValue(SvgIconProperty); set => SetValue(SvgIconProperty, value); }
+
+        private void OnTapped()
+        {
+            Clicked?.Invoke(this, EventArgs.Empty);
+            if (button.Command?.CanExecute(button.CommandParameter) == true)
+                button.Command.Execute(button.CommandParameter);
+        }
     }
 }

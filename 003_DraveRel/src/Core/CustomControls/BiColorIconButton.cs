@@ -5,8 +5,8 @@ using Xamarin.Forms;
 namespace DraveRel.Core.CustomControls
 {
     /// <summary>
-    /// A round button of diameter Size on a two-colour gradient with an icon placed by IconBounds (proportional, centred by default). A tap
-    /// raises Clicked and runs Command.
+    /// A round button of diameter Size on a two-colour gradient with an icon placed by
+    /// IconBounds (proportional, centred by default). A tap raises Clicked and runs Command.
     /// </summary>
     public class BiColorIconButton : ContentView
     {
@@ -36,13 +36,15 @@ namespace DraveRel.Core.CustomControls
 
         private readonly GradientView background = new GradientView();
         private readonly Image icon = new Image { InputTransparent = true };
-        private readonly Button button = new Button { BackgroundColor = Color.Transparent };
+        private readonly Button button = new Button { BackgroundColor = Color.Transparent, InputTransparent = true };
 
         public event EventHandler Clicked;
 
         public BiColorIconButton()
         {
-            button.Clicked += (sender, e) => Clicked?.Invoke(this, e);
+            var tap = new TapGestureRecognizer();
+            tap.Tapped += (sender, e) => OnTapped();
+            GestureRecognizers.Add(tap);
             var layout = new AbsoluteLayout();
             layout.Children.Add(background, new Rectangle(0, 0, 1, 1), AbsoluteLayoutFlags.All);
             layout.Children.Add(icon, IconBounds, AbsoluteLayoutFlags.All);
@@ -68,6 +70,13 @@ namespace DraveRel.Core.CustomControls
             WidthRequest = Size;
             HeightRequest = Size;
             button.CornerRadius = (int)(Size / 2);
+        }
+
+        private void OnTapped()
+        {
+            Clicked?.Invoke(this, EventArgs.Empty);
+            if (button.Command?.CanExecute(button.CommandParameter) == true)
+                button.Command.Execute(button.CommandParameter);
         }
     }
 }
