@@ -35,6 +35,11 @@ namespace DraveRel.UI.Controls
         protected ValidatableControlBase(View input)
         {
             input.Unfocused += (sender, e) => UnfocusedCommand?.Execute(UnfocusedCommandParameter);
+            // The input carries the control's x:Name (StyleId), so it can be found by that name.
+            PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(StyleId)) input.StyleId = StyleId;
+            };
             Content = new StackLayout { Spacing = 4, Children = { headingLabel, input, errorLabel } };
         }
 
