@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -8,6 +7,7 @@ using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Data;
 using DraveRel.Core;
 using DraveRel.Core.DependencyServices;
+using DraveRel.Device;
 using DraveRel.Helpers;
 using DraveRel.Platform;
 using DraveRel.Server;
@@ -20,49 +20,14 @@ namespace DraveRel.Tests
     // call builds, what it keeps after sign-in, and how an answer becomes a result or an exception.
     public class ServiceAgentTests
     {
-        // The keychain and the file cache of the phone, in memory.
-        sealed class Keychain : ISaveAccount
-        {
-            public readonly Dictionary<string, string> Values = new Dictionary<string, string>();
-            public Task CreateandSaveUniqueID() => Task.CompletedTask;
-            public string nextSessionId() => Guid.NewGuid().ToString();
-            public Task<string> GetValueFromAccountAndKeyAsync(string accountName, string key) => Task.FromResult(Values.TryGetValue(accountName + "/" + key, out var v) ? v : null);
-            public Task SetValueForKeyAndAccountAsync(string value, string accountName, string key) { Values[accountName + "/" + key] = value; return Task.CompletedTask; }
-            public Task DeleteKeyAsync(string accountName) { foreach (var k in Values.Keys.Where(k => k.StartsWith(accountName + "/")).ToList()) Values.Remove(k); return Task.CompletedTask; }
-            public Task<object> GetAccountAsync(string userName) => Task.FromResult<object>(null);
-            public Task SetRegistrationTrackingID() => Task.CompletedTask;
-        }
-
-        sealed class Disk : IsaveToDisk
-        {
-            public readonly Dictionary<string, object> Files = new Dictionary<string, object>();
-            public Task SaveDataToCache<T>(string filename, T obj, bool encryptionRequired) { Files[filename] = obj; return Task.CompletedTask; }
-            public Task<T> ReadDataFromCache<T>(string filename, bool decryptionRequired) => Task.FromResult(Files.TryGetValue(filename, out var o) ? (T)o : default(T));
-            public void DeleteFileFromDisk(string filename) => Files.Remove(filename);
-            public bool IfFileExists(string filename) => Files.ContainsKey(filename);
-            public string SaveImageToDisk(string filename, byte[] data) => throw new NotSupportedException();
-            public byte[] ReadImageTFromDisk(string filename) => throw new NotSupportedException();
-            public byte[] ReadCVfromLocalDisk(string filename) => throw new NotSupportedException();
-            public void DeleteCVfromLocalDisk(string filename) => throw new NotSupportedException();
-            public Task SaveLinxChatImageToDisk(string filename, byte[] data) => throw new NotSupportedException();
-            public Task SaveChatImageToDisk(string filename, ImageSource image) => throw new NotSupportedException();
-            public void DeleteCacheFiles(List<string> excludedFilesList = null) => throw new NotSupportedException();
-            public bool IsKitKatDevice() => false;
-            public bool IsImageIconPresent(string imageName) => false;
-            public string GetApplicationState() => string.Empty;
-        }
-
         static readonly BackendServer server = new BackendServer();
-        static readonly Keychain keychain = new Keychain();
-        static readonly Disk disk = new Disk();
 
         static ServiceAgentTests()
         {
             if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
                 Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
             UiPlatform.Init();
-            DependencyService.RegisterSingleton<ISaveAccount>(keychain);
-            DependencyService.RegisterSingleton<IsaveToDisk>(disk);
+            DeviceServices.Register();
             var address = server.Start(Path.Combine(AppContext.BaseDirectory, "ServerData"));
             Api.ProfileDomainUrl = address + "profile/";
             Api.JobDomainUrl = address + "job/";
@@ -82,7 +47,7 @@ namespace DraveRel.Tests
             var request = Last("POST", "/profile/Candidates/Login");
             Assert.Contains("\"Email\":\"ann@example.org\"", request.Body);
             Assert.Contains("\"Password\":\"secret\"", request.Body);
-            Assert.Equal("token-42", keychain.Values["ServerToken/token"]);
+            Assert.Equal("token-42", await DependencyService.Get<ISaveAccount>().GetValueFromAccountAndKeyAsync("ServerToken", "token"));
             Assert.Equal("42", Settings.getSettings("candidateId"));
             Assert.False(string.IsNullOrEmpty(Settings.getSettings("UniqueId")));
             Assert.Equal("token-42", agent.TryGetToken());
@@ -99,7 +64,7 @@ namespace DraveRel.Tests
             Assert.Equal("5550100", profile.phoneNumberWithoutExtension);
             Assert.Equal(1, profile.phoneCode);
             Assert.Equal(7, profile.roleCategory.Single().roleDetails.Single().RoleID);
-            Assert.Same(profile, disk.Files["Profile.json"]);
+            Assert.Equal("Ann", (await DependencyService.Get<IsaveToDisk>().ReadDataFromCache<Candidate.Models.CandidateProfileDetails>("Profile.json", true)).FirstName);
         }
 
         [Fact]
