@@ -12,9 +12,15 @@ namespace DraveRel.Converter.I9
     {
         private readonly Dictionary<TEnum, string> codes = new Dictionary<TEnum, string>();
         private readonly Dictionary<string, TEnum> values = new Dictionary<string, TEnum>();
+        private readonly TEnum unmapped;
 
-        public ApiCodeMap(Type codesClass, params (TEnum value, string code)[] extra)
+        /// <summary>
+        /// A code with no value gives unmapped; when two values share a code, the first given
+        /// is the one a code gives back.
+        /// </summary>
+        public ApiCodeMap(Type codesClass, TEnum unmapped, params (TEnum value, string code)[] extra)
         {
+            this.unmapped = unmapped;
             foreach (var name in Enum.GetNames<TEnum>())
             {
                 var field = codesClass.GetField(name + "Pk", BindingFlags.Public | BindingFlags.Static);
@@ -34,9 +40,6 @@ namespace DraveRel.Converter.I9
         /// </summary>
         public string ToCode(TEnum value) => codes.TryGetValue(value, out var code) ? code : null;
 
-        /// <summary>
-        /// The value of a code; an unknown code gives the enum's default (Unknown).
-        /// </summary>
-        public TEnum ToValue(string code) => code != null && values.TryGetValue(code, out var value) ? value : default;
+        public TEnum ToValue(string code) => code != null && values.TryGetValue(code, out var value) ? value : unmapped;
     }
 }

@@ -8,7 +8,7 @@ namespace DraveRel.Converter.I9
     /// </summary>
     public class I9ListADocTitleToDocPkConverter
     {
-        private static readonly ApiCodeMap<I9ListADocTitleEnum> Map = new ApiCodeMap<I9ListADocTitleEnum>(typeof(I9ListADocApiCodes),
+        private static readonly ApiCodeMap<I9ListADocTitleEnum> Map = new ApiCodeMap<I9ListADocTitleEnum>(typeof(I9ListADocApiCodes), I9ListADocTitleEnum.Unknown,
             (I9ListADocTitleEnum.Unknown, I9ListADocApiCodes.SelectDocPk),
             (I9ListADocTitleEnum.ListBandCDocs, I9ListADocApiCodes.ListBAndCDocsPk),
             (I9ListADocTitleEnum.I94WithI551OrRefugeeStamp, I9ListADocApiCodes.I94WithI551OrRefugeeStampDoc2Or3Pk),
