@@ -14,6 +14,35 @@ namespace DraveRel.Candidate.UI.Profile.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]   
     public partial class OTPSingleScreen : BaseView
     {
+        #region Layout
+        private Grid parentGrid;
+        private GradientView backgroundNavigation;
+        private Grid TopNavigationGrid;
+        private IconView cand_profile_otpscreen_backBtnImage;
+        private AndroidButton cand_profile_otpscreen_backBtn;
+        private AndroidButton cand_profile_otpscreen_continueBtn;
+        private AndroidButton cand_profile_otpscreen_editnumberBtn;
+        private AndroidButtonText cand_profile_otpscreen_resendBtn;
+        private CustomLabelBold cand_profile_otpscreen_headingLabel;
+        private CustomLabel cand_profile_otpscreen_phoneNumLabel;
+        private CustomLabel cand_profile_otpscreen_errorLabel;
+        private CustomLabel cand_profile_otpscreen_didnotGetLabel;
+        private CustomLabel cand_profile_otpscreen_resendBtnlbl;
+        private CustomLabel cand_profile_otpscreen_resendCount;
+        private BoxView cand_profile_otpscreen_otpseparator;
+        private BoxView cand_profile_otpscreen_seperatorBoxView;
+        private BoxView cand_profile_otp1separator;
+        private BoxView cand_profile_otp2separator;
+        private BoxView cand_profile_otp3separator;
+        private BoxView cand_profile_otp4separator;
+        private MyEntryNoBorder codeBox1;
+        private MyEntryNoBorder codeBox2;
+        private MyEntryNoBorder codeBox3;
+        private MyEntryNoBorder codeBox4;
+        private StackLayout can_otpscreen_countdown_Stack;
+        private ActivityIndicator otpscreenloading;
+        #endregion
+
         /// <summary>
         /// Builds the screen in code on a twelve-row star grid; row indices used below must stay
         /// within the twelve rows declared here, and later children draw over earlier ones in the

@@ -15,15 +15,9 @@ using Xamarin.Essentials;
 
 namespace DraveRel.Candidate.UI.Profile.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-
     public partial class SignInWithEmail : BaseView
     {
         #region Constructor
-        public SignInWithEmail()
-        {
-            InitializeComponent();
-        }
 
 
        
@@ -50,33 +44,6 @@ namespace DraveRel.Candidate.UI.Profile.Views
                         can_profile_login_pswdLabel.TextColor = Utilities.Colors.MaroonColor;
                     }
                     break;
-            }
-        }
-
-        /// <summary>
-        /// Undoes FocusedItem: the underline goes back to 1 and the label to black, again keeping a
-        /// red error colour.
-        /// </summary>
-        public void UnfocusedItem(object sender, FocusEventArgs e)
-        {
-            switch (int.Parse(((Entry)sender).Id.ToString()))
-            {
-                case (int)Entries.Email:
-                    can_profile_login_emailBoxView.HeightRequest = 1;
-                    if ( can_profile_login_emailLabel.TextColor != Color.Red)
-                    {
-                        can_profile_login_emailLabel.TextColor = Utilities.Colors.BlackColor;
-                    }
-                    break;
-                case (int)Entries.Password:
-                    can_profile_login_pswdBoxView.HeightRequest = 1;
-                    if (can_profile_login_pswdLabel.TextColor != Color.Red)
-                    {
-                        can_profile_login_pswdLabel.TextColor = Utilities.Colors.BlackColor;
-                    }
-                    break;
-
-
             }
         }
 
