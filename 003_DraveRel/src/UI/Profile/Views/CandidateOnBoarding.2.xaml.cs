@@ -10,6 +10,43 @@ namespace DraveRel.UI.Profile.Views
 {
     public partial class CandidateOnBoarding : BaseView
     {
+        #region Layout
+        private Grid maingrid;
+        private IconView candi_jobOffers_SettingAlert_backBtnImage;
+        private Grid cand_profile_resetPassword_newPswdGrid;
+        private CustomLabel cand_profile_resetPassword_PswdLabel;
+        private MyEntryNoBorder cand_profile_resetPassword_PswdEntry;
+        private PasswordValidatorBehavior newPasswordValidator;
+        private BoxView cand_profile_resetPassword_PswdBoxView;
+        private BoxView cand_profile_newPassword_PswdBoxView;
+        private Grid cand_profile_resetPassword_confirmNewPswdGrid;
+        private CustomLabel cand_profile_resetPassword_confirmPswdLabel;
+        private MyEntryNoBorder cand_profile_resetPassword_confirmPswdEntry;
+        private PasswordValidatorBehavior confirmPasswordValidator;
+        private BoxView cand_profile_resetPassword_confirmPswdBoxView;
+        private BoxView cand_profile_resetPassword_confirmPswdBoxView1;
+        private ActivityIndicator cand_profile_resetPassword_activityInd;
+        private CustomLabel cand_profile_resetPassword_errorLabel;
+        private CustomLabel cand_profile_newPassword_errorLabel;
+        private CustomLabel cand_profile_confirmPassword_errorLabel;
+        private Image cand_profile_resetPassword_errorImage;
+        private CustomLabel cand_profile_resetPassword_errorMsg;
+        private Grid cand_profile_uploadPhoto_childGrid;
+        private Grid cand_profile_uploadPhoto_TC_grid_otherThan_De;
+        private AndroidButton can_profile_SignUpOptions_labelBottomPart_TermsButton1;
+        private CustomLabel can_profile_SignUpOptions_labelBottomPart1;
+        private CustomLabel can_profile_SignUpOptions_labelBottomPart2;
+        private CustomLabel can_profile_SignUpOptions_labelBottomPart3;
+        private StackLayout res_can_candidate_onboarding_bottompart;
+        private CustomLabel can_profile_SignUpOptions_labelBottomPart6;
+        private CustomLabel can_profile_SignUpOptions_labelBottomPart5;
+        private CustomLabel can_profile_SignUpOptions_labelBottomPart7;
+        private AndroidButton can_profile_SignUpOptions_labelBottomPart_PrivacyButton1;
+        private ActivityIndicator cand_profile_uploadPhoto_accInd;
+        private AndroidButton cand_profile_onBoardPassword_btnGrid;
+        private MyPicker cand_supportLanguages;
+        #endregion
+
         /// <summary>
         /// Row 1 of maingrid has zero height; activity and error grids share row 4 and overlap.
         /// </summary>

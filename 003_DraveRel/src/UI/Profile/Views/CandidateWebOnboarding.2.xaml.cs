@@ -14,6 +14,37 @@ namespace DraveRel.UI.Profile.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CandidateWebOnboarding : BaseView
     {
+        #region Layout
+        private Grid maingrid;
+        private CustomLabel cand_webonboarding_name;
+        private CustomLabel cand_profile_resetPassword_PswdLabel;
+        private MyEntryNoBorder cand_webOnboarding_PswdEntry;
+        private global::Core.PasswordValidatorBehavior newPasswordValidator;
+        private BoxView cand_webOnboarding_newPswd_BoxView0;
+        private BoxView cand_webOnboarding_newPwd_BoxView1;
+        private Grid cand_profile_resetPassword_newPswdGrid;
+        private CustomLabel cand_profile_resetPassword_confirmPswdLabel;
+        private MyEntryNoBorder cand_webOnboarding_confirmPswdEntry;
+        private global::Core.PasswordValidatorBehavior confirmPasswordValidator;
+        private BoxView cand_webOnboarding_confirmPswd_BoxView0;
+        private BoxView cand_webOnboarding_confirmPwd_BoxView1;
+        private Grid cand_profile_resetPassword_confirmNewPswdGrid;
+        private ActivityIndicator cand_webOnboarding_resetPwd_activityInd;
+        private CustomLabel cand_webOnboarding_resetPwd_errorLabel;
+        private CustomLabel cand_webOnboarding_newPassword_errorLabel;
+        private CustomLabel cand_webOnboarding_confirmPassword_errorLabel;
+        private Image cand_profile_resetPassword_errorImage;
+        private CustomLabel cand_webOnboarding_resetPwd_errorMsg;
+        private CustomLabel can_profile_SignUpOptions_labelBottomPart1;
+        private CustomLabel can_profile_SignUpOptions_labelBottomPart2;
+        private CustomLabel can_webonboardingTandC;
+        private CustomLabel can_profile_SignUpOptions_labelBottomPart6;
+        private CustomLabel can_webonboardingPP;
+        private CustomLabel can_profile_SignUpOptions_labelBottomPart7;
+        private StackLayout res_can_candidate_onboarding_bottompart;
+        private Grid cand_profile_uploadPhoto_TC_grid_otherThan_De;
+        #endregion
+
         private const string DefaultFontFamily = "Avenir Next";
 
         /// <summary>
