@@ -19,6 +19,11 @@ namespace DraveRel.UI.Profile.Views.SocialSignin
         /// </summary>
         public static readonly BindableProperty EmailButtonEnabledProperty = BindableProperty.Create(nameof(EmailButtonEnabled), typeof(bool), typeof(SocialSignInView), true, BindingMode.OneWay);
 
+        public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
+        public string EmailTitle { get => (string)GetValue(EmailTitleProperty); set => SetValue(EmailTitleProperty, value); }
+        public string SocialTitle { get => (string)GetValue(SocialTitleProperty); set => SetValue(SocialTitleProperty, value); }
+        public bool EmailButtonEnabled { get => (bool)GetValue(EmailButtonEnabledProperty); set => SetValue(EmailButtonEnabledProperty, value); }
+
 
         public SocialSignInView()
         {
