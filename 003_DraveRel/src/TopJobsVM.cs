@@ -9,6 +9,7 @@ using DraveRel.Candidate.Data;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Models;
 using DraveRel.Candidate.ServiceModels;
+using JobOffer = DraveRel.Candidate.Models.JobOffer;
 using DraveRel.Core;
 using DraveRel.Helpers;
 using DraveRel.UI.Profile.Views;
@@ -17,12 +18,8 @@ using Plugin.Share;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Core.Base;
-using Core.Interfaces;
 using Core;
 using Core.SharedModel;
-using DraveRel.UI.Core.ViewModels.ProfilePageVM;
-using Core.NavigationImplementation;
-using DraveRel.UI.Core.Views;
 using Xamarin.Forms.Internals;
 
 

@@ -4,13 +4,11 @@ using System.Threading.Tasks;
 using DraveRel.Candidate.Business;
 using Core.Base;
 using Core.CustomControls;
-using DraveRel.Candidate.Analytics;
 using DraveRel.Core;
 using DraveRel.Models;
 using DraveRel.ServiceModels;
 using DraveRel.Services;
 using DraveRel.Services.Interfaces;
-using DraveRel.UI.Base;
 using DraveRel.Utilities;
 using Xamarin.Essentials;
 using Xamarin.Forms.Maps;
@@ -48,7 +46,7 @@ namespace DraveRel.UI.Profile.ViewModels
         /// The location service is a shared instance, so permission state and cached location come
         /// from the same source on every call.
         /// </summary>
-        private readonly ILocationService _locationService = LocationService.Instance();
+        private readonly DraveRel.Services.Interfaces.ILocationService _locationService = DraveRel.Services.LocationService.Instance();
         bool _loading;
         public bool Loading
         {
@@ -94,7 +92,7 @@ namespace DraveRel.UI.Profile.ViewModels
                 }
                 else
                 {
-                    deviceLocation = LocationService.AustinTxLocation;
+                    deviceLocation = DraveRel.Services.LocationService.AustinTxLocation;
                 }
                 await ProfileService.Instance().GetCommunityUsersOfAllLocation(deviceLocation);
             }

@@ -1,10 +1,8 @@
 using Core.Base;
-using DraveRel.Candidate.Analytics;
 using System;
 using System.Threading.Tasks;
 using DraveRel.Candidate.Business;
 using System.Text.RegularExpressions;
-using DraveRel.UI.Login.Views;
 using DraveRel.Helpers;
 
 

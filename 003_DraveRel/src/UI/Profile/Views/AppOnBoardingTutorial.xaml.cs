@@ -10,7 +10,7 @@ using Xamarin.Forms.Xaml;
 namespace DraveRel.UI.Profile.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class AppOnBoardingTutorial : Core.Base.BaseView
+    public partial class AppOnBoardingTutorial : global::Core.Base.BaseView
     {
         DraveRel.Candidate.UI.Profile.ViewModels.UploadPhotoVM _vm;
         TapGestureRecognizer tapOnCloseImgGesture;

@@ -43,6 +43,8 @@ namespace DraveRel.UI.Profile.Views
         private CustomLabel can_profile_SignUpOptions_labelBottomPart7;
         private StackLayout res_can_candidate_onboarding_bottompart;
         private Grid cand_profile_uploadPhoto_TC_grid_otherThan_De;
+        private Grid cand_profile_uploadPhoto_childGrid;
+        private AndroidButton cand_webonBoardPassword_btnGrid;
         #endregion
 
         private const string DefaultFontFamily = "Avenir Next";

@@ -6,17 +6,12 @@ using Xamarin.Forms.Xaml;
 using DraveRel.Core.CustomControls;
 using DraveRel.UI.Profile.ViewModels;
 using System.Threading.Tasks;
-using DraveRel.UI.ForgotPassword.ViewModels;
 using DraveRel.Candidate.UI.CandidateSettings.Views;
 using Core;
 using DraveRel.UI.Theming;
 using DraveRel.Utilities;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.UI.Profile.Views;
-using DraveRel.UI.Registration.ViewModels;
-using DraveRel.Utilities.Asynchronous;
-using DraveRel.Utilities.DeepLinking;
-using DraveRel.UI.Registration.Views;
 using DraveRel.Core;
 
 namespace DraveRel.UI.Profile.Views

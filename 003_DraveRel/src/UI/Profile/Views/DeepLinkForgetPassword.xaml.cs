@@ -6,7 +6,6 @@ using DraveRel.Candidate;
 using DraveRel.Candidate.Business;
 using DraveRel.Core;
 using DraveRel.Core.CustomControls;
-using DraveRel.Candidate.Resources;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using DraveRel.Utilities;

@@ -11,7 +11,6 @@ using System.Text.RegularExpressions;
 using DraveRel.UI.Theming;
 using Core.Base;
 using System.Collections.Generic;
-using DraveRel.Candidate.UI.Registration.Views;
 using System.Threading.Tasks;
 
 namespace DraveRel.UI.Profile.Views

@@ -5,9 +5,12 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Core.Base;
+using Core;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Models;
+using DraveRel.Candidate.ServiceModels;
 using DraveRel.Helpers;
+using DraveRel.Models;
 using DraveRel.Utilities;
 
 namespace DraveRel.Candidate.UI.Profile.ViewModels

@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Text.RegularExpressions;
 using Core.Base;
+using Core;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Models;
+using DraveRel.Candidate.ServiceModels;
 
 namespace DraveRel.Candidate.UI.Profile.ViewModels
 {

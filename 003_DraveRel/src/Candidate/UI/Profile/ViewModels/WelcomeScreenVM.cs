@@ -46,7 +46,7 @@ namespace DraveRel.Candidate.UI.Profile.ViewModels
         private string _signUpMsg;
         private string _signUpOptionsLabel;
         private string _welcomeScreenTitle;
-        private readonly ILocationService _locationService;
+        private readonly DraveRel.Services.Interfaces.ILocationService _locationService;
 
         /// <summary>
         /// Country data loads already started, keyed by the selected country code, so the same
@@ -343,11 +343,11 @@ namespace DraveRel.Candidate.UI.Profile.ViewModels
             MobileNumberEntered   = string.Empty;
             _notificationOptInSelectedIndex = -1;
 
-            _locationService = DependencyService.Resolve<ILocationService>();
+            _locationService = DependencyService.Resolve<DraveRel.Services.Interfaces.ILocationService>();
 
             // Stops construction if no location service is registered, so later location calls can
             // rely on it.
-            _locationService = _locationService ?? throw new ArgumentNullException(nameof(LocationService));
+            _locationService = _locationService ?? throw new ArgumentNullException(nameof(DraveRel.Services.LocationService));
         }
         public void SetProfileDetails()
         {
@@ -543,7 +543,7 @@ namespace DraveRel.Candidate.UI.Profile.ViewModels
             }
             else
             {
-                location = LocationService.AustinTxLocation;
+                location = DraveRel.Services.LocationService.AustinTxLocation;
             }
 
 

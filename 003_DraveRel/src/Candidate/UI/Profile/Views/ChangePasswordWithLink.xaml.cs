@@ -5,13 +5,10 @@ using DraveRel.Candidate.Business;
 using DraveRel.Candidate.UI.Profile.ViewModels;
 using DraveRel.Core;
 using DraveRel.Core.CustomControls;
-using DraveRel.Core.UI;
 using DraveRel.UI.Theming;
 using DraveRel.Utilities;
-using GrettingsCore.UIPages.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using DraveRel.UI.Other;
 
 namespace DraveRel.Candidate.UI.Profile.Views
 {   

@@ -5,13 +5,11 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using Features;
 using DraveRel.Candidate.Business;
 using DraveRel.Services.Interfaces;
 using DraveRel.UI.Profile.ViewModels;
 using DraveRel.UI.Profile.Views;
 using DraveRel.UI.Profile.Views.SocialSignin;
-using DraveRel.ViewModels.SocialSignInOptions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
@@ -43,7 +41,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
         private EventHandler MasterprofileDownloaded;
         private SignInOptions signInPage;
         private bool isMapLoading = false;
-        private readonly ILocationService _locationService;
+        private readonly DraveRel.Services.Interfaces.ILocationService _locationService;
         //we need to set background color to different color to make it look like a modal popup bg. This amount of transperancy doesnt work in our use case
         private readonly Color GoogleMapBackgroundColor = Color.FromHex("#addbff");
         /// <summary>
@@ -54,7 +52,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
             mapZoomLevel = 10;
             mapHeightRequest = App.ScreenHeight;
             mapWidthRequest = App.ScreenWidth;
-            _locationService = LocationService.Instance();
+            _locationService = DraveRel.Services.LocationService.Instance();
 
             InitializeComponent();
             NavigationPage.SetHasNavigationBar(this, false);
@@ -445,12 +443,12 @@ namespace DraveRel.Candidate.UI.Profile.Views
                 }
                 else
                 {
-                    currentLocation = LocationService.AustinTxLocation;
+                    currentLocation = DraveRel.Services.LocationService.AustinTxLocation;
                 }
             }
             catch (Exception)
             {
-                currentLocation = LocationService.AustinTxLocation;
+                currentLocation = DraveRel.Services.LocationService.AustinTxLocation;
             }
 
             try

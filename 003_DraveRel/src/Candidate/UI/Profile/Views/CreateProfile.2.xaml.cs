@@ -9,7 +9,6 @@ using DraveRel.Utilities;
 using Core.Base;
 using DraveRel.Candidate.Business;
 using System.Runtime.CompilerServices;
-using Core.Communication;
 
 namespace DraveRel.Candidate.UI.Profile.Views
 {

@@ -1,15 +1,9 @@
 using DraveRel.Candidate.Business;
-using DraveRel.Candidate.Business.FilterService;
-using DraveRel.Candidate.Proxies;
-using DraveRel.Candidate.Proxies.Interfaces;
-using DraveRel.Candidate.Proxies.ProxyService;
 using DraveRel.Candidate.ServiceModels;
 using DraveRel.Candidate.UI.Profile.ViewModels;
 using DraveRel.Core;
 using DraveRel.Core.CustomControls;
-using DraveRel.Core.ViewModels;
 using DraveRel.Utilities;
-using DraveRel.ViewLayer;
 using Rg.Plugins.Popup.Services;
 using System;
 using System.Text;

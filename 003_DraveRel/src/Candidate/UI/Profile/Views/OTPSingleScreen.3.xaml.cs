@@ -6,8 +6,6 @@ using DraveRel.Core.CustomControls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using DraveRel.Utilities;
-using Core.Utility;
-using DraveRel.Core.Utility;
 
 namespace DraveRel.Candidate.UI.Profile.Views
 {

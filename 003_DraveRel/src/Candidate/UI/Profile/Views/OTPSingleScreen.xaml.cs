@@ -3,7 +3,6 @@ using Core;
 using Core.Base;
 using DraveRel.Candidate.Business;
 using DraveRel.Core;
-using DraveRel.Core.Dependencies;
 using DraveRel.Core.DependencyServices;
 using DraveRel.UI.Profile.Views;
 using Xamarin.Forms;

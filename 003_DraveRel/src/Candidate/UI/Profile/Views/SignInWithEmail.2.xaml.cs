@@ -10,7 +10,6 @@ using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using DraveRel.Utilities.userController;
 using DraveRel.Utilities;
 
 

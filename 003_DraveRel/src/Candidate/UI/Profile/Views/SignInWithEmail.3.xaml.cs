@@ -1,15 +1,10 @@
 using Core.Base;
-using Utilities.Services;
 using DraveRel.Core.CustomControls;
 using Core;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using DraveRel.Core.API;
-using DraveRel.Shared.UI.General.ResponseModels;
-using DraveRel.Candidate.UI.Profile.Models;
 using Newtonsoft.Json;
-using DraveRel.Shared.UI.General.RequestModels;
 using DraveRel.Helpers;
 using Xamarin.Essentials;
 

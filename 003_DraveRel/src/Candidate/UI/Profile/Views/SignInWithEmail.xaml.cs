@@ -7,16 +7,13 @@ using Core.CustomControls;
 using Core.DependencyServices;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.ServiceModels;
-using DraveRel.Candidate.ServiceProvider;
 using DraveRel.Core;
 using DraveRel.Core.CustomControls;
 using DraveRel.Core.DependencyServices;
 using DraveRel.UI.Profile.ViewModels;
 using DraveRel.UI.Profile.Views;
-using DraveRel.UI.Profile.Views.Popups;
 using DraveRel.UI.Theming;
 using DraveRel.Utilities;
-using DraveRel.Utilities.DeviceInfo;
 using Plugin.Share;
 using Syncfusion.Licensing;
 using Xamarin.Essentials;
@@ -392,7 +389,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
             if (!isValidEmail)
             {
                 // An empty e-mail and a malformed one get different messages.
-                string emailValidationErrorText = string.IsNullOrEmpty(vm.Email) ? Localize.GetString("res_can_profile_login_invalidemail") : DraveRel.Utilities.Localize.GetString("res_can_entervalidemail");
+                string emailValidationErrorText = string.IsNullOrEmpty(vm.Email) ? Localize.GetString("res_can_profile_login_invalidemail") : DraveRel.Localize.GetString("res_can_entervalidemail");
                 SetErrorMessage(emailValidationErrorText);
                 // When the password is invalid as well, a second message is set right after the
                 // e-mail one.

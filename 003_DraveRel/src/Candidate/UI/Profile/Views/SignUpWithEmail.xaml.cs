@@ -5,7 +5,6 @@ using DraveRel.Candidate.UI.Profile.ViewModels;
 using DraveRel.Utilities;
 using System;
 using System.Threading.Tasks;
-using DraveRel.Candidate.UI.NearbyShifts.Views;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -4,11 +4,8 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Core;
 using Core.Base;
-using DraveRel.Analytics;
-using DraveRel.ApplicationLogger;
 using DraveRel.Business;
 using DraveRel.Candidate.Business;
-using DraveRel.Candidate.Business.Model;
 using DraveRel.Core;
 using DraveRel.Core.CustomControls;
 using DraveRel.UI;
@@ -16,7 +13,6 @@ using DraveRel.UI.Theming;
 using DraveRel.Utilities;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using AppClassContext = Core.AppClassContext;
 using Common = Core.Common;
 
 namespace DraveRel.Candidate.UI.Profile.Views

@@ -5,23 +5,17 @@ using DraveRel;
 using DraveRel.Candidate.Business;
 using DraveRel.Helpers;
 using DraveRel.Core;
-using DraveRel.Core.UI.WindowManager;
 using Xamarin.Essentials;
 using DraveRel.Utilities;
-using Utilities.JSONModels;
 using XamEffects;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using DraveRel.Candidate.AppConstants;
-using DraveRel.Candidate.Constants;
 using Utilities;
 using Utilities.Constants;
 using Core;
 using Core.Base;
 using Plugin.Share;
 using Plugin.Share.Abstractions;
-using DraveRel.Candidate.UI.Jobs.Views;
-using DraveRel.Candidate.UI.Jobs.Models;
 
 namespace DraveRel.Candidate.UI.Profile.Views
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using DraveRel.Candidate.Base;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Models;
 using DraveRel.Candidate.UI.Profile.ViewModels;
@@ -9,13 +8,11 @@ using DraveRel.Core;
 using DraveRel.Core.CustomControl;
 using DraveRel.Core.CustomControls;
 using DraveRel.Utilities;
-using Plugin.GoogleClient;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Microsoft.AppCenter.Analytics;
-using DraveRel.Candidate.UI.TaDashboard.ViewModels;
 using static Core.Common;
 
 namespace DraveRel.Candidate.UI.Profile.Views
