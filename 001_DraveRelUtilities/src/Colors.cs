@@ -27,6 +27,7 @@ namespace DraveRel.Utilities
         /// </summary>
         /// <value>The black color.</value>
         public static Color BlackColor = Color.Black;
+        public static Color MaroonColor = Color.FromHex("#800000");
         /// <summary>
         /// Gets the color of the heading text.
         /// </summary>
