@@ -1,4 +1,5 @@
 using DraveRel.Candidate.Models;
+using DraveRel.Core.AuthenticationClient.Interface;
 using DraveRel.ServiceModels;
 
 namespace DraveRel.Converter
@@ -8,6 +9,11 @@ namespace DraveRel.Converter
     /// </summary>
     public static class SocialDataConverter
     {
+        public static CandidateProfileDetails SocialUserToCandidateProfile(SocialUserData socialUser)
+        {
+            return new CandidateProfileDetails { FirstName = socialUser.FirstName, LastName = socialUser.LastName, Email = socialUser.Email, IsSocialAccount = true };
+        }
+
         public static CandidateProfileDetails AppleUserToCandidateProfile(PreFlightResponse appleResponse)
         {
             return new CandidateProfileDetails { Email = appleResponse.Email, IsSocialAccount = true };
