@@ -1,0 +1,112 @@
+// The program's start on this machine. It does what the phone's platform head does: sets up the
+// stand-in platform and device services, points the app's bootstrap address at the back end (env
+// DRAVEREL_SERVER, else stubs/Server started here on a free 127.0.0.1 port with its data folder or
+// the one named by env DRAVEREL_DATA), creates App and starts it. Then it reads commands from
+// standard input, one per line, and prints the screen after each:
+//   show | tap NAME|TEXT | type NAME TEXT | pick NAME ITEM | back | wait SECONDS | quit
+// Options: --push TYPE (started from a notification), --link SOURCE URL (started from a link).
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using DraveRel.Platform;
+using DraveRel.Server;
+using Xamarin.Forms;
+
+namespace DraveRel.Host
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string push = null, linkSource = null, link = null;
+            for (int i = 0; i < args.Length; i++)
+            {
+                if (args[i] == "--push" && i + 1 < args.Length) push = args[++i];
+                else if (args[i] == "--link" && i + 2 < args.Length) { linkSource = args[++i]; link = args[++i]; }
+                else { Console.Error.WriteLine("usage: DraveRel.Host [--push TYPE | --link SOURCE URL]"); return 2; }
+            }
+            var server = Environment.GetEnvironmentVariable("DRAVEREL_SERVER");
+            if (string.IsNullOrEmpty(server))
+            {
+                var data = Environment.GetEnvironmentVariable("DRAVEREL_DATA");
+                server = new BackendServer().Start(string.IsNullOrEmpty(data) ? Path.Combine(AppContext.BaseDirectory, "ServerData") : data);
+            }
+            Setup(server);
+            Start(() => push != null ? new App(push) : linkSource != null ? new App(linkSource, link) : new App());
+            Console.WriteLine("back end: " + server);
+            Print();
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                Console.WriteLine("> " + line);
+                var parts = line.Split(' ', 2);
+                var rest = parts.Length > 1 ? parts[1].Trim() : "";
+                try
+                {
+                    switch (parts[0])
+                    {
+                        case "quit": return 0;
+                        case "show": break;
+                        case "tap": Screen.Tap(rest); break;
+                        case "type": Screen.Type(First(rest, out var text), text); break;
+                        case "pick": Screen.Pick(First(rest, out var item), item); break;
+                        case "back": if (!Screen.Back()) Console.WriteLine("(back left the app)"); break;
+                        case "wait": Thread.Sleep(TimeSpan.FromSeconds(double.Parse(rest, System.Globalization.CultureInfo.InvariantCulture))); break;
+                        default: Console.WriteLine("commands: show, tap NAME|TEXT, type NAME TEXT, pick NAME ITEM, back, wait SECONDS, quit"); continue;
+                    }
+                }
+                catch (Exception ex) { Console.WriteLine("error: " + ex.Message); }
+                Print();
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// The platform head's part before the app exists: the stand-in platform and device services,
+        /// the bootstrap address pointed at the back end at <paramref name="server"/>, the screen size.
+        /// </summary>
+        public static void Setup(string server)
+        {
+            if (!server.EndsWith("/")) server += "/";
+            UiPlatform.Init();
+            Core.Master.MultiCountry = server;
+            Core.Master.Domain = server + "Domain";
+            Core.Master.UserCountry = server + "UserCountry";
+            Core.Master.CountryNames = server + "Countries";
+            Core.Master.Masters = server + "Masters/";
+            Core.Master.AppLogs = Core.Master.Masters + "ClientLogging";
+            Core.Master.IsUserRegistered = server + "isregistered";
+            App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
+            App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
+        }
+
+        /// <summary>Creates the app on the UI thread as the platform does, starts it and waits until it settles.</summary>
+        public static Application Start(Func<Application> create)
+        {
+            var app = UiPlatform.Invoke(() =>
+            {
+                var a = create();
+                typeof(Application).GetMethod("SendStart", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(a, null);
+                return a;
+            });
+            UiPlatform.WaitIdle();
+            return app;
+        }
+
+        static string First(string text, out string rest)
+        {
+            var parts = text.Split(' ', 2);
+            rest = parts.Length > 1 ? parts[1] : "";
+            return parts[0];
+        }
+
+        static void Print()
+        {
+            UiPlatform.WaitIdle();
+            Console.Write(Screen.Show());
+        }
+    }
+}
