@@ -221,7 +221,7 @@ namespace DraveRel
 
             
             DependencyService.RegisterSingleton<Candidate.Data.ICacheServiceAgent>(new Candidate.Data.CacheServiceAgent());
-            DependencyService.RegisterSingleton<ILocationService>(LocationService.Instance());
+            DependencyService.RegisterSingleton<DraveRel.Services.Interfaces.ILocationService>(DraveRel.Services.LocationService.Instance());
             DependencyService.RegisterSingleton<IDialogService>(new DialogService());
             DependencyService.RegisterSingleton<ILoggingService>(new LoggingService());
             DependencyService.RegisterSingleton<IConnectivityManager>(new ConnectivityManager());
@@ -550,7 +550,9 @@ namespace DraveRel
             // constructor, this one calls neither InitializeComponent nor registerDependencies,
             // does not subscribe to "TokenExpired" and does not register the Syncfusion license.
             Configuration.UpdateConfigValue("pushNotificationType", pageType);
+            InitializeComponent();
             SetAppVersionFromBundle();
+            registerDependencies();
             SetLanguageCode();
 
             navPage = new NavigationPage(new SplashScreen());
@@ -563,7 +565,9 @@ namespace DraveRel
         #region App()
         public App(string source, string pageDyanamicLink)
         {
+            InitializeComponent();
             SetAppVersionFromBundle();
+            registerDependencies();
             SetLanguageCode();
 
             navPage = new NavigationPage(new SplashScreen());
@@ -1442,7 +1446,7 @@ namespace DraveRel
             {
                 if (DraveRel.Helpers.Settings.getSettings("isAlreadyLoggedIn").Equals("1"))
                 {
-                    PermissionStatus status = await LocationService.Instance().GetCurrentLocationPermissionsAsync(false);
+                    PermissionStatus status = await DraveRel.Services.LocationService.Instance().GetCurrentLocationPermissionsAsync(false);
 
                     await ProfileService.Instance().SaveGeoLocationAllowedPreference(status == PermissionStatus.Granted ? "1" : "0");
                 }
