@@ -6,11 +6,14 @@
 //   show | tap NAME|TEXT | type NAME TEXT | pick NAME ITEM | back | wait SECONDS | quit
 // Options: --push TYPE (started from a notification), --link SOURCE URL (started from a link).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Threading;
+using System.Web;
 using DraveRel.Platform;
 using DraveRel.Server;
+using DraveRel.Utilities;
 using Xamarin.Forms;
 
 namespace DraveRel.Host
@@ -33,6 +36,7 @@ namespace DraveRel.Host
                 server = new BackendServer().Start(string.IsNullOrEmpty(data) ? Path.Combine(AppContext.BaseDirectory, "ServerData") : data);
             }
             Setup(server);
+            if (linkSource != null) Link(linkSource, link);
             Start(() => push != null ? new App(push) : linkSource != null ? new App(linkSource, link) : new App());
             Console.WriteLine("back end: " + server);
             Print();
@@ -94,6 +98,26 @@ namespace DraveRel.Host
             });
             UiPlatform.WaitIdle();
             return app;
+        }
+
+        // The link keys (Utilities.DeepLinkKeys) and the configuration keys the app reads them from.
+        static readonly Dictionary<string, string> linkKeys = new Dictionary<string, string>
+        {
+            ["emailid"] = "deepLinkEmail", ["token"] = "deepLinkToken", ["pageid"] = "1", ["id"] = "candidateReferralId",
+            ["joborderid"] = "deeplinkJobOrderId", ["groupid"] = "deeplinkGroupId", ["shiftdate"] = "deepLinkShiftdate", ["timesheetid"] = "deepLinktimesheetid",
+        };
+
+        /// <summary>
+        /// What the platform head does with an opened link: the source names the page, and each query
+        /// value of the link is kept in the app's configuration for the splash screen's link flows.
+        /// </summary>
+        public static void Link(string source, string url)
+        {
+            Configuration.UpdateConfigValue("dynamicLinkSource", source);
+            var query = HttpUtility.ParseQueryString(new Uri(url).Query);
+            foreach (string key in query)
+                if (key != null) Configuration.UpdateConfigValue(linkKeys.TryGetValue(key, out var name) ? name : key, query[key]);
+            DeepLinkPage.deepLinkClicked = true;
         }
 
         static string First(string text, out string rest)
