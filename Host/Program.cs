@@ -4,6 +4,7 @@
 // the one named by env DRAVEREL_DATA), creates App and starts it. Then it reads commands from
 // standard input, one per line, and prints the screen after each:
 //   show | tap NAME|TEXT | type NAME TEXT | pick NAME ITEM | back | wait SECONDS | quit
+// and, as the platform head does while the app runs: push TYPE | link SOURCE URL | resume
 // Options: --push TYPE (started from a notification), --link SOURCE URL (started from a link).
 using System;
 using System.Collections.Generic;
@@ -59,7 +60,11 @@ namespace DraveRel.Host
                         case "pick": Screen.Pick(First(rest, out var item), item); break;
                         case "back": if (!Screen.Back()) Console.WriteLine("(back left the app)"); break;
                         case "wait": Thread.Sleep(TimeSpan.FromSeconds(double.Parse(rest, System.Globalization.CultureInfo.InvariantCulture))); break;
-                        default: Console.WriteLine("commands: show, tap NAME|TEXT, type NAME TEXT, pick NAME ITEM, back, wait SECONDS, quit"); continue;
+                        // What the platform head does while the app runs: a tapped notification, an opened link, a return to the app.
+                        case "push": UiPlatform.Invoke(() => App.DecideNavigationByPushNotification(rest)); break;
+                        case "link": UiPlatform.Invoke(() => { Link(First(rest, out var url), url); return App.DecideNavigationByDeepLink(Configuration.GetConfigValue("dynamicLinkSource")); }).Wait(); break;
+                        case "resume": UiPlatform.Invoke(() => { Application.Current.SendResume(); App.ReloadDashboard(); }); break;
+                        default: Console.WriteLine("commands: show, tap NAME|TEXT, type NAME TEXT, pick NAME ITEM, back, wait SECONDS, push TYPE, link SOURCE URL, resume, quit"); continue;
                     }
                 }
                 catch (Exception ex) { Console.WriteLine("error: " + ex.Message); }
