@@ -23,6 +23,8 @@ namespace DraveRel.Tests
             UiPlatform.Init();
             Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "data"));
             Core.Master.MultiCountry = Server;
+            Core.Master.Domain = Server + "Domain";
+            Core.Master.UserCountry = Server + "UserCountry";
             Core.Master.CountryNames = Server + "Countries";
             Core.Master.Masters = Server + "Masters/";
             Core.Master.AppLogs = Core.Master.Masters + "ClientLogging";
