@@ -253,7 +253,7 @@ namespace Core.Base
                 CreateNavigationBar();
                 SetNavigationBar();
                 contents = value;
-                ((Content as Grid).Children.Add(Contents, 0, 1));
+                (Content as Grid).Children.Add(Contents, 0, 1);
             }
         }
 
