@@ -1,4 +1,3 @@
-using Candidate;
 using Core.Base;
 using DraveRel.Business.Interface;
 using DraveRel.Candidate.Business;

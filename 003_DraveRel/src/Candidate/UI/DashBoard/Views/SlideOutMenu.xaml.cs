@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace DraveRel.Candidate.UI.DashBoard.Views
 {
-    [XamlFilePath("UI/DashBoard/Views/SlideOutMenu.xaml")]
     public partial class SlideOutMenu : BaseView
     {
         SlideOutMenuVM vm;

@@ -1,7 +1,6 @@
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Models;
 using DraveRel.Core;
-using DraveRel.LocalizeLanguages;
 using DraveRel.Models;
 using DraveRel.Utilities;
 using System;

@@ -7,7 +7,6 @@ using DraveRel.Core;
 using DraveRel.UI.DashBoard.Views;
 using Core.Base;
 using DraveRel.Candidate.Models;
-using DraveRel.LocalizeLanguages;
 using Newtonsoft.Json;
 using DraveRel.Utilities;
 

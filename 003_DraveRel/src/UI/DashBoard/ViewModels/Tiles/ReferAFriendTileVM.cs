@@ -5,7 +5,6 @@ using System.Windows.Input;
 using Xamarin.Essentials;
 using DraveRel.Candidate.Models;
 using DraveRel.Candidate.Business;
-using DraveRel.LocalizeLanguages;
 using DraveRel.Core;
 using DraveRel.DependencyServiceInterfaces;
 using Core.Base;

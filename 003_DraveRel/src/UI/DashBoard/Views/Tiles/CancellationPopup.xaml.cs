@@ -1,5 +1,6 @@
 using DraveRel.Models;
 using DraveRel.UI.DashBoard.ViewModels.Tiles;
+using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
 using System;
 using System.Threading.Tasks;

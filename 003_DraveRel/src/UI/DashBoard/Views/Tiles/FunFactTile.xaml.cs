@@ -2,8 +2,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using DraveRel.UI.DashBoard.ViewModels.Tiles;
 using DraveRel.Core;
-using DraveRel.Core.Managers;
-using DraveRel.Core.Entities;
 using Lottie.Forms;
 
 namespace DraveRel.UI.DashBoard.Views.Tiles

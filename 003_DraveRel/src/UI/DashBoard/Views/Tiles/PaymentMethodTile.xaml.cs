@@ -51,7 +51,7 @@ namespace DraveRel.UI.DashBoard.Views.Tiles
         /// Resolves to null when the detail page is not a NavigationPage or its current page is not
         /// a BaseView; the handler below then throws a NullReferenceException inside async void.
         /// </summary>
-        Core.Base.BaseView currentPage => ((App.mdpage?.Detail as Xamarin.Forms.NavigationPage)?.CurrentPage as Core.Base.BaseView);
+        global::Core.Base.BaseView currentPage => ((App.mdpage?.Detail as Xamarin.Forms.NavigationPage)?.CurrentPage as global::Core.Base.BaseView);
 
         private async void GoToDirectDepositPage(object sender, EventArgs e)
         {

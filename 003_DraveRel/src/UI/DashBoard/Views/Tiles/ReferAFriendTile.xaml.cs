@@ -3,11 +3,7 @@ using DraveRel.Utilities;
 using DraveRel.UI.DashBoard.ViewModels.Tiles;
 using Core.Base;
 using Xamarin.Essentials;
-using DraveRel.Interfaces;
 using Xamarin.Forms;
-using DraveRel.UI.DashBoard.Views.MainScreens;
-using DraveRel.UI.DashBoard.ViewModels.MainScreens;
-using DraveRel.Core.Common;
 
 namespace DraveRel.UI.DashBoard.Views.Tiles
 {
