@@ -6,7 +6,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Application = Xamarin.Forms.Application;
 using Device = Xamarin.Forms.Device;
-using Syncfusion.XForms;
 using Xamarin.Forms.Internals;
 using DraveRel.Candidate.UI.DashBoard.ViewModels;
 using DraveRel.Candidate.Business;

@@ -23,7 +23,6 @@ using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
-using Syncfusion.XForms.Calendars;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using XamForms.Controls;
