@@ -3,30 +3,40 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using DraveRel.Core.DependencyServices;
+#if APP_PAGES
 using DraveRel.Candidate.UI.CandidateSettings.Views;
 using DraveRel.Candidate.UI.DashBoard.Views;
 using DraveRel.Candidate.UI.JobOffers.Views;
 using DraveRel.Candidate.UI.Profile.Views;
+#endif
 using DraveRel.Candidate.Data;
+#if APP_PAGES
 using DraveRel.UI.Chat.Views;
 using DraveRel.UI.JobOffers.Views;
+#endif
 using DraveRel.UI.Profile.Views;
 using DraveRel.Services;
 using DraveRel.Utilities;
 using DraveRel.Services.Interfaces;
 using DraveRel.Candidate.Business;
+#if APP_PAGES
 using DraveRel.UI.Profile.ViewModels.I9.Pages;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
 using DraveRel.UI.Profile.Views.I9;
+#endif
 using DraveRel.UI.Theming;
+#if APP_PAGES
 using DraveRel.UI.CandidateSettings.Views;
+#endif
 using Xamarin.Essentials.Implementation;
 using Xamarin.Essentials.Interfaces;
 using DraveRel.Controllers;
 using DraveRel.Controller.Interfaces;
 using DraveRel.Helpers;
+#if APP_PAGES
 using DraveRel.UI.Timesheets.Views;
 using DraveRel.Candidate.UI.Chat.Views;
+#endif
 using DraveRel.Candidate.Models;
 using DraveRel.Models;
 using System.Collections.Generic;
@@ -48,7 +58,9 @@ namespace DraveRel
         /// <summary>
         /// Filled by SubscribeMessagingCenter when a session expires.
         /// </summary>
+#if APP_PAGES
         public static MasterDetail previousNavigationStack = null;
+#endif
         public static int previousPageIndex = 0;
 
         public static int PreviousPageIndex
@@ -65,7 +77,9 @@ namespace DraveRel
         #region Variable
         public static double latitude;
         public static double longitude;
+#if APP_PAGES
         public static MasterDetail mdpage;
+#endif
         public static NavigationPage navPage;
         public static new INavigation Navigation { get; set; }
         /// <summary>
@@ -144,22 +158,27 @@ namespace DraveRel
             // This interface is not registered in registerDependencies. DependencyService.Get
             // returns null if no implementation is registered elsewhere.
             FirebaseAnalyticsLog = DependencyService.Get<IFirebaseAnalyticsLog>();
+#if APP_PAGES
             RegisterMessagingCenterForPhotoUploadFailure();
+#endif
 
             try
             {
                 // Each "TokenExpired" message reads SubscribeMessagingCenter and runs the returned
                 // lambda. That logs out, resets navigation and shows the session alert, all
                 // without being awaited here.
+#if APP_PAGES
                 MessagingCenter.Subscribe<string>(this, "TokenExpired", (sender) =>
                 {
                     SubscribeMessagingCenter();
                 });
+#endif
 
 
                 //When application starts or Resumes this gets called to set the default localisation
                 SetLanguageCode();
 
+#if APP_PAGES
                 navPage = new NavigationPage(new SplashScreen());
 
                 //In Android the default Navigation Bar color is default which makes the back title color too to black
@@ -168,6 +187,7 @@ namespace DraveRel
 
                 MainPage = navPage;
                 MainPage.SetValue(NavigationPage.BarTextColorProperty, Color.White);
+#endif
 
                 // Android only. Pages get no Disappearing on pause and no Appearing on resume, and
                 // the keyboard stays open on resume. Refreshes after resume therefore cannot rely
@@ -202,20 +222,26 @@ namespace DraveRel
 
             // Register entries are created on first Get, and the default fetch target shares one
             // instance. RegisterSingleton entries use the instance built here at startup.
+#if APP_PAGES
             DependencyService.Register<II9EmployeeInfoPageViewModel, I9EmployeeInfoPageViewModel>();
             DependencyService.Register<II9CitizenshipAttestationPageViewModel, I9CitizenshipAttestationPageViewModel>();
             DependencyService.Register<II9PreparerTranslatorPageViewModel, I9PreparerTranslatorPageViewModel>();
             DependencyService.Register<II9Section1PopupPageViewModel, I9Section1PopupPageViewModel>();
             DependencyService.Register<II9Section2PopupPageViewModel, I9Section2PopupPageViewModel>();
+#endif
             DependencyService.Register<IPreferences, PreferencesImplementation>();
             // Services
+#if APP_SERVICES
             DependencyService.RegisterSingleton<Candidate.Business.IProfileService>(ProfileService.Instance());
             DependencyService.RegisterSingleton<IJobOfferService>(JobOfferService.Instance());
+#endif
            
             DependencyService.RegisterSingleton<Candidate.Data.IProfileServiceAgent>(new Candidate.Data.ProfileServiceAgent());
             DependencyService.Register<Helpers.ISettingsHelper, SettingsHelper>();
 
+#if APP_SERVICES
             DependencyService.Register<IWorkflowHelper, WorkflowHelper>();
+#endif
 
             
 
@@ -227,16 +253,21 @@ namespace DraveRel
             DependencyService.RegisterSingleton<IConnectivityManager>(new ConnectivityManager());
             DependencyService.RegisterSingleton<IDateTimeProvider>(new DateTimeProvider());
 
+#if APP_PAGES
             DependencyService.Register<II9Controller, I9Controller>();
+#endif
             DependencyService.Register<ISupportController, SupportController>();
+#if APP_PAGES
             DependencyService.Register<IOpenDocumentController, OpenDocumentController>();
             DependencyService.Register<IShiftManagementController, ShiftManagementController>();
             DependencyService.Register<IMediaController, MediaController>();
+#endif
             DependencyService.RegisterSingleton<ISecureStorageController>(new SecureStorageController());
 		}
 
         #endregion
 
+#if APP_PAGES
         #region CloseDrawerOnBackPress
         public static void CloseDrawer()
         {
@@ -247,6 +278,7 @@ namespace DraveRel
         }
         #endregion
 
+#endif
         /// <summary>
         /// Method to set app version and short version from platform
         /// </summary>
@@ -268,6 +300,7 @@ namespace DraveRel
 	        }
         }
 
+#if APP_PAGES
         public void RegisterMessagingCenterForPhotoUploadFailure()
         {
             MessagingCenter.Subscribe<UploadPhoto>(this, "FailPhoto", (sender) =>
@@ -288,6 +321,8 @@ namespace DraveRel
             });
         }
 
+#endif
+#if APP_SERVICES
         public static async Task SetCandidateNotificationPreference(string notificationEnabled)
         {
             var settingValue = Helpers.Settings.getSettings("isDeviceRegisteredNotification");
@@ -347,6 +382,8 @@ namespace DraveRel
             }
         }
 
+#endif
+#if APP_PAGES
 		#region ReloadDashboard
 		/// <summary>
 		/// Reload dashboard on app resuming
@@ -423,6 +460,7 @@ namespace DraveRel
 		}
 
 
+#endif
 		#region SetCulture
 		public static void SetLanguageCode(string language = "")
         {
@@ -455,6 +493,7 @@ namespace DraveRel
         }
         #endregion
 
+#if APP_PAGES
         #region SubscribeMessagingCenter
 
         public static Action SubscribeMessagingCenter
@@ -543,6 +582,7 @@ namespace DraveRel
             }
         }
 
+#endif
         #region App()
         public App(string pageType)
         {
@@ -555,9 +595,11 @@ namespace DraveRel
             registerDependencies();
             SetLanguageCode();
 
+#if APP_PAGES
             navPage = new NavigationPage(new SplashScreen());
             navPage.SetValue(NavigationPage.BarTextColorProperty, Color.White);
             MainPage = navPage;
+#endif
         }
         #endregion
 
@@ -570,13 +612,16 @@ namespace DraveRel
             registerDependencies();
             SetLanguageCode();
 
+#if APP_PAGES
             navPage = new NavigationPage(new SplashScreen());
             MainPage = navPage;
+#endif
         }
         #endregion
 
 
 
+#if APP_PAGES
         #region ActiveDashBoard
         public static void ActiveDashBoard()
         {
@@ -650,7 +695,9 @@ namespace DraveRel
         }
         #endregion
 
+#endif
         #region ResetClearConfiguration
+#if APP_PAGES
         internal static void NavigateToYouTracker()
         {
             int jobOrderCandidateId = 0;
@@ -940,6 +987,7 @@ namespace DraveRel
         }
         #endregion
 
+#endif
         #region
         protected override async void OnStart()
         {
@@ -961,6 +1009,7 @@ namespace DraveRel
         #endregion
 
 
+#if APP_SERVICES
         #region SaveCandidateProfile
         public static void SaveCandidateProfile(CandidateProfileDetails obj)
         {
@@ -973,6 +1022,7 @@ namespace DraveRel
 
         #endregion
 
+#endif
         #region CheckIfAppLaunched
         public static void CheckIfAppLaunched()
         {
@@ -998,6 +1048,7 @@ namespace DraveRel
         #endregion
 
 
+#if APP_PAGES
         #region BacktoLogin
         public static Action BacktoLogin
         {
@@ -1066,8 +1117,10 @@ namespace DraveRel
 
         #endregion
 
+#endif
         public static bool HasRunVaccineInfoCheck { get; set; }
 
+#if APP_PAGES
         public static void DeepLinkNavigationsThroughSplashScreen()
         {
 
@@ -1418,6 +1471,7 @@ namespace DraveRel
         }
 
         #endregion
+#endif
         #region RegisterForNotification
 
         public static void RegisterForNotification(string source)
@@ -1427,6 +1481,7 @@ namespace DraveRel
 
         #endregion
 
+#if APP_SERVICES
         public static void JobOfferAnalytics(string pageId, string actionId)
         {
             JobOfferService.Instance().QueueAnalyticsEvents(pageId, actionId, 0);
@@ -1456,6 +1511,7 @@ namespace DraveRel
                 Logger.Log("SaveGeoLoactionPreference", ex, AppLogLevel.Error, ErrorInducedIn.Location);
             }
         }
+#endif
     }
     #endregion
 }
