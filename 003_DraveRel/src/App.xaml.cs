@@ -239,7 +239,7 @@ namespace DraveRel
             DependencyService.RegisterSingleton<Candidate.Data.IProfileServiceAgent>(new Candidate.Data.ProfileServiceAgent());
             DependencyService.Register<Helpers.ISettingsHelper, SettingsHelper>();
 
-#if APP_SERVICES
+#if APP_PAGES
             DependencyService.Register<IWorkflowHelper, WorkflowHelper>();
 #endif
 
