@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using DraveRel.Device;
 using DraveRel.Platform;
 using DraveRel.Server;
 using Xunit;
@@ -8,9 +9,9 @@ using Xunit;
 namespace DraveRel.Tests
 {
     /// <summary>
-    /// What the host sets up, for tests: the stand-in platform, a device folder of the run's own
-    /// (DRAVEREL_HOME), and the back-end stand-in on a free loopback port answering from
-    /// tests/DraveRel.Tests/data, with the app's bootstrap address pointed at it.
+    /// What the host sets up, for tests: the stand-in platform, the device services with a device
+    /// folder of the run's own (DRAVEREL_HOME), and the back-end stand-in on a free loopback port
+    /// answering from tests/DraveRel.Tests/ServerData, with the app's bootstrap address pointed at it.
     /// Use with [Collection(AppCollection.Name)].
     /// </summary>
     public sealed class AppFixture : IDisposable
@@ -19,9 +20,11 @@ namespace DraveRel.Tests
 
         public AppFixture()
         {
-            Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests", Guid.NewGuid().ToString("N")));
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
+                Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
             UiPlatform.Init();
-            Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "data"));
+            DeviceServices.Register();
+            Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "ServerData"));
             Core.Master.MultiCountry = Server;
             Core.Master.Domain = Server + "Domain";
             Core.Master.UserCountry = Server + "UserCountry";
