@@ -12,6 +12,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Web;
+using DraveRel.Device;
 using DraveRel.Platform;
 using DraveRel.Server;
 using DraveRel.Utilities;
@@ -81,6 +82,7 @@ namespace DraveRel.Host
         {
             if (!server.EndsWith("/")) server += "/";
             UiPlatform.Init();
+            DeviceServices.Register();
             Core.Master.MultiCountry = server;
             Core.Master.Domain = server + "Domain";
             Core.Master.UserCountry = server + "UserCountry";
