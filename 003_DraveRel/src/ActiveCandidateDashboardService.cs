@@ -210,7 +210,7 @@ namespace DraveRel {
                 try {
                     if (Settings.getSettings("isAlreadyLoggedIn").Equals("1")) {
                         //Get Shift Details 
-                        var response = await TimeSheetService.Instance().ReloadShiftsData(DateTime.Now, true, false);
+                        await TimeSheetService.Instance().ReloadShiftsData(DateTime.Now, true, false);
                         //clear saved card data 
                         TimeSheetService.Instance().SaveSelectdCardData(new Shifts());
                         TimeSheetService.Instance().ClearShiftIdForPastNoShows();
@@ -333,7 +333,7 @@ namespace DraveRel {
             try {
                 if (Settings.getSettings("isAlreadyLoggedIn").Equals("1")) {
                     //Get Shift Details 
-                    var response = await TimeSheetService.Instance().ReloadShiftsData(DateTime.Now, true, false); 
+                    await TimeSheetService.Instance().ReloadShiftsData(DateTime.Now, true, false); 
                     //clear saved card data 
                     TimeSheetService.Instance().SaveSelectdCardData(new Shifts()); 
                     TimeSheetService.Instance().ClearShiftIdForPastNoShows();
@@ -346,7 +346,7 @@ namespace DraveRel {
                 if (Settings.getSettings("isAlreadyLoggedIn").Equals("1")) {
 
                     //Offer calls
-                    var responseOffer = await JobOfferService.Instance().GetCandidateJobOffersForDashboard(Settings.getSettings("candidateId"));
+                    await JobOfferService.Instance().GetCandidateJobOffersForDashboard(Settings.getSettings("candidateId"));
                 }
             } catch (Exception exc) {
                 Logger.Log("ActiveCandidateDashboardService", exc, AppLogLevel.ERROR, ErrorInducedIn.BUSINESS);

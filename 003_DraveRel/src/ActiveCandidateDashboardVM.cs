@@ -595,7 +595,7 @@ namespace DraveRel
                 {
                     try
                     {
-                        await DataService.Instance().GetMasterLanguageDetails(isFromDatabase: true);
+                        await DataService.Instance().GetMasterLanguageDetails(forceUpdateFromServer: false);
                     }
                     catch (Exception ex)
                     {

@@ -45,6 +45,9 @@ namespace DraveRel.Models
         public DateTimeOffset PlannedCheckOutTimeForLogging { get; set; }
         public DateTime ActualCheckInTime { get; set; }
         public DateTime ActualCheckOutTime { get; set; }
+        // No check-in or check-out yet: the service maps a missing time to DateTime.MinValue.
+        public bool IsActualCheckInTimeEmpty => ActualCheckInTime == DateTime.MinValue;
+        public bool IsActualCheckOutTimeEmpty => ActualCheckOutTime == DateTime.MinValue;
         public bool OvernightShift { get; set; }
 
         public int PlannedBreakDuration { get; set; }

@@ -135,17 +135,17 @@ namespace DraveRel.UI.DashBoard.ViewModels.Tiles
                 // wins, so a profile with neither photo nor CV asks for the photo.
                 if (IsEmptyProfilePicture())
             {
-                NextPercentageStep = LocalizeLanguages.Localize.GetString("res_cand_activedashboard_profileBtn_takePic_Text");
+                NextPercentageStep = Localize.GetString("res_cand_activedashboard_profileBtn_takePic_Text");
                 CurrentState = ProfileTileStates.Picture;
             }
             else if (!_profileData.IsCVPresent)
             {
-                NextPercentageStep = LocalizeLanguages.Localize.GetString("res_can_dash_proNoDiploma_btnText");
+                NextPercentageStep = Localize.GetString("res_can_dash_proNoDiploma_btnText");
                 CurrentState = ProfileTileStates.Resume;
             }
             else
             {
-                NextPercentageStep = LocalizeLanguages.Localize.GetString("res_can_dashboard_availability");
+                NextPercentageStep = Localize.GetString("res_can_dashboard_availability");
                 CurrentState = ProfileTileStates.Availability;
             }
 

@@ -54,7 +54,7 @@ namespace DraveRel.UI.DashBoard.Views.Tiles
                 }
             };
             var main = new StackLayout { Children = { askLayout, thanksLayout } };
-            main.SetDynamicResource(Layout.PaddingProperty, "MainPadding");
+            main.SetDynamicResource(Xamarin.Forms.Layout.PaddingProperty, "MainPadding");
             SetLayoutBounds(main, new Rectangle(0, 0, 1, 1));
             SetLayoutFlags(main, Xamarin.Forms.AbsoluteLayoutFlags.All);
             Children.Add(main);

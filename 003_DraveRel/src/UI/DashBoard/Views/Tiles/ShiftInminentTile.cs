@@ -27,7 +27,7 @@ namespace DraveRel.UI.DashBoard.Views.Tiles
             var openButton = new Button { StyleId = "btnShiftInminentOpen", Text = Localize.GetString("res_cand_activedashboard_shiftToStartBtnText") };
             openButton.Clicked += async (s, e) => await CheckInTileVM.OpenShift(_shift, currentPage);
             var main = new StackLayout { Children = { headingLabel, shiftLabel, openButton } };
-            main.SetBinding(Layout.PaddingProperty, new Binding(nameof(MainContainerPadding), source: this));
+            main.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding(nameof(MainContainerPadding), source: this));
             SetLayoutBounds(main, new Rectangle(0, 0, 1, 1));
             SetLayoutFlags(main, Xamarin.Forms.AbsoluteLayoutFlags.All);
             Children.Add(main);

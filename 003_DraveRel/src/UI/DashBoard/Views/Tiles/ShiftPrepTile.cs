@@ -103,7 +103,7 @@ namespace DraveRel.UI.DashBoard.Views.Tiles
 
             // Header: earnings and shift summary
             var headerLayout = new StackLayout { VerticalOptions = LayoutOptions.StartAndExpand };
-            headerLayout.SetDynamicResource(Layout.PaddingProperty, "HeaderPadding");
+            headerLayout.SetDynamicResource(Xamarin.Forms.Layout.PaddingProperty, "HeaderPadding");
 
             var headerTextLayout = new StackLayout { Spacing = 0, Padding = new Thickness(0) };
 
@@ -150,7 +150,7 @@ namespace DraveRel.UI.DashBoard.Views.Tiles
 
             // Body: preparation checklist and buttons
             var bodyLayout = new StackLayout();
-            bodyLayout.SetDynamicResource(Layout.PaddingProperty, "MainPadding");
+            bodyLayout.SetDynamicResource(Xamarin.Forms.Layout.PaddingProperty, "MainPadding");
             FlexLayout.SetGrow(bodyLayout, 1);
 
             var checklistLayout = new StackLayout { VerticalOptions = LayoutOptions.EndAndExpand };

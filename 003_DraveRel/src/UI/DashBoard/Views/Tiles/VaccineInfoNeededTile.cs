@@ -26,7 +26,7 @@ namespace DraveRel.UI.DashBoard.Views.Tiles
                     button
                 }
             };
-            main.SetBinding(Layout.PaddingProperty, new Binding(nameof(MainContainerPadding), source: this));
+            main.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding(nameof(MainContainerPadding), source: this));
             SetLayoutBounds(main, new Rectangle(0, 0, 1, 1));
             SetLayoutFlags(main, Xamarin.Forms.AbsoluteLayoutFlags.All);
             Children.Add(main);
