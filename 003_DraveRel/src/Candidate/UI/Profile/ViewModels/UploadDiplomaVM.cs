@@ -596,3 +596,30 @@ namespace DraveRel.Candidate.UI.Profile.ViewModels
         #endregion StateLevelCertificate
     }
 }
+
+namespace DraveRel.Candidate.UI.Profile.ViewModels
+{
+    /// <summary>
+    /// UploadDiplomaVM as the diploma pages name its members: the same lists and calls under
+    /// their Pascal-case names, and a constructor that takes the page's flow.
+    /// </summary>
+    public class UploadDiplomaVm : UploadDiplomaVM
+    {
+        public UploadDiplomaVm()
+        {
+        }
+
+        public UploadDiplomaVm(EventFlow flow) : this()
+        {
+        }
+
+        public ObservableCollection<DiplomaList> DiplomaList => diplomaList;
+        public ObservableCollection<DiplomaList> SasDiplomaList => SASDiplomaList;
+        public DiplomaList NewDiploma { get => newDiploma; set => newDiploma = value; }
+        public bool IsDiplomaUploading { get => isDiplomaUploading; set => isDiplomaUploading = value; }
+        public int SelectedIndex { get => selectedIndex; set => selectedIndex = value; }
+        public string GetDocumentCodeFromList(List<Models.ApplicableTagModel> documentRequiredForJob) => getDocumentCodeFromList(documentRequiredForJob);
+        public int GetIndexFromStateLevelDocumentsCode(string docCode) => getIndexFromStateLevelDocumentsCode(docCode);
+        public Task GetSasDocumentUrls() => GetSASDocumentUrls();
+    }
+}
