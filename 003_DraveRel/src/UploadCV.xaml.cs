@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 using DraveRel.Helpers;
 using DraveRel.UI.JobOffers.Views;
 using DraveRel.Core;

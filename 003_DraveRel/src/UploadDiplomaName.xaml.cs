@@ -12,7 +12,6 @@ using DraveRel.Core;
 using DraveRel.Core.CustomControls;
 using DraveRel.Core.DependencyServices;
 using DraveRel.Helpers;
-using DraveRel.Helpers.Common;
 using DraveRel.Utilities;
 using Plugin.Media.Abstractions;
 using Rg.Plugins.Popup.Extensions;

@@ -6,7 +6,6 @@ using Core;
 using Core.Base;
 using DraveRel.Candidate.Business;
 using DraveRel.Core;
-using DraveRel.Core.Common;
 using DraveRel.Candidate.Models;
 using DraveRel.UI.Controls;
 using DraveRel.Utilities;

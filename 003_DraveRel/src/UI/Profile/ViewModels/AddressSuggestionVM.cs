@@ -7,7 +7,6 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 using System.Text.RegularExpressions;
-using Themes;
 using Core.Base;
 
 namespace DraveRel.UI.Profile.ViewModels

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DraveRel.Candidate.Business;
-using DraveRel.Candidate.Utilities;
 using DraveRel.Core.CustomControls;
 using DraveRel.UI.Profile.ViewModels;
-using DraveRel.UI.Profile.Views.Popups;
 using DraveRel.Utilities;
 using Newtonsoft.Json;
 using Syncfusion.SfCalendar.XForms;
@@ -15,7 +13,7 @@ using XamForms.Controls;
 
 namespace DraveRel.UI.Profile.Views
 {
-    public partial class LeavePlan : Core.Base.BaseView
+    public partial class LeavePlan : global::Core.Base.BaseView
     {
         private void Handle_OnCalendarTapped(object sender, CalendarTappedEventArgs args)
         {

@@ -1,7 +1,4 @@
 using DraveRel.Candidate.Models;
-using DraveRel.Candidate.Utilities;
-using DraveRel.Candidate.Utilities.Converters;
-using DraveRel.Candidate.Utilities.Localization;
 using Microsoft.AppCenter.Crashes;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -9,21 +6,12 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Application = Xamarin.Forms.Application;
 using Device = Xamarin.Forms.Device;
-using DraveRel.UI.Xamarin.Custom;
-using Syncfusion.XForms;
 using Xamarin.Forms.Internals;
-using DraveRel.Candidate.UI.Main;
 using DraveRel.Candidate.UI.DashBoard.ViewModels;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Data;
 using DraveRel.Models;
-using DraveRel.Candidate.UI.Common;
-using Plugin.GoogleClient;
 using System.Net.Http;
-using DraveRel.Services.Background;
-using Essentials;
-using DraveRel.Utilities.Crashes;
-using DraveRel.Candidate.Services.Uilities;
 
 namespace DraveRel.Candidate.UI.DashBoard.ViewModels
 {

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Core;
 using Core.Base;
 using FFImageLoading;
-using FFImageLoading.Transformations;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Models;
 using DraveRel.Candidate.UI.DashBoard.ViewModels;

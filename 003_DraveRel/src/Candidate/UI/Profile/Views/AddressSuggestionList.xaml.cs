@@ -8,9 +8,7 @@ using Xamarin.Forms.Xaml;
 using Core;
 using Core.Base;
 using DraveRel.Candidate.Business;
-using DraveRel.Components;
 using DraveRel.Core;
-using DraveRel.Helpers.Extensions;
 using DraveRel.Models;
 using DraveRel.UI.Profile.ViewModels;
 

@@ -1,15 +1,12 @@
 using System;
-using DraveRel.Candidate.UI.Common;
 using DraveRel.Client.UI.Profile.ViewModels;
 using DraveRel.Core.CustomControls;
-using DraveRel.Core.DeviceService;
 using DraveRel.UI.Theming;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms;
 using Core.Base;
 using System.Text.RegularExpressions;
 using Core;
-using Core.Constants;
 
 namespace DraveRel.Candidate.UI.Profile.Views
 {

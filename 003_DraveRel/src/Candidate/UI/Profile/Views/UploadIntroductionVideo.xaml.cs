@@ -19,7 +19,6 @@ namespace DraveRel.Candidate.UI.Profile.Views
     using DraveRel.Core;
     using System.Net;
     using FFImageLoading;
-    using FFImageLoading.Config;
     using Rg.Plugins.Popup.Pages;
 
     [XamlCompilation(XamlCompilationOptions.Compile)]

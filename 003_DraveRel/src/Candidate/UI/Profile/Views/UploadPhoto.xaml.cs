@@ -11,7 +11,6 @@ using DraveRel.Core.DependencyServices;
 using DraveRel.Core.CustomControls;
 using DraveRel.Helpers;
 using DraveRel.Utilities;
-using DraveRel.UI.CommunityMapRegistration;
 using DraveRel.UI.JobOffers.Views;
 using DraveRel.UI.Profile.Views;
 using DraveRel.UI.Theming;

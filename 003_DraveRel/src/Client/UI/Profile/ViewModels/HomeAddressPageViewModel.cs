@@ -4,13 +4,11 @@ using System.Linq;
 using System.Threading.Tasks;
 using Core;
 using Core.Base;
-using Core.MVVMHelpers;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Models;
 using DraveRel.Candidate.ServiceModels;
 using DraveRel.Helpers;
 using DraveRel.Models;
-using DraveRel.Profile.Models;
 using DraveRel.Utilities;
 using Xamarin.Forms;
 
