@@ -611,7 +611,7 @@ namespace DraveRel
 
                     return await result;
                 }).Result;
-                loading.SetBinding(ActivityIndicator.IsRunningProperty, nameof(UriImageSource.IsLoading));
+                loading.SetBinding(ActivityIndicator.IsRunningProperty, nameof(Image.IsLoading));
                 loading.BindingContext = imagePreview;
             }
             else

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
+using WebView = Xamarin.Forms.WebView;
 using Xamarin.Forms.Xaml;
 using DraveRel.Candidate.Models;
 using DraveRel.Candidate.UI.Profile.ViewModels;

@@ -13,7 +13,7 @@ namespace DraveRel.Helpers
     /// </summary>
     public static class CameraHelper
     {
-        public static async Task<MediaFile> TakePhoto(string name, string directory, bool allowEdit = false, CameraDevice camera = CameraDevice.Rear)
+        public static async Task<MediaFile> TakePhoto(string name, string directory = null, bool allowEdit = false, CameraDevice camera = CameraDevice.Rear)
         {
             await CrossMedia.Current.Initialize();
             if (!CrossMedia.Current.IsCameraAvailable || !CrossMedia.Current.IsTakePhotoSupported || !await HasTakePhotoPermissionsAsync())

@@ -31,7 +31,7 @@ namespace DraveRel.Core
         public static string CorrelationId = "";
 
         #region -------------------- API Methods ------------------
-        public static void Log(String logHeader, Exception ex, AppLogLevel AppLogLevel = AppLogLevel.Error, ErrorInducedIn errorInducedIn = ErrorInducedIn.None,
+        public static void Log(this String logHeader, Exception ex, AppLogLevel AppLogLevel = AppLogLevel.Error, ErrorInducedIn errorInducedIn = ErrorInducedIn.None,
                                     Boolean isDebugOnly = false, string correlationId = "", [CallerMemberName] string memberName = "",
                                         [CallerFilePath] string sourceFilePath = "", [CallerLineNumber] int lineNumber = -1)
         {

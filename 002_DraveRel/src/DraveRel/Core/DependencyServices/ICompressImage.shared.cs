@@ -17,7 +17,7 @@ namespace DraveRel.Core.DependencyServices
 		void OpenDoc(string docName);
 		byte[] CompressUploadedImage(byte[] image, string docName);
 		int getRotation(string filepath);
-		byte[] CompressUploadedImageWithExif(Stream image, string docName, string Exifval);
+		byte[] CompressUploadedImageWithExif(Stream image, string userId, string rotationDegree);
 		int GetImageDimen();
 		byte[] CaptureAsync(View viewToTakeScreenshot);
 	}

@@ -22,6 +22,7 @@ namespace DraveRel.UI.Profile.Views
         private List<DateTime> totalLeaves = new List<DateTime>();
         private List<DateTime> clientHolidays = new List<DateTime>();
         private LeavePlanVM vmObj;
+        private static readonly IResourceManager Resource = ResourceManager.Instance;
         public int CurrentDisplayMonth = DateTime.Now.Month;
         private bool actionSheetPresented;
         public List<string> plannedleavesList = new List<string>();

@@ -85,9 +85,9 @@ namespace DraveRel.Candidate.UI.DashBoard.ViewModels
             ClientName = string.IsNullOrEmpty(data.ClientName) ? Localize.GetString("res_cand_dashboard_profile_aboutClientInfo") : data.ClientName;
             ClientDescription = string.IsNullOrEmpty(data.ClientDescription) ? Localize.GetString("res_cand_dashboard_profile_aboutClientInfoEvvatraDesc") : data.ClientDescription;
             SelectedJobList.Clear();
-            foreach (var role in (data.roleCategory ?? new System.Collections.Generic.List<RoleCategory>())
-                     .Where(c => c.roleDetails != null).SelectMany(c => c.roleDetails))
-                SelectedJobList.Add(role);
+            if (data.roleCategory != null)
+                foreach (var role in data.roleCategory.Where(c => c.roleDetails != null).SelectMany(c => c.roleDetails))
+                    SelectedJobList.Add(role);
         }
 
         /// <summary>One row per profile section; the bank, leave and federal-form rows follow the country settings.</summary>

@@ -10,6 +10,7 @@ using DraveRel.Core.CustomControls;
 using DraveRel.Utilities;
 using DraveRel.UI.Controls;
 using DraveRel.UI.Profile.ViewModels;
+using DraveRel.UI.Profile.Views;
 using Syncfusion.SfCalendar.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

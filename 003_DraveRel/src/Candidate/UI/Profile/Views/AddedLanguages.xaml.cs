@@ -245,7 +245,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
                 else
                 {
                     _vm.SaveUpdatedLanguagesForRegistration();
-                    await NavigateToNextPage(new UploadPhoto(from: EventFlow.CandidateOnboard));
+                    await NavigateToNextPage(new UploadPhoto(EventFlow.CandidateOnboard));
                 }
 
             }

@@ -486,7 +486,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
 
                 cand_uploadvideo_status.Text = Localize.GetString("res_cand_uploadingprofvideo");
                 await cand_dash_videoprogressBar.ProgressTo(0.50, 250, Easing.Linear);
-                this.documentRequest.document = new Candidate.Models.Document();
+                this.documentRequest.document = new DraveRel.Candidate.Models.Document();
                 this.documentRequest.document.documentType = DocumentType.ProfileVideo.ToString();
                 this.documentRequest.document.mediaType = MediaType.Video.ToString();
                 this.docpage.documentPageAttributesList = new Dictionary<string, string>();

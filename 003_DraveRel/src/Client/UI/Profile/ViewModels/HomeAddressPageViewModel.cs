@@ -263,7 +263,7 @@ namespace DraveRel.Client.UI.Profile.ViewModels
             {
                 // Whitespace is stripped on every set, so a bound entry shows the compacted number
                 // and the stored value never holds spaces.
-                phoneNumber = Core.Common.RemoveWhiteSpace(value);
+                phoneNumber = global::Core.Common.RemoveWhiteSpace(value);
                 OnPropertyChanged("PhoneNumber");
             }
         }
