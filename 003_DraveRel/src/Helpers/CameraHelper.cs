@@ -1,54 +1,69 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
-using Xamarin.Essentials;
+using Plugin.Permissions;
+using Plugin.Permissions.Abstractions;
 
 namespace DraveRel.Helpers
 {
     /// <summary>
-    /// Takes or picks a photo through Plugin.Media. A null result means the user cancelled or a
-    /// permission is missing; callers tell the two apart with the permission checks.
+    /// Takes or picks a photo through the media plugin and checks the permissions that needs.
+    /// A cancelled capture or pick, or a device without the feature, gives null.
     /// </summary>
     public static class CameraHelper
     {
-        public static async Task<MediaFile> TakePhoto(string name, string directory = null, bool allowEdit = false, CameraDevice camera = CameraDevice.Rear)
+        public static async Task<MediaFile> TakePhoto(string name, string directory = "Sample", bool allowEdit = false, CameraDevice camera = CameraDevice.Rear)
         {
             await CrossMedia.Current.Initialize();
-            if (!CrossMedia.Current.IsCameraAvailable || !CrossMedia.Current.IsTakePhotoSupported || !await HasTakePhotoPermissionsAsync())
-                return null;
-            return await CrossMedia.Current.TakePhotoAsync(new StoreCameraMediaOptions
+            if (!CrossMedia.Current.IsCameraAvailable || !CrossMedia.Current.IsTakePhotoSupported)
             {
-                Name = name,
-                Directory = directory,
-                AllowCropping = allowEdit,
-                DefaultCamera = camera
-            });
+                return null;
+            }
+
+            return await CrossMedia.Current.TakePhotoAsync(new StoreCameraMediaOptions { Name = name, Directory = directory, AllowCropping = allowEdit, DefaultCamera = camera });
         }
 
         public static async Task<MediaFile> ChoosePhoto()
         {
             await CrossMedia.Current.Initialize();
-            if (!CrossMedia.Current.IsPickPhotoSupported || !await HasChoosePhotoPermissionsAsync())
-                return null;
-            return await CrossMedia.Current.PickPhotoAsync();
+            return CrossMedia.Current.IsPickPhotoSupported ? await CrossMedia.Current.PickPhotoAsync() : null;
         }
 
-        /// <summary>In silent mode the status is only read; otherwise the user is asked.</summary>
-        public static async Task<bool> HasTakePhotoPermissionsAsync(bool silentMode = false)
-        {
-            if (silentMode)
-                return await PermissionsHelper.HasTakePhotoPermissionsAsync();
-            return await Permissions.RequestAsync<Permissions.Camera>() == PermissionStatus.Granted
-                   && await Permissions.RequestAsync<Permissions.StorageRead>() == PermissionStatus.Granted;
-        }
+        public static Task<bool> HasTakePhotoPermissionsAsync(bool silentMode = false) => HasPermissionsAsync(silentMode, Permission.Camera, Permission.Storage);
 
-        public static async Task<bool> HasChoosePhotoPermissionsAsync(bool silentMode = false)
+        public static Task<bool> HasChoosePhotoPermissionsAsync(bool silentMode = false) => HasPermissionsAsync(silentMode, Permission.Storage);
+
+        /// <summary>
+        /// In silent mode only the current status is read; otherwise the missing permissions are
+        /// asked for.
+        /// </summary>
+        static async Task<bool> HasPermissionsAsync(bool silentMode, params Permission[] permissions)
         {
+            var missing = new List<Permission>();
+            foreach (var permission in permissions)
+            {
+                if (await CrossPermissions.Current.CheckPermissionStatusAsync(permission) != PermissionStatus.Granted)
+                {
+                    missing.Add(permission);
+                }
+            }
+
+            if (missing.Count == 0)
+            {
+                return true;
+            }
+
             if (silentMode)
-                return await PermissionsHelper.HasTakeChoosePhotoPermissionsAsync();
-            return await Permissions.RequestAsync<Permissions.StorageRead>() == PermissionStatus.Granted;
+            {
+                return false;
+            }
+
+            var statuses = await CrossPermissions.Current.RequestPermissionsAsync(missing.ToArray());
+            return statuses.Values.All(status => status == PermissionStatus.Granted);
         }
 
         /// <summary>
