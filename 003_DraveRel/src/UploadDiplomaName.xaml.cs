@@ -12,7 +12,6 @@ using DraveRel.Core;
 using DraveRel.Core.CustomControls;
 using DraveRel.Core.DependencyServices;
 using DraveRel.Helpers;
-using DraveRel.Helpers.Common;
 using DraveRel.Utilities;
 using Plugin.Media.Abstractions;
 using Rg.Plugins.Popup.Extensions;
@@ -612,7 +611,7 @@ namespace DraveRel
 
                     return await result;
                 }).Result;
-                loading.SetBinding(ActivityIndicator.IsRunningProperty, nameof(UriImageSource.IsLoading));
+                loading.SetBinding(ActivityIndicator.IsRunningProperty, nameof(Image.IsLoading));
                 loading.BindingContext = imagePreview;
             }
             else
