@@ -30,6 +30,15 @@ namespace DraveRel.Enums
         ReceiptUSCGMerchantMariner,
         ReceiptCanadianDriversLicense,
         DocNumberOnly,
-        NoDocSelected
+        NoDocSelected,
+        GovIdCard = GovId,
+        ReceiptGovIdCard = ReceiptGovId,
+        MilitaryUsDependentCard = MilitaryDependentIdCard,
+        ReceiptMilitaryMemberIdOrDependentCard = ReceiptMilitaryDependentIdCard,
+        ReceiptMilitaryMemberCard = ReceiptUsMilitaryCard,
+        ReceiptMilitaryMemberDraftRecord = ReceiptUsMilitaryDraftRecord,
+        UscgMerchantMariner = USCGMerchantMariner,
+        ReceiptUscgMerchantMariner = ReceiptUSCGMerchantMariner,
+        RecieptCanadianDriversLicense = ReceiptCanadianDriversLicense
     }
 }

@@ -29,6 +29,13 @@ namespace DraveRel.Enums
         I94,
         I765ApprovalNotice,
         DocNumberOnly,
-        NoDocSelected
+        NoDocSelected,
+        I185CanadianAmericanIndControlledBorderCrossingCard,
+        I94RInitialRefugeeTravelDoc,
+        I571RefugeeTravelDoc,
+        UnrestrictedSsCard = UnrestrictedSSCard,
+        ReceiptUnrestrictedSsCard = ReceiptUnrestrictedSSCard,
+        FS240ReportOfBirthOfCitizen = FS240CertReportOfBirth,
+        I197UnitedStatesCitizenIdCard = I197
     }
 }

@@ -8,9 +8,13 @@ namespace DraveRel.Helpers
     /// </summary>
     public static class AlertHelper
     {
-        public static Task DisplayAlert(string title, string message, string cancel)
+        /// <summary>
+        /// True once the user has closed the alert with its only button.
+        /// </summary>
+        public static async Task<bool> DisplayAlert(string title, string message, string cancel)
         {
-            return Device.InvokeOnMainThreadAsync(() => Application.Current.MainPage.DisplayAlert(title, message, cancel));
+            await Device.InvokeOnMainThreadAsync(() => Application.Current.MainPage.DisplayAlert(title, message, cancel));
+            return true;
         }
 
         /// <summary>

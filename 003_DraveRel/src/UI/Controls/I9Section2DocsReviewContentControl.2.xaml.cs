@@ -1,5 +1,3 @@
-using DraveRel.XModule.Entities;
-using DraveRel.XModule.Utility;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -14,15 +14,12 @@ namespace DraveRel.UI.Profile.Views
     using DraveRel.Core;
     using DraveRel.Core.CustomControls;
     using DraveRel.Core.DependencyServices;
-    using DraveRel.Core.ResourceModel;
-    using DraveRel.Core.Utilities;
     using DraveRel.Helpers;
     using DraveRel.Models;
     using DraveRel.UI.CandidateSettings.Views;
     using DraveRel.UI.JobOffers.ViewModels;
     using DraveRel.UI.Profile.Views.I9;
     using DraveRel.UI.Theming;
-    using DraveRel.UI.Utilities;
     using DraveRel.Utilities;
     using Rg.Plugins.Popup.Extensions;
     using Xamarin.Forms;

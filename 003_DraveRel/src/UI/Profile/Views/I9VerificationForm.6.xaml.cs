@@ -17,25 +17,10 @@ using Plugin.Permissions.Abstractions;
 using Plugin.Permissions;
 using Xamarin.Essentials;
 using Core.Base;
-using Core.Models.Profile;
 using DraveRel.UI.Profile.ViewModels;
-using DraveRel.UI.I9;
-using DraveRel.UI.Common.ViewModels;
-using DraveRel.UI.Common.Utils;
-using Core.UIUtils;
-using DraveRel.UI.Profile.DataApi;
-using DraveRel.UI.Common.Transportation;
-using DraveRel.UI.Common.Views;
-using DraveRel.UI.Common.Model;
-using DraveRel.UI.AddEditProfile;
-using DraveRel.UI.Common.Views.PopUpViews;
 using DraveRel.Candidate.UI.Profile.Views;
 using DraveRel.UI.JobOffers.ViewModels;
-using DraveRel.UI.RegulationsAndForms.ViewModels;
-using Plugin.FacebookClient;
-using DraveRel.UI.Common.PopUpViews.SelectStateAndCountryPopUp;
 using BasicDropDownPopUpPage = DraveRel.UI.Common.PopUpViews.BasicDropDownPopUp.BasicDropDownPopUpPage;
-using DraveRel.UI.Profile.Views.I9Views;
 
 namespace DraveRel.UI.Profile.Views
 {

@@ -1,6 +1,5 @@
 using System;
 using Core.Base;
-using DraveRel.Core.Controllers;
 using DraveRel.Utilities;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

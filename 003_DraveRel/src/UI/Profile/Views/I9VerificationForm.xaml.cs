@@ -1,12 +1,7 @@
 using Core.Base;
-using Core.Enums;
 using FFImageLoading.Forms;
 using DraveRel.Core.CustomControls;
-using DraveRel.Core.Helpers;
-using DraveRel.UI.Byte.Views;
-using DraveRel.UI.JobOffers.Models.Response;
 using DraveRel.UI.JobOffers.ViewModels;
-using DraveRel.Core.Managers.UserManager;
 using Plugin.Media.Abstractions;
 using Rg.Plugins.Popup.Extensions;
 using System;
@@ -18,12 +13,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using XamEffects;
-using DraveRel.Core.Helpers.FormValidatorHelper;
-using DraveRel.Core.Controllers.Job;
-using DraveRel.Core.Managers;
-using DraveRel.UI.Categories.Models.Common;
-using DraveRel.UI.FilterResults.Models.Response;
-using DraveRel.Core.Converters;
 
 namespace DraveRel.UI.Profile.Views
 {

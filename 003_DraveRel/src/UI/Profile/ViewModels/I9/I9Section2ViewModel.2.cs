@@ -268,8 +268,8 @@ namespace DraveRel.UI.Profile.ViewModels.I9
             if (ListADocType == ListADocTypeEnum.Unknown) return new List<string>();
 
             ListADoc1.Validate(true);
-            if (ListADoc2.Title.Value != ListADocTitleEnum.Unknown) ListADoc2.Validate(true);
-            if (ListADoc3.Title.Value != ListADocTitleEnum.Unknown) ListADoc3.Validate(true);
+            if (ListADoc2.Title.Value != I9ListADocTitleEnum.Unknown) ListADoc2.Validate(true);
+            if (ListADoc3.Title.Value != I9ListADocTitleEnum.Unknown) ListADoc3.Validate(true);
 
             return ListADoc1.Errors.Concat(ListADoc2.Errors).Concat(ListADoc3.Errors).ToList();
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DraveRel.Core.Base;
 using DraveRel.Enums;
 using DraveRel.Helpers;
-using DraveRel.Helpers.Utils;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9;
 using DraveRel.Validation;
 using DraveRel.Validation.Interfaces;
@@ -16,7 +15,6 @@ namespace DraveRel.UI.Profile.ViewModels.I9
     {
         #region List B Validation Rules
 
-        public II9ListBDocDataViewModel ListBDoc { get; set; }
 
         /// <summary>
         /// Sets the List B rules for a military dependent ID card. isReceipt switches only the

@@ -1,7 +1,6 @@
 using DraveRel.Core.Base;
 using DraveRel.Enums;
 using DraveRel.Helpers;
-using DraveRel.Models.I9.Section2;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9;
 using DraveRel.Validation;
 using DraveRel.Validation.Interfaces;

@@ -1,5 +1,4 @@
 using DraveRel.Core.Base;
-using DraveRel.Core.Extentions;
 using DraveRel.Enums;
 using DraveRel.Helpers;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9;

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Core.Base;
 using DraveRel.UI.CandidateSettings.Views;
 using DraveRel.UI.JobOffers.Views;
-using DraveRelLib.Classes;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,9 +1,6 @@
 using DraveRel.Enums;
 using DraveRel.UI.Controls;
-using DraveRel.UI.Movable;
-using DraveRel.UI.Profile.ViewModel.Implementation.I9.Pages;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
-using DraveRel.UI.Profile.Views.Calendar;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using I9Language = DraveRel.Resources.Strings.Language.I9;

@@ -1,10 +1,6 @@
 using DraveRel.Core.Extensions;
-using DraveRel.Core.Helpers;
 using DraveRel.UI.Controls;
-using DraveRel.UI.Helpers;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
-using DraveRel.Utility;
-using DraveRel.Utility.UsStates;
 using Syncfusion.SfRating.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

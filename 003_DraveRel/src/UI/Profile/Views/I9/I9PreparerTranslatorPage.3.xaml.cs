@@ -1,6 +1,5 @@
 using DraveRel.UI.Controls;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
-using SignaturePad.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -2,8 +2,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using DraveRel.UI.Controls;
-using DraveRel.Validation.UI.Extensions;
-using DraveRel.UI.Extensions;
 
 namespace DraveRel.UI.Profile.Views.I9
 {

@@ -1,7 +1,5 @@
 namespace DraveRel.UI.Profile.Views.I9
 {
-    using Core.API;
-    using Core.UI.Controls;
     using DraveRel.UI.Controls;
     using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
     using Xamarin.Forms;

@@ -1,15 +1,8 @@
-using DraveRel.Common;
-using DraveRel.Navigation;
-using DraveRel.Service.Interfaces;
-using DraveRel.UI.Profile.Interfaces;
-using DraveRel.UI.Profile.IOC;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Net.Http;
-using System.Runtime.InteropServices.WindowsRuntime;
 using DraveRel.UI.Controls;
-using DraveRel.UI.SharedObjects;
 
 namespace DraveRel.UI.Profile.Views.I9
 {

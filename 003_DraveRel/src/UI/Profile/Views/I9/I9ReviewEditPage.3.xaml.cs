@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using DraveRel.Core.Profile.ProfileOptions.Options;
 using DraveRel.UI.Controls;
-using DraveRel.UI.Profile.Models.ImmigrationForm;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
 namespace DraveRel.UI.Profile.Views.I9
 {

@@ -1,46 +1,16 @@
-using CommonServiceLocator;
 using DraveRel.UI.Controls;
-using DraveRel.UI.Profile.Controls;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
 using Rg.Plugins.Popup.Extensions;
 using Syncfusion.SfRating.XForms;
-using Utilities.CustomTypes;
-using Utilities.DataAnnotations;
-using Utilities.ExtensionClasses;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Core.SignalR;
-using Core.Models.Profile;
 using Utilities;
-using DraveRel.UI.Profile.Controls.Interfaces;
-using Core.Forms;
-using DraveRel.UI.Profile.Controls.Models;
-using DraveRel.UI.Enums;
-using Core.Enums;
-using static DraveRel.UI.Enums.PageNames.Profile.I9.I9ReviewEditPageName;
-using Core.Models.Profile.I9;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using DraveRel.UI.Forms.Transitions;
-using static DraveRel.UI.Enums.EventTrackingNames.Profile.I9.I9ReviewEditPageEventTrackingNames;
-using DraveRel.UI.Enums.PageNames.Profile.CompensationChange;
-using Utilities.HelperClasses;
-using static DraveRel.UI.Controls.UserFrame;
-using DraveRel.Backend.Interfaces.BackendCaller;
-using DraveRel.UI.Enums.PageNames.Profile;
 using System.Runtime.CompilerServices;
-using DraveRel.UI.Profile.ViewModel.I9.Pages.I9ReviewEditPageViewModel;
 using DraveRel.Enums;
-using DraveRel.UI.Profile.ViewModel.I9.Pages;
-using DraveRel.UI.Profile.ViewModel.Interfaces.Greetings.Pages;
-using DraveRel.UI.Profile.ViewModel.BenefitsChange.Pages;
-using DraveRel.UI.Profile.Services.Photo;
-using DraveRel.UI.Profile.Views.Greetings.Popups;
 using Core.Managers;
-using DraveRel.UI.Popups.Abstract;
-using DraveRel.UI.Popups;
-using DraveRel.UI.Enums.PageNames.Profile.I9;
 
 namespace DraveRel.UI.Profile.Views.I9
 {

@@ -1,4 +1,3 @@
-using DraveRel.Resources.Localization;
 using DraveRel.UI.Controls;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
 using Xamarin.Forms;

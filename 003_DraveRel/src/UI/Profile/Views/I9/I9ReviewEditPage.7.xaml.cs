@@ -3,10 +3,7 @@ using Xamarin.Forms.Xaml;
 
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
 using DraveRel.Models;
-using DraveRel.UI.Profile.ViewModel.I9.Pages;
-using DraveRel.UI.Profile.ViewModel.I9;
 using DraveRel.Enums;
-using DraveRel.UI.Profile.ViewModel.I9.Pages.Partials;
 
 namespace DraveRel.UI.Profile.Views.I9
 {

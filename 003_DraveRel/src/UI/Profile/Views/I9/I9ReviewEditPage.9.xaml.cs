@@ -1,9 +1,7 @@
 using DraveRel.Enums;
 using DraveRel.Models;
-using DraveRel.Models.HireWire;
 using DraveRel.UI.Controls;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
-using DraveRel.Utils;
 using Microsoft.AppCenter.Analytics;
 using System;
 using Xamarin.Forms;

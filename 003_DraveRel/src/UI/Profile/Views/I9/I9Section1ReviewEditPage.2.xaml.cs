@@ -6,7 +6,6 @@ using DraveRel.UI.Controls;
 using DraveRel.Controllers;
 using DraveRel.Models;
 using DraveRel.Converter;
-using Core.Logic;
 using Core.Base;
 
 namespace DraveRel.UI.Profile.Views.I9

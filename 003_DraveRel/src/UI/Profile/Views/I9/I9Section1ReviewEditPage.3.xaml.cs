@@ -1,7 +1,5 @@
 using DraveRel.UI.Profile.ViewModels.I9.Pages;
 using DraveRel.UI.Profile.Views;
-using DraveRel.UI.Utilities;
-using Syncfusion.SfPdfViewer.XForms;
 using Xamarin.Forms;
 using DraveRel.UI.Controls;
 using DraveRel.UI;

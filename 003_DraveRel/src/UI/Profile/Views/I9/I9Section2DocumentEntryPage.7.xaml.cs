@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using DraveRel.Enums;
 using DraveRel.UI.Controls;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
-using DraveRel.UI.ViewModel.Contracts;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9;

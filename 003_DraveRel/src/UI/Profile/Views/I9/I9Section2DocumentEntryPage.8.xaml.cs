@@ -1,5 +1,3 @@
-using FFImageLoading.Work;
-using DraveRel.Constants;
 using DraveRel.Enums;
 using DraveRel.UI.Controls;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;

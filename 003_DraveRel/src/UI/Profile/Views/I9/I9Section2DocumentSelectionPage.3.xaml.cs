@@ -2,7 +2,6 @@ using DraveRel.Models;
 using DraveRel.UI.Controls;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
-using static DraveRel.Strings.Languages;
 ///// Xamarin
 using Xamarin.Forms.Xaml;
 

@@ -1,9 +1,7 @@
-using DraveRel.Controls;
 using DraveRel.Enums;
 using DraveRel.Models;
 using DraveRel.UI.Controls;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
-using DraveRel.Utils;
 using Utilities;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using DraveRel.UI.Controls;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
 using Xamarin.Forms.Xaml;
-using static Utilities.I18nManager;
 
 namespace DraveRel.UI.Profile.Views.I9
 {

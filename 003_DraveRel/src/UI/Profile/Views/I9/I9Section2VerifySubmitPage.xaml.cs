@@ -1,15 +1,11 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using DraveRel.UI.Helpers;
-using DraveRel.UI.Models.Profile;
 using DraveRel.UI.Profile.ViewModels;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9;
-using DraveRel.UI.Profile.ViewModels.I9.Cards;
 using DraveRel.UI.Profile.ViewModels.I9.Pages;
 
 using DraveRel.UI.Controls;
-using DraveRel.UI.Interfaces;
 using DraveRel.Controller.Interfaces;
 using DraveRel.UI.Profile.ViewModels.I9;
 using DraveRel.Services.Interfaces;

@@ -1,6 +1,5 @@
 using DraveRel.Controller.Interfaces;
 using DraveRel.Services.Interfaces;
-using DraveRel.UI.Helpers;
 using DraveRel.UI.Profile.ViewModels.I9.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -2,7 +2,6 @@ using System;
 using Core.Base;
 using DraveRel.Core;
 using DraveRel.Core.CustomControls;
-using DraveRel.UI.CandidateSchedule.Views;
 using DraveRel.Utilities;
 using Xamarin.Essentials;
 using Xamarin.Forms;

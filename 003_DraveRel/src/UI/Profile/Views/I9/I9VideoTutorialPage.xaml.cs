@@ -1,7 +1,5 @@
-using DraveRel.Controller.Implements;
 using DraveRel.Controller.Interfaces;
 using DraveRel.Services.Interfaces;
-using DraveRel.UI.Profile.ViewModels.Profile.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

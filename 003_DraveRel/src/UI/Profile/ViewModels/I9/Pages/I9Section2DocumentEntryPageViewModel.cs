@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using DraveRel.Business.Interfaces;
 using DraveRel.Candidate.Business;
 using DraveRel.Controller.Interfaces;
 using DraveRel.Converter.I9;
@@ -20,7 +19,6 @@ using DraveRel.UI.Profile.ViewModel.Interfaces.I9;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
 using DraveRel.UI.Profile.Views.I9;
 using DraveRel.UI.Support;
-using DraveRel.Utilities.Interfaces;
 using Rg.Plugins.Popup.Extensions;
 
 #endregion
