@@ -10,7 +10,6 @@ using Xamarin.Forms.Xaml;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class I9CitizenshipAttestationPage : DraveRel.UI.Controls.I9BasePage
     {
         /// <summary>

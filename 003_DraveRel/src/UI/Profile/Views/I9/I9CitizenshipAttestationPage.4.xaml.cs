@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class I9CitizenshipAttestationPage : Controls.I9BasePage
     {
         partial void Initialize()

@@ -4,7 +4,6 @@ namespace DraveRel.UI.Profile.Views.I9
 	using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
 	using Xamarin.Forms;
 #pragma warning disable xfo0001 // Warn if code isn't compiled with Xamarin.Forms.Build.Tasks
-	[Xamarin.Forms.Xaml.XamlCompilation(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
 	public partial class I9EmployeeInfoPage : I9BasePage
 #pragma warning restore xfo0001 // Warn if code isn't compiled with Xamarin.Forms.Build.Tasks
 	{

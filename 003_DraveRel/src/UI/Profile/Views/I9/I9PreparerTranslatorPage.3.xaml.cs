@@ -5,8 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("UI/Profile/Views/I9/I9PreparerTranslatorPage.xaml")]
     public partial class I9PreparerTranslatorPage : I9BasePage
     {
         /// <summary>

@@ -5,7 +5,6 @@ using DraveRel.UI.Controls;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class I9PreparerTranslatorPage : I9BasePage
     {
         #region Methods

@@ -6,7 +6,6 @@ using DraveRel.UI.Controls;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class I9ReviewEditPage : I9BasePage
     {
         #region Methods

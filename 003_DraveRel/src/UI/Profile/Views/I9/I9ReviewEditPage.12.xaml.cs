@@ -5,7 +5,6 @@ namespace DraveRel.UI.Profile.Views.I9
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class I9ReviewEditPage : I9BasePage
     {
 

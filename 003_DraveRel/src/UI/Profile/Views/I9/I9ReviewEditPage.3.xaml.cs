@@ -9,7 +9,6 @@ namespace DraveRel.UI.Profile.Views.I9
 	///<summary>
 	/// Review and edit page of the immigration form.
 	///</summary>
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class I9ReviewEditPage : I9BasePage
 	{
 		public I9ReviewEditPage ()

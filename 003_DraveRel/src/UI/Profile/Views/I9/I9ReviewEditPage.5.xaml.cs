@@ -11,7 +11,6 @@ namespace DraveRel.UI.Profile.Views.I9
     /// <summary>
     /// Citizenship review and edit page.
     /// </summary>
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class I9ReviewEditPage : Controls.I9BasePage
     {
         /// <summary>

@@ -6,8 +6,7 @@ using XamEffects;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-	[XamlFilePath("UI/Profile/Views/I9/I9ReviewEditPage.xaml")]
-	[XamlCompilation (XamlCompilationOptions.Compile)]
+
 	public partial class I9ReviewEditPage : I9BasePage
 	{
 	}

@@ -7,7 +7,6 @@ using DraveRel.Enums;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class I9ReviewEditPage : UI.Controls.I9BasePage
     {
         /// <summary>

@@ -10,7 +10,6 @@ using Core.Base;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class I9Section1ReviewEditPage : I9BasePage
     {
         /// <summary>

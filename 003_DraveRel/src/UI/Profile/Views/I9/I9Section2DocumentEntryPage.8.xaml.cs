@@ -8,7 +8,6 @@ using Xamarin.Forms;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class I9Section2DocumentEntryPage : I9BasePage
 	{
 	}

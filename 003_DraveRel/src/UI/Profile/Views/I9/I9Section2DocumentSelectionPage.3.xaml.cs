@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class I9Section2DocumentSelectionPage : I9BasePage
     {
       

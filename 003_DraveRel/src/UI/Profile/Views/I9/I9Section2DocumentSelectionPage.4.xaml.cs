@@ -8,8 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("UI/Profile/Views/I9/I9Section2DocumentSelectionPage.xaml")]
     public partial class I9Section2DocumentSelectionPage : I9BasePage
     {
         #region Constructor

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class I9Section2VerifySubmitPage : I9BasePage
     {
         public I9Section2VerifySubmitPage()

@@ -5,7 +5,6 @@ using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class I9TrustedFriendPage : I9BasePage
     {
     }

@@ -15,7 +15,7 @@ namespace DraveRel.UI.Profile.Views.I9
         /// Rebuilt for each visit to this step; the caller supplies which I-9 step is current and
         /// the worker's status, and both are handed unchanged to the view model.
         /// </summary>
-        public I9WelcomeBackPage(I9CurrentI9PageEnum currentI9Page, AdiaI9Status adiaI9Status)
+        public I9WelcomeBackPage(I9CurrentI9PageEnum currentI9Page, EvvatraI9Status adiaI9Status)
         {
             InitializeComponent();
             // The binding context must exist after InitializeComponent, because the compiled XAML
