@@ -1,13 +1,10 @@
 using DraveRel.UI.Controls;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
-using SignaturePad.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("UI/Profile/Views/I9/I9PreparerTranslatorPage.xaml")]
     public partial class I9PreparerTranslatorPage : I9BasePage
     {
         /// <summary>

@@ -2,12 +2,9 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using DraveRel.UI.Controls;
-using DraveRel.Validation.UI.Extensions;
-using DraveRel.UI.Extensions;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class I9PreparerTranslatorPage : I9BasePage
     {
         #region Methods

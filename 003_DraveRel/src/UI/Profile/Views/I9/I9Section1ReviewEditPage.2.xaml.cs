@@ -6,12 +6,10 @@ using DraveRel.UI.Controls;
 using DraveRel.Controllers;
 using DraveRel.Models;
 using DraveRel.Converter;
-using Core.Logic;
 using Core.Base;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class I9Section1ReviewEditPage : I9BasePage
     {
         /// <summary>

@@ -2,14 +2,12 @@ using Xamarin.Forms;
 using DraveRel.Enums;
 using DraveRel.UI.Controls;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
-using DraveRel.UI.ViewModel.Contracts;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class I9Section2DocumentEntryPage : I9BasePage
 	{
 

@@ -1,17 +1,13 @@
-using DraveRel.Controls;
 using DraveRel.Enums;
 using DraveRel.Models;
 using DraveRel.UI.Controls;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
-using DraveRel.Utils;
 using Utilities;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("UI/Profile/Views/I9/I9Section2DocumentSelectionPage.xaml")]
     public partial class I9Section2DocumentSelectionPage : I9BasePage
     {
         #region Constructor
