@@ -1,9 +1,7 @@
 using Core.Base;
 using System;
 using DraveRel;
-using DraveRel.APIEngine.Resources;
 using Xamarin.Forms;
-using Core.Base.Converters.User;
 
     /// <summary>
     /// Settings row; property setters raise no change notice, so values must be set before the row

@@ -376,7 +376,7 @@ namespace Core
         /// <returns>The time string.</returns>
         /// <param name="format">Format.</param>
         /// <param name="datetimestring">Datetime as string.</param>
-        public static string GetFormattedTime(string format, string datetimeString)
+        public static string GetFormattedTime(this string format, string datetimeString)
         {
             if (string.IsNullOrWhiteSpace(format))
             {
@@ -420,7 +420,7 @@ namespace Core
         /// <returns>The formatted date.</returns>
         /// <param name="format">Format.</param>
         /// <param name="datetimeString">Datetime string.</param>
-        public static string GetFormattedDateLanguage(string format, DateTime? datetimeString = null, DateTimeOffset? DateTimeOffset = null)
+        public static string GetFormattedDateLanguage(this string format, DateTime? datetimeString = null, DateTimeOffset? DateTimeOffset = null)
         {
             string convertedDateFormat = string.Empty;
 

@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
@@ -19,6 +20,15 @@ namespace DraveRel.Helpers
         public static Task<bool> DisplayAlert(string title, string message, string accept, string cancel)
         {
             return Device.InvokeOnMainThreadAsync(() => Application.Current.MainPage.DisplayAlert(title, message, accept, cancel));
+        }
+
+        /// <summary>
+        /// The one-button alert for a failure; the exception goes to the log.
+        /// </summary>
+        public static Task DisplayAlert(string title, string message, string cancel, Exception exception)
+        {
+            DraveRel.Core.Logger.Log(title, exception);
+            return DisplayAlert(title, message, cancel);
         }
     }
 }

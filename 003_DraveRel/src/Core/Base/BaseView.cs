@@ -687,7 +687,7 @@ namespace Core.Base
         /// Returns true only when the user picks the accept button: Retry on the retry dialogs, or
         /// Call Support for a locked account. Every other path returns false.
         /// </summary>
-        public async Task<bool> HandleExceptionAlert(Exception exception, bool retryRequired, ErrorInducedIn errorInducedIn = default(ErrorInducedIn), string title = "", [CallerMemberName] string memberName = "", [CallerFilePath] string sourceFilePath = "", [CallerLineNumber] int lineNumber = -1)
+        public async Task<bool> HandleExceptionAlert(Exception exception, bool retryRequired = false, ErrorInducedIn errorInducedIn = default(ErrorInducedIn), string title = "", [CallerMemberName] string memberName = "", [CallerFilePath] string sourceFilePath = "", [CallerLineNumber] int lineNumber = -1)
         {
             var exceptionAlertStatus = false;
             if (retryRequired)

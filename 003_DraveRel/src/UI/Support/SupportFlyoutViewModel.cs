@@ -29,6 +29,7 @@ namespace DraveRel.UI.Support
         //Services
         protected readonly IFlyoutPageService FlyoutPageService;
         protected readonly ILoadingPageService gbf;
+        protected ILoadingPageService LoadingPageService => gbf;
         protected readonly ICustomResourceManager gbg = CustomResourceManager.Instance;
         protected readonly IExtendedNavigation Navigation;
 

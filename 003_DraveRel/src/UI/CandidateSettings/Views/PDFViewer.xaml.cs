@@ -3,7 +3,6 @@ using System.Net;
 using Core.Base;
 using DraveRel.Core;
 using DraveRel.Core.CustomControls;
-using DraveRel.Core.Services;
 using DraveRel.UI.CandidateSettings.ViewModels;
 using DraveRel.Utilities;
 using Xamarin.Essentials;

@@ -9,7 +9,7 @@ using DraveRel.UI.CandidateSettings.ViewModels;
 using DraveRel.DependencyServiceInterfaces;
 using DraveRel.Candidate.Business;
 using Core.Base;
-using DraveRel.Candidate.Business.LocationService;
+using static DraveRel.Candidate.Business.LocationService;
 using DraveRel.Core;
 using DraveRel.Core.Extensions;
 
@@ -218,7 +218,7 @@ namespace DraveRel.UI.CandidateSettings.Views
             await SetCurrentAppearingFlow();
             // Only iOS gets an explicit height; -1 leaves the grid's HeightRequest unset on other
             // platforms, so it sizes from its content and the 710 minimum.
-            ScreenHeight = Device.RuntimePlatform == Device.iOS ? Core.App.ScreenHeight : -1;
+            ScreenHeight = Device.RuntimePlatform == Device.iOS ? App.ScreenHeight : -1;
         }
         protected override void OnSizeAllocated(double width, double height)
         {

@@ -7,7 +7,7 @@ namespace DraveRel.UI.Chat.Views
     using Xamarin.Forms.Xaml;
     using Xamarin.Essentials;
 
-    using Core.Base;
+    using global::Core.Base;
 
     using DraveRel.Core;
     using DraveRel.Core.DependencyServices;

@@ -6,8 +6,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using DraveRel.Candidate.Business;
 using DraveRel.UI.CandidateSettings.Views;
-using DraveRel.UI.CandidateSettings.ViewModals;
-using DraveRel.Settings.Views;
 using DraveRel.Utilities;
 using DraveRel.Core;
 using Core;

@@ -2,7 +2,6 @@ using System;
 using Xamarin.Forms;
 using DraveRel.Candidate.Models;
 using DraveRel.Core;
-using DraveRel.Localize.Resources;
 using DraveRel.Utilities;
 using Core.Base;
 

@@ -11,7 +11,6 @@ using DraveRel.Candidate.UI.Profile.Views;
 using DraveRel.Core.CustomControls;
 using DraveRel.Candidate.Models;
 using System.Collections.Generic;
-using DraveRel.Helpers.Exceptions;
 using DraveRel.UI.Profile.Views;
 using System.Text.RegularExpressions;
 

@@ -23,11 +23,6 @@ namespace DraveRel.Candidate.UI.Chat.Views
 		private AndroidButton candidate_myshifts_Help_Android;
 		private ListView can_chat_chatListPage_chatList;
 
-		public ChatList()
-		{
-			InitializeComponent();
-		}
-
 		private static object StaticResource(string key)
 		{
 			return Application.Current.Resources[key];

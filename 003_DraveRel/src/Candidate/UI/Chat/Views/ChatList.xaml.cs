@@ -1,6 +1,5 @@
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Models;
-using DraveRel.Candidate.Resources.Helper;
 using DraveRel.Candidate.UI.Chat.ViewModels;
 using DraveRel.UI.Chat.Views;
 using DraveRel.UI.CandidateSettings.Views;
@@ -11,9 +10,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using DraveRel.Core;
 using Core.Base;
-using DraveRel.Core.Model;
 using DraveRel.Utilities;
-using DraveRel.Core.InterfacesAndAbstract;
 using Xamarin.Forms.Internals;
 
 namespace DraveRel.Candidate.UI.Chat.Views
@@ -203,7 +200,7 @@ namespace DraveRel.Candidate.UI.Chat.Views
 
 		protected virtual void SetSmallSizes()
 		{
-			MainContainerPadding = new Thickness(horizontal: 17, vertical: 8.5);
+			MainContainerPadding = new Thickness(17, 8.5);
 			ExtraBigFont = SmallExtraBigFont;
 			BigFont = 14;
 			MediumFont = 12;
@@ -217,7 +214,7 @@ namespace DraveRel.Candidate.UI.Chat.Views
 
 		protected virtual void SetMediumSizes()
 		{
-			MainContainerPadding = new Thickness(horizontal: MediumMainContainerPadding, vertical: 10);
+			MainContainerPadding = new Thickness(MediumMainContainerPadding, 10);
 			ExtraBigFont = SmallExtraBigFont;
 			BigFont = 16;
 			MediumFont = 14;
@@ -231,7 +228,7 @@ namespace DraveRel.Candidate.UI.Chat.Views
 
 		protected virtual void SetLargeSizes()
 		{
-			MainContainerPadding = new Thickness(horizontal: 20, vertical: 10);
+			MainContainerPadding = new Thickness(20, 10);
 			ExtraBigFont = LargeExtraBigFont;
 			BigFont = 16;
 			MediumFont = 14;

@@ -145,7 +145,7 @@ namespace DraveRel.Candidate.UI.Profile.ViewModels
         {
             try
             {
-                var response = await ProfileService.Instance().UploadPhoto(doc);
+                await ProfileService.Instance().UploadPhoto(doc);
             }
             catch (Exception ex)
             {
