@@ -7,6 +7,15 @@ namespace DraveRel.Enums
         /// </summary>
         Unknown,
         DeniedPermissions,
-        LocationMismatch
+        LocationMismatch,
+        GeoLocationDisabled = DeniedPermissions,
+        Permission = DeniedPermissions,
+        UnableToGetLocationPermissions = DeniedPermissions,
+        DeniedLocationPermissions = DeniedPermissions,
+        PermissionDenied = DeniedPermissions,
+        OffSite = LocationMismatch,
+        Availability = LocationMismatch,
+        UnableToGetLocation = LocationMismatch,
+        NotWithinMaxDistance = LocationMismatch
     }
 }

@@ -12,6 +12,13 @@ namespace DraveRel.Enums
         ClockOutTimeMismatchReason,
         ClockOutOnSiteManager,
         ClockOutHoursWorked,
-        ClockOutLocationMismatchReason
+        ClockOutLocationMismatchReason,
+        CheckInTimeMismatchReason = ClockInTimeMismatchReason,
+        CheckInOnsiteManager = ClockInOnSiteManager,
+        CheckInLocationMismatchReason = ClockInLocationMismatchReason,
+        CheckOutTimeMismatchReason = ClockOutTimeMismatchReason,
+        CheckOutOnsiteManager = ClockOutOnSiteManager,
+        CheckOutHoursWorked = ClockOutHoursWorked,
+        CheckOutLocationMismatchReason = ClockOutLocationMismatchReason
     }
 }

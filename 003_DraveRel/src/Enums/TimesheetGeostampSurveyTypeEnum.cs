@@ -10,6 +10,7 @@ namespace DraveRel
         TimeMismatch,
         BREAK,
         LOCATION = LocationMismatch,
-        TIME = TimeMismatch
+        TIME = TimeMismatch,
+        TimesheetSurveyDocument
     }
 }

@@ -185,7 +185,7 @@ namespace Core.Base
         /// the OK variant. Either way the caller gets false for every case that does not read a
         /// button choice.
         /// </summary>
-        public async Task<bool> HandleExceptionAlert(Exception exception, bool retryRequired,
+        public async Task<bool> HandleExceptionAlert(Exception exception, bool retryRequired = false,
                                                                   ErrorInducedIn errorInducedIn = ErrorInducedIn.Mobile,
                                                              string title = "")
         {

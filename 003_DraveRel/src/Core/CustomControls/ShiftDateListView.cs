@@ -31,6 +31,8 @@ namespace DraveRel.Core.CustomControls
 
         public Color ScheduleColor { get => (Color)GetValue(ScheduleColorProperty); set => SetValue(ScheduleColorProperty, value); }
 
+        public string ScheduleText { get; set; }
+
         private void Rebuild()
         {
             Children.Clear();

@@ -6,7 +6,8 @@ namespace DraveRel.Core.CustomControls
 	{
 		Regular,
 		Medium,
-		Bold
+		Bold,
+		MyriadPro
 	}
 	/// <summary>
 	/// Moving covers the in-between state, which ScrollDirection cannot express.

@@ -21,7 +21,7 @@ namespace DraveRel.Candidate.Timesheets.Views
         private void InitializeComponent()
         {
             BreakListDictionary = new ResourceDictionary();
-            BreakListDictionary.Add("BreakTemplate", new DataTemplate(LoadBreakTemplate));
+            BreakListDictionary.Add("BreakTemplate", CreateBreakListItemTemplate());
             Resources = BreakListDictionary;
 
             Animation = new ScaleAnimation

@@ -17,6 +17,7 @@ using DraveRel.Validation.ValidationRules;
 using DraveRel.Validation.ValidationRules.I9;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Location = Xamarin.Essentials.Location;
 
 namespace DraveRel.UI.Timesheets.ViewModels
 {

@@ -12,30 +12,25 @@ using DraveRel.UI.Timesheets.Views;
 using DraveRel.Validation.Interfaces;
 using DraveRel.Validation;
 using DraveRel.Validation.ValidationRules;
-using DraveRel.UI.Shared.Models;
 using DraveRel.Candidate.Business;
 using DraveRel.ServiceModels;
-using AngleSharp.Extensions;
-using DraveRel.Modelstimesheet;
 using DraveRel.Models.Request;
 using DraveRel.Helpers;
 using DraveRel.Utilities;
 using DraveRel.Services.Interfaces;
 using DraveRel.Models;
 using DraveRel.Candidate.ServiceModels;
-using static DraveRel.Candidate.Models.Types;
 using DraveRel.Candidate.Models;
-using DraveRel.UI.JobOffers.Models;
 using DraveRel.Enums;
 using DraveRel.Resources;
 using Plugin.Media.Abstractions;
 using DraveRel.Candidate;
 using System.IO;
-using DraveRel.UI.Dashboard.Models;
-using DraveRel.UI.Search.Views;
 using Xamarin.Essentials;
 using ModelProfileService = DraveRel.Candidate.Business.ProfileService;
 using Location = Xamarin.Essentials.Location;
+using InteractivityConfig = DraveRel.ClientCandidateInteractivity;
+using ILocationService = DraveRel.Services.Interfaces.ILocationService;
 using DraveRel.UI.Profile.Views;
 
 namespace DraveRel.UI.Timesheets.ViewModels
@@ -1703,7 +1698,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
         SurveyDocument = CreateImageRequest(photoProof)
       };
 
-      await DraveRel.Candidate.Business.TimeSheetService.Instance().SubmitTimeSheetGeostampSurveyAsync(request);
+      await DraveRel.Candidate.Business.TimeSheetService.Instance().SubmitMismatchSurveyAsync(request);
     }
 
     public ICommand FinishCheckOutLocationMismatchCommand => new Command(async () => await FinishCheckOutLocationMismatchAsync());
@@ -1769,7 +1764,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
         SurveyDocument = CreateImageRequest(photoProof)
       };
 
-      await DraveRel.Candidate.Business.TimeSheetService.Instance().SubmitTimeSheetGeostampSurveyAsync(request);
+      await DraveRel.Candidate.Business.TimeSheetService.Instance().SubmitMismatchSurveyAsync(request);
     }
 
     public ICommand FinishCheckInTimeMismatchCommand => new Command(async () => await FinishCheckInTimeMismatchAsync());
@@ -1835,7 +1830,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
         SurveyDocument = CreateImageRequest(photoProof)
       };
 
-      await DraveRel.Candidate.Business.TimeSheetService.Instance().SubmitTimeSheetGeostampSurveyAsync(request);
+      await DraveRel.Candidate.Business.TimeSheetService.Instance().SubmitMismatchSurveyAsync(request);
     }
 
     /// <summary>
@@ -1988,7 +1983,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
         SurveyDocument = CreateImageRequest(photoProof)
       };
 
-      await DraveRel.Candidate.Business.TimeSheetService.Instance().SubmitTimeSheetGeostampSurveyAsync(request);
+      await DraveRel.Candidate.Business.TimeSheetService.Instance().SubmitMismatchSurveyAsync(request);
     }
 
     public ICommand GetCheckInTimeMismatchPhotoProofCommand => new Command(async () => await GetCheckInTimeMismatchPhotoProofAsync());

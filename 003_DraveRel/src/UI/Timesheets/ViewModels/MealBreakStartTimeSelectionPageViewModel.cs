@@ -408,7 +408,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
                 new MatchesAcceptedValuesValidationRule<DateTime?>($"Valid dates are only {todayFormatted} and {tomorrowFormatted}", new List<DateTime?>
                 {
                     normalizedValue, nextDay
-                }, showAcceptedValuesInErrorMessage: false)
+                })
             });
 
             MealBreakStartTime.IsRequired = true;

@@ -8,7 +8,7 @@ using DraveRel.Candidate.UI.Chat.Views;
 using DraveRel.Helpers;
 using DraveRel.Models;
 using DraveRel.Services.Interfaces;
-using DraveRel.UI.Controls.ShiftOverviewTile;
+using static DraveRel.UI.Controls.ShiftOverviewTile;
 using DraveRel.UI.Timesheets.Views;
 using Xamarin.Forms;
 

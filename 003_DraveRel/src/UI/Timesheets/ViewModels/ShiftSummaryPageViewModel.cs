@@ -6,24 +6,15 @@ using DraveRel.Models;
 using DraveRel.UI.CandidateSettings.Views;
 using System.Collections.Generic;
 using System.Linq;
-using DraveRel.Core.Networking;
 using DraveRel.Services;
 using DraveRel.Resources;
 using System.Threading.Tasks;
-using DraveRel.Logic;
-using DraveRel.Plugins;
-using DraveRel.Core.Networking.Constants;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using DraveRel.Enums;
 using DraveRel.UI.Timesheets.Views;
-using DraveRel.UI.Popups.ViewModels;
 using DraveRel.Services.Interfaces;
-using PopupResult = DraveRel.UI.Popups.Popups.PopupResult;
-using PopupResultEnum = DraveRel.UI.Popups.Popups.PopupResultEnum;
 using DraveRel.Controllers;
-using DraveRel.ViewModels;
-using static DraveRel.Logic.ShiftStatusLogic;
 
 namespace DraveRel.UI.Timesheets.ViewModels
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Input;
 using DraveRel.Controllers;
 using DraveRel.Models;
-using DraveRel.Plugins;
 using DraveRel.Resources;
 using DraveRel.Services.Interfaces;
 using DraveRel.UI.Timesheets.Views;

@@ -3,8 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
-using DraveRel.UI.Base;
-using DraveRel.UI.Helpers;
 using DraveRel.Resources;
 using DraveRel.UI.Timesheets.ViewModels;
 using DraveRel.Services.Interfaces;

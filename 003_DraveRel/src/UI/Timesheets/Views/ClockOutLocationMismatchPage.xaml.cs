@@ -1,5 +1,4 @@
 using System;
-using Core.Extensions;
 using DraveRel.UI.Timesheets.ViewModels;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -1,7 +1,4 @@
 using DraveRel.Core.CustomControls;
-using DraveRel.Core.Models.DataRequest;
-using DraveRel.Core.Models.DataResponse;
-using DraveRel.UI.Timesheets.PageModels;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -19,7 +19,6 @@ using DraveRel.UI.CandidateSettings.Views;
 using DraveRel.UI.JobOffers.ViewModels;
 using DraveRel.UI.Timesheets.ViewModels;
 using Calendar = XamForms.Controls.Calendar;
-using CustomDatePicker = DraveRel.Core.CustomControls.CustomDatePicker;
 using TextAlignment = Xamarin.Forms.TextAlignment;
 using Microsoft.AppCenter.Crashes;
 using DraveRel.Services.Interfaces;
@@ -30,6 +29,8 @@ using DraveRel.Utilities;
 using Core;
 using Core.Base;
 using Color = Xamarin.Forms.Color;
+using Location = Xamarin.Essentials.Location;
+using ILocationService = DraveRel.Services.Interfaces.ILocationService;
 
 namespace DraveRel.UI.Timesheets.Views
 {
@@ -54,7 +55,7 @@ namespace DraveRel.UI.Timesheets.Views
             base.OnAppearing();
             try
             {
-                _vm.UpdateBadgeCount();
+                _vm.UpdateBadgeCount(this, EventArgs.Empty);
                 _vm.SubscribeToEvents();
                 await _vm.GetWithdrawalReasons();
                 // The handler is attached on every appearance and removed in OnDisappearing, so it

@@ -13,7 +13,7 @@ namespace DraveRel.UI.Timesheets.Views
     /// Meal Break Start Time Selection Page View code behind.
     /// </summary>
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class MealBreakStartTimeSelectionPage : Core.Base.BaseView
+    public partial class MealBreakStartTimeSelectionPage : global::Core.Base.BaseView
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="MealBreakStartTimeSelectionPage"/> class.
@@ -32,9 +32,9 @@ namespace DraveRel.UI.Timesheets.Views
             // details go to the view model as given.
             this.BindingContext = new MealBreakStartTimeSelectionPageViewModel(
                 navigation: navigation,
-                resource: CustomResourceManager.Instance,
+                resourceManager: CustomResourceManager.Instance,
                 loadingPageService: DependencyService.Resolve<ILoadingPageService>(),
-                alertService: DependencyService.Resolve<IDialogService>(),
+                dialogService: DependencyService.Resolve<IDialogService>(),
                 loggingService: DependencyService.Resolve<ILoggingService>(),
                 secureStorageController: DependencyService.Resolve<ISecureStorageController>(),
                 shiftManagementController: DependencyService.Resolve<IShiftManagementController>(),

@@ -7,12 +7,12 @@ using Xamarin.Forms.Xaml;
 namespace DraveRel.UI.Timesheets.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class RsvpCompletionPage : Core.Base.BaseView
+    public partial class RsvpCompletionPage : global::Core.Base.BaseView
     {
         /// <summary>
         /// shiftDetails is only read when isRsvpConfirmed is true and may be null.
         /// </summary>
-        public RsvpCompletionPage(bool isRsvpConfirmed, ShiftOverviewTileDetailsModel shiftDetails)
+        public RsvpCompletionPage(bool isRsvpConfirmed = false, ShiftOverviewTileDetailsModel shiftDetails = null)
         {
             InitializeComponent();
             BindingContext = new RsvpCompletionPageViewModel();

@@ -198,8 +198,8 @@ namespace DraveRel.UI.Timesheets.Views
                 }
             });
 
-            resources.Add(TwoButtonsLayoutTemplateName, new ControlTemplate(new TwoButtonsLayoutTemplate { Root = this }.LoadDataTemplate));
-            resources.Add(OneButtonLayoutTemplateName, new ControlTemplate(new OneButtonLayoutTemplate { Root = this }.LoadDataTemplate));
+            resources.Add(TwoButtonsLayoutTemplateName, CreateCalendarAndActionButtonsTemplate());
+            resources.Add(OneButtonLayoutTemplateName, CreateActionButtonTemplate());
 
             var cardFrame = new Frame
             {

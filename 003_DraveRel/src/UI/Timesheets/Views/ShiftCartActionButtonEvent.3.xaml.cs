@@ -18,6 +18,8 @@ namespace DraveRel.UI.Timesheets.Views
       BindingMode.OneWay,
       propertyChanged: OnShiftCardChanged);
 
+    private ContentView shiftCardElement;
+
     [global::System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
     private void __InitComponentRuntime()
     {

@@ -22,7 +22,8 @@ namespace DraveRel.UI.Timesheets.Views
         public enum ActionType
         {
             AddToCalendar = 0,
-            OpenShiftSummaryPage = 1
+            OpenShiftSummaryPage = 1,
+            AddShiftToCalender = AddToCalendar
         }
     }
 

@@ -9,7 +9,7 @@ using Xamarin.Forms.Xaml;
 namespace DraveRel.UI.Timesheets.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class ShiftConfirmPopop : Core.Base.BasePopupView
+    public partial class ShiftConfirmPopop : global::Core.Base.BasePopupView
     {
         /// <summary>
         /// Completed once per showing; cleared after a button sets it, so a second tap on either
@@ -26,7 +26,7 @@ namespace DraveRel.UI.Timesheets.Views
         /// <summary>
         /// Returns true on confirm, false on cancel.
         /// </summary>
-        public static async Task<bool> ShowDialog(PopUpEvents events)
+        public static async Task<bool> ShowDialog(PopUpEvents events = PopUpEvents.Confirm)
         {
             var popup = new ShiftConfirmPopop();
             return await popup.OpenPopup(events);

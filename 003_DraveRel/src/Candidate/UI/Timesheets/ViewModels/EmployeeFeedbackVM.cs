@@ -1,5 +1,4 @@
 using DraveRel.Candidate.Business;
-using DraveRel.Candidate.Constants;
 using DraveRel.Candidate.Models;
 using DraveRel.Candidate.ServiceModels;
 using DraveRel.Candidate.UI.Timesheets.ViewModels;

@@ -1,0 +1,237 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using DraveRel.Controllers;
+using DraveRel.Enums;
+using DraveRel.Helpers;
+using DraveRel.Models;
+using DraveRel.Resources;
+using DraveRel.Services.Interfaces;
+using DraveRel.UI.Timesheets.Views;
+using DraveRel.Validation;
+using DraveRel.Validation.Interfaces;
+using DraveRel.Validation.ValidationRules;
+using DraveRel.Validation.ValidationRules.I9;
+using Xamarin.Forms;
+
+namespace DraveRel.UI.Timesheets.ViewModels
+{
+    /// <summary>
+    /// Meal break end page of the shift overview: the end date and time are checked against the
+    /// break's start and now; a break shorter than planned goes to the meal break survey, otherwise
+    /// the end is submitted and the success page shown.
+    /// </summary>
+    public class MealBreakEndTimeSelectionPageViewModel : ShiftOverviewFlowBaseViewModel
+    {
+        private bool _isBusy;
+        private readonly bool _isInitialized;
+        private bool _isMealBreakEndButtonEnabled;
+        private bool _isOvernightSelection;
+        private bool _isDatePickerEnabled = true;
+        private bool _hasUnusualSelection;
+        private bool _isUnusualSelectionConfirmed;
+        private string _selectedTimeText;
+        private DateTime _plannedClockInDate;
+        private IValidatableObject<DateTime?> _mealBreakEndDate = new ValidatableObject<DateTime?>();
+        private IValidatableObject<TimeSpan?> _mealBreakEndTime = new ValidatableObject<TimeSpan?>();
+
+        private readonly IShiftManagementController _shiftManagementController;
+        private readonly IDateTimeProvider _dateTimeProvider;
+        private readonly ShiftOverviewTileDetailsModel _mealBreakDetails;
+        private readonly MyShiftDetails _shiftDetails;
+
+        public MealBreakEndTimeSelectionPageViewModel(
+            INavigation navigation,
+            ICustomResourceManager resourceManager,
+            ILoadingPageService loadingPageService,
+            IDialogService dialogService,
+            ILoggingService loggingService,
+            ISecureStorageController secureStorageController,
+            IShiftManagementController shiftManagementController,
+            IDateTimeProvider dateTimeProvider,
+            ShiftOverviewTileDetailsModel tileDetails,
+            MyShiftDetails shiftDetails)
+            : base(navigation, resourceManager, loadingPageService, dialogService, loggingService, secureStorageController)
+        {
+            _shiftManagementController = shiftManagementController ?? throw new ArgumentNullException(nameof(shiftManagementController));
+            _dateTimeProvider = dateTimeProvider ?? throw new ArgumentNullException(nameof(dateTimeProvider));
+            _mealBreakDetails = tileDetails ?? throw new ArgumentNullException(nameof(tileDetails));
+            _shiftDetails = shiftDetails ?? throw new ArgumentNullException(nameof(shiftDetails));
+
+            PlannedClockInDate = _shiftDetails.PlannedCheckInTime.Date;
+            var nextDay = PlannedClockInDate.AddDays(1);
+            MealBreakEndDate.IsRequired = true;
+            MealBreakEndDate.Validations = new ValidationRulesCollection<DateTime?>(
+                new NotNullValidationRule("Please select a value"),
+                new MatchesAcceptedValuesValidationRule<DateTime?>(
+                    $"Valid dates are only {PlannedClockInDate:dddd, MMMM d} and {nextDay:dddd, MMMM d}", new List<DateTime?> { PlannedClockInDate, nextDay }));
+            MealBreakEndTime.IsRequired = true;
+            MealBreakEndTime.Validations = new ValidationRulesCollection<TimeSpan?>(new NotNullValidationRule("Please select a value"));
+
+            var now = _dateTimeProvider.GetNow();
+            SelectedDate = _shiftDetails.OvernightShift && now.Date == nextDay ? nextDay : PlannedClockInDate;
+            MealBreakEndDate.Validate();
+            var hasTime = now.Date == PlannedClockInDate || (_shiftDetails.OvernightShift && now.Date == nextDay);
+            if (hasTime)
+            {
+                MealBreakEndTime.Value = now.TimeOfDay;
+            }
+            IsMealBreakEndButtonEnabled = hasTime && AreAllFieldsValid(true);
+            _isInitialized = true;
+        }
+
+        public bool IsDatePickerEnabled { get => _isDatePickerEnabled; set => SetProperty(ref _isDatePickerEnabled, value); }
+        public bool IsMealBreakEndButtonEnabled { get => _isMealBreakEndButtonEnabled; set => SetProperty(ref _isMealBreakEndButtonEnabled, value); }
+        public bool IsOvernightSelection { get => _isOvernightSelection; set => SetProperty(ref _isOvernightSelection, value); }
+        public bool HasUnusualSelection { get => _hasUnusualSelection; set => SetProperty(ref _hasUnusualSelection, value); }
+        public string SelectedTimeText { get => _selectedTimeText; set => SetProperty(ref _selectedTimeText, value); }
+        public DateTime PlannedClockInDate { get => _plannedClockInDate; set => SetProperty(ref _plannedClockInDate, value); }
+        public IValidatableObject<DateTime?> MealBreakEndDate { get => _mealBreakEndDate; set => SetProperty(ref _mealBreakEndDate, value); }
+        public IValidatableObject<TimeSpan?> MealBreakEndTime { get => _mealBreakEndTime; set => SetProperty(ref _mealBreakEndTime, value); }
+
+        public bool IsUnusualSelectionConfirmed
+        {
+            get => _isUnusualSelectionConfirmed;
+            set => SetProperty(ref _isUnusualSelectionConfirmed, value, () => ValidateField(MealBreakSelectionPageFieldsEnum.SelectionConfirmation));
+        }
+
+        public DateTime? SelectedDate
+        {
+            get => MealBreakEndDate.Value;
+            set
+            {
+                if (MealBreakEndDate.Value == value)
+                {
+                    return;
+                }
+
+                MealBreakEndDate.Value = value;
+                IsOvernightSelection = value?.Date == PlannedClockInDate.AddDays(1);
+                if (_isInitialized)
+                {
+                    MealBreakEndTime.Value = null;
+                }
+            }
+        }
+
+        public ICommand SubmitMealBreakCommand => new Command(async () => await SubmitMealBreakEndAsync());
+
+        public ICommand ValidateFieldCommand => new Command<MealBreakSelectionPageFieldsEnum>(ValidateField);
+
+        public bool AreAllFieldsValid(bool runValidation)
+        {
+            if (runValidation)
+            {
+                return MealBreakEndDate.Validate() & MealBreakEndTime.Validate() && !HasUnusualSelection || IsUnusualSelectionConfirmed;
+            }
+
+            return MealBreakEndDate.IsValid && !MealBreakEndTime.NeedsValidation && !HasUnusualSelection || IsUnusualSelectionConfirmed;
+        }
+
+        /// <summary>
+        /// The end may not be in the future nor at or before the break's start.
+        /// </summary>
+        public bool IsMealBreakEndDateTimeValid(DateTime breakEndDateTime)
+        {
+            if (breakEndDateTime > _dateTimeProvider.GetNow())
+            {
+                MealBreakEndTime.IsValid = false;
+                MealBreakEndTime.ErrorMessage = "Meal break end time cannot be in the future";
+                return false;
+            }
+
+            if (_mealBreakDetails.ActualActionStartTime.HasValue && breakEndDateTime <= _mealBreakDetails.ActualActionStartTime.Value)
+            {
+                MealBreakEndTime.IsValid = false;
+                MealBreakEndTime.ErrorMessage = "Meal break end time must be later than the meal break start time";
+                return false;
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// A break that lasted less than planned is a mismatch.
+        /// </summary>
+        public bool IsBreakShorterThanPlanned(DateTime breakEndDateTime)
+        {
+            if (!_mealBreakDetails.ActualActionStartTime.HasValue || !_mealBreakDetails.PlannedActionStartTime.HasValue || !_mealBreakDetails.PlannedActionEndTime.HasValue)
+            {
+                return false;
+            }
+
+            return breakEndDateTime - _mealBreakDetails.ActualActionStartTime.Value < _mealBreakDetails.PlannedActionEndTime.Value - _mealBreakDetails.PlannedActionStartTime.Value;
+        }
+
+        private async Task SubmitMealBreakEndAsync()
+        {
+            if (_isBusy)
+            {
+                return;
+            }
+
+            _isBusy = true;
+            try
+            {
+                var breakEndDateTime = MealBreakEndDate.Value + MealBreakEndTime.Value;
+                if (breakEndDateTime == null || !AreAllFieldsValid(true) || !IsMealBreakEndDateTimeValid(breakEndDateTime.Value))
+                {
+                    IsMealBreakEndButtonEnabled = false;
+                    return;
+                }
+
+                if (IsBreakShorterThanPlanned(breakEndDateTime.Value))
+                {
+                    await Navigation.PushAsync(new MealBreakMismatchPage(Navigation, _shiftDetails, _mealBreakDetails, breakEndDateTime.Value));
+                    return;
+                }
+
+                await LoadingPageService.ShowLoadingPageAsync(ResourceManager.GetString("SubmittingMealBreak"), 0);
+                await _shiftManagementController.SubmitCaliforniaUnpaidMealBreakEndInfoAsync(_shiftDetails, _mealBreakDetails.OriginalDetails,
+                    _mealBreakDetails.ActualActionStartTime ?? breakEndDateTime.Value, breakEndDateTime.Value);
+                await Navigation.PushAsync(new MealBreakEndSubmitSuccessPage());
+            }
+            catch (Exception e)
+            {
+                await HandleFailedNavigationAsync(e);
+            }
+            finally
+            {
+                await LoadingPageService.HideLoadingPageAsync();
+                _isBusy = false;
+            }
+        }
+
+        private void ValidateField(MealBreakSelectionPageFieldsEnum field)
+        {
+            switch (field)
+            {
+                case MealBreakSelectionPageFieldsEnum.Date:
+                    MealBreakEndDate.Validate();
+                    break;
+                case MealBreakSelectionPageFieldsEnum.Time:
+                    MealBreakEndTime.Validate();
+                    break;
+            }
+
+            HasUnusualSelection = IsUnusualSelection(SelectedDate, MealBreakEndTime.Value);
+            IsMealBreakEndButtonEnabled = AreAllFieldsValid(false);
+        }
+
+        /// <summary>
+        /// An end two hours or more away from the planned end needs the user's confirmation.
+        /// </summary>
+        private bool IsUnusualSelection(DateTime? date, TimeSpan? time)
+        {
+            if (date == null || time == null || _mealBreakDetails.PlannedActionEndTime == null)
+            {
+                return false;
+            }
+
+            var selection = (date + time).Value;
+            SelectedTimeText = $"Please confirm your break end time at {selection.ToString("h:mmtt").ToLowerInvariant()}";
+            return Math.Abs((_mealBreakDetails.PlannedActionEndTime.Value - selection).TotalHours) >= 2;
+        }
+    }
+}

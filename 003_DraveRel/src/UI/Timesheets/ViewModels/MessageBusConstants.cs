@@ -1,0 +1,10 @@
+namespace DraveRel.UI.Timesheets.ViewModels
+{
+    /// <summary>
+    /// MessagingCenter messages of the job tracker.
+    /// </summary>
+    public static class MessageBusConstants
+    {
+        public const string InvalidBreaktimeNotification = "InvalidBreaktimeNotification";
+    }
+}
