@@ -837,7 +837,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
         // maps to this timesheet, and the mismatch is logged.
         if (ShiftDetails.JobOrderId <= 0)
         {
-          Core.Logger.Log("Invalid job", $"Invalid JobOrderID in RSVP confirm, JobOrderId from Business:{orderId}, JoborderId from VM:{ShiftDetails.JobOrderId}, Time:{DateTime.Now}", AppLogLevel.Critical, doSendMail: false);
+          Core.Logger.Log("Invalid job", $"Invalid JobOrderID in RSVP confirm, JobOrderId from Business:{orderId}, JoborderId from VM:{ShiftDetails.JobOrderId}, Time:{DateTime.Now}", AppLogLevel.Critical);
           model.jobOrderId = orderId;
         }
         else
@@ -1254,7 +1254,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
         Core.Logger.Log("ShiftCheckOutTimeLog", $"Shift Issue :- ActualCheckIn :- {(DateTimeOffset)ShiftDetails.ActualCheckInTime}:- ActualCheckOut :-{(DateTimeOffset)combinedCheckOutTime}" +
         $":- PlannedCheckIn :-{(DateTimeOffset)ShiftDetails.PlannedCheckInTimeForLogging}" +
         $":- PlannedCheckOut :-{(DateTimeOffset)ShiftDetails.PlannedCheckOutTimeForLogging}:- OriginalDate:-{DateTimeOffset.Now}" +
-        $":- TimesheetId :-{ShiftDetails.TimesheetId}:- ClientName :-{ShiftDetails.ClientName}:- Shift Duration :- {shiftduration}", AppLogLevel.Exception, ErrorInducedIn.Code, doSendMail: false);
+        $":- TimesheetId :-{ShiftDetails.TimesheetId}:- ClientName :-{ShiftDetails.ClientName}:- Shift Duration :- {shiftduration}", AppLogLevel.Exception, ErrorInducedIn.Code);
       }
       return combinedCheckOutTime;
     }

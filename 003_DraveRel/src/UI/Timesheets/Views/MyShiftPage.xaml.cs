@@ -128,6 +128,10 @@ namespace DraveRel.UI.Timesheets.Views
             base.OnDisappearing();
         }
 
+        // Logger.Log for an exception is an extension method, which "using static" does not offer
+        // as a plain call.
+        private static void Log(string logHeader, Exception ex) => DraveRel.Core.Logger.Log(logHeader, ex);
+
         /// <summary>
         /// Clears the stored shift notification data
         /// </summary>
