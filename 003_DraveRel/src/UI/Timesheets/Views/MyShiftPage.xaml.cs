@@ -42,7 +42,7 @@ namespace DraveRel.UI.Timesheets.Views
             PageInitialize();
         }
 
-        public MyShiftPage(DateTime _shiftdate, int timesheetid, EventFlow _eventflow = EventFlow.startingpageflow)
+        public MyShiftPage(DateTime _shiftdate, int timesheetid = 0, EventFlow _eventflow = EventFlow.startingpageflow)
         {
             this.shiftdate = _shiftdate;
             this.eventFlow = _eventflow;
