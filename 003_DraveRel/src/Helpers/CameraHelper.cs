@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Plugin.Media;
@@ -62,6 +64,19 @@ namespace DraveRel.Helpers
 
             var statuses = await CrossPermissions.Current.RequestPermissionsAsync(missing.ToArray());
             return statuses.Values.All(status => status == PermissionStatus.Granted);
+        }
+
+        /// <summary>
+        /// Hands the picture to the crop step. No crop screen exists on this platform, so the
+        /// picture goes on whole: success gets its stream, or cancelled runs when it has none.
+        /// </summary>
+        public static void ImageCrop(MediaFile file, string title, Action<Stream> success, Action cancelled)
+        {
+            var stream = file?.GetStream();
+            if (stream != null)
+                success(stream);
+            else
+                cancelled();
         }
     }
 }

@@ -1,13 +1,10 @@
 namespace DraveRel.UI.Profile.Views.I9
 {
-    using Core.API;
-    using Core.UI.Controls;
     using DraveRel.UI.Controls;
     using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class I9ReviewEditPage : I9BasePage
     {
 

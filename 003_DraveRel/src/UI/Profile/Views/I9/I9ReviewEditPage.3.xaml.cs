@@ -3,14 +3,12 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using DraveRel.Core.Profile.ProfileOptions.Options;
 using DraveRel.UI.Controls;
-using DraveRel.UI.Profile.Models.ImmigrationForm;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
 namespace DraveRel.UI.Profile.Views.I9
 {
 	///<summary>
 	/// Review and edit page of the immigration form.
 	///</summary>
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class I9ReviewEditPage : I9BasePage
 	{
 		public I9ReviewEditPage ()

@@ -1,5 +1,3 @@
-using FFImageLoading.Work;
-using DraveRel.Constants;
 using DraveRel.Enums;
 using DraveRel.UI.Controls;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
@@ -10,7 +8,6 @@ using Xamarin.Forms;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class I9Section2DocumentEntryPage : I9BasePage
 	{
 	}

@@ -2,14 +2,12 @@ using DraveRel.Models;
 using DraveRel.UI.Controls;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
-using static DraveRel.Strings.Languages;
 ///// Xamarin
 using Xamarin.Forms.Xaml;
 
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class I9Section2DocumentSelectionPage : I9BasePage
     {
       
