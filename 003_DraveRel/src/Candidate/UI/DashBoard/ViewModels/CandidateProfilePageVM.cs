@@ -64,7 +64,6 @@ namespace DraveRel.Candidate.UI.DashBoard.ViewModels
             Loading = true;
             await ProfileService.Instance().GetProfileDetails();
             ConfigureUItextBasedOnData();
-            UpdateAdditionalInfoList();
             Loading = false;
         }
 
@@ -94,8 +93,6 @@ namespace DraveRel.Candidate.UI.DashBoard.ViewModels
         public void UpdateAdditionalInfoList()
         {
             MyAdditionalInfo.Clear();
-            if (data == null)
-                return;
             Add("res_cand_dashboard_profilevm_1", "roles.png", ItempageType.CandidateRoles);
             Add("res_cand_dashboard_profilevm_2", "homeaddress.png", ItempageType.HomeAddress);
             Add("res_cand_dashboard_profilevm_3", "availability.png", ItempageType.Availibilty);
