@@ -98,6 +98,8 @@ namespace DraveRel.Controllers
             return await _profileService.GetI9SubmissionDetailsAsync();
         }
 
+        public Task<I9EFormResponse> GetI9ApiHistoryAsync() => GetI9SubmissionDetailsAsync();
+
         public async Task SetSection2Initiated()
         {
             await _profileService.SetSection2Initiated();

@@ -21,6 +21,11 @@ namespace DraveRel.Controller.Interfaces
 
         Task<DraveRel.Models.Response.I9EFormResponse> GetI9SubmissionDetailsAsync();
 
+        /// <summary>
+        /// The I-9 form the server holds for the candidate; a non-blank Status means one was submitted.
+        /// </summary>
+        Task<DraveRel.Models.Response.I9EFormResponse> GetI9ApiHistoryAsync();
+
         Task SetSection2Initiated();
 
         /// <summary>

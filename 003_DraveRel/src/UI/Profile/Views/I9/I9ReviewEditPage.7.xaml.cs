@@ -1,5 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Xamarin.Forms.Internals;
 
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
 using DraveRel.Models;

@@ -260,7 +260,7 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
         {
             // Passing showErrorState here makes the invalid fields show their errors, and nothing
             // is saved until they are fixed.
-            if (!Section1.IsEmployeeInfoSectionValid(showErrorState: true))
+            if (!Section1.IsEmployeeInfoSectionValid(runValidation: true))
             {
                 return;
             }
@@ -310,7 +310,7 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
             UpdatePickerIndexesFromSection1Values();
 			
 			// Validity is refreshed with error states shown once the picker indexes are restored.
-			IsPageValid = Section1.IsEmployeeInfoSectionValid(showErrorState: true); 
+			IsPageValid = Section1.IsEmployeeInfoSectionValid(runValidation: true); 
         }
 
         protected override async Task NavigateBackAsync()

@@ -155,7 +155,7 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
 
         async Task NavigateToNextPageAsync()
         {
-            if (!Section1.IsPreparerTranslatorSectionValid(showErrorState: true))
+            if (!Section1.IsPreparerTranslatorSectionValid(runValidation: true))
             {
                 return;
             }
@@ -200,7 +200,7 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
             UpdatePickerIndexesFromSection1Values();
 			
 			// This evaluates the employee-info section, not the preparer section.
-			IsPageValid = Section1.IsEmployeeInfoSectionValid(showErrorState: true); 
+			IsPageValid = Section1.IsEmployeeInfoSectionValid(runValidation: true); 
         }
         
         void UpdatePickerIndexesFromSection1Values()

@@ -205,7 +205,7 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
             {
                 // Handle the submission error.
                 // ========================================================================
-                await HandleSubmissionErrorAsync(exception, nextPage: null);
+                await HandleSubmissionErrorAsync(exception);
                 // Returning here skips the step update and the push that follow. The next tutorial
                 // page is only reached after the draft has been submitted successfully.
                 return;
@@ -291,7 +291,7 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
 
             if (page == null)
             {
-                page = new I9PreparerTranslatorPage(Section1, hasBackButton: true);
+                page = new I9PreparerTranslatorPage(Section1);
                 // The missing page is inserted just below this review page, which is the top of
                 // the stack. That lets GoBackToPageAsync below find it and pop back to it, rather
                 // than pushing it as a new page on top.
@@ -337,7 +337,7 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
 
             if (page == null)
             {
-                page = new I9CitizenshipAttestationPage(Section1, hasBackButton: true);
+                page = new I9CitizenshipAttestationPage(Section1);
                 // This follows the same insert-below-top approach as the preparer page, so that
                 // the attestation page can be reached by going back.
                 Navigation.InsertPageBefore(page, Navigation.NavigationStack.Last());
@@ -381,7 +381,7 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
             // keeps its instance but gets this Section1 assigned below.
             if (page == null)
             {
-                page = new I9EmployeeInfoPage(Section1, hasBackButton: true);
+                page = new I9EmployeeInfoPage(Section1);
                 // Inserting below the review page means going back from this page lands on the
                 // employee info page, with the review page removed from the top.
                 Navigation.InsertPageBefore(page, Navigation.NavigationStack.Last());

@@ -367,9 +367,9 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
         {
             get
             {
-                return new Command<I9Section2FullFieldsEnum>(async field =>
+                return new Command<I9Section2FullFieldsEnum>(async @field =>
                    {
-                       await ValidateFieldAsync(field);
+                       await ValidateFieldAsync(@field);
                    });
             }
         }

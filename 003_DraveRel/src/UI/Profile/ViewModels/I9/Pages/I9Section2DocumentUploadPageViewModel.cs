@@ -121,7 +121,7 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
 
             // Construction fails fast when no citizenship was attested, so the page cannot open
             // without the first section's answer.
-            if (Section2.AttestedCitizenship == I9CitizenshipStatusEnum.None)
+            if (Section2.AttestedCitizenship == CitizenshipEnum.Unknown)
             {
                 throw new InvalidOperationException($"Citizenship attestation cannot be {Section2.AttestedCitizenship}");
             }
