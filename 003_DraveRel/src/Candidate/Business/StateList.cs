@@ -8,7 +8,7 @@ namespace DraveRel
     /// </summary>
     public static class StateList
     {
-        static readonly Dictionary<string, string> states = new Dictionary<string, string>
+        static readonly OrderedDictionary<string, string> states = new OrderedDictionary<string, string>
         {
             { "AL", "Alabama" },
             { "AK", "Alaska" },
@@ -64,7 +64,7 @@ namespace DraveRel
             { "NA", "NA" },
         };
 
-        public static Dictionary<string, string> GetStateList()
+        public static OrderedDictionary<string, string> GetStateList()
         {
             return states;
         }

@@ -4,13 +4,11 @@ using System.Linq;
 using System.Threading.Tasks;
 using Core;
 using Core.Base;
-using Core.MVVMHelpers;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Models;
 using DraveRel.Candidate.ServiceModels;
 using DraveRel.Helpers;
 using DraveRel.Models;
-using DraveRel.Profile.Models;
 using DraveRel.Utilities;
 using Xamarin.Forms;
 
@@ -265,7 +263,7 @@ namespace DraveRel.Client.UI.Profile.ViewModels
             {
                 // Whitespace is stripped on every set, so a bound entry shows the compacted number
                 // and the stored value never holds spaces.
-                phoneNumber = Core.Common.RemoveWhiteSpace(value);
+                phoneNumber = global::Core.Common.RemoveWhiteSpace(value);
                 OnPropertyChanged("PhoneNumber");
             }
         }
