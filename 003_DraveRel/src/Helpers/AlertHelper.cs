@@ -19,15 +19,6 @@ namespace DraveRel.Helpers
         }
 
         /// <summary>
-        /// An alert about a failure: the exception is written to the log before the alert shows.
-        /// </summary>
-        public static Task DisplayAlert(string title, string message, string cancel, System.Exception exception)
-        {
-            System.Diagnostics.Debug.WriteLine(exception);
-            return DisplayAlert(title, message, cancel);
-        }
-
-        /// <summary>
         /// True when the user chose accept.
         /// </summary>
         public static Task<bool> DisplayAlert(string title, string message, string accept, string cancel)
