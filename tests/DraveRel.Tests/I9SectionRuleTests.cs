@@ -1,0 +1,105 @@
+using System;
+using System.IO;
+using DraveRel.Enums;
+using DraveRel.UI.Profile.ViewModels.I9;
+using Xunit;
+
+namespace DraveRel.Tests
+{
+    // The rules the I-9 pages rest on (J38 section 1, J39 section 2): the section view models
+    // that the pages validate before they move on.
+    public class I9SectionRuleTests
+    {
+        private static I9Section1ViewModel FilledEmployeeInfo()
+        {
+            var s = new I9Section1ViewModel();
+            s.LastName.Value = "Rivera";
+            s.FirstName.Value = "Ana";
+            s.MiddleInitial.Value = "M";
+            s.Address.Value = "12 Main Street";
+            s.CityOrTown.Value = "Austin";
+            s.State.Value = "TX";
+            s.ZipCode.Value = "73301";
+            s.DateOfBirth.Value = new DateTime(1990, 4, 2);
+            s.SocialSecurityNumber.Value = "212-45-6789";
+            s.EmployeeEmail.Value = "ana@example.com";
+            s.EmployeePhoneNumber.Value = "(512) 555-0100";
+            s.SecurityQuestionSelectedIndex = 1;
+            s.SecurityQuestionAnswer.Value = "Rex";
+            return s;
+        }
+
+        [Fact]
+        public void EmployeeInfo_complete_is_valid_and_an_empty_last_name_shows_its_message()
+        {
+            var s = FilledEmployeeInfo();
+            Assert.True(s.IsEmployeeInfoSectionValid());
+
+            s.LastName.Value = "";
+            Assert.False(s.IsEmployeeInfoSectionValid());
+            Assert.False(s.LastName.IsValid);
+            Assert.False(string.IsNullOrEmpty(s.LastName.ErrorMessage));
+        }
+
+        [Fact]
+        public void EmployeeInfo_refuses_a_well_known_sample_ssn()
+        {
+            var s = FilledEmployeeInfo();
+            s.SocialSecurityNumber.Value = "123-45-6789";
+
+            Assert.False(s.IsEmployeeInfoSectionValid());
+            Assert.Equal("Please provide a valid SSN", s.SocialSecurityNumber.ErrorMessage);
+        }
+
+        [Fact]
+        public void Citizenship_needs_a_status_and_a_permanent_resident_needs_a_number()
+        {
+            var s = new I9Section1ViewModel();
+            Assert.False(s.IsCitizenshipAttestationSectionValid());
+
+            s.CitizenshipAttestation.Value = CitizenshipEnum.UsCitizen;
+            Assert.True(s.IsCitizenshipAttestationSectionValid());
+
+            s.CitizenshipAttestation.Value = CitizenshipEnum.PermanentResident;
+            s.PermanentResidentDocType.Value = PermanentResidentDocTypeEnum.AlienRegistrationNumber;
+            Assert.False(s.IsCitizenshipAttestationSectionValid());
+            Assert.False(string.IsNullOrEmpty(s.PermanentResidentAlienRegistrationNumber.ErrorMessage));
+
+            s.PermanentResidentAlienRegistrationNumber.Value = "123456789";
+            Assert.True(s.IsCitizenshipAttestationSectionValid());
+        }
+
+        [Fact]
+        public void Preparer_fields_are_needed_only_when_a_preparer_was_used()
+        {
+            var s = new I9Section1ViewModel();
+            Assert.False(s.IsPreparerTranslatorSectionValid());
+
+            s.UsedPreparerOrTranslator.Value = UsedPreparerEnum.No;
+            Assert.True(s.IsPreparerTranslatorSectionValid());
+
+            s.UsedPreparerOrTranslator.Value = UsedPreparerEnum.Yes;
+            Assert.False(s.IsPreparerTranslatorSectionValid());
+            Assert.False(string.IsNullOrEmpty(s.PreparerLastName.ErrorMessage));
+        }
+
+        [Fact]
+        public void ListA_document_needs_a_type_and_an_expiration_date_in_the_future()
+        {
+            var s = new I9Section2ViewModel();
+            Assert.False(s.IsListADocsValid());
+
+            s.ListADocType = ListADocTypeEnum.UsPassport;
+            s.ListADoc1.IssuingAuthority.Value = "United States Department of State";
+            s.ListADoc1.DocNumber.Value = "A12345678";
+            s.ListADoc1.FrontImage.Value = new Plugin.Media.Abstractions.MediaFile("front.jpg", () => new MemoryStream(new byte[] { 1 }));
+            s.ListADoc1.BackImage.Value = new Plugin.Media.Abstractions.MediaFile("back.jpg", () => new MemoryStream(new byte[] { 2 }));
+            s.ListADoc1.ExpirationDate.Value = DateTime.Today.AddDays(-1);
+            Assert.False(s.IsListADocsValid());
+            Assert.False(s.ListADoc1.ExpirationDate.IsValid);
+
+            s.ListADoc1.ExpirationDate.Value = DateTime.Today.AddYears(2);
+            Assert.True(s.IsListADocsValid(), string.Join("; ", s.ListADoc1.Errors));
+        }
+    }
+}
