@@ -27,6 +27,11 @@ namespace DraveRel.UI.Controls
         public I9DateFieldControl()
         {
             _picker.DateSelected += (sender, e) => Date = e.NewDate;
+            // The picker carries the control's x:Name (StyleId), so it can be found by that name.
+            PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(StyleId)) _picker.StyleId = StyleId;
+            };
             Content = new StackLayout { Children = { _picker, _error } };
         }
 
