@@ -12,7 +12,7 @@ namespace DraveRel
 {
     
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class ApplyOfferComplete : Core.Base.BaseView
+    public partial class ApplyOfferComplete : global::Core.Base.BaseView
     {
         List<Type> pageTypes;
         public ApplyOfferComplete()

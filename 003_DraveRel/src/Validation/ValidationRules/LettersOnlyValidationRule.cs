@@ -15,7 +15,7 @@ namespace DraveRel.Validation.ValidationRules
         public ErrorDescription ErrorDescription { get; }
 
         
-        public LettersOnlyValidationRule(string errorMessage, bool allowSpaces)
+        public LettersOnlyValidationRule(string errorMessage, bool allowSpaces = false)
             : this(new ErrorDescription(errorMessage, "UnknownError"), allowSpaces)
         { }
 

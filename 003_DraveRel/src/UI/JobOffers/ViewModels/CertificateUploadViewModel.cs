@@ -2,7 +2,7 @@ using DraveRel.Converter;
 using DraveRel.Core;
 using DraveRel.Core.Base;
 using DraveRel.Enums;
-using DraveRel.ServiceModels.CandidateJobOffersResponse;
+using static DraveRel.ServiceModels.CandidateJobOffersResponse;
 using DraveRel.Utilities;
 using System.Collections.Generic;
 

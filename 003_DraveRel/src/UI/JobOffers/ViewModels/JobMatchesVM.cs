@@ -1292,10 +1292,10 @@ namespace DraveRel.UI.JobOffers.ViewModels
 
     public async Task UpdateSelectedJobOffer(List<ServiceModels.CandidateJobOffersResponse.Tags> tags)
     {
-      var compliances = new List<Tag>();
+      var compliances = new List<Candidate.Models.Tag>();
       foreach (DraveRel.ServiceModels.CandidateJobOffersResponse.Tags tag in tags)
       {
-        var existingTag = new Tag()
+        var existingTag = new Candidate.Models.Tag()
         {
           TagId = tag.DefinitionId,
           status = (CandidateComplianceStatus)tag.Status,

@@ -10,7 +10,7 @@ using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Models;
 using DraveRel.DependencyServiceInterfaces;
 using DraveRel.Helpers;
-using DraveRel.ServiceModels.CandidateJobOffersResponse;
+using static DraveRel.ServiceModels.CandidateJobOffersResponse;
 using DraveRel.Utilities;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
@@ -328,7 +328,7 @@ namespace DraveRel.UI.JobOffers.ViewModels
         {
             try
             {
-                var service = DependencyService.Get<IMedia>();
+                var service = DependencyService.Get<DraveRel.DependencyServiceInterfaces.IMedia>();
                 var data = await service.OpenDocument();
                 // A null result means no document was picked. This is treated the same as a
                 // cancel.

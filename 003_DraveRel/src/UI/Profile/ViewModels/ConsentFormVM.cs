@@ -6,16 +6,12 @@ using System.Threading.Tasks;
 using DraveRel.Candidate.Business;
 using Core;
 using Core.Base;
-using DraveRel.Candidate.Analytics;
 using DraveRel.Candidate.Models;
 using DraveRel.Core;
 using DraveRel.Helpers;
 using DraveRel.Models;
-using DraveRel.UI.Base;
-using DraveRel.UI.Messages.Views;
 using DraveRel.Utilities;
 using Settings = DraveRel.Helpers.Settings;
-using Utils = DraveRel.Common.Utils;
 
 namespace DraveRel.UI.Profile.ViewModels
 {

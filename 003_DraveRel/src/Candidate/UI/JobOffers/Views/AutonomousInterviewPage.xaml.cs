@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DraveRel.Candidate.UI.JobOffers.ViewModels;
-using DraveRel.Core.APIManager;
-using DraveRel.Core.Services;
 using DraveRel.UI.CandidateSettings.Views;
 using DraveRel.UI.Profile.Views.SkillAssessment;
 using DraveRel.Utilities;

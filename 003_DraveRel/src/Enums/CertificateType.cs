@@ -1,0 +1,7 @@
+/// <summary>
+/// The Type number of a job offer's tag that is a certificate to upload.
+/// </summary>
+public enum CertificateType
+{
+    Certificate = 1
+}

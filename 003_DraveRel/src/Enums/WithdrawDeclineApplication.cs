@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether the candidate withdraws an application or declines an offer.
+/// </summary>
+public enum WithdrawDeclineApplication
+{
+    WithdrawApplication,
+    DeclineApplication
+}
