@@ -1,3 +1,5 @@
+using System;
+
 namespace DraveRel.Models
 {
     /// <summary>
@@ -5,5 +7,8 @@ namespace DraveRel.Models
     /// </summary>
     public class Holidays
     {
+        public HolidayType holidayType { get; set; }
+
+        public DateTime date { get; set; }
     }
 }

@@ -108,7 +108,7 @@ namespace DraveRel.Candidate.Business
         /// <summary>
         /// Queues an analytics event for one page, action and attribute.
         /// </summary>
-        void QueueAnalyticsEvents(string pageId, string action, int attributeId);
+        void QueueAnalyticsEvents(string pageId, string action, int attributeId = 0);
         void ClearCandidateJobOffer();
         Task ClearJobOffersinCache();
 

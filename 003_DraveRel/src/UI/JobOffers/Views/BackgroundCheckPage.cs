@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Core.Base;
-using Core.Interfaces;
 using DraveRel.Controller.Interfaces;
 using DraveRel.Resources;
 using DraveRel.Services.Interfaces;

@@ -61,7 +61,7 @@ namespace DraveRel.UI.JobOffers.Views
                 // follows the card's own JobCardModel.
                 jobDescription.SetBinding(
                     JobMatchesTileExpandedJobDescription.IsTileExpandedPopUpProperty,
-                    new Binding("JobCardModel.IsPopup", source: @this));
+                    new Binding("JobCardModel.IsPopup", source: this));
                 // "." binds to the inherited BindingContext, so this property receives the same
                 // JobCardModel object rather than a copy.
                 jobDescription.SetBinding(JobMatchesTileExpandedJobDescription.JobCardModelProperty, new Binding("."));
@@ -85,10 +85,10 @@ namespace DraveRel.UI.JobOffers.Views
                 // set them on the card, not on the model.
                 passReason.SetBinding(
                     JobMatchesTilePassReason.GuaranteedJobListVisibleProperty,
-                    new Binding("GuaranteedJobListVisible", source: @this));
+                    new Binding("GuaranteedJobListVisible", source: this));
                 passReason.SetBinding(
                     JobMatchesTilePassReason.GuaranteedJobListWidthProperty,
-                    new Binding("GuaranteedJobListWidth", source: @this));
+                    new Binding("GuaranteedJobListWidth", source: this));
                 passReason.SetBinding(JobMatchesTilePassReason.JobCardModelProperty, new Binding("."));
 
                 // Focus events are forwarded so the card can react while the pass reason entry is

@@ -34,19 +34,19 @@ namespace DraveRel.UI.JobOffers.Views
 			// The property name picks the resource entry, so renaming a property also changes the
 			// resource key it reads and writes.
 			get => this.GetDoubleValueFromResourceEx();
-			set => this.SetValueToResourceEx(value);
+			set => this.SetValueToResourceEx(value: value);
 		}
 
 		public double MediumFont
 		{
 			get => this.GetDoubleValueFromResourceEx();
-			set => this.SetValueToResourceEx(value);
+			set => this.SetValueToResourceEx(value: value);
 		}
 
 		public double MainSpacing
 		{
 			get => this.GetDoubleValueFromResourceEx();
-			set => this.SetValueToResourceEx(value);
+			set => this.SetValueToResourceEx(value: value);
 		}
 
 		public JobMatchesTile()

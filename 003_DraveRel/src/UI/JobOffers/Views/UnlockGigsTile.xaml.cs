@@ -1,12 +1,9 @@
 using System;
 using Core.Base;
-using Core.Controllers;
 using DraveRel.Candidate.Business;
 using DraveRel.Core;
 using DraveRel.Core.CustomControls;
 using DraveRel.Core.Extensions;
-using DraveRel.JobOffers.Implementations;
-using DraveRel.UI.NavigationPages.Views;
 using DraveRel.Utilities;
 using Newtonsoft.Json;
 using Xamarin.Forms;
@@ -36,9 +33,9 @@ namespace DraveRel.UI.JobOffers.Views
 
         private bool _alreadySized;
 
-        public double BigFont { get => this.GetDoubleValueFromResourceEx(); set => this.SetValueToResourceEx(value); }
-        public double MediumFont { get => this.GetDoubleValueFromResourceEx(); set => this.SetValueToResourceEx(value); }
-        public double MainSpacing { get => this.GetDoubleValueFromResourceEx(); set => this.SetValueToResourceEx(value); }
+        public double BigFont { get => this.GetDoubleValueFromResourceEx(); set => this.SetValueToResourceEx(value: value); }
+        public double MediumFont { get => this.GetDoubleValueFromResourceEx(); set => this.SetValueToResourceEx(value: value); }
+        public double MainSpacing { get => this.GetDoubleValueFromResourceEx(); set => this.SetValueToResourceEx(value: value); }
 
         private BaseView currentPage
         {
@@ -46,7 +43,7 @@ namespace DraveRel.UI.JobOffers.Views
             {
                 // Null unless the main page is an EFMasterDetail whose Detail is a NavigationPage
                 // showing a BaseView.
-                return (((Application.Current.MainPage as EFMasterDetail)?.Detail as NavigationPage)?.CurrentPage) as BaseView;
+                return (((Application.Current.MainPage as MasterDetailPage)?.Detail as NavigationPage)?.CurrentPage) as BaseView;
             }
         }
 

@@ -1,14 +1,11 @@
 using DraveRel.Core;
 using DraveRel.Core.Extensions;
-using DraveRel.Resx;
 using DraveRel.ServiceModels;
-using DraveRel.ServiceModels.Enums;
 using DraveRel.UI.JobOffers.ViewModels;
 using DraveRel.Utilities;
 using Microsoft.AppCenter.Crashes;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
-using Syncfusion.Data.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -41,15 +38,15 @@ namespace DraveRel.UI.JobOffers.Views
             _responsiveHandler = new UIResponsiveHandlerWithDefaults(this);
             // Each size class sets BigFont, which the header label picks up through its dynamic
             // resource.
-            _responsiveHandler.On<Extensions.Large>(() =>
+            _responsiveHandler.On<Core.Extensions.Large>(() =>
             {
                 _responsiveHandler.BigFont = 21;
             });
-            _responsiveHandler.On<Extensions.Medium>(() =>
+            _responsiveHandler.On<Core.Extensions.Medium>(() =>
             {
                 _responsiveHandler.BigFont = 20;
             });
-            _responsiveHandler.On<Extensions.Small>(() =>
+            _responsiveHandler.On<Core.Extensions.Small>(() =>
             {
                 _responsiveHandler.BigFont = 18;
             });

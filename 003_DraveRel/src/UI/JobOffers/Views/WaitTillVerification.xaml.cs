@@ -3,7 +3,6 @@ using ImageCircle.Forms.Plugin.Abstractions;
 using DraveRel.Candidate.Business;
 using DraveRel.UI.JobOffers.ViewModels;
 using DraveRel.Utilities;
-using Utilities.Models;
 using Xamarin.Forms;
 using Core.Base;
 using DraveRel.Core.CustomControls;

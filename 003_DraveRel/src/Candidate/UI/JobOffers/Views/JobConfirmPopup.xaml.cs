@@ -14,7 +14,6 @@ using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using static Rg.Plugins.Popup.Pages.PopupPage;
-using Localize = DraveRel.Core.Localize;
 
 namespace DraveRel.Candidate.UI.JobOffers.Views
 {

@@ -1,6 +1,5 @@
 using Core;
 using Core.Base;
-using Core.Utilities;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using DraveRel.Core.Extensions;
