@@ -1352,6 +1352,11 @@ namespace DraveRel.UI.JobOffers.ViewModels
       JobOfferService.Instance().QueueAnalyticsEvents(pageid, action, offerId);
     }
 
+    internal void Analytics(string eventName, string jobType)
+    {
+      JobOfferService.Instance().QueueAnalyticsEvents(jobType, eventName);
+    }
+
     internal void ExpandOfferCardAnalytics(JobCardModel offer)
     {
       try

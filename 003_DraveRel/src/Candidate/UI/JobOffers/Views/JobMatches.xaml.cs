@@ -503,7 +503,7 @@ namespace DraveRel.Candidate.UI.JobOffers.Views
         {
             try
             {
-                List<ComplianceModel> complianceModels = await DataService.Instance().GetAllCompliances(sortFilesInOrder: false);
+                List<ComplianceModel> complianceModels = await DataService.Instance().GetAllCompliances();
                 await UploadCertsPopup.ShowDialog(Navigation, complianceModels, _selectedJobModel, _vmObj.WaitListCardsList);
                 // Runs after the popup closes, so the card reflects any certificates uploaded in
                 // it.
