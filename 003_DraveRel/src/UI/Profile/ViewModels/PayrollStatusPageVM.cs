@@ -1,14 +1,11 @@
 using DraveRel.Candidate.Business;
 using System.Linq;
 using Core.Base;
-using Microsoft.AspNet.SignalR.Client;
 using System.Collections.ObjectModel;
 using DraveRel.Candidate.Models;
 using DraveRel.Models;
 using Xamarin.Forms;
-using Localization;
 using System.Threading.Tasks;
-using DraveRel.UI.Profile.Pages;
 using System;
 
 namespace DraveRel.UI.Profile.ViewModels

@@ -1,5 +1,4 @@
 using DraveRel.Core.CustomControls;
-using DraveRel.UI.Rewards.ViewModels;
 using DraveRel.Utilities;
 using Core.Base;
 using Xamarin.Essentials;
@@ -8,16 +7,12 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Rg.Plugins.Popup.Extensions;
 using DraveRel.UI.Profile.ViewModels;
-using DraveRel.UI.Wallet.ViewModels;
 using Plugin.Share.Abstractions;
 using Plugin.Share;
-using DraveRel.UI.Common.Views;
 using Plugin.Media;
 using Syncfusion.SfRating.XForms;
 using Newtonsoft.Json;
 using Syncfusion.SfCalendar.XForms;
-using DraveRel.UI.CompanyTour.ViewModels;
-using FFImageLoading.Transformations;
 using FFImageLoading;
 
 namespace DraveRel.UI.Profile.Views

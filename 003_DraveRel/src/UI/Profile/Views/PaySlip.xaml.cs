@@ -1,15 +1,8 @@
-using AddressParser.Parser.Models.Enums;
 using Core.Base;
-using DraveRel.Common;
 using DraveRel.Core;
 using DraveRel.Core.CustomControls;
-using DraveRel.Core.Fonts;
 using DraveRel.Models;
-using DraveRel.Models.Onboard;
-using DraveRel.Models.Profile;
-using DraveRel.Services.Onboard;
 using DraveRel.UI.Profile.ViewModels;
-using DraveRel.UI.Profiles.Views;
 using DraveRel.Utilities;
 using Lottie.Forms;
 using Rg.Plugins.Popup.Extensions;

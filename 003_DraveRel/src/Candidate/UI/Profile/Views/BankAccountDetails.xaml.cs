@@ -6,14 +6,11 @@ using Core;
 using Core.Base;
 using DraveRel.Candidate.Business;
 using DraveRel.Core;
-using DraveRel.Core.Globalization;
 
 using System.Text.RegularExpressions;
 using DraveRel.Utilities;
 using DraveRel.UI.Profile.ViewModels;
-using static DraveRel.Core.UIConstantsAndThemes;
 using Rg.Plugins.Popup.Extensions;
-using DraveRel.Candidate.Business.Interfaces;
 
 
 namespace DraveRel.Candidate.UI.Profile.Views

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Core.Base;
 using DraveRel.Business;
 using DraveRel.Candidate.Business;
-using DraveRel.Candidate.UI.Payroll.Views;
 using DraveRel.Core;
 using DraveRel.UI.CandidateSettings.Views;
 using DraveRel.UI.Controls;

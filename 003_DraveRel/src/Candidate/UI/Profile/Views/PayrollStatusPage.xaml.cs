@@ -7,7 +7,6 @@ using DraveRel.Core.CustomControls;
 using DraveRel.UI.CandidateSettings.Views;
 using DraveRel.UI.Profile.ViewModels;
 using DraveRel.Utilities;
-using PageModel.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
