@@ -14,7 +14,7 @@ namespace DraveRel.UI.Profile.ViewModels
 
         public StateSubmissionVM(string formName) : base(formName)
         {
-            StateText = taxForm?.details?.stateCode;
+            StateText = taxForm?.stateCode;
             DisplayCurrency = DataService.Instance().GetCurrencyInfo()?.symbol;
         }
 

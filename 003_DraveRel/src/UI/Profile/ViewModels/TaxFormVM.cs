@@ -16,7 +16,7 @@ namespace DraveRel.UI.Profile.ViewModels
     public abstract class TaxFormVM : BaseViewModel
     {
         protected readonly string formName;
-        protected readonly TaxForm taxForm;
+        protected readonly Candidate.Models.TaxForm taxForm;
         PayrollMaritalStatus maritalStatus;
         bool selected, selected1, selected2, taxExempted, taxNotExempted = true, isLoadingVisible;
         ImageSource imageSource = "radio_unselected.png", imageSource1 = "radio_unselected.png", imageSource2 = "radio_unselected.png";
