@@ -91,7 +91,15 @@ namespace DraveRel.UI.Controls
 
         private void LoadItem()
         {
-            _item.Content = ItemTemplate?.CreateContent() as View;
+            try
+            {
+                _item.Content = ItemTemplate?.CreateContent() as View;
+            }
+            catch (System.InvalidOperationException)
+            {
+                // An empty <DataTemplate> in XAML has nothing to load: the section shows no content.
+                _item.Content = null;
+            }
         }
 
         private void UpdateExpanded()
