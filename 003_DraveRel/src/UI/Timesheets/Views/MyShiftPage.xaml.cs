@@ -42,7 +42,7 @@ namespace DraveRel.UI.Timesheets.Views
             PageInitialize();
         }
 
-        public MyShiftPage(DateTime _shiftdate, int timesheetid, EventFlow _eventflow = EventFlow.startingpageflow)
+        public MyShiftPage(DateTime _shiftdate, int timesheetid = 0, EventFlow _eventflow = EventFlow.startingpageflow)
         {
             this.shiftdate = _shiftdate;
             this.eventFlow = _eventflow;
@@ -127,6 +127,10 @@ namespace DraveRel.UI.Timesheets.Views
         {
             base.OnDisappearing();
         }
+
+        // Logger.Log for an exception is an extension method, which "using static" does not offer
+        // as a plain call.
+        private static void Log(string logHeader, Exception ex) => DraveRel.Core.Logger.Log(logHeader, ex);
 
         /// <summary>
         /// Clears the stored shift notification data
