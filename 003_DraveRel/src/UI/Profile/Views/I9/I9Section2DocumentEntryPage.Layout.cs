@@ -36,12 +36,12 @@ namespace DraveRel.UI.Profile.Views.I9
 
         private static View DocumentFields(string name, string path, Section2ProvidingDocTypeEnum shownFor)
         {
-            var issuingAuthority = new Picker { AutomationId = name + "IssuingAuthorityPicker" };
+            var issuingAuthority = new Picker { StyleId = name + "IssuingAuthorityPicker" };
             issuingAuthority.SetBinding(Picker.ItemsSourceProperty, name + "IssuingAuthOptions");
             issuingAuthority.SetBinding(Picker.SelectedIndexProperty, name + "IssuingAuthSelectedIndex", BindingMode.TwoWay);
-            var docNumber = new Entry { AutomationId = name + "DocNumberEntry", Placeholder = "Document number" };
+            var docNumber = new Entry { StyleId = name + "DocNumberEntry", Placeholder = "Document number" };
             docNumber.SetBinding(Entry.TextProperty, path + ".DocNumber.Value", BindingMode.TwoWay);
-            var expirationDate = new I9DateFieldControl { AutomationId = name + "ExpirationDatePicker" };
+            var expirationDate = new I9DateFieldControl { StyleId = name + "ExpirationDatePicker" };
             expirationDate.SetBinding(I9DateFieldControl.DateProperty, path + ".ExpirationDate.Value", BindingMode.TwoWay);
             expirationDate.SetBinding(I9DateFieldControl.ErrorMessageProperty, path + ".ExpirationDate.ErrorMessage");
 
