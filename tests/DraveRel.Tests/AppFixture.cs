@@ -16,7 +16,7 @@ namespace DraveRel.Tests
     /// </summary>
     public sealed class AppFixture : IDisposable
     {
-        readonly BackendServer backend = new BackendServer();
+        BackendServer backend = new BackendServer();
 
         public AppFixture()
         {
@@ -32,6 +32,17 @@ namespace DraveRel.Tests
             Core.Master.Masters = Server + "Masters/";
             Core.Master.AppLogs = Core.Master.Masters + "ClientLogging";
             Core.Master.IsUserRegistered = Server + "isregistered";
+        }
+
+        /// <summary>
+        /// Answers from another data folder of the tests (relative to tests/DraveRel.Tests, e.g.
+        /// "StartData"), at the same address, with a fresh request log.
+        /// </summary>
+        public void UseData(string folder)
+        {
+            backend.Stop();
+            backend = new BackendServer();
+            backend.Start(Path.Combine(AppContext.BaseDirectory, folder), new Uri(Server).Port);
         }
 
         /// <summary>The back end's base address, "http://127.0.0.1:PORT/".</summary>
