@@ -29,10 +29,10 @@ namespace DraveRel.UI.Profile.ViewModels
             set => SetObservableProperty(ref isLanguagesChanged, value);
         }
 
-        /// <summary>From the profile, the saved languages are loaded when nothing is being edited yet.</summary>
+        /// <summary>From the profile, the saved languages are loaded when no edited list is held yet.</summary>
         public async Task PopulateData(bool isFromProfileScreen)
         {
-            if (isFromProfileScreen && ProfileService.Instance().CandidateAddedLanguages == null)
+            if (isFromProfileScreen && (ProfileService.Instance().CandidateAddedLanguages == null || ProfileService.Instance().CandidateAddedLanguages.Count == 0))
                 await ProfileService.Instance().UpdateCandidateAddedLanguages();
             AddedLanguagesList = new ObservableCollection<LanguageModel>(
                 ProfileService.Instance().CandidateAddedLanguages ?? new List<LanguageModel>());
