@@ -1,13 +1,11 @@
 using System;
 using Core.Base;
-using DraveRel.Core.Service;
 using Newtonsoft.Json;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using DraveRel.Utilities;
 using Rg.Plugins.Popup.Extensions;
 using DraveRel.Core.CustomControls;
-using DraveRel.Core.Popups;
 using Syncfusion.SfPdfViewer.XForms;
 using Xamarin.Essentials;
 using Syncfusion.Licensing;
@@ -15,7 +13,6 @@ using FFImageLoading.Forms;
 using Plugin.Media;
 using Utilities;
 using Plugin.Media.Abstractions;
-using DraveRel.UI.ContractTraining.ViewModels;
 using DraveRel.Converter;
 using ImageCircle.Forms.Plugin.Abstractions;
 using FFImageLoading.Svg.Forms;
@@ -567,67 +564,6 @@ namespace DraveRel.UI.JobOffers.Views
             can_applycomplete_parentgrid.Children.Add(busyIndicator);
 
             Content = can_applycomplete_parentgrid;
-        }
-
-        private async void CandidateComplianceIssueButtonClicked(object sender, EventArgs ea)
-        {
-            // Help page address is the base URL with the help path appended.
-            string url = AppConstants.REACT_URL + AppConstants.CANDIDATE_DRAVEREL_HELP;
-            await Xamarin.Essentials.Browser.OpenAsync(url, new BrowserLaunchOptions
-            {
-                LaunchMode = BrowserLaunchMode.SystemPreferred,
-                TitleMode = BrowserTitleMode.Show,
-            });               
-           
-        }
-
-        private void Handle_SkipClicked(object sender, EventArgs e)
-        {
-            // Android, or a set App.CloseReact, pops this page off the navigation stack; every
-            // other case hides the screen through App.HideReact instead of popping.
-            if (App.CloseReact || (Device.RuntimePlatform == Device.Android))
-                Navigation.PopAsync();
-            else
-                App.HideReact();
-
-            // Sent after either close path, so listeners reload compliance data whichever way the
-            // screen was dismissed. The sender is an empty string, not this page.
-            MessagingCenter.Send<object>("", AppConstants.REFRESH_COMPLIANCE_DATA);
-        }
-       
-
-        private static bool LaunchInstalledOnlyBrowser = false;
-        /// <summary>
-        /// Shared by the list-header info button and the warning info icon. Both open the same base
-        /// URL and ignore their command parameter.
-        /// </summary>
-        private async void Handle_InfoTapped(object sender, EventArgs e)
-        {
-            string url = AppConstants.REACT_URL;
-            if (LaunchInstalledOnlyBrowser)
-            {
-                if(Device.RuntimePlatform == Device.Android)
-                {
-                    await Browser.OpenAsync(url, BrowserLaunchMode.SystemPreferred);
-                }
-                else
-                {
-                    await Browser.OpenAsync(url);
-                }
-               
-            }
-            else
-            {
-                // Opens in the system-preferred browser with the title shown and tinted toolbar
-                // and controls.
-                await Browser.OpenAsync(url, new BrowserLaunchOptions
-                {
-                    LaunchMode = BrowserLaunchMode.SystemPreferred,
-                    TitleMode = BrowserTitleMode.Show,
-                    PreferredToolbarColor = Xamarin.Forms.Color.FromRgb(73, 173, 180),
-                    PreferredControlColor = Xamarin.Forms.Color.White
-                });
-            }
         }
 
     }
