@@ -49,7 +49,7 @@ namespace DraveRel.UI.JobOffers.ViewModels
 
         public bool EnableSaveButton => ScheduledTime != DateTime.MinValue;
 
-        public DateTime CalenderMindate => DateTime.Now.Date;
+        public DateTime CalenderMindate => DateTime.Now.Date.AddDays(1);
 
         public ScheduleInterviewPageVM()
         {
@@ -61,7 +61,7 @@ namespace DraveRel.UI.JobOffers.ViewModels
                 FrameBackgroundColor = Colors.WhiteColor,
                 DateStringTextTextColor = Colors.IconGreen
             });
-            var day = DateTime.Now.Date;
+            var day = CalenderMindate;
             while (InterviewDateSources.Count <= WorkingDaysShown)
             {
                 if (IsWorkingDay(day))
