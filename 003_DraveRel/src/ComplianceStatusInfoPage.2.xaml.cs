@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Core.Base;
 using ImageCircle.Forms.Plugin.Abstractions;
-using DraveRel.Core.Models;
-using DraveRel.Core.Services.Api;
 using DraveRel.Core.CustomControls;
 using DraveRel.Utilities;
 using Rg.Plugins.Popup.Services;
@@ -337,7 +335,7 @@ namespace DraveRel
             listView.Header = listHeaderGrid;
 
             var stepTemplate = new DataTemplate();
-            var stepTemplateLoader = new StepTemplateLoader
+            var stepTemplateLoader = new ComplianceStepTemplate
             {
                 parentValues = new object[] { stepTemplate, listView, listStack, stepsGrid, mainGrid, this },
                 root = this

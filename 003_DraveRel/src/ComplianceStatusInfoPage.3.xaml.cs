@@ -137,7 +137,7 @@ namespace DraveRel
                     TextColor = Color.White,
                     VerticalOptions = LayoutOptions.CenterAndExpand
                 };
-                cellScope.RegisterName("can_i9_verification_content_label1", headerLabel);
+                ((Xamarin.Forms.Internals.INameScope)cellScope).RegisterName("can_i9_verification_content_label1", headerLabel);
                 // StyleId is only filled when empty, so a value set elsewhere is not overwritten
                 // by the registered name.
                 if (headerLabel.StyleId == null)
@@ -160,7 +160,7 @@ namespace DraveRel
                     TextColor = Color.White,
                     VerticalOptions = LayoutOptions.CenterAndExpand
                 };
-                cellScope.RegisterName("can_acceptable_documents_button", documentsLink);
+                ((Xamarin.Forms.Internals.INameScope)cellScope).RegisterName("can_acceptable_documents_button", documentsLink);
                 if (documentsLink.StyleId == null)
                 {
                     documentsLink.StyleId = "can_acceptable_documents_button";

@@ -1,5 +1,5 @@
 using Core.Base;
-using Core.Common;
+using static Core.Common;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -7,11 +7,9 @@ using System.Net.Http;
 using System.Reflection;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Essential.CustomControls;
 using System.Threading.Tasks;
 using DraveRel.Core.CustomControls;
 using DraveRel.UI.JobOffers.ViewModels;
-using DraveRel.Resources.Helpers;
 using DraveRel.Candidate.Business;
 
 namespace DraveRel
@@ -84,8 +82,8 @@ namespace DraveRel
             }
             catch (Exception ex)
             {
-                Core.Logger.Log($"Compliance Status Info Page :- {nameof(OnAppearing)}", ex, DraveRel.Utilities.AppLogLevel.DEBUG, DraveRel.Utilities.ErrorInducedIn.UNKNOWN, caller: nameof(OnAppearing));
-                await HandleExceptionAlert(ex, false, DraveRel.Utilities.ErrorInducedIn.CLIENT, caller: nameof(OnAppearing));
+                Core.Logger.Log($"Compliance Status Info Page :- {nameof(OnAppearing)}", ex, DraveRel.Utilities.AppLogLevel.DEBUG, DraveRel.Utilities.ErrorInducedIn.UNKNOWN, memberName: nameof(OnAppearing));
+                await HandleExceptionAlert(ex, false, DraveRel.Utilities.ErrorInducedIn.CLIENT, memberName: nameof(OnAppearing));
             }
 
             // Runs after both success and the handled failure, so the loading state is cleared
@@ -119,13 +117,13 @@ namespace DraveRel
             try
             {
                 var assembly = typeof(ComplianceStatusInfoPage).GetTypeInfo().Assembly;
-                var page = Common.GetFormContent(ApplicationConstants.I9InfoPage, assembly);
+                var page = GetFormContent(ApplicationConstants.I9InfoPage, assembly);
                 // The info content is an embedded resource read from this page's own assembly.
                 await NavigateToNextPage(new UI.CandidateSettings.Views.PDFViewer(Localize.GetString(ResourceStringConstants.canCompliancei9infoheadingtext, string.Empty), page, true));
             }
             catch (Exception ex)
             {
-                Core.Logger.Log("ComplianceStatusInfoPage I9 Info loading", ex, DraveRel.Utilities.AppLogLevel.DEBUG, DraveRel.Utilities.ErrorInducedIn.FRONT_END_CONTROLS, caller: nameof(Handle_InfoBtn_Clicked));
+                Core.Logger.Log("ComplianceStatusInfoPage I9 Info loading", ex, DraveRel.Utilities.AppLogLevel.DEBUG, DraveRel.Utilities.ErrorInducedIn.FRONT_END_CONTROLS, memberName: nameof(Handle_InfoBtn_Clicked));
             }
         }
 
@@ -233,7 +231,7 @@ namespace DraveRel
             }
             catch (Exception e)
             {
-                Core.Logger.Log("OfferComplianceComplete_Indicator_Animation", e, DraveRel.Utilities.AppLogLevel.DEBUG, DraveRel.Utilities.ErrorInducedIn.CLIENT, caller: nameof(LoadIndicator));
+                Core.Logger.Log("OfferComplianceComplete_Indicator_Animation", e, DraveRel.Utilities.AppLogLevel.DEBUG, DraveRel.Utilities.ErrorInducedIn.CLIENT, memberName: nameof(LoadIndicator));
             }
 
         }
@@ -249,12 +247,12 @@ namespace DraveRel
                 }
                 else
                 {
-                    Core.Logger.Log($"ComplianceStatusInfoPage {nameof(OpenUrl)}", "Not wellformed Url", DraveRel.Utilities.AppLogLevel.DEBUG, DraveRel.Utilities.ErrorInducedIn.FRONT_END,caller:nameof(OpenUrl));
+                    Core.Logger.Log($"ComplianceStatusInfoPage {nameof(OpenUrl)}", "Not wellformed Url", DraveRel.Utilities.AppLogLevel.DEBUG, DraveRel.Utilities.ErrorInducedIn.FRONT_END,memberName:nameof(OpenUrl));
                 }
             }
             catch (Exception ex)
             {
-                Core.Logger.Log($"ComplianceStatusInfoPage {nameof(OpenUrl)}", ex, DraveRel.Utilities.AppLogLevel.DEBUG, DraveRel.Utilities.ErrorInducedIn.FRONT_END, caller:nameof(OpenUrl));
+                Core.Logger.Log($"ComplianceStatusInfoPage {nameof(OpenUrl)}", ex, DraveRel.Utilities.AppLogLevel.DEBUG, DraveRel.Utilities.ErrorInducedIn.FRONT_END, memberName:nameof(OpenUrl));
             }
         }
 
