@@ -1,13 +1,11 @@
 using Core;
 using Core.Base;
-using Core.Handlers;
 using DraveRel.Candidate.Business;
 using DraveRel.Core;
 using DraveRel.Services.Interfaces;
 using DraveRel.UI.JobOffers.Views;
 using DraveRel.UI.Profile.ViewModels;
 using DraveRel.Utilities;
-using SFWIF.Generic;
 using System;
 using System.Net;
 using System.Threading.Tasks;
