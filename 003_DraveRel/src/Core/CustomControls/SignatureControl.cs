@@ -3,22 +3,46 @@ using Xamarin.Forms;
 namespace DraveRel.Core.CustomControls
 {
     /// <summary>
-    /// The signature box of the tax and consent forms: shows the signer's name (ESignature) as the
-    /// electronic signature above a line.
+    /// The e-signature of a form: a heading and the entry where the candidate types the signature.
+    /// ESignature is two-way; IsSignatureNonEditable shows a signature that can no longer change.
     /// </summary>
     public class SignatureControl : ContentView
     {
         public static readonly BindableProperty ESignatureProperty =
-            BindableProperty.Create(nameof(ESignature), typeof(string), typeof(SignatureControl), default(string),
-                propertyChanged: (b, o, n) => ((SignatureControl)b).signature.Text = (string)n);
+            BindableProperty.Create(nameof(ESignature), typeof(string), typeof(SignatureControl), null, BindingMode.TwoWay);
 
-        private readonly Label signature = new Label { FontAttributes = FontAttributes.Italic, FontSize = 24 };
+        public static readonly BindableProperty ESignatureHeadingProperty =
+            BindableProperty.Create(nameof(ESignatureHeading), typeof(string), typeof(SignatureControl), null);
+
+        public static readonly BindableProperty IsSignatureNonEditableProperty =
+            BindableProperty.Create(nameof(IsSignatureNonEditable), typeof(bool), typeof(SignatureControl), false);
+
+        public string ESignature
+        {
+            get { return (string)GetValue(ESignatureProperty); }
+            set { SetValue(ESignatureProperty, value); }
+        }
+
+        public string ESignatureHeading
+        {
+            get { return (string)GetValue(ESignatureHeadingProperty); }
+            set { SetValue(ESignatureHeadingProperty, value); }
+        }
+
+        public bool IsSignatureNonEditable
+        {
+            get { return (bool)GetValue(IsSignatureNonEditableProperty); }
+            set { SetValue(IsSignatureNonEditableProperty, value); }
+        }
 
         public SignatureControl()
         {
-            Content = new StackLayout { Children = { signature, new BoxView { HeightRequest = 1, Color = Color.Gray } } };
+            var heading = new Label();
+            heading.SetBinding(Label.TextProperty, new Binding(nameof(ESignatureHeading), source: this));
+            var entry = new Entry { AutomationId = "entry_ESignature" };
+            entry.SetBinding(Entry.TextProperty, new Binding(nameof(ESignature), BindingMode.TwoWay, source: this));
+            entry.SetBinding(Entry.IsReadOnlyProperty, new Binding(nameof(IsSignatureNonEditable), source: this));
+            Content = new StackLayout { Children = { heading, entry } };
         }
-
-        public string ESignature { get => (string)GetValue(ESignatureProperty); set => SetValue(ESignatureProperty, value); }
     }
 }
