@@ -1,0 +1,237 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DraveRel.Candidate.Business;
+using DraveRel.Candidate.UI.DashBoard.Views;
+using DraveRel.Candidate.UI.Profile.Views;
+using DraveRel.Core;
+using DraveRel.Device;
+using DraveRel.Helpers;
+using DraveRel.Platform;
+using DraveRel.Server;
+using DraveRel.Utilities;
+using Xamarin.Forms;
+using Xunit;
+
+namespace DraveRel.Tests
+{
+    /// <summary>
+    /// The app signed in as candidate 42 in the US, against a back end of its own answering from
+    /// ProfileData/Server. The profile tests run alone, after the parallel ones, because the
+    /// service addresses they set are app-wide.
+    /// </summary>
+    public sealed class ProfileFixture : IDisposable
+    {
+        readonly BackendServer backend = new BackendServer();
+
+        public ProfileFixture()
+        {
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
+                Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
+            UiPlatform.Init();
+            DeviceServices.Register();
+            Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "ProfileData", "Server"));
+            Master.CountryNames = Server + "Countries";
+            Profile.placeSearchApi = Server + "maps/api/geocode/json";
+            App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
+            App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            DataService.CountryNamesAndDomains.Clear();
+            DataService.Instance().GetCountriesAndDomains().Wait();
+            DataService.Instance().SetServerDomainForCountry("US");
+            DataService.Instance().LoadCountryDataFromJson();
+            UiPlatform.Invoke(() => Application.Current ?? new App());
+        }
+
+        public string Server { get; }
+
+        public List<RequestRecord> Requests => backend.Requests;
+
+        public string Screen()
+        {
+            UiPlatform.WaitIdle();
+            return DraveRel.Platform.Screen.Show();
+        }
+
+        /// <summary>Shows the page as its caller pushes it, on a navigation page of its own.</summary>
+        public void Open(Func<Page> page) => UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
+
+        public void Dispose() => backend.Stop();
+    }
+
+    [CollectionDefinition(Name, DisableParallelization = true)]
+    public class ProfileCollection : ICollectionFixture<ProfileFixture>
+    {
+        public const string Name = "profile";
+    }
+
+    [Collection(ProfileCollection.Name)]
+    public class ProfileTests
+    {
+        readonly ProfileFixture app;
+
+        public ProfileTests(ProfileFixture app) => this.app = app;
+
+        bool Sent(string method, string path, string bodyPart = "") =>
+            app.Requests.Any(r => r.Method == method && r.Path == path && (r.Body ?? "").Contains(bodyPart));
+
+        // J17: the profile page fetches the profile and shows the candidate and the section rows.
+        [Fact]
+        public void ProfileShowsTheCandidateAndItsSections()
+        {
+            app.Open(() => new CandidateProfilePage());
+
+            var screen = app.Screen();
+            Assert.Contains("[CandDashboardProfileName] \"Ann Lee\"", screen);
+            Assert.Contains("\"Barista\"", screen);
+            Assert.Contains(Localize.GetString("res_cand_dashboard_profilevm_14"), screen);
+            Assert.True(Sent("GET", "/profile/Candidates/42/ProfileDetails/"));
+        }
+
+        // J24: a photo from the camera is sent as the profile photo and the page says so.
+        [Fact]
+        public void PhotoTakenOnTheProfileIsUploaded()
+        {
+            Plugin.Media.MediaImplementation.FilePath = Path.Combine(AppContext.BaseDirectory, "ProfileData", "photo.jpg");
+            app.Open(() => new CandidateProfilePage());
+            app.Screen();
+
+            Screen.Tap("CandDashboardProfileCameraBtn");
+            app.Screen();
+            Screen.Tap(Localize.GetString("res_cand_profilephoto_takeBtn"));
+
+            Assert.Contains(Localize.GetString("res_cand_uploadprofimg_success"), app.Screen());
+            Assert.True(Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"ProfilePhoto\""));
+        }
+
+        // J19: the address is located, the radius page follows, and saving sends both.
+        [Fact]
+        public void HomeAddressAndRadiusAreSaved()
+        {
+            app.Open(() => new HomeAddress(true, HomeAddressPageRequests.Profile));
+            app.Screen();
+
+            Screen.Type("cli_profile_billingAddress_streetEntry", "12 Main Street");
+            Screen.Type("cli_profile_billingAddress_cityEntry", "New York");
+            Screen.Pick("can_profile_addNewHomeAddress_Statepicker", "NY");
+            Screen.Type("cd_profile_billingAddress_pcEntry", "10001");
+            Screen.Type("can_profile_addNewHomeAddress_Country", "United States");
+            Screen.Tap("cli_profile_SelectCountry_nextbtn");
+            Assert.StartsWith("MapWithRadius", app.Screen());
+
+            Screen.Tap(Localize.GetString("res_cand_profile_pinCanLocation_saveLabel"));
+            app.Screen();
+            Assert.True(Sent("GET", "/maps/api/geocode/json"));
+            Assert.True(Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateAddress", "12 Main Street"));
+        }
+
+        // J21: a language added from the profile's languages row, with its level, is saved with the others.
+        [Fact]
+        public void LanguageAddedFromTheProfileIsSaved()
+        {
+            app.Open(() => new CandidateProfilePage());
+            app.Screen();
+            Screen.Tap(Localize.GetString("res_cand_dashboard_profilevm_4"));
+            app.Screen();
+            Screen.Tap("uit_cli_activeDashboard_validationBtn");
+            app.Screen();
+            Screen.Tap("German");
+            app.Screen();
+            Screen.Tap("Fluent");
+
+            Assert.Contains("item \"German | Fluent\"", app.Screen());
+            Screen.Tap(Localize.GetString("res_cand_profile_pinCanLocation_saveLabel"));
+            Assert.StartsWith("CandidateProfilePage", app.Screen());
+            Assert.True(Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateLanguageFluency", "{\"LanguageId\":3,\"ProficiencyLevel\":\"Fluent\"}"));
+        }
+
+        // J26: a CV taken with the camera from the profile's CV row is shown, then sent as the resume.
+        [Fact]
+        public void CvTakenWithTheCameraIsUploaded()
+        {
+            Plugin.Media.MediaImplementation.FilePath = Path.Combine(AppContext.BaseDirectory, "ProfileData", "photo.jpg");
+            app.Open(() => new CandidateProfilePage());
+            app.Screen();
+            Screen.Tap(Localize.GetString("res_cand_dashboard_profilevm_7"));
+            app.Screen();
+            Screen.Tap("can_profile_uploadCV_uploadButton");
+            app.Screen();
+            Screen.Tap(Localize.GetString("res_cand_profilephoto_takeBtn"));
+
+            var taken = app.Screen();
+            Assert.Contains("CV1.jpeg", taken);
+            Assert.Contains("[_deleteImage]", taken);
+            Screen.Tap("cand_profile_uploadCV_submitBtn");
+            Assert.StartsWith("UploadCV", app.Screen());
+            Assert.True(Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"Resume\""));
+        }
+
+        // J18: edited personal details ask for a code by SMS (event EditPersonalDetail) and the OTP screen follows.
+        [Fact]
+        public void PersonalDetailsEditAsksForTheOtp()
+        {
+            app.Open(() => new CandidateProfilePage());
+            app.Screen();
+            Screen.Tap(Localize.GetString("res_cand_dashboard_profilevm_8"));
+            Assert.Contains("[cand_personalDetails_firstName] \"Ann\"", app.Screen());
+
+            Screen.Type("cand_personalDetails_firstName", "Anna");
+            Screen.Tap("cand_personalDetails_saveBtn");
+            Assert.StartsWith("OTPSingleScreen", app.Screen());
+            Assert.True(Sent("POST", "/profile/V2/Authenticate/GenerateOTP", "\"EventType\":" + (int)OTPEventType.EditPersonalDetail));
+            Assert.Equal("Anna", ProfileService.Instance().ProfileDetails.personalDetails.FirstName);
+        }
+
+        // J27: a certificate photographed from the profile's certificates row is sent and then listed.
+        [Fact]
+        public void CertificateTakenWithTheCameraIsUploadedAndListed()
+        {
+            Plugin.Media.MediaImplementation.FilePath = Path.Combine(AppContext.BaseDirectory, "ProfileData", "photo.jpg");
+            app.Open(() => new CandidateProfilePage());
+            app.Screen();
+            Screen.Tap(Localize.GetString("res_cand_dashboard_profilevm_6"));
+            app.Screen();
+            Screen.Tap("can_profile_uploadDiploma_uploadDiplomaButton");
+            Assert.StartsWith("UploadDiplomaName", app.Screen());
+            Screen.Tap("can_profile_uploadDiploma_uploadDiplomaButton");
+            app.Screen();
+            Screen.Tap(Localize.GetString("res_cand_profilephoto_takeBtn"));
+            Assert.Contains("Diploma1.jpeg", app.Screen());
+
+            Screen.Tap("uit_cand_profile_can_profile_uploadDiplomasWithName_mainGrid_save");
+            var listed = app.Screen();
+            Assert.StartsWith("UploadDiplomas", listed);
+            Assert.Contains("documents/501.jpeg", listed);
+            Assert.True(Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"Certificate\""));
+        }
+
+        // Rules the address and personal details rest on: a postcode that does not match the
+        // country's pattern, and an empty name, stop the page with its message and send nothing.
+        [Fact]
+        public void InvalidAddressAndEmptyNameAreRefused()
+        {
+            var sent = app.Requests.Count;
+            app.Open(() => new HomeAddress(true, HomeAddressPageRequests.Profile));
+            app.Screen();
+            Screen.Type("cli_profile_billingAddress_streetEntry", "12 Main Street");
+            Screen.Type("cli_profile_billingAddress_cityEntry", "New York");
+            Screen.Pick("can_profile_addNewHomeAddress_Statepicker", "NY");
+            Screen.Type("cd_profile_billingAddress_pcEntry", "ABC");
+            Screen.Type("can_profile_addNewHomeAddress_Country", "United States");
+            Screen.Tap("cli_profile_SelectCountry_nextbtn");
+            var address = app.Screen();
+            Assert.StartsWith("HomeAddress", address);
+            Assert.Contains("label [res_can_profile_homeAddress_validationerror] \"", address);
+
+            app.Open(() => new PersonelDetails());
+            app.Screen();
+            Screen.Type("cand_personalDetails_firstName", "");
+            Screen.Tap("cand_personalDetails_saveBtn");
+            var details = app.Screen();
+            Assert.StartsWith("PersonelDetails", details);
+            Assert.Contains(Localize.GetString("res_can_profile_addNewHomeAddress_fillAllMandatoryPopup"), details);
+            Assert.DoesNotContain(app.Requests.Skip(sent), r => r.Path.Contains("geocode") || r.Path.EndsWith("GenerateOTP"));
+        }
+    }
+}
