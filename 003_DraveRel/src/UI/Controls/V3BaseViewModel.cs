@@ -3,7 +3,6 @@ using System.Windows.Input;
 using System.Threading.Tasks;
 using DraveRel.Controller.Interfaces;
 using DraveRel.Core;
-using DraveRel.CustomRequests;
 using DraveRel.Helpers;
 using DraveRel.Services;
 using DraveRel.Services.Interfaces;
@@ -56,8 +55,8 @@ namespace DraveRel.UI.Controls
             // showing.
             await LoadingPageService.HideLoadingPageAsync();
             Logger.Log("Navigation Error", exception);
-            await AlertHelper.DisplayAlert(Localization.GetString("GenericErrorTitle"),
-                Localization.GetString("GenericNavigationErrorMessage"), Localization.GetString("Ok"), exception);
+            await AlertHelper.DisplayAlert(Localize.GetString("GenericErrorTitle"),
+                Localize.GetString("GenericNavigationErrorMessage"), Localize.GetString("Ok"), exception);
         }
     }
 }
