@@ -1020,7 +1020,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
                     await ProfileService.Instance().LogOut(true);
                 });
                 Settings.applySettings("isAlreadyLoggedIn", "0");
-                Logger.Log("server token issue", errorLog, AppLogLevel.DEBUG, ErrorInducedIn.CANDIDATE, false, includeReleaseChannel: false);
+                Logger.Log("server token issue", errorLog, AppLogLevel.DEBUG, ErrorInducedIn.CANDIDATE, false);
                 loggedInStatus = false;
             }
 
