@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.UI.DashBoard.Views;
+using DraveRel.Core;
 using DraveRel.Device;
 using DraveRel.Helpers;
 using DraveRel.Models;
