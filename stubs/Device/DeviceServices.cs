@@ -49,6 +49,7 @@ namespace DraveRel.Device
             DependencyService.Register<ICalculateDistance, CalculateDistance>();
             DependencyService.Register<IChangeStatusBar, ChangeStatusBar>();
             DependencyService.Register<IMedia, Media>();
+            DependencyService.Register<ICalendar, CalendarSettings>();
         }
     }
 }

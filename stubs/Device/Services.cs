@@ -183,6 +183,12 @@ namespace DraveRel.Device
         public void SetSatusBarColor(StatusBarTheme color) => DeviceServices.Record("status bar: " + color);
     }
 
+    /// <summary>The native calendar's setting for the leave plan: recorded; the stand-in calendars show every date.</summary>
+    public class CalendarSettings : ICalendar
+    {
+        public void AddDatesInPast() => DeviceServices.Record("calendar: dates in the past shown");
+    }
+
     /// <summary>The document picker: nothing picked, as when the user cancels.</summary>
     public class Media : IMedia
     {

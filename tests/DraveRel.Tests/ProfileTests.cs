@@ -57,7 +57,17 @@ namespace DraveRel.Tests
         /// <summary>Shows the page as its caller pushes it, on a navigation page of its own.</summary>
         public void Open(Func<Page> page) => UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
 
-        public void Dispose() => backend.Stop();
+        /// <summary>Shows the page as the menu opens it: the detail of the app's master-detail page.</summary>
+        public void OpenFromMenu(Type page) => UiPlatform.Invoke(() => App.SetMasterDetailPage(page));
+
+        /// <summary>Stops the back end and leaves the settings and configuration empty for the tests that follow.</summary>
+        public void Dispose()
+        {
+            backend.Stop();
+            Settings.ClearAppSettings();
+            Settings.applySettings(AppConstants.SELECTED_COUNTRY_CODE, string.Empty);
+            Configuration.ClearConfigurationValue();
+        }
     }
 
     [CollectionDefinition(Name, DisableParallelization = true)]
@@ -232,6 +242,82 @@ namespace DraveRel.Tests
             Assert.StartsWith("PersonelDetails", details);
             Assert.Contains(Localize.GetString("res_can_profile_addNewHomeAddress_fillAllMandatoryPopup"), details);
             Assert.DoesNotContain(app.Requests.Skip(sent), r => r.Path.Contains("geocode") || r.Path.EndsWith("GenerateOTP"));
+        }
+
+        // J22: a shift ticked for Monday on the availability page opened from the profile is saved,
+        // with the saved Wednesday evening kept, and the profile follows.
+        [Fact]
+        public void AvailabilityTickedIsSaved()
+        {
+            app.OpenFromMenu(typeof(CandidateProfilePage));
+            app.Screen();
+            Screen.Tap(Localize.GetString("res_cand_dashboard_profilevm_3"));
+            Assert.EndsWith("(disabled)", app.Screen().Split('\n').Single(l => l.Contains("[uit_cli_profile_availability_saveBtn]")));
+
+            Screen.Tap(Localize.GetString("res_can_profile_availability_mornings"));
+            app.Screen();
+            Screen.Tap("uit_cli_profile_availability_saveBtn");
+            Assert.StartsWith("CandidateProfilePage", app.Screen());
+            Assert.True(Sent("POST", "/profile/Candidates/42/ProfileDetails/ShiftPreference", "{\"day\":1,\"weekDayShifts\":[1]}"));
+            Assert.True(Sent("POST", "/profile/Candidates/42/ProfileDetails/ShiftPreference", "{\"day\":3,\"weekDayShifts\":[3]}"));
+        }
+
+        // J23: a day off tapped on the leave plan opened from the profile is counted and saved.
+        [Fact]
+        public void LeaveDayTappedIsSaved()
+        {
+            app.OpenFromMenu(typeof(CandidateProfilePage));
+            app.Screen();
+            Screen.Tap(Localize.GetString("res_cand_dashboard_profilevm_14"));
+            Assert.StartsWith("LeavePlan", app.Screen());
+
+            var day = DateTime.Today.AddDays(3);
+            UiPlatform.Invoke(() => ((NavigationPage)((MasterDetailPage)Application.Current.MainPage).Detail).CurrentPage
+                .FindByName<DraveRel.Core.CustomControls.CustomCalendar>("can_profile_LeavePlanCalendar_myeventcalendar").TapDate(day));
+            Assert.Contains("[res_can_days_selected] \"" + string.Format(Localize.GetString("res_can_profile_leave_plan_days_selected"), 1) + "\"", app.Screen());
+
+            Screen.Tap("cand_profile_leavePlans_submitBtn");
+            Assert.StartsWith("CandidateProfilePage", app.Screen());
+            Assert.True(Sent("POST", "/profile/Candidates/Calendar", "\"fromDateTime\":\"" + day.ToString("yyyy-MM-dd")));
+        }
+
+        // J25: a video recorded from the profile's video button is sent and the page says so.
+        [Fact]
+        public void IntroductionVideoIsUploaded()
+        {
+            Plugin.Media.MediaImplementation.FilePath = Path.Combine(AppContext.BaseDirectory, "ProfileData", "photo.jpg");
+            app.OpenFromMenu(typeof(CandidateProfilePage));
+            app.Screen();
+            Screen.Tap("CandDashboardProfileVideoBtn");
+            Assert.StartsWith("UploadIntroductionVideo", app.Screen());
+            Screen.Tap("cand_profile_UploadVideo_Btn");
+            app.Screen();
+            Screen.Tap(Localize.GetString("res_cand_profilevideo_takeBtn"));
+
+            Assert.Contains(Localize.GetString("res_cand_uploadprofvideo_success"), app.Screen());
+            Assert.True(Sent("POST", "/profile/Candidates/42/ProfileDetails/ProfileVideo", "\"documentType\":\"ProfileVideo\""));
+            Assert.True(ProfileService.Instance().ProfileDetails.IsVideoPresent);
+        }
+
+        // J20: the roles row lists the role categories with the candidate's roles, and a role's
+        // info shows what each experience level means.
+        [Fact]
+        public void RolesAreListedWithTheirExperienceLevels()
+        {
+            DataService.Instance().GetCategoryRole(true).Wait();
+            app.OpenFromMenu(typeof(CandidateProfilePage));
+            app.Screen();
+            Screen.Tap(Localize.GetString("res_cand_dashboard_profilevm_1"));
+            var roles = app.Screen();
+            Assert.StartsWith("AddRole", roles);
+            Assert.Contains("[Title] \"BARISTA\"", roles);
+            Assert.Contains("[Title] \"WAITER\"", roles);
+
+            Screen.Tap("infoIcon");
+            var info = app.Screen();
+            Assert.StartsWith("ShowExperienceInfoDetails", info);
+            Assert.Contains("\"Beginner\"", info);
+            Assert.Contains("\"Over a year\"", info);
         }
     }
 }
