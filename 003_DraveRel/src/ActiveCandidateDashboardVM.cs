@@ -1,4 +1,3 @@
-using Candidate;
 using Core.Base;
 using DraveRel.Business.Interface;
 using DraveRel.Candidate.Business;
@@ -596,7 +595,7 @@ namespace DraveRel
                 {
                     try
                     {
-                        await DataService.Instance().GetMasterLanguageDetails(isFromDatabase: true);
+                        await DataService.Instance().GetMasterLanguageDetails(forceUpdateFromServer: false);
                     }
                     catch (Exception ex)
                     {

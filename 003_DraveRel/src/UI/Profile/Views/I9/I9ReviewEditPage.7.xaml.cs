@@ -1,16 +1,13 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Xamarin.Forms.Internals;
 
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
 using DraveRel.Models;
-using DraveRel.UI.Profile.ViewModel.I9.Pages;
-using DraveRel.UI.Profile.ViewModel.I9;
 using DraveRel.Enums;
-using DraveRel.UI.Profile.ViewModel.I9.Pages.Partials;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class I9ReviewEditPage : UI.Controls.I9BasePage
     {
         /// <summary>

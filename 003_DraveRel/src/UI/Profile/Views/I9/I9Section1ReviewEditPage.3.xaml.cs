@@ -1,7 +1,5 @@
 using DraveRel.UI.Profile.ViewModels.I9.Pages;
 using DraveRel.UI.Profile.Views;
-using DraveRel.UI.Utilities;
-using Syncfusion.SfPdfViewer.XForms;
 using Xamarin.Forms;
 using DraveRel.UI.Controls;
 using DraveRel.UI;
@@ -9,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class I9Section1ReviewEditPage : I9BasePage
 	{
         /// <summary>

@@ -2,11 +2,9 @@ using System.ComponentModel;
 using DraveRel.UI.Controls;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
 using Xamarin.Forms.Xaml;
-using static Utilities.I18nManager;
 
 namespace DraveRel.UI.Profile.Views.I9
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class I9Section2VerifySubmitPage : I9BasePage
     {
         public I9Section2VerifySubmitPage()
