@@ -63,6 +63,7 @@ namespace DraveRel.Tests
         /// <summary>Stops the back end and leaves the settings and configuration empty for the tests that follow.</summary>
         public void Dispose()
         {
+            UiPlatform.WaitIdle();
             backend.Stop();
             Settings.ClearAppSettings();
             Settings.applySettings(AppConstants.SELECTED_COUNTRY_CODE, string.Empty);
