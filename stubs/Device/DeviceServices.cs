@@ -50,6 +50,8 @@ namespace DraveRel.Device
             DependencyService.Register<IChangeStatusBar, ChangeStatusBar>();
             DependencyService.Register<IMedia, Media>();
             DependencyService.Register<ICalendar, CalendarSettings>();
+            DependencyService.Register<DraveRel.Services.Interfaces.ILoadingPageService, LoadingOverlay>();
+            DependencyService.Register<DraveRel.Services.Interfaces.IFlyoutPageService, FlyoutOverlay>();
         }
     }
 }
