@@ -49,6 +49,9 @@ namespace DraveRel.Device
             DependencyService.Register<ICalculateDistance, CalculateDistance>();
             DependencyService.Register<IChangeStatusBar, ChangeStatusBar>();
             DependencyService.Register<IMedia, Media>();
+            DependencyService.Register<ICalendar, CalendarSettings>();
+            DependencyService.Register<DraveRel.Services.Interfaces.ILoadingPageService, LoadingOverlay>();
+            DependencyService.Register<DraveRel.Services.Interfaces.IFlyoutPageService, FlyoutOverlay>();
         }
     }
 }
