@@ -103,7 +103,9 @@ namespace DraveRel.Host
                 typeof(Application).GetMethod("SendStart", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(a, null);
                 return a;
             });
-            UiPlatform.WaitIdle();
+            // The splash screen loads in the background and then moves on by itself: wait for that.
+            for (var end = DateTime.Now.AddSeconds(20); UiPlatform.WaitIdle() && Screen.Show().StartsWith("SplashScreen") && DateTime.Now < end;)
+                Thread.Sleep(200);
             return app;
         }
 
