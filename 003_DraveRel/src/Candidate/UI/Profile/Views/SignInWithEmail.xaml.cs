@@ -346,7 +346,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
                             // The dialer opens only when the alert returns true. The number comes
                             // from the current country's config, so it follows any earlier region
                             // switch.
-                            if (await HandleExceptionAlert(exception2, isDialerButtonNecessary: false))
+                            if (await HandleExceptionAlert(exception2))
                             {
                                 var phoneNumber = DataService.Instance().GetConfigValueForCountry(CountryConfigEnum.CANDIDATE_LOGIN_STATUS_ACCOUNT_LOCK);
                                 Device.OpenUri(new Uri("tel://" + phoneNumber));
@@ -361,7 +361,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
                             break;
                         case 3:
                             InvalidCredentialsException exception3 = (InvalidCredentialsException)exception;
-                            await HandleExceptionAlert(exception3, isDialerButtonNecessary: false);
+                            await HandleExceptionAlert(exception3);
                             can_profile_login_emailEntry.IsEnabled = true;
                             can_profile_login_pswdEntry.IsEnabled = true;
                             can_profile_login_forgotPswdBtn.IsEnabled = true;
@@ -371,7 +371,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
                         case 4:
                             Exception exception4 = (Exception)exception;
                             Logger.Log("LogInWithEmail ValidateUserAndLogin error", "App In background: " + App.IsAppInBackground.ToString() + exception4);
-                            await HandleExceptionAlert(exception4, isDialerButtonNecessary: false);
+                            await HandleExceptionAlert(exception4);
                             can_profile_login_emailEntry.IsEnabled = true;
                             can_profile_login_pswdEntry.IsEnabled = true;
                             can_profile_login_forgotPswdBtn.IsEnabled = true;
