@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DraveRel.Candidate.Business;
+using DraveRel.Core;
+using DraveRel.Device;
+using DraveRel.Helpers;
+using DraveRel.Platform;
+using DraveRel.Server;
+using DraveRel.UI.CandidateSettings.Views;
+using DraveRel.Utilities;
+using Xamarin.Forms;
+using Xunit;
+
+namespace DraveRel.Tests
+{
+    /// <summary>
+    /// The app signed in as candidate 42 in the US, against a back end of its own answering from
+    /// ChatData/Server, for the chat, settings and support pages. Runs alone: the service
+    /// addresses it sets are app-wide.
+    /// </summary>
+    public sealed class ChatSettingsSupportFixture : IDisposable
+    {
+        readonly BackendServer backend = new BackendServer();
+
+        public ChatSettingsSupportFixture()
+        {
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
+                Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
+            UiPlatform.Init();
+            DeviceServices.Register();
+            Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "ChatData", "Server"));
+            Master.CountryNames = Server + "Countries";
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            DataService.CountryNamesAndDomains.Clear();
+            DataService.Instance().GetCountriesAndDomains().Wait();
+            DataService.Instance().SetServerDomainForCountry("US");
+            DataService.Instance().LoadCountryDataFromJson();
+            UiPlatform.Invoke(() => Application.Current ?? new App());
+        }
+
+        public string Server { get; }
+
+        public List<RequestRecord> Requests => backend.Requests;
+
+        public string Screen()
+        {
+            UiPlatform.WaitIdle();
+            return DraveRel.Platform.Screen.Show();
+        }
+
+        public void Open(Func<Page> page) => UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
+
+        public bool Sent(string method, string path, string bodyPart = "") =>
+            Requests.Any(r => r.Method == method && r.Path == path && (r.Body ?? "").Contains(bodyPart));
+
+        public void Dispose()
+        {
+            UiPlatform.WaitIdle();
+            backend.Stop();
+            Settings.ClearAppSettings();
+            Settings.applySettings(AppConstants.SELECTED_COUNTRY_CODE, string.Empty);
+            Configuration.ClearConfigurationValue();
+        }
+    }
+
+    [CollectionDefinition(Name, DisableParallelization = true)]
+    public class ChatSettingsSupportCollection : ICollectionFixture<ChatSettingsSupportFixture>
+    {
+        public const string Name = "chat-settings-support";
+    }
+
+    [Collection(ChatSettingsSupportCollection.Name)]
+    public class ChatSettingsSupportTests
+    {
+        readonly ChatSettingsSupportFixture app;
+
+        public ChatSettingsSupportTests(ChatSettingsSupportFixture app)
+        {
+            this.app = app;
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+        }
+
+        // J56: a message typed on the support page is sent as a help issue naming the screen.
+        [Fact]
+        public void SupportMessageIsSentAsAHelpIssue()
+        {
+            app.Open(() => new SupportPage(false, "Chat Screen", false));
+            app.Screen();
+
+            Screen.Tap("can_support_send_message_btn");
+            app.Screen();
+            Screen.Type("IssueMessage", "My shift is missing");
+            Screen.Tap("can_support_send_btn");
+
+            Assert.Contains(Localize.GetString("res_cand_support_awesome_message"), app.Screen());
+            Assert.True(app.Sent("POST", "/job/Candidate/42/issue", "\"screenName\":\"Chat Screen\",\"faqSection\":null,\"requestType\":1,\"requestDetails\":{\"issueTextMessage\":\"My shift is missing\""));
+            Screen.Back();
+        }
+
+        // J54: removing the account asks the server, then leaves for the welcome screen.
+        [Fact]
+        public void RemovingTheAccountAsksTheServer()
+        {
+            app.Open(() => new RemoveAccountConfirmation());
+            app.Screen();
+
+            Screen.Tap("remove_account_confirm_btn");
+            var screen = app.Screen();
+
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/remove"));
+            Assert.DoesNotContain("RemoveAccountConfirmation", screen);
+        }
+
+        // J54: pending actions block the removal with the server's message; the page stays.
+        [Fact]
+        public void PendingActionsBlockTheRemovalWithTheServersMessage()
+        {
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "43");
+            app.Open(() => new RemoveAccountConfirmation());
+            app.Screen();
+
+            Screen.Tap("remove_account_confirm_btn");
+            var screen = app.Screen();
+
+            Assert.Contains("Finish your timesheets before removing the account.", screen);
+            Assert.Contains("RemoveAccountConfirmation", screen);
+            Screen.Back();
+        }
+    }
+}
