@@ -8,6 +8,7 @@ using DraveRel.Device;
 using DraveRel.Helpers;
 using DraveRel.Platform;
 using DraveRel.Server;
+using DraveRel.Candidate.UI.CandidateSettings.Views;
 using DraveRel.UI.CandidateSettings.Views;
 using DraveRel.Utilities;
 using Xamarin.Forms;
@@ -52,6 +53,9 @@ namespace DraveRel.Tests
 
         public void Open(Func<Page> page) => UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
 
+        /// <summary>Shows the page as the menu opens it: the detail of the app's master-detail page.</summary>
+        public void OpenFromMenu(Type page) => UiPlatform.Invoke(() => App.SetMasterDetailPage(page));
+
         public bool Sent(string method, string path, string bodyPart = "") =>
             Requests.Any(r => r.Method == method && r.Path == path && (r.Body ?? "").Contains(bodyPart));
 
@@ -79,7 +83,9 @@ namespace DraveRel.Tests
         public ChatSettingsSupportTests(ChatSettingsSupportFixture app)
         {
             this.app = app;
+            // Signed in as candidate 42 (signing out clears both).
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            Settings.applySettings("isAlreadyLoggedIn", "1");
         }
 
         // J56: a message typed on the support page is sent as a help issue naming the screen.
@@ -127,6 +133,35 @@ namespace DraveRel.Tests
             Assert.Contains("Finish your timesheets before removing the account.", screen);
             Assert.Contains("RemoveAccountConfirmation", screen);
             Screen.Back();
+        }
+
+        // J50: the alert settings show the stored choice, and a new choice is saved.
+        [Fact]
+        public void AlertSettingsShowTheStoredChoiceAndSaveANewOne()
+        {
+            app.Open(() => new SettingAlert());
+            Assert.Contains("[uit_candi_chkin_SettingAlert_intervals_radiobtn] image radio_selected.png", app.Screen());
+
+            Screen.Tap("uit_candi_chkin_SettingAlert_OnceDay_radiobtn");
+
+            Assert.Contains("[uit_candi_chkin_SettingAlert_OnceDay_radiobtn] image radio_selected.png", app.Screen());
+            Assert.True(app.Sent("PUT", "/profile/Candidates/42/Settings", "\"preferenceKey\":\"JobOffer\",\"preferenceValue\":\"3\""));
+        }
+
+        // J55: signing out from the settings asks first, logs off and leaves for the welcome screen.
+        [Fact]
+        public void SigningOutLogsOffAndLeavesTheSettings()
+        {
+            app.OpenFromMenu(typeof(CandidateSettings));
+            app.Screen();
+
+            Screen.Tap("uit_cli_chkin_settings_Signout_grid");
+            Assert.Contains(Localize.GetString("res_cand_signout_msg"), app.Screen());
+            Screen.Tap(Localize.GetString("res_can_profile_availability_applyall_alert_yes"));
+            var screen = app.Screen();
+
+            Assert.True(app.Sent("POST", "/profile/Masters/Logoff"), screen);
+            Assert.DoesNotContain("CandidateSettings", screen);
         }
     }
 }
