@@ -1440,7 +1440,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
       return true;
     }
 
-    private static readonly ICustomResourceManager ResourceManager = Resources.CustomResourceManager.Instance;
+    private static readonly ICustomResourceManager ResourceManager = DraveRel.Resources.CustomResourceManager.Instance;
 
     private readonly ILocationService _locationService;
     protected internal Location ActualCheckInLocation { get; set; }
