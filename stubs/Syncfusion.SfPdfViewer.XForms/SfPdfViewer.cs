@@ -1,6 +1,5 @@
-// Stand-in for Syncfusion.SfPdfViewer.XForms (SfPdfViewer, HyperlinkClickedEventArgs): keeps the
-// document stream it is given and raises HyperlinkClicked when a link of the document is clicked;
-// draws nothing.
+// Stand-in for Syncfusion's PDF viewer: it keeps the document stream it is given and raises
+// HyperlinkClicked for a link the user follows (OpenHyperlink); it draws nothing.
 using System;
 using System.IO;
 using Xamarin.Forms;
@@ -9,17 +8,17 @@ namespace Syncfusion.SfPdfViewer.XForms
 {
     public class HyperlinkClickedEventArgs : EventArgs
     {
-        public HyperlinkClickedEventArgs(string uri) { Uri = uri; }
+        public HyperlinkClickedEventArgs(string uri) => Uri = uri;
 
         public string Uri { get; }
 
-        /// <summary>Set by a handler that opens the link itself.</summary>
         public bool Handled { get; set; }
     }
 
-    public class SfPdfViewer : View
+    public class SfPdfViewer : ContentView
     {
-        public static readonly BindableProperty InputFileStreamProperty = BindableProperty.Create(nameof(InputFileStream), typeof(Stream), typeof(SfPdfViewer), null);
+        public static readonly BindableProperty InputFileStreamProperty = BindableProperty.Create(nameof(InputFileStream), typeof(Stream), typeof(SfPdfViewer));
+
         public static readonly BindableProperty AllowHyperlinkNavigationProperty = BindableProperty.Create(nameof(AllowHyperlinkNavigation), typeof(bool), typeof(SfPdfViewer), true);
 
         public Stream InputFileStream { get => (Stream)GetValue(InputFileStreamProperty); set => SetValue(InputFileStreamProperty, value); }
@@ -28,14 +27,13 @@ namespace Syncfusion.SfPdfViewer.XForms
 
         public event EventHandler<HyperlinkClickedEventArgs> HyperlinkClicked;
 
-        /// <summary>
-        /// What the viewer does when the user clicks a link in the document; nothing happens when
-        /// hyperlink navigation is off.
-        /// </summary>
-        public void ClickHyperlink(string uri)
+        /// <summary>What a tap on a link in the document does: raises HyperlinkClicked when links may be followed.</summary>
+        public bool OpenHyperlink(string uri)
         {
-            if (AllowHyperlinkNavigation)
-                HyperlinkClicked?.Invoke(this, new HyperlinkClickedEventArgs(uri));
+            if (!AllowHyperlinkNavigation) return false;
+            var args = new HyperlinkClickedEventArgs(uri);
+            HyperlinkClicked?.Invoke(this, args);
+            return args.Handled;
         }
     }
 }
