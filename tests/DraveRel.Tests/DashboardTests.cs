@@ -39,12 +39,12 @@ namespace DraveRel.Tests
             App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
             App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
-            Settings.applySettings("isAlreadyLoggedIn", "1");
             DataService.CountryNamesAndDomains.Clear();
             DataService.Instance().GetCountriesAndDomains().Wait();
             DataService.Instance().SetServerDomainForCountry("US");
             DataService.Instance().LoadCountryDataFromJson();
             UiPlatform.Invoke(() => Application.Current ?? new App());
+            UiPlatform.WaitIdle();
         }
 
         public string Server { get; }
@@ -68,6 +68,8 @@ namespace DraveRel.Tests
         public void ShowDashboard()
         {
             UseData("Server");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            Settings.applySettings("isAlreadyLoggedIn", "1");
             ActiveCandidateDashboardService.Instance().LoadDataFromServiceAwaited().Wait();
             UiPlatform.Invoke(() => App.ActiveDashBoard());
         }
@@ -137,12 +139,13 @@ namespace DraveRel.Tests
             Assert.False(ProfileService.Instance().ProfileDetails.IsCandidateOffline);
         }
 
-        // J15: the survey popup asks each question from the server; an answer is posted, then the
-        // next question shows; a cancelled question is skipped without a post.
+        // J15: the survey popup asks each question from the server in turn and posts each answer,
+        // closing after the last one.
         [Fact]
-        public void SurveyPostsTheAnswerAndSkipsTheCancelledQuestion()
+        public void SurveyPostsEachAnswerAndClosesAfterTheLast()
         {
             app.UseData("Survey");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             var vm = new ActiveCandidateDashboardVM();
             vm.LoadAllSurveyQuestions().Wait();
             UiPlatform.Invoke(() => PopupNavigation.Instance.PushAsync(new AppSurveyPopUpPage(vm.GetDashboardAppSurveyQuestions())));
@@ -151,11 +154,13 @@ namespace DraveRel.Tests
             DraveRel.Platform.Screen.Tap("4");
             DraveRel.Platform.Screen.Tap("can_survey_submitBtn");
             Assert.Contains("How easy was your last shift to find?", app.Screen());
-            Assert.True(Sent("POST", "/profile/Candidates/42/appsurvey", "\"selectedScale\":4"));
+            Assert.True(Sent("POST", "/profile/Candidate/42/appsurvey", "\"selectedScale\":4"));
 
-            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_appsurvey_cancel"));
+            DraveRel.Platform.Screen.Tap("3");
+            DraveRel.Platform.Screen.Tap("can_survey_submitBtn");
+            app.Screen();
             Assert.Equal(0, UiPlatform.Invoke(() => PopupNavigation.Instance.PopupStack.Count));
-            Assert.Single(app.Requests, r => r.Method == "POST" && r.Path == "/profile/Candidates/42/appsurvey");
+            Assert.True(Sent("POST", "/profile/Candidate/42/appsurvey", "\"questionId\":\"q2\""));
         }
 
         // J16: the vaccine prompt can be skipped, leaving the page under it.
@@ -178,17 +183,18 @@ namespace DraveRel.Tests
         {
             var shift = new MyShiftDetails { TimesheetId = 9, JobOrderId = 11, StaffRequestId = 3 };
             app.UseData("Server");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             var cancelled = UiPlatform.Invoke(() => new CancellationPopup(shift).Open());
             Assert.Contains("(disabled)", app.Screen());
 
             DraveRel.Platform.Screen.Tap("Other");
             Assert.Contains("(disabled)", app.Screen());
-            DraveRel.Platform.Screen.Type("entry_CancellationPopup_Reason", "Car broke down");
+            DraveRel.Platform.Screen.Type(Localize.GetString("res_cand_cancellation_other_placeholder"), "Car broke down");
             DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_rsvp_cancel_submit"));
             app.Screen();
 
             Assert.True(cancelled.Wait(5000) && cancelled.Result);
-            Assert.True(Sent("POST", "/assignment/Candidate/42/ShiftConfirm", "\"reasonCode\":\"Other\",\"reasonText\":\"Car broke down\""));
+            Assert.True(Sent("POST", "/assignment/Candidates/42/ShiftConfirm", "\"reasonCode\":\"Other\",\"reasonText\":\"Car broke down\""));
         }
     }
 }

@@ -23,7 +23,7 @@ namespace DraveRel.UI.DashBoard.Views.Tiles
             {
                 Children =
                 {
-                    new Label { StyleId = "lblUSComplainceHeading", Text = Localize.GetString("res_cand_OnboardingTitle") },
+                    new Label { StyleId = "lblUSComplainceHeading", Text = Localize.GetString("res_cand_activedashboard_usPendingHead") },
                     new Label { StyleId = "lblUSComplainceDescription", Text = Localize.GetString("res_cand_activedashboard_usCompleteOnboardingDescription") },
                     button
                 }
