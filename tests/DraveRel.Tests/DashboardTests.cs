@@ -22,7 +22,7 @@ namespace DraveRel.Tests
 {
     /// <summary>
     /// The app signed in as candidate 42 in the US, against a back end of its own answering from
-    /// DashboardData/Server (or DashboardData/Survey for the survey).
+    /// DashboardData/Server (or DashboardData/Survey, DashboardData/Disabled).
     /// </summary>
     public sealed class DashboardFixture : IDisposable
     {
@@ -65,9 +65,9 @@ namespace DraveRel.Tests
         }
 
         /// <summary>What the splash screen does for a signed-in candidate: load, then the dashboard.</summary>
-        public void ShowDashboard()
+        public void ShowDashboard(string data = "Server")
         {
-            UseData("Server");
+            UseData(data);
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             Settings.applySettings("isAlreadyLoggedIn", "1");
             ActiveCandidateDashboardService.Instance().LoadDataFromServiceAwaited().Wait();
@@ -107,6 +107,18 @@ namespace DraveRel.Tests
             Assert.Contains("[lblUSComplainceDescription]", screen);
             Assert.True(Sent("GET", "/profile/Candidates/42/ProfileDetails/"));
             Assert.True(Sent("GET", "/job/v2/candidate/Offers"));
+        }
+
+        // J14: a disabled account sees the disabled tile, alone, where offers would otherwise show.
+        [Fact]
+        public void DisabledAccountSeesOnlyTheDisabledTile()
+        {
+            app.ShowDashboard("Disabled");
+
+            var screen = app.Screen();
+            Assert.Contains(Localize.GetString("res_cand_disabledCandCardTitle"), screen);
+            Assert.DoesNotContain("[JobOfferCountLabel]", screen);
+            Assert.DoesNotContain("[lblUSComplainceDescription]", screen);
         }
 
         // J14: the menu lists the pages with the unseen offer as a badge, and opens the one tapped.
