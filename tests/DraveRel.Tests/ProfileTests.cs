@@ -41,6 +41,11 @@ namespace DraveRel.Tests
             DataService.Instance().GetCountriesAndDomains().Wait();
             DataService.Instance().SetServerDomainForCountry("US");
             DataService.Instance().LoadCountryDataFromJson();
+            // A candidate just signed in: no profile, leave plan or language list held yet from
+            // the tests before.
+            ProfileService.Instance().ProfileDetails = new Candidate.Models.CandidateProfileDetails();
+            ProfileService.Instance().ClearLeavePlans();
+            DataService.Instance().GetMasterLanguageDetails(true).Wait();
             UiPlatform.Invoke(() => Application.Current ?? new App());
         }
 
