@@ -4,11 +4,13 @@ using System.IO;
 using System.Linq;
 using DraveRel.Candidate.Business;
 using DraveRel.Core;
+using DraveRel.Core.CustomControls;
 using DraveRel.Device;
 using DraveRel.Helpers;
 using DraveRel.Platform;
 using DraveRel.Server;
 using DraveRel.Candidate.UI.CandidateSettings.Views;
+using DraveRel.Candidate.UI.Chat.Views;
 using DraveRel.UI.CandidateSettings.Views;
 using DraveRel.Utilities;
 using Xamarin.Forms;
@@ -162,6 +164,25 @@ namespace DraveRel.Tests
 
             Assert.True(app.Sent("POST", "/profile/Masters/Logoff"), screen);
             Assert.DoesNotContain("CandidateSettings", screen);
+        }
+
+        // J49: the chat list shows the dialogs from the server; a message written in a dialog is sent.
+        [Fact]
+        public void ChatListShowsTheDialogsAndAMessageIsSent()
+        {
+            global::Core.SQLite.Providers.Database.Instance().IntializeDataBaseConnection().Wait();
+            app.OpenFromMenu(typeof(ChatList));
+            Assert.Contains("[can_chat_chatListPage_lastMessage] \"See you at 6 pm\"", app.Screen());
+
+            Screen.Tap("can_chat_chatListPage_opponentName");
+            Assert.Contains("\"See you at 6 pm\"", app.Screen());
+            Screen.Type(Localize.GetString("res_can_chat_PalceHolder"), "I will be there");
+            // The send icon has no name or text on the screen: its tap is fired as the phone would.
+            UiPlatform.Invoke(() => ((ChatMessageEntryVM)((Page)((NavigationPage)((FlyoutPage)Application.Current.MainPage).Detail).CurrentPage).FindByName<ChatMessageEntry>("ChatEntry").BindingContext).BtnEntryCommand.Execute(null));
+            var screen = app.Screen();
+
+            Assert.Contains("\"I will be there\"", screen);
+            Assert.True(app.Sent("POST", "/chat/chat/message", "\"messageText\":\"I will be there\""));
         }
     }
 }

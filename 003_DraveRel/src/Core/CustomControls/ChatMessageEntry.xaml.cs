@@ -25,7 +25,7 @@ namespace DraveRel.Core.CustomControls
 
             // Explicit OneWay overrides the property's TwoWay default, so values flow only from
             // the view model.
-            SetBinding(SendMessageCommandProperty, new Binding("SendMessageCommand", BindingMode.OneWay));
+            SetBinding(SendMessageCommandProperty, new Binding("SendMessageCommand", BindingMode.OneWayToSource));
             
         }
 
