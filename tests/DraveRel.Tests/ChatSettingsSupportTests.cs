@@ -184,5 +184,24 @@ namespace DraveRel.Tests
             Assert.Contains("\"I will be there\"", screen);
             Assert.True(app.Sent("POST", "/chat/chat/message", "\"messageText\":\"I will be there\""));
         }
+
+        // J57: when support asks for a screenshot and the candidate agrees, it is sent.
+        [Fact]
+        public void RequestedScreenshotIsSentWhenTheCandidateAgrees()
+        {
+            app.Open(() => new SupportPage());
+            app.Screen();
+
+            UiPlatform.Invoke(() => MessagingCenter.Send(string.Empty, "CaptureScreenshotEvent"));
+            Assert.Contains(Localize.GetString("res_screenshortAlertMsg"), app.Screen());
+            Screen.Tap(Localize.GetString("res_screenshortAlert_Ok"));
+            Assert.Contains("ScreenShotTakenPopUp", app.Screen());
+            Screen.Tap("can_sendscreenshotBtn");
+
+            Assert.Contains(Localize.GetString("res_screenshot_send_successfully_text"), app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/UploadScreenshot", "\"screenName\":\"SupportPage\""));
+            Screen.Tap(Localize.GetString("res_cand_ok"));
+            Assert.StartsWith("SupportPage", app.Screen());
+        }
     }
 }
