@@ -11,6 +11,7 @@ using DraveRel.Platform;
 using DraveRel.Server;
 using DraveRel.Candidate.UI.CandidateSettings.Views;
 using DraveRel.Candidate.UI.Chat.Views;
+using DraveRel.Candidate.UI.Profile.Views;
 using DraveRel.UI.CandidateSettings.Views;
 using DraveRel.Utilities;
 using Xamarin.Forms;
@@ -202,6 +203,26 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/UploadScreenshot", "\"screenName\":\"SupportPage\""));
             Screen.Tap(Localize.GetString("res_cand_ok"));
             Assert.StartsWith("SupportPage", app.Screen());
+        }
+
+        // J51: a new password needs a capital letter and a digit; a valid one asks the server for
+        // the code and the code screen follows.
+        [Fact]
+        public void ChangingThePasswordAsksForACode()
+        {
+            app.Open(() => new ChangePassword());
+            app.Screen();
+            Screen.Type("uit_cand_profile_changePassword_oldPswdEntry", "Oldpass1");
+            Screen.Type("uit_cand_profile_changePassword_newPswdEntry", "newpass");
+            Screen.Type("uit_cand_profile_changePassword_reconfirmPswdEntry", "newpass");
+            Screen.Tap("uit_cand_profile_changePassword_submitBtn");
+            Assert.Contains(Localize.GetString("res_cand_profile_invalidpwd"), app.Screen());
+
+            Screen.Type("uit_cand_profile_changePassword_newPswdEntry", "Newpass1");
+            Screen.Type("uit_cand_profile_changePassword_reconfirmPswdEntry", "Newpass1");
+
+            Assert.StartsWith("OTPSingleScreen", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidates/ValidatePasswordAndGenerateOTP", "\"OldPassword\":\"Oldpass1\""));
         }
     }
 }
