@@ -224,5 +224,21 @@ namespace DraveRel.Tests
             Assert.StartsWith("OTPSingleScreen", app.Screen());
             Assert.True(app.Sent("POST", "/profile/Candidates/ValidatePasswordAndGenerateOTP", "\"OldPassword\":\"Oldpass1\""));
         }
+
+        // J53: the employment paperwork lists the documents the server names, and a PDF opens in
+        // the document viewer.
+        [Fact]
+        public void EmploymentPaperworkOpensADocument()
+        {
+            app.Open(() => new EmploymentPaperwork());
+            Assert.Contains("[uit_settings_employmentPaperwork_viewcell_Btn] \"Employee Handbook\"", app.Screen());
+
+            Screen.Tap("Employee Handbook");
+
+            Assert.StartsWith("PDFViewerModalPage", app.Screen());
+            Assert.True(app.Sent("GET", "/docs/handbook.pdf"));
+            Screen.Tap("Close");
+            Assert.StartsWith("EmploymentPaperwork", app.Screen());
+        }
     }
 }
