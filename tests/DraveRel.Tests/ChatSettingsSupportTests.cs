@@ -108,6 +108,21 @@ namespace DraveRel.Tests
             Screen.Back();
         }
 
+        // J56: a call-back request is sent, then the popup tells the number support calls from.
+        [Fact]
+        public void CallBackIsRequested()
+        {
+            app.Open(() => new SupportPage());
+            app.Screen();
+
+            Screen.Tap("can_support_request_call_btn");
+
+            Assert.StartsWith("SupportCallPopup", app.Screen());
+            Assert.True(app.Sent("POST", "/job/Candidate/42/issue", "\"screenName\":\"Support Page\",\"faqSection\":null,\"requestType\":0"));
+            Screen.Tap("OK");
+            Assert.StartsWith("SupportPage", app.Screen());
+        }
+
         // J54: removing the account asks the server, then leaves for the welcome screen.
         [Fact]
         public void RemovingTheAccountAsksTheServer()
