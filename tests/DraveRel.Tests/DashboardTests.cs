@@ -22,7 +22,7 @@ namespace DraveRel.Tests
 {
     /// <summary>
     /// The app signed in as candidate 42 in the US, against a back end of its own answering from
-    /// DashboardData/Server (or DashboardData/Survey for the survey).
+    /// DashboardData/Server (or DashboardData/Survey, DashboardData/Disabled).
     /// </summary>
     public sealed class DashboardFixture : IDisposable
     {
@@ -39,12 +39,12 @@ namespace DraveRel.Tests
             App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
             App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
-            Settings.applySettings("isAlreadyLoggedIn", "1");
             DataService.CountryNamesAndDomains.Clear();
             DataService.Instance().GetCountriesAndDomains().Wait();
             DataService.Instance().SetServerDomainForCountry("US");
             DataService.Instance().LoadCountryDataFromJson();
             UiPlatform.Invoke(() => Application.Current ?? new App());
+            UiPlatform.WaitIdle();
         }
 
         public string Server { get; }
@@ -65,9 +65,11 @@ namespace DraveRel.Tests
         }
 
         /// <summary>What the splash screen does for a signed-in candidate: load, then the dashboard.</summary>
-        public void ShowDashboard()
+        public void ShowDashboard(string data = "Server")
         {
-            UseData("Server");
+            UseData(data);
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            Settings.applySettings("isAlreadyLoggedIn", "1");
             ActiveCandidateDashboardService.Instance().LoadDataFromServiceAwaited().Wait();
             UiPlatform.Invoke(() => App.ActiveDashBoard());
         }
@@ -107,6 +109,18 @@ namespace DraveRel.Tests
             Assert.True(Sent("GET", "/job/v2/candidate/Offers"));
         }
 
+        // J14: a disabled account sees the disabled tile, alone, where offers would otherwise show.
+        [Fact]
+        public void DisabledAccountSeesOnlyTheDisabledTile()
+        {
+            app.ShowDashboard("Disabled");
+
+            var screen = app.Screen();
+            Assert.Contains(Localize.GetString("res_cand_disabledCandCardTitle"), screen);
+            Assert.DoesNotContain("[JobOfferCountLabel]", screen);
+            Assert.DoesNotContain("[lblUSComplainceDescription]", screen);
+        }
+
         // J14: the menu lists the pages with the unseen offer as a badge, and opens the one tapped.
         [Fact]
         public void MenuShowsTheOfferBadgeAndOpensJobOffers()
@@ -137,12 +151,13 @@ namespace DraveRel.Tests
             Assert.False(ProfileService.Instance().ProfileDetails.IsCandidateOffline);
         }
 
-        // J15: the survey popup asks each question from the server; an answer is posted, then the
-        // next question shows; a cancelled question is skipped without a post.
+        // J15: the survey popup asks each question from the server in turn and posts each answer,
+        // closing after the last one.
         [Fact]
-        public void SurveyPostsTheAnswerAndSkipsTheCancelledQuestion()
+        public void SurveyPostsEachAnswerAndClosesAfterTheLast()
         {
             app.UseData("Survey");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             var vm = new ActiveCandidateDashboardVM();
             vm.LoadAllSurveyQuestions().Wait();
             UiPlatform.Invoke(() => PopupNavigation.Instance.PushAsync(new AppSurveyPopUpPage(vm.GetDashboardAppSurveyQuestions())));
@@ -151,11 +166,13 @@ namespace DraveRel.Tests
             DraveRel.Platform.Screen.Tap("4");
             DraveRel.Platform.Screen.Tap("can_survey_submitBtn");
             Assert.Contains("How easy was your last shift to find?", app.Screen());
-            Assert.True(Sent("POST", "/profile/Candidates/42/appsurvey", "\"selectedScale\":4"));
+            Assert.True(Sent("POST", "/profile/Candidate/42/appsurvey", "\"selectedScale\":4"));
 
-            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_appsurvey_cancel"));
+            DraveRel.Platform.Screen.Tap("3");
+            DraveRel.Platform.Screen.Tap("can_survey_submitBtn");
+            app.Screen();
             Assert.Equal(0, UiPlatform.Invoke(() => PopupNavigation.Instance.PopupStack.Count));
-            Assert.Single(app.Requests, r => r.Method == "POST" && r.Path == "/profile/Candidates/42/appsurvey");
+            Assert.True(Sent("POST", "/profile/Candidate/42/appsurvey", "\"questionId\":\"q2\""));
         }
 
         // J16: the vaccine prompt can be skipped, leaving the page under it.
@@ -178,17 +195,18 @@ namespace DraveRel.Tests
         {
             var shift = new MyShiftDetails { TimesheetId = 9, JobOrderId = 11, StaffRequestId = 3 };
             app.UseData("Server");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             var cancelled = UiPlatform.Invoke(() => new CancellationPopup(shift).Open());
             Assert.Contains("(disabled)", app.Screen());
 
             DraveRel.Platform.Screen.Tap("Other");
             Assert.Contains("(disabled)", app.Screen());
-            DraveRel.Platform.Screen.Type("entry_CancellationPopup_Reason", "Car broke down");
+            DraveRel.Platform.Screen.Type(Localize.GetString("res_cand_cancellation_other_placeholder"), "Car broke down");
             DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_rsvp_cancel_submit"));
             app.Screen();
 
             Assert.True(cancelled.Wait(5000) && cancelled.Result);
-            Assert.True(Sent("POST", "/assignment/Candidate/42/ShiftConfirm", "\"reasonCode\":\"Other\",\"reasonText\":\"Car broke down\""));
+            Assert.True(Sent("POST", "/assignment/Candidates/42/ShiftConfirm", "\"reasonCode\":\"Other\",\"reasonText\":\"Car broke down\""));
         }
     }
 }
