@@ -59,6 +59,10 @@ namespace DraveRel.Utilities
         /// <value>The color of the gray.</value>
         public static Color GrayColor = Color.Gray;
         /// <summary>
+        /// Gets the gray of the brand's banners.
+        /// </summary>
+        public static Color EvvatraGray = Color.FromHex("#4a4a4a");
+        /// <summary>
         /// Gets the color of the menu gray.
         /// </summary>
         /// <value>The color of the menu gray.</value>

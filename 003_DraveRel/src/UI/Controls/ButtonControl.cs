@@ -34,6 +34,10 @@ namespace DraveRel.UI.Controls
         public static readonly BindableProperty CommandParameterProperty =
             BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(ButtonControl), default(object));
 
+        public static readonly BindableProperty IsOpaqueProperty =
+            BindableProperty.Create(nameof(IsOpaque), typeof(bool), typeof(ButtonControl), true,
+                propertyChanged: (b, o, n) => ((ButtonControl)b).Opacity = (bool)n ? 1 : 0.5);
+
         private readonly Label label = new Label { HorizontalTextAlignment = TextAlignment.Center, VerticalTextAlignment = TextAlignment.Center };
 
         public ButtonControl()
@@ -54,6 +58,9 @@ namespace DraveRel.UI.Controls
         public double FontSize { get => (double)GetValue(FontSizeProperty); set => SetValue(FontSizeProperty, value); }
 
         public string FontFamily { get => (string)GetValue(FontFamilyProperty); set => SetValue(FontFamilyProperty, value); }
+
+        /// <summary>False draws the button half transparent.</summary>
+        public bool IsOpaque { get => (bool)GetValue(IsOpaqueProperty); set => SetValue(IsOpaqueProperty, value); }
 
         public ICommand Command { get => (ICommand)GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
 
