@@ -25,9 +25,14 @@ namespace DraveRel.UI.Profile.Views.SocialSignin
         public bool EmailButtonEnabled { get => (bool)GetValue(EmailButtonEnabledProperty); set => SetValue(EmailButtonEnabledProperty, value); }
 
 
+        /// <summary>Raised when the user closes the panel; the host page goes back.</summary>
+        public event System.EventHandler OnClose;
+
         public SocialSignInView()
         {
             InitializeComponent();
         }
+
+        private void Close_Clicked(object sender, System.EventArgs e) => OnClose?.Invoke(this, e);
     }
 }
