@@ -3,40 +3,30 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using DraveRel.Core.DependencyServices;
-#if APP_PAGES
 using DraveRel.Candidate.UI.CandidateSettings.Views;
 using DraveRel.Candidate.UI.DashBoard.Views;
 using DraveRel.Candidate.UI.JobOffers.Views;
 using DraveRel.Candidate.UI.Profile.Views;
-#endif
 using DraveRel.Candidate.Data;
-#if APP_PAGES
 using DraveRel.UI.Chat.Views;
 using DraveRel.UI.JobOffers.Views;
-#endif
 using DraveRel.UI.Profile.Views;
 using DraveRel.Services;
 using DraveRel.Utilities;
 using DraveRel.Services.Interfaces;
 using DraveRel.Candidate.Business;
-#if APP_PAGES
 using DraveRel.UI.Profile.ViewModels.I9.Pages;
 using DraveRel.UI.Profile.ViewModel.Interfaces.I9.Pages;
 using DraveRel.UI.Profile.Views.I9;
-#endif
 using DraveRel.UI.Theming;
-#if APP_PAGES
 using DraveRel.UI.CandidateSettings.Views;
-#endif
 using Xamarin.Essentials.Implementation;
 using Xamarin.Essentials.Interfaces;
 using DraveRel.Controllers;
 using DraveRel.Controller.Interfaces;
 using DraveRel.Helpers;
-#if APP_PAGES
 using DraveRel.UI.Timesheets.Views;
 using DraveRel.Candidate.UI.Chat.Views;
-#endif
 using DraveRel.Candidate.Models;
 using DraveRel.Models;
 using System.Collections.Generic;
@@ -47,8 +37,6 @@ using Microsoft.AppCenter.Crashes;
 using Xamarin.Essentials;
 using Syncfusion.Licensing;
 using Logger = DraveRel.Core.Logger;
-using ILocationService = DraveRel.Services.Interfaces.ILocationService;
-using LocationService = DraveRel.Services.LocationService;
 using AppCompatApplication = Xamarin.Forms.PlatformConfiguration.AndroidSpecific.AppCompat.Application;
 
 [assembly: XamlCompilation(XamlCompilationOptions.Compile)]
@@ -60,9 +48,7 @@ namespace DraveRel
         /// <summary>
         /// Filled by SubscribeMessagingCenter when a session expires.
         /// </summary>
-#if APP_PAGES
         public static MasterDetail previousNavigationStack = null;
-#endif
         public static int previousPageIndex = 0;
 
         public static int PreviousPageIndex
@@ -79,9 +65,7 @@ namespace DraveRel
         #region Variable
         public static double latitude;
         public static double longitude;
-#if APP_PAGES
         public static MasterDetail mdpage;
-#endif
         public static NavigationPage navPage;
         public static new INavigation Navigation { get; set; }
         /// <summary>
@@ -160,27 +144,22 @@ namespace DraveRel
             // This interface is not registered in registerDependencies. DependencyService.Get
             // returns null if no implementation is registered elsewhere.
             FirebaseAnalyticsLog = DependencyService.Get<IFirebaseAnalyticsLog>();
-#if APP_PAGES
             RegisterMessagingCenterForPhotoUploadFailure();
-#endif
 
             try
             {
                 // Each "TokenExpired" message reads SubscribeMessagingCenter and runs the returned
                 // lambda. That logs out, resets navigation and shows the session alert, all
                 // without being awaited here.
-#if APP_PAGES
                 MessagingCenter.Subscribe<string>(this, "TokenExpired", (sender) =>
                 {
                     SubscribeMessagingCenter();
                 });
-#endif
 
 
                 //When application starts or Resumes this gets called to set the default localisation
                 SetLanguageCode();
 
-#if APP_PAGES
                 navPage = new NavigationPage(new SplashScreen());
 
                 //In Android the default Navigation Bar color is default which makes the back title color too to black
@@ -189,7 +168,6 @@ namespace DraveRel
 
                 MainPage = navPage;
                 MainPage.SetValue(NavigationPage.BarTextColorProperty, Color.White);
-#endif
 
                 // Android only. Pages get no Disappearing on pause and no Appearing on resume, and
                 // the keyboard stays open on resume. Refreshes after resume therefore cannot rely
@@ -224,26 +202,20 @@ namespace DraveRel
 
             // Register entries are created on first Get, and the default fetch target shares one
             // instance. RegisterSingleton entries use the instance built here at startup.
-#if APP_PAGES
             DependencyService.Register<II9EmployeeInfoPageViewModel, I9EmployeeInfoPageViewModel>();
             DependencyService.Register<II9CitizenshipAttestationPageViewModel, I9CitizenshipAttestationPageViewModel>();
             DependencyService.Register<II9PreparerTranslatorPageViewModel, I9PreparerTranslatorPageViewModel>();
             DependencyService.Register<II9Section1PopupPageViewModel, I9Section1PopupPageViewModel>();
             DependencyService.Register<II9Section2PopupPageViewModel, I9Section2PopupPageViewModel>();
-#endif
             DependencyService.Register<IPreferences, PreferencesImplementation>();
             // Services
-#if APP_SERVICES
             DependencyService.RegisterSingleton<Candidate.Business.IProfileService>(ProfileService.Instance());
             DependencyService.RegisterSingleton<IJobOfferService>(JobOfferService.Instance());
-#endif
            
             DependencyService.RegisterSingleton<Candidate.Data.IProfileServiceAgent>(new Candidate.Data.ProfileServiceAgent());
             DependencyService.Register<Helpers.ISettingsHelper, SettingsHelper>();
 
-#if APP_PAGES
             DependencyService.Register<IWorkflowHelper, WorkflowHelper>();
-#endif
 
             
 
@@ -255,21 +227,16 @@ namespace DraveRel
             DependencyService.RegisterSingleton<IConnectivityManager>(new ConnectivityManager());
             DependencyService.RegisterSingleton<IDateTimeProvider>(new DateTimeProvider());
 
-#if APP_PAGES
             DependencyService.Register<II9Controller, I9Controller>();
-#endif
             DependencyService.Register<ISupportController, SupportController>();
-#if APP_PAGES
             DependencyService.Register<IOpenDocumentController, OpenDocumentController>();
             DependencyService.Register<IShiftManagementController, ShiftManagementController>();
             DependencyService.Register<IMediaController, MediaController>();
-#endif
             DependencyService.RegisterSingleton<ISecureStorageController>(new SecureStorageController());
 		}
 
         #endregion
 
-#if APP_PAGES
         #region CloseDrawerOnBackPress
         public static void CloseDrawer()
         {
@@ -280,7 +247,6 @@ namespace DraveRel
         }
         #endregion
 
-#endif
         /// <summary>
         /// Method to set app version and short version from platform
         /// </summary>
@@ -302,7 +268,6 @@ namespace DraveRel
 	        }
         }
 
-#if APP_PAGES
         public void RegisterMessagingCenterForPhotoUploadFailure()
         {
             MessagingCenter.Subscribe<UploadPhoto>(this, "FailPhoto", (sender) =>
@@ -323,8 +288,6 @@ namespace DraveRel
             });
         }
 
-#endif
-#if APP_SERVICES
         public static async Task SetCandidateNotificationPreference(string notificationEnabled)
         {
             var settingValue = Helpers.Settings.getSettings("isDeviceRegisteredNotification");
@@ -384,8 +347,6 @@ namespace DraveRel
             }
         }
 
-#endif
-#if APP_PAGES
 		#region ReloadDashboard
 		/// <summary>
 		/// Reload dashboard on app resuming
@@ -462,7 +423,6 @@ namespace DraveRel
 		}
 
 
-#endif
 		#region SetCulture
 		public static void SetLanguageCode(string language = "")
         {
@@ -495,7 +455,6 @@ namespace DraveRel
         }
         #endregion
 
-#if APP_PAGES
         #region SubscribeMessagingCenter
 
         public static Action SubscribeMessagingCenter
@@ -584,24 +543,21 @@ namespace DraveRel
             }
         }
 
-#endif
         #region App()
         public App(string pageType)
         {
             // Stores the notification type in config for later pickup. Unlike the parameterless
-            // constructor, this one calls neither InitializeComponent nor registerDependencies,
-            // does not subscribe to "TokenExpired" and does not register the Syncfusion license.
+            // constructor, this one does not subscribe to "TokenExpired" and does not register the
+            // Syncfusion license.
             Configuration.UpdateConfigValue("pushNotificationType", pageType);
             InitializeComponent();
             SetAppVersionFromBundle();
             registerDependencies();
             SetLanguageCode();
 
-#if APP_PAGES
             navPage = new NavigationPage(new SplashScreen());
             navPage.SetValue(NavigationPage.BarTextColorProperty, Color.White);
             MainPage = navPage;
-#endif
         }
         #endregion
 
@@ -614,16 +570,13 @@ namespace DraveRel
             registerDependencies();
             SetLanguageCode();
 
-#if APP_PAGES
             navPage = new NavigationPage(new SplashScreen());
             MainPage = navPage;
-#endif
         }
         #endregion
 
 
 
-#if APP_PAGES
         #region ActiveDashBoard
         public static void ActiveDashBoard()
         {
@@ -697,9 +650,7 @@ namespace DraveRel
         }
         #endregion
 
-#endif
         #region ResetClearConfiguration
-#if APP_PAGES
         internal static void NavigateToYouTracker()
         {
             int jobOrderCandidateId = 0;
@@ -989,7 +940,6 @@ namespace DraveRel
         }
         #endregion
 
-#endif
         #region
         protected override async void OnStart()
         {
@@ -1011,7 +961,6 @@ namespace DraveRel
         #endregion
 
 
-#if APP_SERVICES
         #region SaveCandidateProfile
         public static void SaveCandidateProfile(CandidateProfileDetails obj)
         {
@@ -1024,7 +973,6 @@ namespace DraveRel
 
         #endregion
 
-#endif
         #region CheckIfAppLaunched
         public static void CheckIfAppLaunched()
         {
@@ -1050,7 +998,6 @@ namespace DraveRel
         #endregion
 
 
-#if APP_PAGES
         #region BacktoLogin
         public static Action BacktoLogin
         {
@@ -1119,10 +1066,8 @@ namespace DraveRel
 
         #endregion
 
-#endif
         public static bool HasRunVaccineInfoCheck { get; set; }
 
-#if APP_PAGES
         public static void DeepLinkNavigationsThroughSplashScreen()
         {
 
@@ -1473,7 +1418,6 @@ namespace DraveRel
         }
 
         #endregion
-#endif
         #region RegisterForNotification
 
         public static void RegisterForNotification(string source)
@@ -1483,7 +1427,6 @@ namespace DraveRel
 
         #endregion
 
-#if APP_SERVICES
         public static void JobOfferAnalytics(string pageId, string actionId)
         {
             JobOfferService.Instance().QueueAnalyticsEvents(pageId, actionId, 0);
@@ -1513,7 +1456,6 @@ namespace DraveRel
                 Logger.Log("SaveGeoLoactionPreference", ex, AppLogLevel.Error, ErrorInducedIn.Location);
             }
         }
-#endif
     }
     #endregion
 }
