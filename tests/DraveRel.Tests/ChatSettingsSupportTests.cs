@@ -1,0 +1,259 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DraveRel.Candidate.Business;
+using DraveRel.Core;
+using DraveRel.Core.CustomControls;
+using DraveRel.Device;
+using DraveRel.Helpers;
+using DraveRel.Platform;
+using DraveRel.Server;
+using DraveRel.Candidate.UI.CandidateSettings.Views;
+using DraveRel.Candidate.UI.Chat.Views;
+using DraveRel.Candidate.UI.Profile.Views;
+using DraveRel.UI.CandidateSettings.Views;
+using DraveRel.Utilities;
+using Xamarin.Forms;
+using Xunit;
+
+namespace DraveRel.Tests
+{
+    /// <summary>
+    /// The app signed in as candidate 42 in the US, against a back end of its own answering from
+    /// ChatData/Server, for the chat, settings and support pages. Runs alone: the service
+    /// addresses it sets are app-wide.
+    /// </summary>
+    public sealed class ChatSettingsSupportFixture : IDisposable
+    {
+        readonly BackendServer backend = new BackendServer();
+
+        public ChatSettingsSupportFixture()
+        {
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
+                Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
+            UiPlatform.Init();
+            DeviceServices.Register();
+            Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "ChatData", "Server"));
+            Master.CountryNames = Server + "Countries";
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            DataService.CountryNamesAndDomains.Clear();
+            DataService.Instance().GetCountriesAndDomains().Wait();
+            DataService.Instance().SetServerDomainForCountry("US");
+            DataService.Instance().LoadCountryDataFromJson();
+            UiPlatform.Invoke(() => Application.Current ?? new App());
+        }
+
+        public string Server { get; }
+
+        public List<RequestRecord> Requests => backend.Requests;
+
+        public string Screen()
+        {
+            UiPlatform.WaitIdle();
+            return DraveRel.Platform.Screen.Show();
+        }
+
+        public void Open(Func<Page> page) => UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
+
+        /// <summary>Shows the page as the menu opens it: the detail of the app's master-detail page.</summary>
+        public void OpenFromMenu(Type page) => UiPlatform.Invoke(() => App.SetMasterDetailPage(page));
+
+        public bool Sent(string method, string path, string bodyPart = "") =>
+            Requests.Any(r => r.Method == method && r.Path == path && (r.Body ?? "").Contains(bodyPart));
+
+        public void Dispose()
+        {
+            UiPlatform.WaitIdle();
+            backend.Stop();
+            Settings.ClearAppSettings();
+            Settings.applySettings(AppConstants.SELECTED_COUNTRY_CODE, string.Empty);
+            Configuration.ClearConfigurationValue();
+        }
+    }
+
+    [CollectionDefinition(Name, DisableParallelization = true)]
+    public class ChatSettingsSupportCollection : ICollectionFixture<ChatSettingsSupportFixture>
+    {
+        public const string Name = "chat-settings-support";
+    }
+
+    [Collection(ChatSettingsSupportCollection.Name)]
+    public class ChatSettingsSupportTests
+    {
+        readonly ChatSettingsSupportFixture app;
+
+        public ChatSettingsSupportTests(ChatSettingsSupportFixture app)
+        {
+            this.app = app;
+            // Signed in as candidate 42 (signing out clears both).
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            Settings.applySettings("isAlreadyLoggedIn", "1");
+        }
+
+        // J56: a message typed on the support page is sent as a help issue naming the screen.
+        [Fact]
+        public void SupportMessageIsSentAsAHelpIssue()
+        {
+            app.Open(() => new SupportPage(false, "Chat Screen", false));
+            app.Screen();
+
+            Screen.Tap("can_support_send_message_btn");
+            app.Screen();
+            Screen.Type("IssueMessage", "My shift is missing");
+            Screen.Tap("can_support_send_btn");
+
+            Assert.Contains(Localize.GetString("res_cand_support_awesome_message"), app.Screen());
+            Assert.True(app.Sent("POST", "/job/Candidate/42/issue", "\"screenName\":\"Chat Screen\",\"faqSection\":null,\"requestType\":1,\"requestDetails\":{\"issueTextMessage\":\"My shift is missing\""));
+            Screen.Back();
+        }
+
+        // J56: a call-back request is sent, then the popup tells the number support calls from.
+        [Fact]
+        public void CallBackIsRequested()
+        {
+            app.Open(() => new SupportPage());
+            app.Screen();
+
+            Screen.Tap("can_support_request_call_btn");
+
+            Assert.StartsWith("SupportCallPopup", app.Screen());
+            Assert.True(app.Sent("POST", "/job/Candidate/42/issue", "\"screenName\":\"Support Page\",\"faqSection\":null,\"requestType\":0"));
+            Screen.Tap("OK");
+            Assert.StartsWith("SupportPage", app.Screen());
+        }
+
+        // J54: removing the account asks the server, then leaves for the welcome screen.
+        [Fact]
+        public void RemovingTheAccountAsksTheServer()
+        {
+            app.Open(() => new RemoveAccountConfirmation());
+            app.Screen();
+
+            Screen.Tap("remove_account_confirm_btn");
+            var screen = app.Screen();
+
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/remove"));
+            Assert.DoesNotContain("RemoveAccountConfirmation", screen);
+        }
+
+        // J54: pending actions block the removal with the server's message; the page stays.
+        [Fact]
+        public void PendingActionsBlockTheRemovalWithTheServersMessage()
+        {
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "43");
+            app.Open(() => new RemoveAccountConfirmation());
+            app.Screen();
+
+            Screen.Tap("remove_account_confirm_btn");
+            var screen = app.Screen();
+
+            Assert.Contains("Finish your timesheets before removing the account.", screen);
+            Assert.Contains("RemoveAccountConfirmation", screen);
+            Screen.Back();
+        }
+
+        // J50: the alert settings show the stored choice, and a new choice is saved.
+        [Fact]
+        public void AlertSettingsShowTheStoredChoiceAndSaveANewOne()
+        {
+            app.Open(() => new SettingAlert());
+            Assert.Contains("[uit_candi_chkin_SettingAlert_intervals_radiobtn] image radio_selected.png", app.Screen());
+
+            Screen.Tap("uit_candi_chkin_SettingAlert_OnceDay_radiobtn");
+
+            Assert.Contains("[uit_candi_chkin_SettingAlert_OnceDay_radiobtn] image radio_selected.png", app.Screen());
+            Assert.True(app.Sent("PUT", "/profile/Candidates/42/Settings", "\"preferenceKey\":\"JobOffer\",\"preferenceValue\":\"3\""));
+        }
+
+        // J55: signing out from the settings asks first, logs off and leaves for the welcome screen.
+        [Fact]
+        public void SigningOutLogsOffAndLeavesTheSettings()
+        {
+            app.OpenFromMenu(typeof(CandidateSettings));
+            app.Screen();
+
+            Screen.Tap("uit_cli_chkin_settings_Signout_grid");
+            Assert.Contains(Localize.GetString("res_cand_signout_msg"), app.Screen());
+            Screen.Tap(Localize.GetString("res_can_profile_availability_applyall_alert_yes"));
+            var screen = app.Screen();
+
+            Assert.True(app.Sent("POST", "/profile/Masters/Logoff"), screen);
+            Assert.DoesNotContain("CandidateSettings", screen);
+        }
+
+        // J49: the chat list shows the dialogs from the server; a message written in a dialog is sent.
+        [Fact]
+        public void ChatListShowsTheDialogsAndAMessageIsSent()
+        {
+            global::Core.SQLite.Providers.Database.Instance().IntializeDataBaseConnection().Wait();
+            app.OpenFromMenu(typeof(ChatList));
+            Assert.Contains("[can_chat_chatListPage_lastMessage] \"See you at 6 pm\"", app.Screen());
+
+            Screen.Tap("can_chat_chatListPage_opponentName");
+            Assert.Contains("\"See you at 6 pm\"", app.Screen());
+            Screen.Type(Localize.GetString("res_can_chat_PalceHolder"), "I will be there");
+            // The send icon has no name or text on the screen: its tap is fired as the phone would.
+            UiPlatform.Invoke(() => ((ChatMessageEntryVM)((Page)((NavigationPage)((FlyoutPage)Application.Current.MainPage).Detail).CurrentPage).FindByName<ChatMessageEntry>("ChatEntry").BindingContext).BtnEntryCommand.Execute(null));
+            var screen = app.Screen();
+
+            Assert.Contains("\"I will be there\"", screen);
+            Assert.True(app.Sent("POST", "/chat/chat/message", "\"messageText\":\"I will be there\""));
+        }
+
+        // J57: when support asks for a screenshot and the candidate agrees, it is sent.
+        [Fact]
+        public void RequestedScreenshotIsSentWhenTheCandidateAgrees()
+        {
+            app.Open(() => new SupportPage());
+            app.Screen();
+
+            UiPlatform.Invoke(() => MessagingCenter.Send(string.Empty, "CaptureScreenshotEvent"));
+            Assert.Contains(Localize.GetString("res_screenshortAlertMsg"), app.Screen());
+            Screen.Tap(Localize.GetString("res_screenshortAlert_Ok"));
+            Assert.Contains("ScreenShotTakenPopUp", app.Screen());
+            Screen.Tap("can_sendscreenshotBtn");
+
+            Assert.Contains(Localize.GetString("res_screenshot_send_successfully_text"), app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/UploadScreenshot", "\"screenName\":\"SupportPage\""));
+            Screen.Tap(Localize.GetString("res_cand_ok"));
+            Assert.StartsWith("SupportPage", app.Screen());
+        }
+
+        // J51: a new password needs a capital letter and a digit; a valid one asks the server for
+        // the code and the code screen follows.
+        [Fact]
+        public void ChangingThePasswordAsksForACode()
+        {
+            app.Open(() => new ChangePassword());
+            app.Screen();
+            Screen.Type("uit_cand_profile_changePassword_oldPswdEntry", "Oldpass1");
+            Screen.Type("uit_cand_profile_changePassword_newPswdEntry", "newpass");
+            Screen.Type("uit_cand_profile_changePassword_reconfirmPswdEntry", "newpass");
+            Screen.Tap("uit_cand_profile_changePassword_submitBtn");
+            Assert.Contains(Localize.GetString("res_cand_profile_invalidpwd"), app.Screen());
+
+            Screen.Type("uit_cand_profile_changePassword_newPswdEntry", "Newpass1");
+            Screen.Type("uit_cand_profile_changePassword_reconfirmPswdEntry", "Newpass1");
+
+            Assert.StartsWith("OTPSingleScreen", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidates/ValidatePasswordAndGenerateOTP", "\"OldPassword\":\"Oldpass1\""));
+        }
+
+        // J53: the employment paperwork lists the documents the server names, and a PDF opens in
+        // the document viewer.
+        [Fact]
+        public void EmploymentPaperworkOpensADocument()
+        {
+            app.Open(() => new EmploymentPaperwork());
+            Assert.Contains("[uit_settings_employmentPaperwork_viewcell_Btn] \"Employee Handbook\"", app.Screen());
+
+            Screen.Tap("Employee Handbook");
+
+            Assert.StartsWith("PDFViewerModalPage", app.Screen());
+            Assert.True(app.Sent("GET", "/docs/handbook.pdf"));
+            Screen.Tap("Close");
+            Assert.StartsWith("EmploymentPaperwork", app.Screen());
+        }
+    }
+}
