@@ -1,17 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using DraveRel.Device;
 using DraveRel.Platform;
 using DraveRel.Server;
+using Xamarin.Forms;
 using Xunit;
 
 namespace DraveRel.Tests
 {
     /// <summary>
-    /// What the host sets up, for tests: the stand-in platform, the device services with a device
-    /// folder of the run's own (DRAVEREL_HOME), and the back-end stand-in on a free loopback port
-    /// answering from tests/DraveRel.Tests/ServerData, with the app's bootstrap address pointed at it.
+    /// What the host sets up (Host.Program.Setup), for tests: the stand-in platform, the device
+    /// services with a device folder of the run's own (DRAVEREL_HOME), and the back-end stand-in on a
+    /// free loopback port answering from tests/DraveRel.Tests/ServerData, with the app's bootstrap
+    /// address pointed at it.
     /// Use with [Collection(AppCollection.Name)].
     /// </summary>
     public sealed class AppFixture : IDisposable
@@ -22,16 +23,8 @@ namespace DraveRel.Tests
         {
             if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
                 Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
-            UiPlatform.Init();
-            DeviceServices.Register();
             Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "ServerData"));
-            Core.Master.MultiCountry = Server;
-            Core.Master.Domain = Server + "Domain";
-            Core.Master.UserCountry = Server + "UserCountry";
-            Core.Master.CountryNames = Server + "Countries";
-            Core.Master.Masters = Server + "Masters/";
-            Core.Master.AppLogs = Core.Master.Masters + "ClientLogging";
-            Core.Master.IsUserRegistered = Server + "isregistered";
+            Host.Program.Setup(Server);
         }
 
         /// <summary>
@@ -51,6 +44,9 @@ namespace DraveRel.Tests
         /// <summary>The requests the back end has received so far, in order.</summary>
         public List<RequestRecord> Requests => backend.Requests;
 
+        /// <summary>Creates the app on the UI thread and starts it, as the host does, once the splash screen has moved on.</summary>
+        public Application Start(Func<Application> create) => Host.Program.Start(create);
+
         /// <summary>The screen as text once the app has settled.</summary>
         public string Screen()
         {
@@ -67,7 +63,7 @@ namespace DraveRel.Tests
         public void Dispose() => backend.Stop();
     }
 
-    [CollectionDefinition(Name)]
+    [CollectionDefinition(Name, DisableParallelization = true)]
     public class AppCollection : ICollectionFixture<AppFixture>
     {
         public const string Name = "app";
