@@ -100,5 +100,50 @@ namespace DraveRel.Tests
             const string url = "https://links.example/open?emailid=ann@example.org&token=t1&pageid=2&id=7&countryCode=US&candidateType=New";
             Assert.Equal(page, Page(() => { Host.Program.Link(source, url); return new App(source, url); }));
         }
+
+        [Fact]
+        public void SignedInStartRegistersTheDeviceForNotifications()
+        {
+            SignedIn(true);
+            Settings.applySettings("deviceToken", "push-token-1");
+            Page(() => new App());
+            Assert.Contains(app.Requests, r => r.Path == "/notification/Notification/NotificationDeviceRegistration" && r.Body.Contains("push-token-1"));
+        }
+
+        [Fact]
+        public void ExpiredSessionSignsOutToTheWelcomeScreenWithAnAlert()
+        {
+            SignedIn(true);
+            Assert.Equal("ActiveCandidateDashboard", Page(() => new App()));
+            app.Ui(() => MessagingCenter.Send("", "TokenExpired"));
+            var screen = app.Screen();
+            Assert.StartsWith("[alert]", screen);
+            Assert.Contains("\nWelcomeScreen", screen);
+            Assert.NotEqual("1", Settings.getSettings("isAlreadyLoggedIn"));
+        }
+
+        [Fact]
+        public void ResumeRefreshesTheDashboardFromTheServer()
+        {
+            SignedIn(true);
+            Page(() => new App());
+            var before = app.Requests.Count;
+            app.Ui(() => App.ReloadDashboard());
+            System.Threading.Thread.Sleep(6000);
+            app.Screen();
+            Assert.True(app.Requests.Count > before);
+        }
+
+        [Theory]
+        [InlineData(AppLogLevel.Error, true)]
+        [InlineData(AppLogLevel.Debug, false)]
+        public void LogsAboveDebugAreUploaded(AppLogLevel level, bool uploaded)
+        {
+            SignedIn(false);
+            Page(() => new App());
+            DraveRel.Core.Logger.Log("StartTests", "level " + level, level);
+            app.Screen();
+            Assert.Equal(uploaded, app.Requests.Any(r => r.Method == "PUT" && r.Path.EndsWith("ClientLogging") && r.Body.Contains("level " + level)));
+        }
     }
 }
