@@ -18,26 +18,26 @@ namespace DraveRel.Tests
         [Fact]
         public void SettingsKeepValuesAndDefaultToEmpty()
         {
-            Assert.Equal(string.Empty, Settings.getSettings("selectedCountryCode"));
+            Assert.Equal(string.Empty, Settings.getSettings("settingsTestKey"));
 
-            Settings.applySettings("selectedCountryCode", "US");
+            Settings.applySettings("settingsTestKey", "US");
             Settings.GeneralSettings = "general";
 
-            Assert.Equal("US", Settings.getSettings("selectedCountryCode"));
+            Assert.Equal("US", Settings.getSettings("settingsTestKey"));
             Assert.Equal("general", Settings.GeneralSettings);
         }
 
         [Fact]
         public void ConfigurationKeepsOverwritesAndClears()
         {
-            Assert.Equal("", Configuration.GetConfigValue("languageCode"));
+            Assert.Equal("", Configuration.GetConfigValue("configurationTestKey"));
 
-            Configuration.UpdateConfigValue("languageCode", "en");
-            Configuration.UpdateConfigValue("languageCode", "de");
-            Assert.Equal("de", Configuration.GetConfigValue("languageCode"));
+            Configuration.UpdateConfigValue("configurationTestKey", "en");
+            Configuration.UpdateConfigValue("configurationTestKey", "de");
+            Assert.Equal("de", Configuration.GetConfigValue("configurationTestKey"));
 
             Configuration.ClearConfigurationValue();
-            Assert.Equal("", Configuration.GetConfigValue("languageCode"));
+            Assert.Equal("", Configuration.GetConfigValue("configurationTestKey"));
         }
     }
 }
