@@ -85,6 +85,14 @@ namespace DraveRel.Platform
             if (button == null) dialog.Cancel(); else dialog.Answer(button);
         }
 
+        /// <summary>Cancels every open dialog, as a user backing out of each would.</summary>
+        internal static void CloseAll()
+        {
+            List<Dialog> open;
+            lock (dialogs) open = dialogs.ToList();
+            foreach (var dialog in open) Close(dialog, null);
+        }
+
         /// <summary>The page tree root now on screen: the top modal page, else the main page.</summary>
         internal static Page Root()
         {

@@ -141,6 +141,9 @@ namespace DraveRel.Platform
         /// else sends back to the top modal or main page (NavigationPage pops, a modal page pops itself).
         /// Returns false when nothing took it (the phone would leave the app).
         /// </summary>
+        /// <summary>Cancels every open dialog (a test's clean start).</summary>
+        public static void CloseDialogs() => UiPlatform.Invoke(Presenter.CloseAll);
+
         public static bool Back() => UiPlatform.Invoke(() =>
         {
             var dialog = TopDialog();

@@ -54,7 +54,11 @@ namespace DraveRel.Tests
             return DraveRel.Platform.Screen.Show();
         }
 
-        public void Open(Func<Page> page) => UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
+        public void Open(Func<Page> page)
+        {
+            DraveRel.Platform.Screen.CloseDialogs();
+            UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
+        }
 
         /// <summary>Shows the page as the menu opens it: the detail of the app's master-detail page.</summary>
         public void OpenFromMenu(Type page) => UiPlatform.Invoke(() => App.SetMasterDetailPage(page));
