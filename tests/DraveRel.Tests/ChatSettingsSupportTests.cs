@@ -4,11 +4,14 @@ using System.IO;
 using System.Linq;
 using DraveRel.Candidate.Business;
 using DraveRel.Core;
+using DraveRel.Core.CustomControls;
 using DraveRel.Device;
 using DraveRel.Helpers;
 using DraveRel.Platform;
 using DraveRel.Server;
 using DraveRel.Candidate.UI.CandidateSettings.Views;
+using DraveRel.Candidate.UI.Chat.Views;
+using DraveRel.Candidate.UI.Profile.Views;
 using DraveRel.UI.CandidateSettings.Views;
 using DraveRel.Utilities;
 using Xamarin.Forms;
@@ -105,6 +108,21 @@ namespace DraveRel.Tests
             Screen.Back();
         }
 
+        // J56: a call-back request is sent, then the popup tells the number support calls from.
+        [Fact]
+        public void CallBackIsRequested()
+        {
+            app.Open(() => new SupportPage());
+            app.Screen();
+
+            Screen.Tap("can_support_request_call_btn");
+
+            Assert.StartsWith("SupportCallPopup", app.Screen());
+            Assert.True(app.Sent("POST", "/job/Candidate/42/issue", "\"screenName\":\"Support Page\",\"faqSection\":null,\"requestType\":0"));
+            Screen.Tap("OK");
+            Assert.StartsWith("SupportPage", app.Screen());
+        }
+
         // J54: removing the account asks the server, then leaves for the welcome screen.
         [Fact]
         public void RemovingTheAccountAsksTheServer()
@@ -162,6 +180,80 @@ namespace DraveRel.Tests
 
             Assert.True(app.Sent("POST", "/profile/Masters/Logoff"), screen);
             Assert.DoesNotContain("CandidateSettings", screen);
+        }
+
+        // J49: the chat list shows the dialogs from the server; a message written in a dialog is sent.
+        [Fact]
+        public void ChatListShowsTheDialogsAndAMessageIsSent()
+        {
+            global::Core.SQLite.Providers.Database.Instance().IntializeDataBaseConnection().Wait();
+            app.OpenFromMenu(typeof(ChatList));
+            Assert.Contains("[can_chat_chatListPage_lastMessage] \"See you at 6 pm\"", app.Screen());
+
+            Screen.Tap("can_chat_chatListPage_opponentName");
+            Assert.Contains("\"See you at 6 pm\"", app.Screen());
+            Screen.Type(Localize.GetString("res_can_chat_PalceHolder"), "I will be there");
+            // The send icon has no name or text on the screen: its tap is fired as the phone would.
+            UiPlatform.Invoke(() => ((ChatMessageEntryVM)((Page)((NavigationPage)((FlyoutPage)Application.Current.MainPage).Detail).CurrentPage).FindByName<ChatMessageEntry>("ChatEntry").BindingContext).BtnEntryCommand.Execute(null));
+            var screen = app.Screen();
+
+            Assert.Contains("\"I will be there\"", screen);
+            Assert.True(app.Sent("POST", "/chat/chat/message", "\"messageText\":\"I will be there\""));
+        }
+
+        // J57: when support asks for a screenshot and the candidate agrees, it is sent.
+        [Fact]
+        public void RequestedScreenshotIsSentWhenTheCandidateAgrees()
+        {
+            app.Open(() => new SupportPage());
+            app.Screen();
+
+            UiPlatform.Invoke(() => MessagingCenter.Send(string.Empty, "CaptureScreenshotEvent"));
+            Assert.Contains(Localize.GetString("res_screenshortAlertMsg"), app.Screen());
+            Screen.Tap(Localize.GetString("res_screenshortAlert_Ok"));
+            Assert.Contains("ScreenShotTakenPopUp", app.Screen());
+            Screen.Tap("can_sendscreenshotBtn");
+
+            Assert.Contains(Localize.GetString("res_screenshot_send_successfully_text"), app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/UploadScreenshot", "\"screenName\":\"SupportPage\""));
+            Screen.Tap(Localize.GetString("res_cand_ok"));
+            Assert.StartsWith("SupportPage", app.Screen());
+        }
+
+        // J51: a new password needs a capital letter and a digit; a valid one asks the server for
+        // the code and the code screen follows.
+        [Fact]
+        public void ChangingThePasswordAsksForACode()
+        {
+            app.Open(() => new ChangePassword());
+            app.Screen();
+            Screen.Type("uit_cand_profile_changePassword_oldPswdEntry", "Oldpass1");
+            Screen.Type("uit_cand_profile_changePassword_newPswdEntry", "newpass");
+            Screen.Type("uit_cand_profile_changePassword_reconfirmPswdEntry", "newpass");
+            Screen.Tap("uit_cand_profile_changePassword_submitBtn");
+            Assert.Contains(Localize.GetString("res_cand_profile_invalidpwd"), app.Screen());
+
+            Screen.Type("uit_cand_profile_changePassword_newPswdEntry", "Newpass1");
+            Screen.Type("uit_cand_profile_changePassword_reconfirmPswdEntry", "Newpass1");
+
+            Assert.StartsWith("OTPSingleScreen", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidates/ValidatePasswordAndGenerateOTP", "\"OldPassword\":\"Oldpass1\""));
+        }
+
+        // J53: the employment paperwork lists the documents the server names, and a PDF opens in
+        // the document viewer.
+        [Fact]
+        public void EmploymentPaperworkOpensADocument()
+        {
+            app.Open(() => new EmploymentPaperwork());
+            Assert.Contains("[uit_settings_employmentPaperwork_viewcell_Btn] \"Employee Handbook\"", app.Screen());
+
+            Screen.Tap("Employee Handbook");
+
+            Assert.StartsWith("PDFViewerModalPage", app.Screen());
+            Assert.True(app.Sent("GET", "/docs/handbook.pdf"));
+            Screen.Tap("Close");
+            Assert.StartsWith("EmploymentPaperwork", app.Screen());
         }
     }
 }
