@@ -592,7 +592,8 @@ namespace DraveRel.UI.Profile.Views
         {
             if (Resources != null && Resources.TryGetValue(key, out var value))
                 return (Color)value;
-            return (Color)Application.Current.Resources[key];
+            Application.Current.Resources.TryGetValue(key, out value);
+            return (Color)value;
         }
     }
 }

@@ -67,7 +67,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
                 StyleId = "backgroundNavigation",
                 EndColor = Colors.BackgroundEndColor,
                 Horizontal = true,
-                StartColor = (Color)Application.Current.Resources["emerald"],
+                StartColor = Application.Current.Resources.TryGetValue("emerald", out var emerald) ? (Color)emerald : Color.Default,
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand,
                 AutomationId = "img_OTPSingleScreen_background"

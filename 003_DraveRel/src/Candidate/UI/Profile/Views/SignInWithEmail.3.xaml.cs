@@ -126,7 +126,8 @@ namespace DraveRel.Candidate.UI.Profile.Views
             {
                 return value;
             }
-            return Application.Current.Resources[key];
+            Application.Current.Resources.TryGetValue(key, out value);
+            return value;
         }
 
         private static string Translate(string key)

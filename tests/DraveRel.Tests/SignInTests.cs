@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DraveRel.Candidate.Business;
+using DraveRel.Candidate.UI.DashBoard.Views;
+using DraveRel.Candidate.UI.Profile.Views;
+using DraveRel.Core;
+using DraveRel.Device;
+using DraveRel.Platform;
+using DraveRel.Server;
+using DraveRel.Utilities;
+using Xamarin.Forms;
+using Xunit;
+
+namespace DraveRel.Tests
+{
+    /// <summary>
+    /// The app signed out in the US, against a back end of its own answering from SignInData/Server
+    /// (or SignInData/WrongPassword), with the e-mail look-up pointed at it.
+    /// </summary>
+    public sealed class SignInFixture : IDisposable
+    {
+        BackendServer backend = new BackendServer();
+
+        public SignInFixture()
+        {
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
+                Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
+            UiPlatform.Init();
+            DeviceServices.Register();
+            Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "SignInData", "Server"));
+            Master.CountryNames = Server + "Countries";
+            Master.IsUserRegistered = Server + "isregistered";
+            App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
+            App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
+            DataService.CountryNamesAndDomains.Clear();
+            DataService.Instance().GetCountriesAndDomains().Wait();
+            DataService.Instance().SetServerDomainForCountry("US");
+            DataService.Instance().LoadCountryDataFromJson();
+            UiPlatform.Invoke(() => Application.Current ?? new App());
+            UiPlatform.WaitIdle();
+        }
+
+        public string Server { get; }
+
+        public List<RequestRecord> Requests => backend.Requests;
+
+        public void UseData(string folder)
+        {
+            backend.Stop();
+            backend = new BackendServer();
+            backend.Start(Path.Combine(AppContext.BaseDirectory, "SignInData", folder), new Uri(Server).Port);
+        }
+
+        /// <summary>Opens the page as the e-mail option of the sign-in panel does: pushed on the welcome stack.</summary>
+        public void Open(Page page)
+        {
+            UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page));
+            UiPlatform.WaitIdle();
+        }
+
+        public string Screen()
+        {
+            UiPlatform.WaitIdle();
+            return DraveRel.Platform.Screen.Show();
+        }
+
+        public void Dispose() => backend.Stop();
+    }
+
+    [CollectionDefinition(Name, DisableParallelization = true)]
+    public class SignInCollection : ICollectionFixture<SignInFixture>
+    {
+        public const string Name = "signin";
+    }
+
+    [Collection(SignInCollection.Name)]
+    public class SignInTests
+    {
+        readonly SignInFixture app;
+
+        public SignInTests(SignInFixture app) => this.app = app;
+
+        // J6: the address is looked up first; a known account then asks for the password, and the
+        // password signs in and opens the dashboard.
+        [Fact]
+        public void EmailAndPasswordSignInOpensTheDashboard()
+        {
+            app.UseData("Server");
+            app.Open(new SignInWithEmail(true));
+
+            Screen.Type("uit_can_profile_login_emailEntry", "ann@example.org");
+            Assert.Contains("[uit_can_profile_login_pswdEntry]", app.Screen());
+            Assert.Contains(app.Requests, r => r.Path == "/isregistered" && r.Query.Contains("ann%40example.org") || r.Path == "/isregistered" && r.Query.Contains("ann@example.org"));
+
+            Screen.Type("uit_can_profile_login_pswdEntry", "Secret1");
+            app.Screen();
+
+            var login = app.Requests.Last(r => r.Method == "POST" && r.Path == "/profile/Candidates/Login");
+            Assert.Contains("\"Email\":\"ann@example.org\"", login.Body);
+            Assert.Contains("\"Password\":\"Secret1\"", login.Body);
+            Assert.Equal("1", Helpers.Settings.getSettings("isAlreadyLoggedIn"));
+            Assert.IsType<MasterDetail>(UiPlatform.Invoke(() => Application.Current.MainPage));
+        }
+
+        // J6 error path: a wrong password shows the server's message and keeps the page.
+        [Fact]
+        public void WrongPasswordShowsTheServersMessage()
+        {
+            app.UseData("WrongPassword");
+            app.Open(new SignInWithEmail(true));
+
+            Screen.Type("uit_can_profile_login_emailEntry", "ann@example.org");
+            app.Screen();
+            Screen.Type("uit_can_profile_login_pswdEntry", "wrong");
+
+            var screen = app.Screen();
+            Assert.Contains("The e-mail or password is not right.", screen);
+            Assert.Contains("SignInWithEmail", screen);
+            Screen.Back();
+        }
+
+        // J6 rule: an empty address is refused on the page; nothing is sent.
+        [Fact]
+        public void EmptyEmailIsRefusedWithoutALookUp()
+        {
+            app.UseData("Server");
+            var before = app.Requests.Count(r => r.Path == "/isregistered");
+            app.Open(new SignInWithEmail(true));
+
+            Screen.Tap("uit_can_profile_login_logInBtn");
+
+            Assert.Contains(Localize.GetString("res_can_profile_login_invalidemail"), app.Screen());
+            Assert.Equal(before, app.Requests.Count(r => r.Path == "/isregistered"));
+        }
+    }
+}
