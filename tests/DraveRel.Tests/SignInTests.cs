@@ -6,6 +6,7 @@ using DraveRel.Candidate.Business;
 using DraveRel.Candidate.UI.DashBoard.Views;
 using DraveRel.Candidate.UI.Profile.Views;
 using DraveRel.Core;
+using DraveRel.Core.AuthenticationClient.Interface;
 using DraveRel.Device;
 using DraveRel.Platform;
 using DraveRel.Server;
@@ -133,6 +134,31 @@ namespace DraveRel.Tests
 
             Assert.Contains(Localize.GetString("res_can_profile_login_invalidemail"), app.Screen());
             Assert.Equal(before, app.Requests.Count(r => r.Path == "/isregistered"));
+        }
+    
+        // J7: Google sign-in (the run supplies the account) with an address the back end does not
+        // know opens the profile creation of a new account, with the Google name and address.
+        [Fact]
+        public void GoogleSignInWithANewAddressOpensCreateProfile()
+        {
+            app.UseData("NewUser");
+            GoogleSignIn.Account = new SocialUserData { FirstName = "Ann", LastName = "Lee", Email = "new@example.org", AccessToken = "g-token" };
+            try
+            {
+                app.Open(new WelcomeScreen());
+                Screen.Tap("cand_loginBtn");
+                app.Screen();
+                Screen.Tap(Localize.GetString("res_cand_signin_login_google"));
+
+                Assert.StartsWith("CreateProfile", app.Screen());
+                Assert.Contains(app.Requests, r => r.Path == "/isregistered" && r.Query.Contains("new"));
+                Assert.Equal("new@example.org", ProfileService.Instance().ProfileDetails.Email);
+                Assert.True(ProfileService.Instance().ProfileDetails.IsSocialAccount);
+            }
+            finally
+            {
+                GoogleSignIn.Account = null;
+            }
         }
     }
 }
