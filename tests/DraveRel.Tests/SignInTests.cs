@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DraveRel.Candidate.Business;
+using DraveRel.Candidate.Models;
 using DraveRel.Candidate.UI.DashBoard.Views;
 using DraveRel.Candidate.UI.Profile.Views;
 using DraveRel.Core;
@@ -159,6 +160,44 @@ namespace DraveRel.Tests
             {
                 GoogleSignIn.Account = null;
             }
+        }
+    
+        // J9 (the step that ends J8): the code sent to the new number, typed box by box, is checked
+        // with the reference id of its request, and the registration goes on to the home address.
+        [Fact]
+        public void RightCodeVerifiesTheNumberAndGoesOnToTheHomeAddress()
+        {
+            EnterCode("Server");
+
+            Assert.StartsWith("HomeAddress", app.Screen());
+            var check = app.Requests.Last(r => r.Path == "/profile/Candidate/ValidateOTPCandidateRegistration");
+            Assert.Contains("ref-1", check.Body);
+            Assert.Contains("1234", check.Body);
+        }
+
+        // J9 error path: a code the server refuses shows its message under the boxes; the screen stays.
+        [Fact]
+        public void WrongCodeShowsTheServersMessageUnderTheBoxes()
+        {
+            EnterCode("WrongCode");
+
+            var screen = app.Screen();
+            Assert.StartsWith("OTPSingleScreen", screen);
+            Assert.Contains("The code is not right.", screen);
+        }
+
+        /// <summary>What CreateProfile does for a new number (the code request, then the code screen), then the user types 1234.</summary>
+        void EnterCode(string data)
+        {
+            app.UseData(data);
+            ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { FirstName = "Ann", Email = "new@example.org", phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
+            ProfileService.Instance().RequestOTP(OTPEventType.Registration, "15125550100").Wait();
+            ProfileService.Instance().shouldRequestOTP = false;
+            app.Open(new OTPSingleScreen(true, false));
+            Screen.Type("uit_code1", "1");
+            Screen.Type("uit_code2", "2");
+            Screen.Type("uit_code3", "3");
+            Screen.Type("uit_code4", "4");
         }
     }
 }
