@@ -9,6 +9,7 @@ using DraveRel.Candidate.UI.Profile.Views;
 using DraveRel.Core;
 using DraveRel.Core.AuthenticationClient.Interface;
 using DraveRel.Device;
+using DraveRel.UI.Profile.Views;
 using DraveRel.Platform;
 using DraveRel.Server;
 using DraveRel.Utilities;
@@ -198,6 +199,24 @@ namespace DraveRel.Tests
             Screen.Type("uit_code2", "2");
             Screen.Type("uit_code3", "3");
             Screen.Type("uit_code4", "4");
+        }
+    
+        // J10: "forgot password" sends the address for a reset link and tells the user to check
+        // the mail.
+        [Fact]
+        public void ForgotPasswordRequestsTheResetLink()
+        {
+            app.UseData("Server");
+            app.Open(new DeepLinkForgetPassword());
+
+            Screen.Type("uit_cand_profile_Deeplinkf_fp_email_Entry", "ann@example.org");
+            Screen.Tap("uit_cand_profile_DeepLink_forgetpassword_linkBtn");
+
+            var screen = app.Screen();
+            var request = app.Requests.Last(r => r.Method == "POST" && r.Path.EndsWith("ValidateEmailForForgotPassword"));
+            Assert.Contains("ann@example.org", request.Body);
+            Assert.Contains(Localize.GetString("res_can_sentmail_msg"), screen);
+            Screen.Back();
         }
     }
 }
