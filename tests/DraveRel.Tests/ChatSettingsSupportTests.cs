@@ -255,5 +255,19 @@ namespace DraveRel.Tests
             Screen.Tap("Close");
             Assert.StartsWith("EmploymentPaperwork", app.Screen());
         }
+
+        // J52: the terms of use open from the settings with the terms kept from the master data.
+        [Fact]
+        public void TermsOfUseOpenFromTheSettings()
+        {
+            // The terms as the app keeps them after downloading them with the master data.
+            DependencyService.Get<DraveRel.Core.DependencyServices.IsaveToDisk>().SaveDataToCache("CandidateTerms", System.Text.Encoding.UTF8.GetBytes("<p>Terms of use</p>"), false).Wait();
+            app.Open(() => new TermsOfUseAndPrivacyPolicy(TermsOfUseAndPrivacyPolicyScreenName.SettingsScreen, null));
+
+            var screen = app.Screen();
+            Assert.Contains("\"" + Localize.GetString("res_candi_jobOffers_TC_headingLabel_TC") + "\"", screen);
+            Assert.Contains("web [uit_candi_privacyPolicy]", screen);
+            Assert.DoesNotContain("busy", screen);
+        }
     }
 }
