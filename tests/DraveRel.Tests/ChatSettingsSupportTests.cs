@@ -188,7 +188,9 @@ namespace DraveRel.Tests
         {
             global::Core.SQLite.Providers.Database.Instance().IntializeDataBaseConnection().Wait();
             app.OpenFromMenu(typeof(ChatList));
-            Assert.Contains("[can_chat_chatListPage_lastMessage] \"See you at 6 pm\"", app.Screen());
+            var list = app.Screen();
+            Assert.Contains("[can_chat_chatListPage_lastMessage] \"See you at 6 pm\"", list);
+            Assert.Contains("[can_chat_chatListPage_messageCount] \"1\"", list);
 
             Screen.Tap("can_chat_chatListPage_opponentName");
             Assert.Contains("\"See you at 6 pm\"", app.Screen());
