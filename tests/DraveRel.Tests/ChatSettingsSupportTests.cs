@@ -108,6 +108,23 @@ namespace DraveRel.Tests
             Screen.Back();
         }
 
+        // J56 rule: the message popup keeps Send closed while empty and returns the typed message.
+        [Fact]
+        public void MessagePopupSendsNothingWhileEmpty()
+        {
+            System.Threading.Tasks.Task<string> message = UiPlatform.Invoke(() => SupportMessagePopup.ShowPopup());
+            app.Screen();
+
+            Screen.Tap("can_support_send_btn");
+            Assert.Contains("SupportMessagePopup", app.Screen());
+            Assert.False(message.IsCompleted);
+
+            Screen.Type("IssueMessage", "My shift is missing");
+            Screen.Tap("can_support_send_btn");
+            app.Screen();
+            Assert.Equal("My shift is missing", message.Result);
+        }
+
         // J56: a call-back request is sent, then the popup tells the number support calls from.
         [Fact]
         public void CallBackIsRequested()
