@@ -112,6 +112,23 @@ namespace DraveRel.Tests
             Screen.Back();
         }
 
+        // J56 rule: the message popup keeps Send closed while empty and returns the typed message.
+        [Fact]
+        public void MessagePopupSendsNothingWhileEmpty()
+        {
+            System.Threading.Tasks.Task<string> message = UiPlatform.Invoke(() => SupportMessagePopup.ShowPopup());
+            app.Screen();
+
+            Screen.Tap("can_support_send_btn");
+            Assert.Contains("SupportMessagePopup", app.Screen());
+            Assert.False(message.IsCompleted);
+
+            Screen.Type("IssueMessage", "My shift is missing");
+            Screen.Tap("can_support_send_btn");
+            app.Screen();
+            Assert.Equal("My shift is missing", message.Result);
+        }
+
         // J56: a call-back request is sent, then the popup tells the number support calls from.
         [Fact]
         public void CallBackIsRequested()
@@ -192,7 +209,9 @@ namespace DraveRel.Tests
         {
             global::Core.SQLite.Providers.Database.Instance().IntializeDataBaseConnection().Wait();
             app.OpenFromMenu(typeof(ChatList));
-            Assert.Contains("[can_chat_chatListPage_lastMessage] \"See you at 6 pm\"", app.Screen());
+            var list = app.Screen();
+            Assert.Contains("[can_chat_chatListPage_lastMessage] \"See you at 6 pm\"", list);
+            Assert.Contains("[can_chat_chatListPage_messageCount] \"1\"", list);
 
             Screen.Tap("can_chat_chatListPage_opponentName");
             Assert.Contains("\"See you at 6 pm\"", app.Screen());
@@ -258,6 +277,20 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("GET", "/docs/handbook.pdf"));
             Screen.Tap("Close");
             Assert.StartsWith("EmploymentPaperwork", app.Screen());
+        }
+
+        // J52: the terms of use open from the settings with the terms kept from the master data.
+        [Fact]
+        public void TermsOfUseOpenFromTheSettings()
+        {
+            // The terms as the app keeps them after downloading them with the master data.
+            DependencyService.Get<DraveRel.Core.DependencyServices.IsaveToDisk>().SaveDataToCache("CandidateTerms", System.Text.Encoding.UTF8.GetBytes("<p>Terms of use</p>"), false).Wait();
+            app.Open(() => new TermsOfUseAndPrivacyPolicy(TermsOfUseAndPrivacyPolicyScreenName.SettingsScreen, null));
+
+            var screen = app.Screen();
+            Assert.Contains("\"" + Localize.GetString("res_candi_jobOffers_TC_headingLabel_TC") + "\"", screen);
+            Assert.Contains("web [uit_candi_privacyPolicy]", screen);
+            Assert.DoesNotContain("busy", screen);
         }
     }
 }
