@@ -126,6 +126,8 @@ namespace DraveRel.Host
             var query = HttpUtility.ParseQueryString(new Uri(url).Query);
             foreach (string key in query)
                 if (key != null) Configuration.UpdateConfigValue(linkKeys.TryGetValue(key, out var name) ? name : key, query[key]);
+            // A top-jobs link carries its job as "key=value" pairs.
+            App.Jobdetails = new Uri(url).Query.TrimStart('?').Split('&', StringSplitOptions.RemoveEmptyEntries);
             DeepLinkPage.deepLinkClicked = true;
         }
 

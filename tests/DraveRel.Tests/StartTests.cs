@@ -83,6 +83,7 @@ namespace DraveRel.Tests
         [InlineData(true, "shifts", "MyShiftPage")]
         [InlineData(true, "chats", "ChatList")]
         [InlineData(true, "settings", "CandidateSettings")]
+        [InlineData(true, "topjobs", "TopJobs")]
         [InlineData(true, "candidateunresponsive", "CandidateJobCompliance")]
         [InlineData(true, "payslip", "PaySlip")]
         [InlineData(true, "reward", "PaySlip")]
