@@ -6,8 +6,6 @@ namespace DraveRel
     public enum YouTrackerActionType
     {
         RSVP,
-        Rsvp,
-        Confirm,
         CheckIn,
         Break,
         BreakInfo,
@@ -20,6 +18,9 @@ namespace DraveRel
         UnpaidBreak,
         CheckOut,
         Checkout,
-        GetPaid
+        GetPaid,
+        // The tracker's confirm step (TimeSheetService) is the RSVP tile of the shift overview.
+        Rsvp = RSVP,
+        Confirm = RSVP
     }
 }

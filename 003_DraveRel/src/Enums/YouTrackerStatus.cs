@@ -6,19 +6,21 @@ namespace DraveRel
     public enum YouTrackerStatus
     {
         NotApplicable,
-        NotEnabled,
         Enabled,
         Disabled,
         Locked,
         Upcoming,
         Available,
         Active,
-        Pending,
         InProgress,
         Provisional,
         NotComplete,
         Complete,
-        Completed,
-        Past
+        Past,
+        // The tracker steps' spellings (TimeSheetService) of the states the shift overview reads:
+        // the step to act on now, a step not open yet, a step done.
+        Pending = Enabled,
+        NotEnabled = Disabled,
+        Completed = Complete
     }
 }

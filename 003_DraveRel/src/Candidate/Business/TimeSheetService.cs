@@ -695,10 +695,10 @@ namespace DraveRel.Candidate.Business
                     var breakItem = shiftItem.BreakDetails.Find(item => item.BreakId == breakRequestModel.BreakId);
                     if (breakItem != null)
                     {
-                        breakItem.ActualBreakEndTime = breakRequestModel.ActualBreakStartTime.LocalDateTime;
-                        breakItem.ActualBreakStartTime = breakRequestModel.ActualBreakEndTime.LocalDateTime;
-                        MyShiftModel.ShiftDetails.Find(s => s.TimesheetId == timeSheetID).BreakDetails.Find(x => x.BreakId == breakRequestModel.BreakId).ActualBreakEndTime = breakRequestModel.ActualBreakStartTime.LocalDateTime;
-                        MyShiftModel.ShiftDetails.Find(s => s.TimesheetId == timeSheetID).BreakDetails.Find(x => x.BreakId == breakRequestModel.BreakId).ActualBreakStartTime = breakRequestModel.ActualBreakEndTime.LocalDateTime;
+                        breakItem.ActualBreakEndTime = breakRequestModel.ActualBreakEndTime.LocalDateTime;
+                        breakItem.ActualBreakStartTime = breakRequestModel.ActualBreakStartTime.LocalDateTime;
+                        MyShiftModel.ShiftDetails.Find(s => s.TimesheetId == timeSheetID).BreakDetails.Find(x => x.BreakId == breakRequestModel.BreakId).ActualBreakEndTime = breakRequestModel.ActualBreakEndTime.LocalDateTime;
+                        MyShiftModel.ShiftDetails.Find(s => s.TimesheetId == timeSheetID).BreakDetails.Find(x => x.BreakId == breakRequestModel.BreakId).ActualBreakStartTime = breakRequestModel.ActualBreakStartTime.LocalDateTime;
                     }
                 }
             }

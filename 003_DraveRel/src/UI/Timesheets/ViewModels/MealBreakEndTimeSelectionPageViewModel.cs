@@ -152,7 +152,9 @@ namespace DraveRel.UI.Timesheets.ViewModels
         }
 
         /// <summary>
-        /// A break that lasted less than planned is a mismatch.
+        /// A break that lasted less than planned is a mismatch. (Once the break has started, the
+        /// tile's planned end is the actual start plus the planned duration, so the duration is
+        /// read from PlannedBreakDuration.)
         /// </summary>
         public bool IsBreakShorterThanPlanned(DateTime breakEndDateTime)
         {
@@ -161,7 +163,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
                 return false;
             }
 
-            return breakEndDateTime - _mealBreakDetails.ActualActionStartTime.Value < _mealBreakDetails.PlannedActionEndTime.Value - _mealBreakDetails.PlannedActionStartTime.Value;
+            return (breakEndDateTime - _mealBreakDetails.ActualActionStartTime.Value).TotalMinutes < _mealBreakDetails.PlannedBreakDuration;
         }
 
         private async Task SubmitMealBreakEndAsync()
