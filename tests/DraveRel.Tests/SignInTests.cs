@@ -218,5 +218,34 @@ namespace DraveRel.Tests
             Assert.Contains(Localize.GetString("res_can_sentmail_msg"), screen);
             Screen.Back();
         }
+    
+        // J11: the password set from the e-mailed link ("pwdreset") is kept for the change and a
+        // code is sent to the number the link was validated for; the code screen follows.
+        [Fact]
+        public void PasswordFromTheLinkAsksForACode()
+        {
+            app.UseData("Server");
+            Configuration.UpdateConfigValue("dynamicLinkSource", "pwdreset");
+            Configuration.UpdateConfigValue("deepLinkEmail", "ann@example.org");
+            ProfileService.Instance().ValidateDeepLinkModel.EmailId = "ann@example.org";
+            ProfileService.Instance().ValidateDeepLinkModel.PhoneNumber = 15125550100;
+            ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
+            try
+            {
+                app.Open(new ChangePasswordWithLink());
+                Screen.Type("uit_cand_profile_changePassword_newPswdEntry", "Secret12");
+                Screen.Type("uit_cand_profile_changePassword_reconfirmPswdEntry", "Secret12");
+
+                Assert.StartsWith("OTPSingleScreen", app.Screen());
+                Assert.Equal("Secret12", ProfileService.Instance().ValidateDeepLinkModel.NewPassword);
+                var request = app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP");
+                Assert.Contains("15125550100", request.Body);
+                Assert.Contains("\"EventType\":3", request.Body);
+            }
+            finally
+            {
+                Configuration.UpdateConfigValue("dynamicLinkSource", string.Empty);
+            }
+        }
     }
 }
