@@ -247,5 +247,30 @@ namespace DraveRel.Tests
                 Configuration.UpdateConfigValue("dynamicLinkSource", string.Empty);
             }
         }
+    
+        // J3: "Join" with a phone number: the number gets a code, the code typed on the same page
+        // is checked, and the community map of a first registration follows.
+        [Fact]
+        public void JoinWithAPhoneNumberVerifiesTheCodeAndShowsTheCommunityMap()
+        {
+            app.UseData("Server");
+            ProfileService.Instance().ProfileDetails = new CandidateProfileDetails();
+            app.Open(new WelcomeScreen());
+
+            Screen.Tap("cand_joinEvvatra_btn");
+            app.Screen();
+            Screen.Type("PhoneNumberEditor", "5125550100");
+            Screen.Tap("YesRadioButton");
+            Screen.Tap(Localize.GetString("res_cand_signin_register_continue"));
+            app.Screen();
+            Screen.Type("codeBox1", "1");
+            Screen.Type("codeBox2", "2");
+            Screen.Type("codeBox3", "3");
+            Screen.Type("codeBox4", "4");
+
+            Assert.StartsWith("CommunityMapRegistrationBegin", app.Screen());
+            Assert.Contains("5125550100", app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP").Body);
+            Assert.Contains("1234", app.Requests.Last(r => r.Path == "/profile/Candidate/ValidateOTPCandidateRegistration").Body);
+        }
     }
 }
