@@ -272,5 +272,21 @@ namespace DraveRel.Tests
             Assert.Contains("5125550100", app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP").Body);
             Assert.Contains("1234", app.Requests.Last(r => r.Path == "/profile/Candidate/ValidateOTPCandidateRegistration").Body);
         }
+    
+        // J5: the top jobs shown before registering (the bundled sample jobs of the country); applying
+        // to one keeps its ids for the registration and opens the sign-in panel.
+        [Fact]
+        public void ApplyingToATopJobKeepsItForTheRegistration()
+        {
+            app.UseData("Server");
+            Helpers.Settings.applySettings("selectedCountryCode", "US");
+            app.Open(new TopJobs(null));
+
+            Assert.Contains("@Sample Catering", app.Screen());
+            Screen.Tap(Localize.GetString("res_can_profile_virtualjobs_apply"));
+            app.Screen();
+
+            Assert.Equal(901, ProfileService.Instance().AppliedJobOrderId);
+        }
     }
 }
