@@ -288,5 +288,20 @@ namespace DraveRel.Tests
 
             Assert.Equal(901, ProfileService.Instance().AppliedJobOrderId);
         }
+    
+        // J13: allowing notifications after registering turns them on and opens the dashboard (no
+        // job was chosen before registering).
+        [Fact]
+        public void AllowingNotificationsOpensTheDashboard()
+        {
+            app.UseData("Server");
+            ProfileService.Instance().ClearSelectedJobDetails();
+            app.Open(new NotificationOptIn());
+
+            Screen.Tap("cd_Notification_opt_in_btn");
+            app.Screen();
+
+            Assert.IsType<MasterDetail>(UiPlatform.Invoke(() => Application.Current.MainPage));
+        }
     }
 }
