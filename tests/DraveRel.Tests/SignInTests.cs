@@ -303,5 +303,30 @@ namespace DraveRel.Tests
 
             Assert.IsType<MasterDetail>(UiPlatform.Invoke(() => Application.Current.MainPage));
         }
+    
+        // J12: a candidate whose account a recruiter created sets a password from the onboarding
+        // link; a code is asked for the link's number (as a password change) and the code screen follows.
+        [Fact]
+        public void RecruiterCreatedAccountSetsAPasswordAndGetsACode()
+        {
+            app.UseData("Server");
+            Configuration.UpdateConfigValue("dynamicLinkSource", "candidateonboarding");
+            ProfileService.Instance().ValidateDeepLinkModel.PhoneNumber = 15125550100;
+            ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
+            try
+            {
+                app.Open(new CandidateOnBoarding());
+                Screen.Type("uit_cand_profile_resetPassword_newPswdEntry", "Secret12");
+                Screen.Type("uit_cand_profile_resetPassword_confirmPswdEntry", "Secret12");
+
+                Assert.StartsWith("OTPSingleScreen", app.Screen());
+                Assert.Equal("Secret12", ProfileService.Instance().ValidateDeepLinkModel.NewPassword);
+                Assert.Contains("\"EventType\":3", app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP").Body);
+            }
+            finally
+            {
+                Configuration.UpdateConfigValue("dynamicLinkSource", string.Empty);
+            }
+        }
     }
 }
