@@ -328,5 +328,24 @@ namespace DraveRel.Tests
                 Configuration.UpdateConfigValue("dynamicLinkSource", string.Empty);
             }
         }
+    
+        // J8 rule: the profile of a new account is not saved with empty fields; the page says all
+        // fields are needed and no code is asked for.
+        [Fact]
+        public void CreateProfileWithEmptyFieldsAsksForAllOfThem()
+        {
+            app.UseData("Server");
+            ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { Email = "new@example.org" };
+            ProfileService.Instance().IsMobilenumberVisible = true;
+            var before = app.Requests.Count(r => r.Path == "/profile/V2/Authenticate/GenerateOTP");
+            app.Open(new CreateProfile());
+
+            Screen.Tap("cand_profile_createprofile_nextBtn");
+
+            var screen = app.Screen();
+            Assert.StartsWith("CreateProfile", screen);
+            Assert.Contains(Localize.GetString("res_cand_allfields"), screen);
+            Assert.Equal(before, app.Requests.Count(r => r.Path == "/profile/V2/Authenticate/GenerateOTP"));
+        }
     }
 }
