@@ -283,6 +283,8 @@ namespace DraveRel.Tests
             DependencyService.Get<DraveRel.Core.DependencyServices.IsaveToDisk>().SaveDataToCache("CandidateTerms", System.Text.Encoding.UTF8.GetBytes("<p>Terms of use</p>"), false).Wait();
             app.Open(() => new TermsOfUseAndPrivacyPolicy(TermsOfUseAndPrivacyPolicyScreenName.SettingsScreen, null));
 
+            // The page keeps its spinner two seconds after the document is in.
+            UiPlatform.WaitIdle(pendingMs: 4000);
             var screen = app.Screen();
             Assert.Contains("\"" + Localize.GetString("res_candi_jobOffers_TC_headingLabel_TC") + "\"", screen);
             Assert.Contains("web [uit_candi_privacyPolicy]", screen);
