@@ -7,6 +7,8 @@ namespace DraveRel
     {
         DirectDeposit,
         FederalAllowance,
-        PaymentDetails
+        // The payment preference row of the payroll status page: tapping it opens the direct
+        // deposit form, as a DirectDeposit entry does.
+        PaymentDetails = DirectDeposit
     }
 }

@@ -525,12 +525,17 @@ namespace DraveRel.Candidate.Data
         #region Bank, payment, pay slips, rewards, tax forms
         public async Task<BankDetails> GetBankAccountDetails()
         {
-            return Map<BankDetails>(await Get<CandidateBankResponse>(Url(Profile.BankDetatils, CandidateId)));
+            var response = await Get<CandidateBankResponse>(Url(Profile.BankDetatils, CandidateId));
+            var details = Map<BankDetails>(response);
+            details.permit = response.permitType; // the permit is "permitType" on the wire
+            return details;
         }
 
         public async Task<bool> UpdateBankAccountDetails(BankDetails obj)
         {
-            await Put<UpdateBankDataResponse>(Url(Profile.ModifyBankDetatils, CandidateId), Map<UpdateBankDetailsRequest>(obj));
+            var request = Map<UpdateBankDetailsRequest>(obj);
+            request.permitType = obj.permit;
+            await Put<UpdateBankDataResponse>(Url(Profile.ModifyBankDetatils, CandidateId), request);
             return true;
         }
 
