@@ -1415,6 +1415,8 @@ namespace DraveRel.UI.JobOffers.ViewModels
       {
         // The standby list is loaded only when page 1 of guaranteed offers is empty. Otherwise
         // only guaranteed offers are loaded at this point.
+        GuaranteedJobCardsList?.Clear();
+        WaitListCardsList?.Clear();
         var guaranteedOffers = await GetJobOffersFromServerPage(OfferType.BookingGig, 1);
 
         if (guaranteedOffers is null || guaranteedOffers.Count == 0)

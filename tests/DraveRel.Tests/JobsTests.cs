@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DraveRel.Candidate.Business;
+using DraveRel.Candidate.UI.JobOffers.Views;
+using DraveRel.Core;
+using DraveRel.Device;
+using DraveRel.Helpers;
+using DraveRel.Platform;
+using DraveRel.Server;
+using DraveRel.Utilities;
+using Xamarin.Forms;
+using Xunit;
+
+namespace DraveRel.Tests
+{
+    /// <summary>
+    /// The app signed in as candidate 42 in the US, against a back end of its own answering from
+    /// JobsData/Server: the job offers, compliance and interview pages.
+    /// </summary>
+    public sealed class JobsFixture : IDisposable
+    {
+        readonly BackendServer backend = new BackendServer();
+
+        public JobsFixture()
+        {
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
+                Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
+            UiPlatform.Init();
+            DeviceServices.Register();
+            Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "JobsData", "Server"));
+            Master.CountryNames = Server + "Countries";
+            App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
+            App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            DataService.CountryNamesAndDomains.Clear();
+            DataService.Instance().GetCountriesAndDomains().Wait();
+            DataService.Instance().SetServerDomainForCountry("US");
+            DataService.Instance().LoadCountryDataFromJson();
+            UiPlatform.Invoke(() => Application.Current ?? new App());
+            UiPlatform.WaitIdle();
+        }
+
+        public string Server { get; }
+
+        public List<RequestRecord> Requests => backend.Requests;
+
+        public void Ui(Action a) => UiPlatform.Invoke(a);
+
+        public string Screen()
+        {
+            UiPlatform.WaitIdle();
+            return DraveRel.Platform.Screen.Show();
+        }
+
+        public bool Sent(string method, string path, string bodyPart = "") =>
+            Requests.Any(r => r.Method == method && r.Path == path && (r.Body ?? "").Contains(bodyPart));
+
+        /// <summary>Shows the page as the menu opens it: the detail of the app's master-detail page.</summary>
+        public void OpenFromMenu(Type page) => UiPlatform.Invoke(() => App.SetMasterDetailPage(page));
+
+        /// <summary>Shows the page as its caller pushes it, on a navigation page of its own.</summary>
+        public void Open(Func<Page> page) => UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
+
+        public void Dispose()
+        {
+            UiPlatform.WaitIdle();
+            backend.Stop();
+            Settings.ClearAppSettings();
+            Settings.applySettings(AppConstants.SELECTED_COUNTRY_CODE, string.Empty);
+            Configuration.ClearConfigurationValue();
+        }
+    }
+
+    [CollectionDefinition(Name, DisableParallelization = true)]
+    public class JobsCollection : ICollectionFixture<JobsFixture>
+    {
+        public const string Name = "jobs";
+    }
+
+    [Collection(JobsCollection.Name)]
+    public class JobsTests
+    {
+        readonly JobsFixture app;
+
+        public JobsTests(JobsFixture app) => this.app = app;
+
+        void ShowJobMatches()
+        {
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            Settings.applySettings("isAlreadyLoggedIn", "1");
+            ActiveCandidateDashboardService.Instance().LoadDataFromServiceAwaited().Wait();
+            app.OpenFromMenu(typeof(JobMatches));
+        }
+
+        static int Count(string text, string part) => text.Split(part).Length - 1;
+
+        // J32: the offers list shows the server's gig; booking it asks to confirm, books it and
+        // says so, and the list reloaded after the booking shows each offer once.
+        [Fact]
+        public void OfferIsBookedFromTheConfirmPopup()
+        {
+            ShowJobMatches();
+            var list = app.Screen();
+            Assert.Contains("Mon, Dec 14  9:00 AM - 5:00 PM", list);
+
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_jobmatches_bookgig_text"));
+            Assert.StartsWith("JobConfirmPopup", app.Screen());
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_jobmatches_bookgig_text"));
+
+            var booked = app.Screen();
+            Assert.Contains("[alert] \"" + Localize.GetString("res_cand_jobmatches_confirmed_job_msg_header") + "\"", booked);
+            Assert.True(app.Sent("POST", "/job/12/book"));
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_jobmatches_confirmed_job_msg_ok"));
+            Assert.Equal(1, Count(app.Screen(), "group \"MONDAY, DECEMBER 14, 2026\""));
+        }
+
+        // J32: passing an offer shows the server's reasons and sends the one picked.
+        [Fact]
+        public void OfferIsPassedWithAReason()
+        {
+            ShowJobMatches();
+            app.Screen();
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_jobmatches_pass_text"));
+            Assert.Contains("Too far away", app.Screen());
+
+            DraveRel.Platform.Screen.Tap("Too far away");
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_jobmatches_pass_submit_text"));
+            Assert.Contains(Localize.GetString("res_cand_jobmatches_bookgig_text"), app.Screen());
+            Assert.True(app.Sent("POST", "/job/12/pass", "\"code\":\"TooFar\""));
+        }
+    }
+}
