@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.UI.JobOffers.Views;
+using DraveRel.UI.JobOffers.Views;
 using DraveRel.Core;
 using DraveRel.Device;
 using DraveRel.Helpers;
@@ -21,7 +22,7 @@ namespace DraveRel.Tests
     /// </summary>
     public sealed class JobsFixture : IDisposable
     {
-        readonly BackendServer backend = new BackendServer();
+        BackendServer backend = new BackendServer();
 
         public JobsFixture()
         {
@@ -52,6 +53,14 @@ namespace DraveRel.Tests
         {
             UiPlatform.WaitIdle();
             return DraveRel.Platform.Screen.Show();
+        }
+
+        /// <summary>Answers from another folder of JobsData at the same address, with a fresh request log.</summary>
+        public void UseData(string folder)
+        {
+            backend.Stop();
+            backend = new BackendServer();
+            backend.Start(Path.Combine(AppContext.BaseDirectory, "JobsData", folder), new Uri(Server).Port);
         }
 
         public bool Sent(string method, string path, string bodyPart = "") =>
@@ -88,6 +97,7 @@ namespace DraveRel.Tests
 
         void ShowJobMatches()
         {
+            app.UseData("Server");
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             Settings.applySettings("isAlreadyLoggedIn", "1");
             ActiveCandidateDashboardService.Instance().LoadDataFromServiceAwaited().Wait();
@@ -129,6 +139,23 @@ namespace DraveRel.Tests
             DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_jobmatches_pass_submit_text"));
             Assert.Contains(Localize.GetString("res_cand_jobmatches_bookgig_text"), app.Screen());
             Assert.True(app.Sent("POST", "/job/12/pass", "\"code\":\"TooFar\""));
+        }
+
+        // J34: the compliance checklist lists the server's pending tags and opens each tag's step:
+        // the I-9 paperwork opens its consent form; an approved tag is not listed.
+        [Fact]
+        public void ComplianceChecklistOpensTheConsentFormOfAPendingTag()
+        {
+            app.UseData("Compliance");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            app.Ui(() => App.SetMasterDetailPage(typeof(CandidateJobCompliance), EventFlow.CandidateDashboard));
+            Assert.StartsWith("CandidateJobCompliance", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Masters/tagdefinitions"));
+            Assert.True(app.Sent("GET", "/profile/Candidates/42/candidatetags"));
+            Assert.Throws<InvalidOperationException>(() => DraveRel.Platform.Screen.Tap("Resume"));
+
+            DraveRel.Platform.Screen.Tap("Employment paperwork");
+            Assert.StartsWith("ConsentForm", app.Screen());
         }
     }
 }
