@@ -5,6 +5,7 @@ using System.Linq;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.UI.JobOffers.Views;
 using DraveRel.UI.JobOffers.Views;
+using DraveRel.UI.Profile.Views.SkillAssessment;
 using DraveRel.Core;
 using DraveRel.Device;
 using DraveRel.Helpers;
@@ -156,6 +157,31 @@ namespace DraveRel.Tests
 
             DraveRel.Platform.Screen.Tap("Employment paperwork");
             Assert.StartsWith("ConsentForm", app.Screen());
+        }
+
+        // J41: the skill interview asks the server's questions in turn, Next turning to Submit on
+        // the last, and submits every answer before showing the thank-you page.
+        [Fact]
+        public void SkillInterviewSubmitsEveryAnswer()
+        {
+            app.UseData("Server");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            app.Open(() => new QuestionnaireStart("t-int", "s1"));
+            app.Screen();
+            DraveRel.Platform.Screen.Tap(Localize.GetString("can_preQuestionnaire_start_buttonText"));
+            Assert.Contains("Have you worked as a server before?", app.Screen());
+
+            DraveRel.Platform.Screen.Tap("Yes");
+            DraveRel.Platform.Screen.Tap("cand_interviewQuestion_answer_nextbtn");
+            var last = app.Screen();
+            Assert.Contains("Which shifts can you work?", last);
+            Assert.Contains("[cand_interviewQuestion_answer_nextbtn] \"" + Localize.GetString("res_cd_jobcontract_Submitbtn") + "\"", last);
+
+            DraveRel.Platform.Screen.Tap("Nights");
+            DraveRel.Platform.Screen.Tap("cand_interviewQuestion_answer_nextbtn");
+            Assert.StartsWith("QuestionnaireSubmitted", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/submitinterview", "\"questionId\":\"q1\",\"question\":\"Have you worked as a server before?\",\"preferredAnswers\":[\"Yes\"]"));
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/submitinterview", "\"preferredAnswers\":[\"Nights\"]"));
         }
     }
 }
