@@ -183,5 +183,26 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/submitinterview", "\"questionId\":\"q1\",\"question\":\"Have you worked as a server before?\",\"preferredAnswers\":[\"Yes\"]"));
             Assert.True(app.Sent("POST", "/profile/Candidates/42/submitinterview", "\"preferredAnswers\":[\"Nights\"]"));
         }
+
+        // J42: the interview call is scheduled on a working day at a free slot of the server's
+        // working hours; Schedule stays off until a time is picked, and the date is sent.
+        [Fact]
+        public void InterviewCallIsScheduled()
+        {
+            app.UseData("Server");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            ProfileService.Instance().LoadHolidays(DateTimeOffset.Now, DateTimeOffset.Now.AddDays(30)).Wait();
+            app.Open(() => new ScheduleInterviewPage());
+            var day = DateTime.Now.Date.AddDays(1);
+            while (day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday) day = day.AddDays(1);
+            var screen = app.Screen();
+            Assert.Contains("[uit_candidate_scheduleInterview_Submit] \"" + Localize.GetString("res_can_scheduleinterview_headtxt") + "\" (disabled)", screen);
+            Assert.DoesNotContain("Saturday", screen);
+
+            DraveRel.Platform.Screen.Tap("10:00 AM");
+            DraveRel.Platform.Screen.Tap("uit_candidate_scheduleInterview_Submit");
+            Assert.StartsWith("QuestionnaireAllSetStepper", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidate/42/scheduleinterview", day.ToString("yyyy-MM-dd") + "T10:00:00"));
+        }
     }
 }
