@@ -67,8 +67,8 @@ namespace DraveRel.Tests
         public bool Sent(string method, string path, string bodyPart = "") =>
             Requests.Any(r => r.Method == method && r.Path == path && (r.Body ?? "").Contains(bodyPart));
 
-        /// <summary>Shows the page as the menu opens it: the detail of the app's master-detail page.</summary>
-        public void OpenFromMenu(Type page) => UiPlatform.Invoke(() => App.SetMasterDetailPage(page));
+        /// <summary>Shows the page as the menu opens it: the detail of a new master-detail page.</summary>
+        public void OpenFromMenu(Type page, object param = null) => UiPlatform.Invoke(() => { App.mdpage = null; App.SetMasterDetailPage(page, param); });
 
         /// <summary>Shows the page as its caller pushes it, on a navigation page of its own.</summary>
         public void Open(Func<Page> page) => UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
@@ -149,7 +149,7 @@ namespace DraveRel.Tests
         {
             app.UseData("Compliance");
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
-            app.Ui(() => App.SetMasterDetailPage(typeof(CandidateJobCompliance), EventFlow.CandidateDashboard));
+            app.OpenFromMenu(typeof(CandidateJobCompliance), EventFlow.CandidateDashboard);
             Assert.StartsWith("CandidateJobCompliance", app.Screen());
             Assert.True(app.Sent("POST", "/profile/Masters/tagdefinitions"));
             Assert.True(app.Sent("GET", "/profile/Candidates/42/candidatetags"));
