@@ -36,6 +36,9 @@ namespace DraveRel.Tests
             Profile.placeSearchApi = Server + "maps/api/geocode/json";
             App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
             App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
+            // The app's start (splash, then the welcome screen) settles before the candidate signs in.
+            UiPlatform.Invoke(() => Application.Current ?? new App());
+            UiPlatform.WaitIdle();
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             DataService.CountryNamesAndDomains.Clear();
             DataService.Instance().GetCountriesAndDomains().Wait();
@@ -46,7 +49,6 @@ namespace DraveRel.Tests
             ProfileService.Instance().ProfileDetails = new Candidate.Models.CandidateProfileDetails();
             ProfileService.Instance().ClearLeavePlans();
             DataService.Instance().GetMasterLanguageDetails(true).Wait();
-            UiPlatform.Invoke(() => Application.Current ?? new App());
         }
 
         public string Server { get; }
@@ -62,8 +64,8 @@ namespace DraveRel.Tests
         /// <summary>Shows the page as its caller pushes it, on a navigation page of its own.</summary>
         public void Open(Func<Page> page) => UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
 
-        /// <summary>Shows the page as the menu opens it: the detail of the app's master-detail page.</summary>
-        public void OpenFromMenu(Type page) => UiPlatform.Invoke(() => App.SetMasterDetailPage(page));
+        /// <summary>Shows the page as the menu opens it: the detail of a new master-detail page of the app.</summary>
+        public void OpenFromMenu(Type page) => UiPlatform.Invoke(() => { App.mdpage = null; App.SetMasterDetailPage(page); });
 
         /// <summary>Stops the back end and leaves the settings and configuration empty for the tests that follow.</summary>
         public void Dispose()
@@ -96,6 +98,8 @@ namespace DraveRel.Tests
         [Fact]
         public void ProfileShowsTheCandidateAndItsSections()
         {
+            // No profile held (another test's edit may have changed it): the page fetches it.
+            ProfileService.Instance().ProfileDetails = new Candidate.Models.CandidateProfileDetails();
             app.Open(() => new CandidateProfilePage());
 
             var screen = app.Screen();
@@ -183,7 +187,8 @@ namespace DraveRel.Tests
             Assert.True(Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"Resume\""));
         }
 
-        // J18: edited personal details ask for a code by SMS (event EditPersonalDetail) and the OTP screen follows.
+        // J18: edited personal details ask for a code by SMS (event EditPersonalDetail); the OTP
+        // screen, for a personal edit, saves them at once and the profile follows.
         [Fact]
         public void PersonalDetailsEditAsksForTheOtp()
         {
@@ -194,9 +199,9 @@ namespace DraveRel.Tests
 
             Screen.Type("cand_personalDetails_firstName", "Anna");
             Screen.Tap("cand_personalDetails_saveBtn");
-            Assert.StartsWith("OTPSingleScreen", app.Screen());
+            Assert.StartsWith("CandidateProfilePage", app.Screen());
             Assert.True(Sent("POST", "/profile/V2/Authenticate/GenerateOTP", "\"EventType\":" + (int)OTPEventType.EditPersonalDetail));
-            Assert.Equal("Anna", ProfileService.Instance().ProfileDetails.personalDetails.FirstName);
+            Assert.True(Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateProfile", "\"FirstName\":\"Anna\""));
         }
 
         // J27: a certificate photographed from the profile's certificates row is sent and then listed.
