@@ -36,8 +36,11 @@ namespace DraveRel.Tests
             Profile.placeSearchApi = Server + "maps/api/geocode/json";
             App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
             App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
-            // The app's start (splash, then the welcome screen) settles before the candidate signs in.
+            // The app's start settles before the candidate signs in: the splash leaves for the welcome
+            // screen when its animation ends (or 8 s after its data), whoever created the app.
             UiPlatform.Invoke(() => Application.Current ?? new App());
+            for (var i = 0; i < 150 && UiPlatform.Invoke(() => App.navPage?.CurrentPage is SplashScreen); i++)
+                System.Threading.Thread.Sleep(100);
             UiPlatform.WaitIdle();
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             DataService.CountryNamesAndDomains.Clear();
@@ -311,7 +314,7 @@ namespace DraveRel.Tests
         }
 
         // J20: the roles row lists the role categories with the candidate's roles, and a role's
-        // info shows what each experience level means.
+        // info shows what each experience level means until back closes it.
         [Fact]
         public void RolesAreListedWithTheirExperienceLevels()
         {
@@ -329,6 +332,8 @@ namespace DraveRel.Tests
             Assert.StartsWith("ShowExperienceInfoDetails", info);
             Assert.Contains("\"Beginner\"", info);
             Assert.Contains("\"Over a year\"", info);
+            Screen.Back();
+            Assert.StartsWith("AddRole", app.Screen());
         }
     }
 }
