@@ -141,8 +141,14 @@ namespace DraveRel.Platform
         /// else sends back to the top modal or main page (NavigationPage pops, a modal page pops itself).
         /// Returns false when nothing took it (the phone would leave the app).
         /// </summary>
-        /// <summary>Cancels every open dialog (a test's clean start).</summary>
-        public static void CloseDialogs() => UiPlatform.Invoke(Presenter.CloseAll);
+        /// <summary>Cancels every open dialog and closes every popup (a test's clean start).</summary>
+        public static void CloseDialogs()
+        {
+            UiPlatform.Invoke(Presenter.CloseAll);
+            if (Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Count > 0)
+                Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAllAsync(false);
+            UiPlatform.WaitIdle();
+        }
 
         public static bool Back() => UiPlatform.Invoke(() =>
         {

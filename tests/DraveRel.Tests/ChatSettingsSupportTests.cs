@@ -61,7 +61,11 @@ namespace DraveRel.Tests
         }
 
         /// <summary>Shows the page as the menu opens it: the detail of the app's master-detail page.</summary>
-        public void OpenFromMenu(Type page) => UiPlatform.Invoke(() => App.SetMasterDetailPage(page));
+        public void OpenFromMenu(Type page)
+        {
+            DraveRel.Platform.Screen.CloseDialogs();
+            UiPlatform.Invoke(() => App.SetMasterDetailPage(page));
+        }
 
         public bool Sent(string method, string path, string bodyPart = "") =>
             Requests.Any(r => r.Method == method && r.Path == path && (r.Body ?? "").Contains(bodyPart));

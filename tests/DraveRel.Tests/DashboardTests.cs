@@ -67,6 +67,7 @@ namespace DraveRel.Tests
         /// <summary>What the splash screen does for a signed-in candidate: load, then the dashboard.</summary>
         public void ShowDashboard(string data = "Server")
         {
+            DraveRel.Platform.Screen.CloseDialogs();
             UseData(data);
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             Settings.applySettings("isAlreadyLoggedIn", "1");

@@ -55,7 +55,11 @@ namespace DraveRel.Tests
         }
 
         /// <summary>Shows the page as App shows it: the detail of the app's master-detail page.</summary>
-        public void Open(Func<Page> page) => UiPlatform.Invoke(() => Application.Current.MainPage = new DraveRel.Candidate.UI.DashBoard.Views.MasterDetail(page()));
+        public void Open(Func<Page> page)
+        {
+            DraveRel.Platform.Screen.CloseDialogs();
+            UiPlatform.Invoke(() => Application.Current.MainPage = new DraveRel.Candidate.UI.DashBoard.Views.MasterDetail(page()));
+        }
 
         public void Dispose()
         {

@@ -68,10 +68,18 @@ namespace DraveRel.Tests
             Requests.Any(r => r.Method == method && r.Path == path && (r.Body ?? "").Contains(bodyPart));
 
         /// <summary>Shows the page as the menu opens it: the detail of a new master-detail page.</summary>
-        public void OpenFromMenu(Type page, object param = null) => UiPlatform.Invoke(() => { App.mdpage = null; App.SetMasterDetailPage(page, param); });
+        public void OpenFromMenu(Type page, object param = null)
+        {
+            DraveRel.Platform.Screen.CloseDialogs();
+            UiPlatform.Invoke(() => { App.mdpage = null; App.SetMasterDetailPage(page, param); });
+        }
 
         /// <summary>Shows the page as its caller pushes it, on a navigation page of its own.</summary>
-        public void Open(Func<Page> page) => UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
+        public void Open(Func<Page> page)
+        {
+            DraveRel.Platform.Screen.CloseDialogs();
+            UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
+        }
 
         public void Dispose()
         {

@@ -72,7 +72,11 @@ namespace DraveRel.Tests
         }
 
         /// <summary>Shows the page as the menu opens it: the detail of a new master-detail page of the app.</summary>
-        public void OpenFromMenu(Type page) => UiPlatform.Invoke(() => { App.mdpage = null; App.SetMasterDetailPage(page); });
+        public void OpenFromMenu(Type page)
+        {
+            DraveRel.Platform.Screen.CloseDialogs();
+            UiPlatform.Invoke(() => { App.mdpage = null; App.SetMasterDetailPage(page); });
+        }
 
         /// <summary>Stops the back end and leaves the settings and configuration empty for the tests that follow.</summary>
         public void Dispose()

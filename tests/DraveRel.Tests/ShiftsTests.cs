@@ -70,6 +70,7 @@ namespace DraveRel.Tests
         /// </summary>
         public void OpenOverview(int timesheetId)
         {
+            DraveRel.Platform.Screen.CloseDialogs();
             TimeSheetService.Instance().ReloadShiftsData(DateTime.Now, true).Wait();
             UiPlatform.Invoke(() =>
             {

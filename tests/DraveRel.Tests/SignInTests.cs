@@ -59,6 +59,7 @@ namespace DraveRel.Tests
         /// <summary>Opens the page as the e-mail option of the sign-in panel does: pushed on the welcome stack.</summary>
         public void Open(Page page)
         {
+            DraveRel.Platform.Screen.CloseDialogs();
             UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page));
             UiPlatform.WaitIdle();
         }
