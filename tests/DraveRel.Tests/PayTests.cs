@@ -42,6 +42,8 @@ namespace DraveRel.Tests
             DataService.Instance().SetServerDomainForCountry("US");
             DataService.Instance().LoadCountryDataFromJson();
             ProfileService.Instance().ProfileDetails = new Candidate.Models.CandidateProfileDetails();
+            // No master data (rewards) held yet from the tests before.
+            ProfileService.Instance().RewardsMasterDetails = null;
             UiPlatform.Invoke(() => Application.Current ?? new App());
             UiPlatform.WaitIdle();
         }
@@ -60,7 +62,10 @@ namespace DraveRel.Tests
             // The app's start, on a device with no account, leaves the candidate id empty.
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             ProfileService.Instance().GetProfileDetails().Wait();
-            UiPlatform.Invoke(() => App.SetMasterDetailPage(typeof(CandidateProfilePage)));
+            // A clean start: no dialog, popup or page left from the tests before.
+            DraveRel.Platform.Screen.CloseDialogs();
+            UiPlatform.Invoke(() => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAllAsync(false));
+            UiPlatform.Invoke(() => Application.Current.MainPage = App.mdpage = new MasterDetail(new CandidateProfilePage()));
             Screen();
         }
 
