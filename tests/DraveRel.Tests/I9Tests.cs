@@ -59,6 +59,8 @@ namespace DraveRel.Tests
 
         public void Dispose()
         {
+            // No I-9 page is left showing, to ask this back end for anything after it stops.
+            UiPlatform.Invoke(() => Application.Current.MainPage = new ContentPage());
             UiPlatform.WaitIdle();
             backend.Stop();
             Settings.ClearAppSettings();
