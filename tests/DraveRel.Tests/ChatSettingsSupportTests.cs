@@ -36,12 +36,16 @@ namespace DraveRel.Tests
             DeviceServices.Register();
             Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "ChatData", "Server"));
             Master.CountryNames = Server + "Countries";
+            // The app's start settles first: its splash signs out when it finds no session.
+            UiPlatform.Invoke(() => Application.Current ?? new App());
+            for (var i = 0; i < 150 && UiPlatform.Invoke(() => App.navPage?.CurrentPage is SplashScreen); i++)
+                System.Threading.Thread.Sleep(100);
+            UiPlatform.WaitIdle();
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             DataService.CountryNamesAndDomains.Clear();
             DataService.Instance().GetCountriesAndDomains().Wait();
             DataService.Instance().SetServerDomainForCountry("US");
             DataService.Instance().LoadCountryDataFromJson();
-            UiPlatform.Invoke(() => Application.Current ?? new App());
         }
 
         public string Server { get; }

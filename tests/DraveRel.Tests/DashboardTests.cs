@@ -44,6 +44,8 @@ namespace DraveRel.Tests
             DataService.Instance().SetServerDomainForCountry("US");
             DataService.Instance().LoadCountryDataFromJson();
             UiPlatform.Invoke(() => Application.Current ?? new App());
+            for (var i = 0; i < 150 && UiPlatform.Invoke(() => App.navPage?.CurrentPage is Candidate.UI.Profile.Views.SplashScreen); i++)
+                System.Threading.Thread.Sleep(100);
             UiPlatform.WaitIdle();
         }
 
