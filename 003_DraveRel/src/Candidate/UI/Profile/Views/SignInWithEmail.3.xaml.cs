@@ -126,7 +126,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
             {
                 return value;
             }
-            return Application.Current.Resources[key];
+            return Application.Current.Resources.TryGetValue(key, out value) ? value : Application.Current.Resources[key];
         }
 
         private static string Translate(string key)
