@@ -65,7 +65,11 @@ namespace DraveRel.Tests
         }
 
         /// <summary>Shows the page as its caller pushes it, on a navigation page of its own.</summary>
-        public void Open(Func<Page> page) => UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
+        public void Open(Func<Page> page)
+        {
+            DraveRel.Platform.Screen.CloseDialogs();
+            UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
+        }
 
         /// <summary>Shows the page as the menu opens it: the detail of a new master-detail page of the app.</summary>
         public void OpenFromMenu(Type page) => UiPlatform.Invoke(() => { App.mdpage = null; App.SetMasterDetailPage(page); });

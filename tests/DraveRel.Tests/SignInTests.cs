@@ -1,0 +1,351 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DraveRel.Candidate.Business;
+using DraveRel.Candidate.Models;
+using DraveRel.Candidate.UI.DashBoard.Views;
+using DraveRel.Candidate.UI.Profile.Views;
+using DraveRel.Core;
+using DraveRel.Core.AuthenticationClient.Interface;
+using DraveRel.Device;
+using DraveRel.UI.Profile.Views;
+using DraveRel.Platform;
+using DraveRel.Server;
+using DraveRel.Utilities;
+using Xamarin.Forms;
+using Xunit;
+
+namespace DraveRel.Tests
+{
+    /// <summary>
+    /// The app signed out in the US, against a back end of its own answering from SignInData/Server
+    /// (or SignInData/WrongPassword), with the e-mail look-up pointed at it.
+    /// </summary>
+    public sealed class SignInFixture : IDisposable
+    {
+        BackendServer backend = new BackendServer();
+
+        public SignInFixture()
+        {
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
+                Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
+            UiPlatform.Init();
+            DeviceServices.Register();
+            Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "SignInData", "Server"));
+            Master.CountryNames = Server + "Countries";
+            Master.IsUserRegistered = Server + "isregistered";
+            App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
+            App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
+            DataService.CountryNamesAndDomains.Clear();
+            DataService.Instance().GetCountriesAndDomains().Wait();
+            DataService.Instance().SetServerDomainForCountry("US");
+            DataService.Instance().LoadCountryDataFromJson();
+            UiPlatform.Invoke(() => Application.Current ?? new App());
+            UiPlatform.WaitIdle();
+        }
+
+        public string Server { get; }
+
+        public List<RequestRecord> Requests => backend.Requests;
+
+        public void UseData(string folder)
+        {
+            backend.Stop();
+            backend = new BackendServer();
+            backend.Start(Path.Combine(AppContext.BaseDirectory, "SignInData", folder), new Uri(Server).Port);
+        }
+
+        /// <summary>Opens the page as the e-mail option of the sign-in panel does: pushed on the welcome stack.</summary>
+        public void Open(Page page)
+        {
+            UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page));
+            UiPlatform.WaitIdle();
+        }
+
+        public string Screen()
+        {
+            UiPlatform.WaitIdle();
+            return DraveRel.Platform.Screen.Show();
+        }
+
+        public void Dispose() => backend.Stop();
+    }
+
+    [CollectionDefinition(Name, DisableParallelization = true)]
+    public class SignInCollection : ICollectionFixture<SignInFixture>
+    {
+        public const string Name = "signin";
+    }
+
+    [Collection(SignInCollection.Name)]
+    public class SignInTests
+    {
+        readonly SignInFixture app;
+
+        public SignInTests(SignInFixture app) => this.app = app;
+
+        // J6: the address is looked up first; a known account then asks for the password, and the
+        // password signs in and opens the dashboard.
+        [Fact]
+        public void EmailAndPasswordSignInOpensTheDashboard()
+        {
+            app.UseData("Server");
+            app.Open(new SignInWithEmail(true));
+
+            Screen.Type("uit_can_profile_login_emailEntry", "ann@example.org");
+            Assert.Contains("[uit_can_profile_login_pswdEntry]", app.Screen());
+            Assert.Contains(app.Requests, r => r.Path == "/isregistered" && r.Query.Contains("ann%40example.org") || r.Path == "/isregistered" && r.Query.Contains("ann@example.org"));
+
+            Screen.Type("uit_can_profile_login_pswdEntry", "Secret1");
+            app.Screen();
+
+            var login = app.Requests.Last(r => r.Method == "POST" && r.Path == "/profile/Candidates/Login");
+            Assert.Contains("\"Email\":\"ann@example.org\"", login.Body);
+            Assert.Contains("\"Password\":\"Secret1\"", login.Body);
+            Assert.Equal("1", Helpers.Settings.getSettings("isAlreadyLoggedIn"));
+            Assert.IsType<MasterDetail>(UiPlatform.Invoke(() => Application.Current.MainPage));
+        }
+
+        // J6 error path: a wrong password shows the server's message and keeps the page.
+        [Fact]
+        public void WrongPasswordShowsTheServersMessage()
+        {
+            app.UseData("WrongPassword");
+            app.Open(new SignInWithEmail(true));
+
+            Screen.Type("uit_can_profile_login_emailEntry", "ann@example.org");
+            app.Screen();
+            Screen.Type("uit_can_profile_login_pswdEntry", "wrong");
+
+            var screen = app.Screen();
+            Assert.Contains("The e-mail or password is not right.", screen);
+            Assert.Contains("SignInWithEmail", screen);
+            Screen.Back();
+        }
+
+        // J6 rule: an empty address is refused on the page; nothing is sent.
+        [Fact]
+        public void EmptyEmailIsRefusedWithoutALookUp()
+        {
+            app.UseData("Server");
+            var before = app.Requests.Count(r => r.Path == "/isregistered");
+            app.Open(new SignInWithEmail(true));
+
+            Screen.Tap("uit_can_profile_login_logInBtn");
+
+            Assert.Contains(Localize.GetString("res_can_profile_login_invalidemail"), app.Screen());
+            Assert.Equal(before, app.Requests.Count(r => r.Path == "/isregistered"));
+        }
+    
+        // J7: Google sign-in (the run supplies the account) with an address the back end does not
+        // know opens the profile creation of a new account, with the Google name and address.
+        [Fact]
+        public void GoogleSignInWithANewAddressOpensCreateProfile()
+        {
+            app.UseData("NewUser");
+            GoogleSignIn.Account = new SocialUserData { FirstName = "Ann", LastName = "Lee", Email = "new@example.org", AccessToken = "g-token" };
+            try
+            {
+                app.Open(new WelcomeScreen());
+                Screen.Tap("cand_loginBtn");
+                app.Screen();
+                Screen.Tap(Localize.GetString("res_cand_signin_login_google"));
+
+                Assert.StartsWith("CreateProfile", app.Screen());
+                Assert.Contains(app.Requests, r => r.Path == "/isregistered" && r.Query.Contains("new"));
+                Assert.Equal("new@example.org", ProfileService.Instance().ProfileDetails.Email);
+                Assert.True(ProfileService.Instance().ProfileDetails.IsSocialAccount);
+            }
+            finally
+            {
+                GoogleSignIn.Account = null;
+            }
+        }
+    
+        // J9 (the step that ends J8): the code sent to the new number, typed box by box, is checked
+        // with the reference id of its request, and the registration goes on to the home address.
+        [Fact]
+        public void RightCodeVerifiesTheNumberAndGoesOnToTheHomeAddress()
+        {
+            EnterCode("Server");
+
+            Assert.StartsWith("HomeAddress", app.Screen());
+            var check = app.Requests.Last(r => r.Path == "/profile/Candidate/ValidateOTPCandidateRegistration");
+            Assert.Contains("ref-1", check.Body);
+            Assert.Contains("1234", check.Body);
+        }
+
+        // J9 error path: a code the server refuses shows its message under the boxes; the screen stays.
+        [Fact]
+        public void WrongCodeShowsTheServersMessageUnderTheBoxes()
+        {
+            EnterCode("WrongCode");
+
+            var screen = app.Screen();
+            Assert.StartsWith("OTPSingleScreen", screen);
+            Assert.Contains("The code is not right.", screen);
+        }
+
+        /// <summary>What CreateProfile does for a new number (the code request, then the code screen), then the user types 1234.</summary>
+        void EnterCode(string data)
+        {
+            app.UseData(data);
+            ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { FirstName = "Ann", Email = "new@example.org", phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
+            ProfileService.Instance().RequestOTP(OTPEventType.Registration, "15125550100").Wait();
+            ProfileService.Instance().shouldRequestOTP = false;
+            app.Open(new OTPSingleScreen(true, false));
+            Screen.Type("uit_code1", "1");
+            Screen.Type("uit_code2", "2");
+            Screen.Type("uit_code3", "3");
+            Screen.Type("uit_code4", "4");
+        }
+    
+        // J10: "forgot password" sends the address for a reset link and tells the user to check
+        // the mail.
+        [Fact]
+        public void ForgotPasswordRequestsTheResetLink()
+        {
+            app.UseData("Server");
+            app.Open(new DeepLinkForgetPassword());
+
+            Screen.Type("uit_cand_profile_Deeplinkf_fp_email_Entry", "ann@example.org");
+            Screen.Tap("uit_cand_profile_DeepLink_forgetpassword_linkBtn");
+
+            var screen = app.Screen();
+            var request = app.Requests.Last(r => r.Method == "POST" && r.Path.EndsWith("ValidateEmailForForgotPassword"));
+            Assert.Contains("ann@example.org", request.Body);
+            Assert.Contains(Localize.GetString("res_can_sentmail_msg"), screen);
+            Screen.Back();
+        }
+    
+        // J11: the password set from the e-mailed link ("pwdreset") is kept for the change and a
+        // code is sent to the number the link was validated for; the code screen follows.
+        [Fact]
+        public void PasswordFromTheLinkAsksForACode()
+        {
+            app.UseData("Server");
+            Configuration.UpdateConfigValue("dynamicLinkSource", "pwdreset");
+            Configuration.UpdateConfigValue("deepLinkEmail", "ann@example.org");
+            ProfileService.Instance().ValidateDeepLinkModel.EmailId = "ann@example.org";
+            ProfileService.Instance().ValidateDeepLinkModel.PhoneNumber = 15125550100;
+            ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
+            try
+            {
+                app.Open(new ChangePasswordWithLink());
+                Screen.Type("uit_cand_profile_changePassword_newPswdEntry", "Secret12");
+                Screen.Type("uit_cand_profile_changePassword_reconfirmPswdEntry", "Secret12");
+
+                Assert.StartsWith("OTPSingleScreen", app.Screen());
+                Assert.Equal("Secret12", ProfileService.Instance().ValidateDeepLinkModel.NewPassword);
+                var request = app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP");
+                Assert.Contains("15125550100", request.Body);
+                Assert.Contains("\"EventType\":3", request.Body);
+            }
+            finally
+            {
+                Configuration.UpdateConfigValue("dynamicLinkSource", string.Empty);
+            }
+        }
+    
+        // J3: "Join" with a phone number: the number gets a code, the code typed on the same page
+        // is checked, and the community map of a first registration follows.
+        [Fact]
+        public void JoinWithAPhoneNumberVerifiesTheCodeAndShowsTheCommunityMap()
+        {
+            app.UseData("Server");
+            ProfileService.Instance().ProfileDetails = new CandidateProfileDetails();
+            app.Open(new WelcomeScreen());
+
+            Screen.Tap("cand_joinEvvatra_btn");
+            app.Screen();
+            Screen.Type("PhoneNumberEditor", "5125550100");
+            Screen.Tap("YesRadioButton");
+            Screen.Tap(Localize.GetString("res_cand_signin_register_continue"));
+            app.Screen();
+            Screen.Type("codeBox1", "1");
+            Screen.Type("codeBox2", "2");
+            Screen.Type("codeBox3", "3");
+            Screen.Type("codeBox4", "4");
+
+            Assert.StartsWith("CommunityMapRegistrationBegin", app.Screen());
+            Assert.Contains("5125550100", app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP").Body);
+            Assert.Contains("1234", app.Requests.Last(r => r.Path == "/profile/Candidate/ValidateOTPCandidateRegistration").Body);
+        }
+    
+        // J5: the top jobs shown before registering (the bundled sample jobs of the country); applying
+        // to one keeps its ids for the registration and opens the sign-in panel.
+        [Fact]
+        public void ApplyingToATopJobKeepsItForTheRegistration()
+        {
+            app.UseData("Server");
+            Helpers.Settings.applySettings("selectedCountryCode", "US");
+            app.Open(new TopJobs(null));
+
+            Assert.Contains("@Sample Catering", app.Screen());
+            Screen.Tap(Localize.GetString("res_can_profile_virtualjobs_apply"));
+            app.Screen();
+
+            Assert.Equal(901, ProfileService.Instance().AppliedJobOrderId);
+        }
+    
+        // J13: allowing notifications after registering turns them on and opens the dashboard (no
+        // job was chosen before registering).
+        [Fact]
+        public void AllowingNotificationsOpensTheDashboard()
+        {
+            app.UseData("Server");
+            ProfileService.Instance().ClearSelectedJobDetails();
+            app.Open(new NotificationOptIn());
+
+            Screen.Tap("cd_Notification_opt_in_btn");
+            app.Screen();
+
+            Assert.IsType<MasterDetail>(UiPlatform.Invoke(() => Application.Current.MainPage));
+        }
+    
+        // J12: a candidate whose account a recruiter created sets a password from the onboarding
+        // link; a code is asked for the link's number (as a password change) and the code screen follows.
+        [Fact]
+        public void RecruiterCreatedAccountSetsAPasswordAndGetsACode()
+        {
+            app.UseData("Server");
+            Configuration.UpdateConfigValue("dynamicLinkSource", "candidateonboarding");
+            ProfileService.Instance().ValidateDeepLinkModel.PhoneNumber = 15125550100;
+            ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
+            try
+            {
+                app.Open(new CandidateOnBoarding());
+                Screen.Type("uit_cand_profile_resetPassword_newPswdEntry", "Secret12");
+                Screen.Type("uit_cand_profile_resetPassword_confirmPswdEntry", "Secret12");
+
+                Assert.StartsWith("OTPSingleScreen", app.Screen());
+                Assert.Equal("Secret12", ProfileService.Instance().ValidateDeepLinkModel.NewPassword);
+                Assert.Contains("\"EventType\":3", app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP").Body);
+            }
+            finally
+            {
+                Configuration.UpdateConfigValue("dynamicLinkSource", string.Empty);
+            }
+        }
+    
+        // J8 rule: the profile of a new account is not saved with empty fields; the page says all
+        // fields are needed and no code is asked for.
+        [Fact]
+        public void CreateProfileWithEmptyFieldsAsksForAllOfThem()
+        {
+            app.UseData("Server");
+            ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { Email = "new@example.org" };
+            ProfileService.Instance().IsMobilenumberVisible = true;
+            var before = app.Requests.Count(r => r.Path == "/profile/V2/Authenticate/GenerateOTP");
+            app.Open(new CreateProfile());
+
+            Screen.Tap("cand_profile_createprofile_nextBtn");
+
+            var screen = app.Screen();
+            Assert.StartsWith("CreateProfile", screen);
+            Assert.Contains(Localize.GetString("res_cand_allfields"), screen);
+            Assert.Equal(before, app.Requests.Count(r => r.Path == "/profile/V2/Authenticate/GenerateOTP"));
+        }
+    }
+}
