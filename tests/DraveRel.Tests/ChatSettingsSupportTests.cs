@@ -42,6 +42,8 @@ namespace DraveRel.Tests
             DataService.Instance().SetServerDomainForCountry("US");
             DataService.Instance().LoadCountryDataFromJson();
             UiPlatform.Invoke(() => Application.Current ?? new App());
+            // The app's own start (the splash screen) runs to its end before the tests sign in.
+            UiPlatform.WaitIdle();
         }
 
         public string Server { get; }
