@@ -36,6 +36,12 @@ namespace DraveRel.Tests
             Profile.placeSearchApi = Server + "maps/api/geocode/json";
             App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
             App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
+            // The app's start settles before the candidate signs in: the splash leaves for the welcome
+            // screen when its animation ends (or 8 s after its data), whoever created the app.
+            UiPlatform.Invoke(() => Application.Current ?? new App());
+            for (var i = 0; i < 150 && UiPlatform.Invoke(() => App.navPage?.CurrentPage is SplashScreen); i++)
+                System.Threading.Thread.Sleep(100);
+            UiPlatform.WaitIdle();
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             DataService.CountryNamesAndDomains.Clear();
             DataService.Instance().GetCountriesAndDomains().Wait();
@@ -46,7 +52,6 @@ namespace DraveRel.Tests
             ProfileService.Instance().ProfileDetails = new Candidate.Models.CandidateProfileDetails();
             ProfileService.Instance().ClearLeavePlans();
             DataService.Instance().GetMasterLanguageDetails(true).Wait();
-            UiPlatform.Invoke(() => Application.Current ?? new App());
         }
 
         public string Server { get; }
@@ -66,8 +71,8 @@ namespace DraveRel.Tests
             UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
         }
 
-        /// <summary>Shows the page as the menu opens it: the detail of the app's master-detail page.</summary>
-        public void OpenFromMenu(Type page) => UiPlatform.Invoke(() => App.SetMasterDetailPage(page));
+        /// <summary>Shows the page as the menu opens it: the detail of a new master-detail page of the app.</summary>
+        public void OpenFromMenu(Type page) => UiPlatform.Invoke(() => { App.mdpage = null; App.SetMasterDetailPage(page); });
 
         /// <summary>Stops the back end and leaves the settings and configuration empty for the tests that follow.</summary>
         public void Dispose()
@@ -100,6 +105,8 @@ namespace DraveRel.Tests
         [Fact]
         public void ProfileShowsTheCandidateAndItsSections()
         {
+            // No profile held (another test's edit may have changed it): the page fetches it.
+            ProfileService.Instance().ProfileDetails = new Candidate.Models.CandidateProfileDetails();
             app.Open(() => new CandidateProfilePage());
 
             var screen = app.Screen();
@@ -187,7 +194,8 @@ namespace DraveRel.Tests
             Assert.True(Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"Resume\""));
         }
 
-        // J18: edited personal details ask for a code by SMS (event EditPersonalDetail) and the OTP screen follows.
+        // J18: edited personal details ask for a code by SMS (event EditPersonalDetail); the OTP
+        // screen, for a personal edit, saves them at once and the profile follows.
         [Fact]
         public void PersonalDetailsEditAsksForTheOtp()
         {
@@ -198,9 +206,9 @@ namespace DraveRel.Tests
 
             Screen.Type("cand_personalDetails_firstName", "Anna");
             Screen.Tap("cand_personalDetails_saveBtn");
-            Assert.StartsWith("OTPSingleScreen", app.Screen());
+            Assert.StartsWith("CandidateProfilePage", app.Screen());
             Assert.True(Sent("POST", "/profile/V2/Authenticate/GenerateOTP", "\"EventType\":" + (int)OTPEventType.EditPersonalDetail));
-            Assert.Equal("Anna", ProfileService.Instance().ProfileDetails.personalDetails.FirstName);
+            Assert.True(Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateProfile", "\"FirstName\":\"Anna\""));
         }
 
         // J27: a certificate photographed from the profile's certificates row is sent and then listed.
@@ -310,7 +318,7 @@ namespace DraveRel.Tests
         }
 
         // J20: the roles row lists the role categories with the candidate's roles, and a role's
-        // info shows what each experience level means.
+        // info shows what each experience level means until back closes it.
         [Fact]
         public void RolesAreListedWithTheirExperienceLevels()
         {
@@ -328,6 +336,8 @@ namespace DraveRel.Tests
             Assert.StartsWith("ShowExperienceInfoDetails", info);
             Assert.Contains("\"Beginner\"", info);
             Assert.Contains("\"Over a year\"", info);
+            Screen.Back();
+            Assert.StartsWith("AddRole", app.Screen());
         }
     }
 }

@@ -218,5 +218,134 @@ namespace DraveRel.Tests
             Assert.Contains(Localize.GetString("res_can_sentmail_msg"), screen);
             Screen.Back();
         }
+    
+        // J11: the password set from the e-mailed link ("pwdreset") is kept for the change and a
+        // code is sent to the number the link was validated for; the code screen follows.
+        [Fact]
+        public void PasswordFromTheLinkAsksForACode()
+        {
+            app.UseData("Server");
+            Configuration.UpdateConfigValue("dynamicLinkSource", "pwdreset");
+            Configuration.UpdateConfigValue("deepLinkEmail", "ann@example.org");
+            ProfileService.Instance().ValidateDeepLinkModel.EmailId = "ann@example.org";
+            ProfileService.Instance().ValidateDeepLinkModel.PhoneNumber = 15125550100;
+            ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
+            try
+            {
+                app.Open(new ChangePasswordWithLink());
+                Screen.Type("uit_cand_profile_changePassword_newPswdEntry", "Secret12");
+                Screen.Type("uit_cand_profile_changePassword_reconfirmPswdEntry", "Secret12");
+
+                Assert.StartsWith("OTPSingleScreen", app.Screen());
+                Assert.Equal("Secret12", ProfileService.Instance().ValidateDeepLinkModel.NewPassword);
+                var request = app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP");
+                Assert.Contains("15125550100", request.Body);
+                Assert.Contains("\"EventType\":3", request.Body);
+            }
+            finally
+            {
+                Configuration.UpdateConfigValue("dynamicLinkSource", string.Empty);
+            }
+        }
+    
+        // J3: "Join" with a phone number: the number gets a code, the code typed on the same page
+        // is checked, and the community map of a first registration follows.
+        [Fact]
+        public void JoinWithAPhoneNumberVerifiesTheCodeAndShowsTheCommunityMap()
+        {
+            app.UseData("Server");
+            ProfileService.Instance().ProfileDetails = new CandidateProfileDetails();
+            app.Open(new WelcomeScreen());
+
+            Screen.Tap("cand_joinEvvatra_btn");
+            app.Screen();
+            Screen.Type("PhoneNumberEditor", "5125550100");
+            Screen.Tap("YesRadioButton");
+            Screen.Tap(Localize.GetString("res_cand_signin_register_continue"));
+            app.Screen();
+            Screen.Type("codeBox1", "1");
+            Screen.Type("codeBox2", "2");
+            Screen.Type("codeBox3", "3");
+            Screen.Type("codeBox4", "4");
+
+            Assert.StartsWith("CommunityMapRegistrationBegin", app.Screen());
+            Assert.Contains("5125550100", app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP").Body);
+            Assert.Contains("1234", app.Requests.Last(r => r.Path == "/profile/Candidate/ValidateOTPCandidateRegistration").Body);
+        }
+    
+        // J5: the top jobs shown before registering (the bundled sample jobs of the country); applying
+        // to one keeps its ids for the registration and opens the sign-in panel.
+        [Fact]
+        public void ApplyingToATopJobKeepsItForTheRegistration()
+        {
+            app.UseData("Server");
+            Helpers.Settings.applySettings("selectedCountryCode", "US");
+            app.Open(new TopJobs(null));
+
+            Assert.Contains("@Sample Catering", app.Screen());
+            Screen.Tap(Localize.GetString("res_can_profile_virtualjobs_apply"));
+            app.Screen();
+
+            Assert.Equal(901, ProfileService.Instance().AppliedJobOrderId);
+        }
+    
+        // J13: allowing notifications after registering turns them on and opens the dashboard (no
+        // job was chosen before registering).
+        [Fact]
+        public void AllowingNotificationsOpensTheDashboard()
+        {
+            app.UseData("Server");
+            ProfileService.Instance().ClearSelectedJobDetails();
+            app.Open(new NotificationOptIn());
+
+            Screen.Tap("cd_Notification_opt_in_btn");
+            app.Screen();
+
+            Assert.IsType<MasterDetail>(UiPlatform.Invoke(() => Application.Current.MainPage));
+        }
+    
+        // J12: a candidate whose account a recruiter created sets a password from the onboarding
+        // link; a code is asked for the link's number (as a password change) and the code screen follows.
+        [Fact]
+        public void RecruiterCreatedAccountSetsAPasswordAndGetsACode()
+        {
+            app.UseData("Server");
+            Configuration.UpdateConfigValue("dynamicLinkSource", "candidateonboarding");
+            ProfileService.Instance().ValidateDeepLinkModel.PhoneNumber = 15125550100;
+            ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
+            try
+            {
+                app.Open(new CandidateOnBoarding());
+                Screen.Type("uit_cand_profile_resetPassword_newPswdEntry", "Secret12");
+                Screen.Type("uit_cand_profile_resetPassword_confirmPswdEntry", "Secret12");
+
+                Assert.StartsWith("OTPSingleScreen", app.Screen());
+                Assert.Equal("Secret12", ProfileService.Instance().ValidateDeepLinkModel.NewPassword);
+                Assert.Contains("\"EventType\":3", app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP").Body);
+            }
+            finally
+            {
+                Configuration.UpdateConfigValue("dynamicLinkSource", string.Empty);
+            }
+        }
+    
+        // J8 rule: the profile of a new account is not saved with empty fields; the page says all
+        // fields are needed and no code is asked for.
+        [Fact]
+        public void CreateProfileWithEmptyFieldsAsksForAllOfThem()
+        {
+            app.UseData("Server");
+            ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { Email = "new@example.org" };
+            ProfileService.Instance().IsMobilenumberVisible = true;
+            var before = app.Requests.Count(r => r.Path == "/profile/V2/Authenticate/GenerateOTP");
+            app.Open(new CreateProfile());
+
+            Screen.Tap("cand_profile_createprofile_nextBtn");
+
+            var screen = app.Screen();
+            Assert.StartsWith("CreateProfile", screen);
+            Assert.Contains(Localize.GetString("res_cand_allfields"), screen);
+            Assert.Equal(before, app.Requests.Count(r => r.Path == "/profile/V2/Authenticate/GenerateOTP"));
+        }
     }
 }
