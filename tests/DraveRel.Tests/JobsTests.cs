@@ -73,8 +73,10 @@ namespace DraveRel.Tests
         /// <summary>Shows the page as its caller pushes it, on a navigation page of its own.</summary>
         public void Open(Func<Page> page) => UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
 
+        /// <summary>Leaves no page of these tests running, then stops the back end and empties the settings.</summary>
         public void Dispose()
         {
+            UiPlatform.Invoke(() => { App.mdpage = null; Application.Current.MainPage = new ContentPage(); });
             UiPlatform.WaitIdle();
             backend.Stop();
             Settings.ClearAppSettings();
@@ -102,6 +104,7 @@ namespace DraveRel.Tests
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             Settings.applySettings("isAlreadyLoggedIn", "1");
             ActiveCandidateDashboardService.Instance().LoadDataFromServiceAwaited().Wait();
+            ProfileService.Instance().GetMasterDataFromServer(true).Wait();
             app.OpenFromMenu(typeof(JobMatches));
         }
 
