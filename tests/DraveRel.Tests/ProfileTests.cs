@@ -11,6 +11,7 @@ using DraveRel.Helpers;
 using DraveRel.Platform;
 using DraveRel.Server;
 using DraveRel.Utilities;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xunit;
 
@@ -41,6 +42,11 @@ namespace DraveRel.Tests
             UiPlatform.Invoke(() => Application.Current ?? new App());
             for (var i = 0; i < 150 && UiPlatform.Invoke(() => App.navPage?.CurrentPage is SplashScreen); i++)
                 System.Threading.Thread.Sleep(100);
+            UiPlatform.WaitIdle();
+            // What earlier tests left open over the pages (an alert, a popup) is closed first.
+            for (var i = 0; i < 5 && DraveRel.Platform.Screen.Show().StartsWith("["); i++)
+                DraveRel.Platform.Screen.Back();
+            PopupNavigation.Instance.PopAllAsync().Wait();
             UiPlatform.WaitIdle();
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             DataService.CountryNamesAndDomains.Clear();

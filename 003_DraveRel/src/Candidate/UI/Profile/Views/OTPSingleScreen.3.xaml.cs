@@ -67,7 +67,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
                 StyleId = "backgroundNavigation",
                 EndColor = Colors.BackgroundEndColor,
                 Horizontal = true,
-                StartColor = DraveRel.UI.Theming.ResourceManager.Instance.GetColor("emerald"),
+                StartColor = (Color)Application.Current.Resources["emerald"],
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand,
                 AutomationId = "img_OTPSingleScreen_background"
