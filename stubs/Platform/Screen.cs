@@ -32,6 +32,7 @@ namespace DraveRel.Platform
 
         static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
         static readonly FieldInfo nameScopeValues = typeof(NameScope).GetField("_values", BindingFlags.Instance | BindingFlags.NonPublic);
+        static readonly ConditionalWeakTable<Picker, object> focusHooks = new ConditionalWeakTable<Picker, object>();
         static readonly ConditionalWeakTable<ItemsView, Dictionary<object, View>> itemViews = new ConditionalWeakTable<ItemsView, Dictionary<object, View>>();
 
         /// <summary>The current screen as text: an open dialog first, then the top popup, or the visible page (type, title, controls with their x:Name).</summary>
@@ -217,7 +218,9 @@ namespace DraveRel.Platform
         static void Walk(Element e, int depth, Action rowTap, List<Item> items, Dictionary<object, string> names)
         {
             if (e == null) return;
-            if (e is VisualElement ve && !ve.IsVisible) return;
+            // As the phone's picker renderer does, a picker's Focus() opens it (shown while focused, even when hidden).
+            if (e is Picker pick && focusHooks.TryAdd(pick, null)) pick.FocusChangeRequested += (s, a) => { Focus(pick, a.Focus); a.Result = true; };
+            if (e is VisualElement ve && !ve.IsVisible && !(ve is Picker && ve.IsFocused)) return;
             Learn(e, names);
             Item Add(string kind, string text, string extra = null, Action tap = null)
             {

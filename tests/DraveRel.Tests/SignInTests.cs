@@ -108,6 +108,39 @@ namespace DraveRel.Tests
             Assert.IsType<MasterDetail>(UiPlatform.Invoke(() => Application.Current.MainPage));
         }
 
+        // J2: the back end places the address in Switzerland: every service address moves to the
+        // Swiss ones and the country's languages are offered; the language picked goes with the
+        // sign-in request (only English strings ship, so the shown texts stay English).
+        [Fact]
+        public void ServersCountryRetargetsTheServicesAndOffersItsLanguages()
+        {
+            app.UseData("OtherCountry");
+            try
+            {
+                app.Open(new SignInWithEmail(true));
+                Screen.Type("uit_can_profile_login_emailEntry", "ann@example.ch");
+                app.Screen();
+
+                var swiss = app.Server + "ch/";
+                Assert.All(new[] { Api.ProfileDomainUrl, Api.OrderDomainUrl, Api.JobDomainUrl, Api.AssignmentDomainUrl, Api.NotificationDomainUrl, Api.ChatDomainUrl }, url => Assert.StartsWith(swiss, url));
+                Screen.Tap("uit_cand_profile_signup_backBtn"); // the language button (its StyleId is a copied one)
+                Assert.Contains("items [Deutsch|Français|Italiano]", app.Screen());
+                Screen.Pick("uit_can_profile_billingAddress_State", "Français");
+                Assert.Contains(Localize.GetString("res_can_login_status_enterpassword"), app.Screen());
+                Screen.Type("uit_can_profile_login_pswdEntry", "Secret1");
+                app.Screen();
+
+                var login = app.Requests.Last(r => r.Method == "POST" && r.Path == "/ch/profile/Candidates/Login");
+                Assert.Contains("languageId=" + LanguageCode.FRENCH, login.Query);
+                Assert.Equal("fr", Helpers.Settings.getSettings(AppConstants.USER_LANGUAGE_CODE));
+            }
+            finally
+            {
+                Helpers.Settings.applySettings(AppConstants.USER_LANGUAGE_CODE, string.Empty);
+                DataService.Instance().SetServerDomainForCountry("US");
+            }
+        }
+
         // J6 error path: a wrong password shows the server's message and keeps the page.
         [Fact]
         public void WrongPasswordShowsTheServersMessage()
