@@ -23,10 +23,10 @@ namespace DraveRel.Device
         public string GetIPAddress() => "127.0.0.1";
     }
 
-    /// <summary>Push notifications and the app badge. Notifications are allowed, as on Android by default.</summary>
+    /// <summary>Push notifications and the app badge. Notifications are allowed, as on Android by default (off when env DRAVEREL_NOTIFICATIONS is "off").</summary>
     public class Notifications : INotificationDependancy
     {
-        public static bool Enabled { get; set; } = true;
+        public static bool Enabled { get; set; } = Environment.GetEnvironmentVariable("DRAVEREL_NOTIFICATIONS") != "off";
 
         public static int BadgeCount { get; private set; }
 

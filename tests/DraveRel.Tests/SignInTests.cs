@@ -9,6 +9,7 @@ using DraveRel.Candidate.UI.Profile.Views;
 using DraveRel.Core;
 using DraveRel.Core.AuthenticationClient.Interface;
 using DraveRel.Device;
+using DraveRel.UI.Profile.ViewModels;
 using DraveRel.UI.Profile.Views;
 using DraveRel.Platform;
 using DraveRel.Server;
@@ -307,6 +308,41 @@ namespace DraveRel.Tests
             Assert.Contains("1234", app.Requests.Last(r => r.Path == "/profile/Candidate/ValidateOTPCandidateRegistration").Body);
         }
     
+        // J4: the community map after a registration asks the back end for the members around the
+        // phone and pins those with a place; its info button opens the walkthrough, whose close
+        // comes back; "Finish" goes on to the notification opt-in (notifications are off).
+        [Fact]
+        public void CommunityMapPinsTheMembersAndOpensTheWalkthrough()
+        {
+            app.UseData("Server");
+            ProfileService.Instance().ClearUserProfiles();
+            Notifications.Enabled = false;
+            try
+            {
+                var page = new CommunityMapRegistrationBegin(EventFlow.FirstTimeRegistration);
+                app.Open(page);
+                app.Screen();
+
+                Assert.Contains(app.Requests, r => r.Path == "/profile/candidateprofiles" && r.Body.Contains("30.") && r.Body.Contains("-97."));
+                var map = UiPlatform.Invoke(() => page.FindByName<Grid>("community_map_reg_grid").Children.OfType<CommunityMapControl>().Last());
+                Assert.Equal(new[] { "Bea", "Cal" }, map.CustomPins.Select(p => p.UserName));
+
+                Screen.Tap("communityreg_tutorialBtn");
+                var walkthrough = app.Screen();
+                Assert.StartsWith("AppOnBoardingTutorial", walkthrough);
+                Assert.Contains(Localize.GetString("res_can_onboarding_tutorial_title_page3"), walkthrough);
+                Screen.Tap("cand_apponboarding_closeImg");
+                Assert.StartsWith("CommunityMapRegistrationBegin", app.Screen());
+
+                Screen.Tap("cand_comm_getstartedBtn");
+                Assert.StartsWith("NotificationOptIn", app.Screen());
+            }
+            finally
+            {
+                Notifications.Enabled = true;
+            }
+        }
+
         // J5: the top jobs shown before registering (the bundled sample jobs of the country); applying
         // to one keeps its ids for the registration and opens the sign-in panel.
         [Fact]
