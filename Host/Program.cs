@@ -90,6 +90,8 @@ namespace DraveRel.Host
             Core.Master.Masters = server + "Masters/";
             Core.Master.AppLogs = Core.Master.Masters + "ClientLogging";
             Core.Master.IsUserRegistered = server + "isregistered";
+            // The map service's geocoding (an outside service) is answered by the back-end stand-in too.
+            Core.Profile.GetClientLocation = Core.Profile.placeSearchApi = server + "maps/api/geocode/json";
             App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
             App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
         }

@@ -138,7 +138,8 @@ namespace DraveRel.Tests
             finally
             {
                 Helpers.Settings.applySettings(AppConstants.USER_LANGUAGE_CODE, string.Empty);
-                DataService.Instance().SetServerDomainForCountry("US");
+                // On the UI thread, where the picked language set the culture.
+                UiPlatform.Invoke(() => DataService.Instance().SetServerDomainForCountry("US"));
             }
         }
 

@@ -13,7 +13,6 @@ public enum EventFlow
     MyProfileFlow,
     CandidateProfile,
     CandidateOnboard,
-    Candidate,
     CandidateDashboard,
     DashboardLoad,
     JobOffer,
@@ -51,5 +50,7 @@ public enum EventFlow
     SendIncompleteAppInfo,
     CandidateDayOutHours,
     CorrectiveClassGeneanly,
-    COMMUNITY_MAP_RIGHT_WITHIN_YOUR_COMMUNITY_STARTED
+    COMMUNITY_MAP_RIGHT_WITHIN_YOUR_COMMUNITY_STARTED,
+    // The sign-up photo step: AddRole opens UploadPhoto with Registration, and UploadPhoto registers in its Candidate flow.
+    Candidate = Registration
 }

@@ -184,10 +184,10 @@ namespace DraveRel.Core.CustomControls
                 // Writing the same value back from its own change callback is a no-op for a
                 // bindable property, so this does not recurse.
                 control.ExperienceIndex = image;
-                // Enum.Parse throws when the label holds text that names no Experience member.
+                // A label that names no Experience member (the picker prompt) is replaced too.
                 // When the level is unchanged the label keeps its text. The text comes from
                 // RoleExperiencelevel, not from the index that just changed.
-                if (String.IsNullOrWhiteSpace(control.RoleExperienceText.Text) || control.RoleExperiencelevel != (int)Enum.Parse(typeof(Experience), control.RoleExperienceText.Text, true))
+                if (String.IsNullOrWhiteSpace(control.RoleExperienceText.Text) || !Enum.TryParse(control.RoleExperienceText.Text, true, out Experience shown) || control.RoleExperiencelevel != (int)shown)
                     control.RoleExperienceText.Text = ((Experience)control.RoleExperiencelevel).ToString();
             }
         }
