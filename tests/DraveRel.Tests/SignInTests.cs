@@ -8,6 +8,7 @@ using DraveRel.Candidate.UI.DashBoard.Views;
 using DraveRel.Candidate.UI.Profile.Views;
 using DraveRel.Core;
 using DraveRel.Core.AuthenticationClient.Interface;
+using DraveRel.Core.DependencyServices;
 using DraveRel.Device;
 using DraveRel.UI.Profile.ViewModels;
 using DraveRel.UI.Profile.Views;
@@ -400,6 +401,51 @@ namespace DraveRel.Tests
             }
         }
     
+        // J8: an address the back end does not know signs up: the new password, then the profile
+        // (name, birth date, number) asks for a code for the number and the code screen follows.
+        [Fact]
+        public void SignUpWithANewAddressCreatesTheProfileAndAsksForACode()
+        {
+            app.UseData("NewUser");
+            app.Open(new SignInWithEmail(true));
+            Screen.Type("uit_can_profile_login_emailEntry", "new@example.org");
+            app.Screen();
+            Screen.Type("uit_can_profile_login_pswdEntry", "Secret#123");
+            Screen.Type("uit_can_profile_login_confirmpswdEntry", "Secret#123");
+            Assert.StartsWith("CreateProfile", app.Screen());
+
+            Screen.Type("cand_profile_createprofile_firstNameEntry", "Nia");
+            Screen.Type("cand_profile_createprofile_lastNameEntry", "Moss");
+            Screen.Pick("cand_profile_createprofile_dobPicker", "1990-04-02");
+            Screen.Type("cand_profile_createprofile_mobileNumberEntry", "5125550100");
+            Screen.Tap("cand_profile_createprofile_nextBtn");
+
+            Assert.StartsWith("OTPSingleScreen", app.Screen());
+            Assert.Contains("5125550100", app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP").Body);
+            Assert.Equal("Nia", ProfileService.Instance().ProfileDetails.FirstName);
+        }
+
+        // J8, its last step: the photo step that the roles open ends the sign-up; without a photo
+        // (confirmed) the candidate is registered and the dashboard opens.
+        [Fact]
+        public void PhotoStepRegistersTheCandidate()
+        {
+            app.UseData("Server");
+            DependencyService.Get<IsaveToDisk>().DeleteFileFromDisk("profileimage.jpeg");
+            ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { FirstName = "Nia", LastName = "Moss", Email = "new@example.org", Password = "Secret#123", phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
+            app.Open(new UploadPhoto(EventFlow.Registration, null));
+
+            Screen.Tap("uit_cand_profile_uploadPhoto_submitBtn");
+            Screen.Tap(Localize.GetString("res_can_yes"));
+            app.Screen();
+
+            var signup = app.Requests.Last(r => r.Path == "/profile/V2/Candidates/Signup");
+            Assert.Contains("new@example.org", signup.Body);
+            Assert.Contains("Nia", signup.Body);
+            Assert.Equal("43", Helpers.Settings.getSettings("candidateId"));
+            Assert.IsType<MasterDetail>(UiPlatform.Invoke(() => Application.Current.MainPage));
+        }
+
         // J8 rule: the profile of a new account is not saved with empty fields; the page says all
         // fields are needed and no code is asked for.
         [Fact]
