@@ -52,6 +52,8 @@ namespace DraveRel.Device
             DependencyService.Register<ICalendar, CalendarSettings>();
             DependencyService.Register<DraveRel.Services.Interfaces.ILoadingPageService, LoadingOverlay>();
             DependencyService.Register<DraveRel.Services.Interfaces.IFlyoutPageService, FlyoutOverlay>();
+            // The Android head signs in with Apple through the app's own web sign-in.
+            DependencyService.Register<DraveRel.DependencyServiceInterfaces.IAppleSignInService, DraveRel.UI.Profile.Views.SocialSignin.AppleSignIn.Services.WebAppleSignInService>();
         }
     }
 }

@@ -88,7 +88,8 @@ namespace DraveRel.Candidate.Data
         #region Sign-in, registration and passwords
         public async Task CandidateLogin(string email, string password)
         {
-            var login = new LoginDetails { Email = email, Password = password };
+            // A social sign-in has no password (ValidateSocialLogin passes an empty one).
+            var login = new LoginDetails { Email = email, Password = password, isSocialAccount = string.IsNullOrEmpty(password) };
             var response = await Post<LoginResponse>(Url(Profile.CandidateLogin), login);
             await SaveSession(response.Id, response.accessToken);
         }
