@@ -327,8 +327,8 @@ namespace DraveRel.Tests
             Assert.True(ProfileService.Instance().ProfileDetails.IsVideoPresent);
         }
 
-        // J20: the roles row lists the role categories with the candidate's roles, and a role's
-        // info shows what each experience level means until back closes it.
+        // J20: the roles row lists the role categories with the candidate's roles, a role's info
+        // shows what each experience level means until back closes it, and a level given is saved.
         [Fact]
         public void RolesAreListedWithTheirExperienceLevels()
         {
@@ -348,6 +348,13 @@ namespace DraveRel.Tests
             Assert.Contains("\"Over a year\"", info);
             Screen.Back();
             Assert.StartsWith("AddRole", app.Screen());
+
+            // A level given to the first role (plus once: its first level) is saved, and the profile follows.
+            Screen.Tap("addRoleExperience");
+            Assert.Contains("[RoleExperienceText] \"Beginner\"", app.Screen());
+            Screen.Tap("uit_cli_staffHiring_addAsgnmntRoles_nextBtn");
+            Assert.StartsWith("CandidateProfilePage", app.Screen());
+            Assert.True(Sent("PUT", "/profile/Candidates/42/ProfileDetails/Experience", "{\"RoleId\":7,\"ExperienceLevel\":1}"));
         }
     }
 }

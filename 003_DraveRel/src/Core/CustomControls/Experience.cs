@@ -6,6 +6,7 @@ namespace DraveRel.Core.CustomControls
     /// </summary>
     public enum Experience
     {
+        Select = -1, // no level chosen: the picker prompt (res_cand_profile_bankAccountDetails_pickerSelect) a card shows then
         None = 0,
         Beginner = 1,
         Intermediate = 2,
