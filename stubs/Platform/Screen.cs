@@ -242,6 +242,10 @@ namespace DraveRel.Platform
                 case Switch sw: Add("switch", null, sw.IsToggled ? "on" : "off", () => sw.IsToggled = !sw.IsToggled); return;
                 case CheckBox cb: Add("checkbox", null, cb.IsChecked ? "checked" : "unchecked", () => cb.IsChecked = !cb.IsChecked); return;
                 case RadioButton rb: Add("radio", rb.Content?.ToString(), rb.IsChecked ? "checked" : "unchecked", () => rb.IsChecked = true); return;
+                // An app's own radio (a bare View with Checked and Text) that its custom renderer draws: a touch checks it.
+                case View cr when !(cr is Layout) && cr.GetType().GetProperty("Checked")?.PropertyType == typeof(bool):
+                    var check = cr.GetType().GetProperty("Checked");
+                    Add("radio", cr.GetType().GetProperty("Text")?.GetValue(cr) as string, (bool)check.GetValue(cr) ? "checked" : "unchecked", () => check.SetValue(cr, true)); return;
                 case Picker pk: Add("picker", pk.SelectedIndex >= 0 && pk.SelectedIndex < pk.Items.Count ? pk.Items[pk.SelectedIndex] : "", $"title {Quote(pk.Title)} items [{string.Join("|", pk.Items)}]"); return;
                 case DatePicker dp: Add("datepicker", dp.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)); return;
                 case TimePicker tp: Add("timepicker", tp.Time.ToString(@"hh\:mm", CultureInfo.InvariantCulture)); return;

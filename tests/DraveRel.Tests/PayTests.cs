@@ -98,8 +98,6 @@ namespace DraveRel.Tests
         bool Sent(string method, string path, string bodyPart = "") =>
             app.Requests.Any(r => r.Method == method && r.Path == path && (r.Body ?? "").Contains(bodyPart));
 
-        static Page Current() => ((NavigationPage)((MasterDetailPage)Application.Current.MainPage).Detail).CurrentPage;
-
         // J29: the payroll status page lists the W-4 to fill; its instructions open as a PDF; the
         // W-4 sent with a filing status is shown as submitted back on the status page.
         [Fact]
@@ -115,17 +113,14 @@ namespace DraveRel.Tests
             Assert.StartsWith("PDFViewer", app.Screen());
             Screen.Back();
             Assert.StartsWith("FederalAllowances", app.Screen());
-            CheckRadio("MaritalStatusRadioGroup", Localize.GetString("res_cand_FederalW4FilingSingle"));
+            Screen.Tap(Localize.GetString("res_cand_FederalW4FilingSingle"));
+            Assert.Contains("radio \"" + Localize.GetString("res_cand_FederalW4FilingSingle") + "\" checked", app.Screen());
             Screen.Tap("W4_Submit_Button");
 
             Assert.Contains("item \"Federal W-4 | " + Localize.GetString("res_cand_direct_deposit_submitted") + "\"", app.Screen());
             Assert.Contains(app.Requests, r => r.Method == "GET" && r.Path == "/profile/Candidate/42/taxforms" && r.Query.Contains("formName=W4"));
             Assert.True(Sent("POST", "/profile/Candidate/42/taxforms", "\"formName\":\"W4\",\"totalNumberOfAllowances\":0.0,\"additionalAmount\":0.0,\"currencyCode\":\"USD\",\"maritalFilingStatus\":\"Single\""));
         }
-
-        // The platform's radio button turns on when touched.
-        static void CheckRadio(string group, string text) => UiPlatform.Invoke(() => Current().FindByName<Layout<View>>(group).Children
-            .OfType<DraveRel.CustomControls.CustomLocationRadioButton>().First(r => r.Text == text).Checked = true);
 
         // J30: the payment preference row of the payroll status opens the direct deposit form; the
         // account entered is confirmed by a code (event DirectDepositEdited), then sent, and the
