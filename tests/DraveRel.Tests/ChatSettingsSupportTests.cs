@@ -137,16 +137,20 @@ namespace DraveRel.Tests
             Assert.Equal("My shift is missing", message.Result);
         }
 
-        // J56: a call-back request is sent, then the popup tells the number support calls from.
+        // J56: a call-back request is sent, then the popup tells the number support calls from
+        // (the country configuration the server's country master gives, as after signing in).
         [Fact]
         public void CallBackIsRequested()
         {
+            DataService.Instance().LoadCountryDataFromServerAsync().Wait();
             app.Open(() => new SupportPage());
             app.Screen();
 
             Screen.Tap("can_support_request_call_btn");
 
-            Assert.StartsWith("SupportCallPopup", app.Screen());
+            var popup = app.Screen();
+            Assert.StartsWith("SupportCallPopup", popup);
+            Assert.Contains("(512) 555-0100", popup);
             Assert.True(app.Sent("POST", "/job/Candidate/42/issue", "\"screenName\":\"Support Page\",\"faqSection\":null,\"requestType\":0"));
             Screen.Tap("OK");
             Assert.StartsWith("SupportPage", app.Screen());
