@@ -221,7 +221,8 @@ namespace DraveRel.Platform
             Learn(e, names);
             Item Add(string kind, string text, string extra = null, Action tap = null)
             {
-                var item = new Item { Kind = kind, Text = text, Extra = extra, Depth = depth, Element = e, Tap = tap, RowTap = rowTap, Name = NameOf(e, names) };
+                // An entry, or an element with no text, that has no name goes by its AutomationId (the id UI automation uses).
+                var item = new Item { Kind = kind, Text = text, Extra = extra, Depth = depth, Element = e, Tap = tap, RowTap = rowTap, Name = NameOf(e, names) ?? (text == null || e is InputView ? e.AutomationId : null) };
                 items.Add(item);
                 return item;
             }

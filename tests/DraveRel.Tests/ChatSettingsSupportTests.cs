@@ -227,12 +227,11 @@ namespace DraveRel.Tests
 
             Screen.Tap("can_chat_chatListPage_opponentName");
             Assert.Contains("\"See you at 6 pm\"", app.Screen());
-            Screen.Type(Localize.GetString("res_can_chat_PalceHolder"), "I will be there");
-            // The send icon has no name or text on the screen: its tap is fired as the phone would.
-            UiPlatform.Invoke(() => ((ChatMessageEntryVM)((Page)((NavigationPage)((FlyoutPage)Application.Current.MainPage).Detail).CurrentPage).FindByName<ChatMessageEntry>("ChatEntry").BindingContext).BtnEntryCommand.Execute(null));
+            Screen.Type("entry_ChatMessageEntry_MessageText", "I will be there");
+            Screen.Tap("img_ChatMessageEntry_CameraPaperPlaneBtn");
             var screen = app.Screen();
 
-            Assert.Contains("\"I will be there\"", screen);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(screen, "label \"I will be there\""));
             Assert.True(app.Sent("POST", "/chat/chat/message", "\"messageText\":\"I will be there\""));
         }
 

@@ -274,7 +274,9 @@ namespace DraveRel.Candidate.Business
         }
 
         /// <summary>
-        /// Shows the message at once as not yet sent, keeps it in the database, and queues it.
+        /// Keeps the message in the cache and the database as not yet sent, queues it and starts
+        /// sending; it returns before the server answers, so the open chat shows the row it built
+        /// (and is told of the message only once it is sent).
         /// </summary>
         public async Task SendMessageToQueue(ChatMessageModel message)
         {
@@ -282,8 +284,7 @@ namespace DraveRel.Candidate.Business
             MergeMessages(message.DialogId, new[] { message });
             await chatDBAgent.InsertNewChatMessage(message);
             messageQueue.Enqueue(message);
-            ActiveChatEvent?.Invoke(this, EventArgs.Empty);
-            await DispatchChatMessageQueue();
+            _ = DispatchChatMessageQueue();
         }
 
         /// <summary>
