@@ -4,7 +4,7 @@
 // the one named by env DRAVEREL_DATA), creates App and starts it. Then it reads commands from
 // standard input, one per line, and prints the screen after each:
 //   show | tap NAME|TEXT | type NAME TEXT | pick NAME ITEM | back | wait SECONDS | quit
-// and, as the platform head does while the app runs: push TYPE | link SOURCE URL | resume
+// and, as the platform head does while the app runs: push TYPE | link SOURCE URL | resume | screenshot
 // Options: --push TYPE (started from a notification), --link SOURCE URL (started from a link).
 using System;
 using System.Collections.Generic;
@@ -65,7 +65,9 @@ namespace DraveRel.Host
                         case "push": UiPlatform.Invoke(() => App.DecideNavigationByPushNotification(rest)); break;
                         case "link": UiPlatform.Invoke(() => { Link(First(rest, out var url), url); return App.DecideNavigationByDeepLink(Configuration.GetConfigValue("dynamicLinkSource")); }).Wait(); break;
                         case "resume": UiPlatform.Invoke(() => { Application.Current.SendResume(); App.ReloadDashboard(); }); break;
-                        default: Console.WriteLine("commands: show, tap NAME|TEXT, type NAME TEXT, pick NAME ITEM, back, wait SECONDS, push TYPE, link SOURCE URL, resume, quit"); continue;
+                        // The user took a screenshot: the platform head tells the shown page.
+                        case "screenshot": UiPlatform.Invoke(() => MessagingCenter.Send(string.Empty, "CaptureScreenshotEvent")); break;
+                        default: Console.WriteLine("commands: show, tap NAME|TEXT, type NAME TEXT, pick NAME ITEM, back, wait SECONDS, push TYPE, link SOURCE URL, resume, screenshot, quit"); continue;
                     }
                 }
                 catch (Exception ex) { Console.WriteLine("error: " + ex.Message); }

@@ -84,6 +84,9 @@ namespace DraveRel.Platform
             var item = Find(nameOrText, null);
             if (item.Element is VisualElement ve && !ve.IsEnabled && item.Kind != "label")
                 throw new InvalidOperationException($"'{nameOrText}' is disabled");
+            // A list row whose whole view has a tap gesture: the touch lands on that view, not on the row.
+            if (item.Kind == "item" && ((item.Element as ViewCell)?.View ?? item.Element as View) is View row && row.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
+            { FireTaps(row.GestureRecognizers, row); return; }
             if (item.Tap != null) { item.Tap(); return; }
             if (item.Span != null) { FireTaps(item.Span.GestureRecognizers, (View)item.Element); return; }
             for (var e = item.Element; e != null && !(e is Page) && !(e is Cell) && !(e is ItemsView) && !(e is ListView); e = e.Parent)
