@@ -85,6 +85,9 @@ namespace DraveRel.Platform
             var item = Find(nameOrText, null);
             if (item.Element is VisualElement ve && !ve.IsEnabled && item.Kind != "label")
                 throw new InvalidOperationException($"'{nameOrText}' is disabled");
+            // A list row whose whole view has a tap gesture: the touch lands on that view, not on the row.
+            if (item.Kind == "item" && ((item.Element as ViewCell)?.View ?? item.Element as View) is View row && row.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
+            { FireTaps(row.GestureRecognizers, row); return; }
             if (item.Tap != null) { item.Tap(); return; }
             if (item.Span != null) { FireTaps(item.Span.GestureRecognizers, (View)item.Element); return; }
             for (var e = item.Element; e != null && !(e is Page) && !(e is Cell) && !(e is ItemsView) && !(e is ListView); e = e.Parent)
@@ -224,7 +227,8 @@ namespace DraveRel.Platform
             Learn(e, names);
             Item Add(string kind, string text, string extra = null, Action tap = null)
             {
-                var item = new Item { Kind = kind, Text = text, Extra = extra, Depth = depth, Element = e, Tap = tap, RowTap = rowTap, Name = NameOf(e, names) };
+                // An entry, or an element with no text, that has no name goes by its AutomationId (the id UI automation uses).
+                var item = new Item { Kind = kind, Text = text, Extra = extra, Depth = depth, Element = e, Tap = tap, RowTap = rowTap, Name = NameOf(e, names) ?? (text == null || e is InputView ? e.AutomationId : null) };
                 items.Add(item);
                 return item;
             }
@@ -245,6 +249,10 @@ namespace DraveRel.Platform
                 case Switch sw: Add("switch", null, sw.IsToggled ? "on" : "off", () => sw.IsToggled = !sw.IsToggled); return;
                 case CheckBox cb: Add("checkbox", null, cb.IsChecked ? "checked" : "unchecked", () => cb.IsChecked = !cb.IsChecked); return;
                 case RadioButton rb: Add("radio", rb.Content?.ToString(), rb.IsChecked ? "checked" : "unchecked", () => rb.IsChecked = true); return;
+                // An app's own radio (a bare View with Checked and Text) that its custom renderer draws: a touch checks it.
+                case View cr when !(cr is Layout) && cr.GetType().GetProperty("Checked")?.PropertyType == typeof(bool):
+                    var check = cr.GetType().GetProperty("Checked");
+                    Add("radio", cr.GetType().GetProperty("Text")?.GetValue(cr) as string, (bool)check.GetValue(cr) ? "checked" : "unchecked", () => check.SetValue(cr, true)); return;
                 case Picker pk: Add("picker", pk.SelectedIndex >= 0 && pk.SelectedIndex < pk.Items.Count ? pk.Items[pk.SelectedIndex] : "", $"title {Quote(pk.Title)} items [{string.Join("|", pk.Items)}]"); return;
                 case DatePicker dp: Add("datepicker", dp.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)); return;
                 case TimePicker tp: Add("timepicker", tp.Time.ToString(@"hh\:mm", CultureInfo.InvariantCulture)); return;
