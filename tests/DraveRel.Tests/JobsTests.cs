@@ -170,6 +170,29 @@ namespace DraveRel.Tests
             Assert.StartsWith("ConsentForm", app.Screen());
         }
 
+        void ShowCompliance()
+        {
+            app.UseData("Compliance");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            app.OpenFromMenu(typeof(CandidateJobCompliance), EventFlow.CandidateDashboard);
+            app.Screen();
+        }
+
+        // J36: a background check not yet started shows the tutorial, whose action opens the
+        // background check consent at the candidate's first open step.
+        [Fact]
+        public void BackgroundCheckTutorialOpensTheConsentForm()
+        {
+            ShowCompliance();
+            DraveRel.Platform.Screen.Tap("Background check");
+            Assert.Contains(Localize.GetString("res_cand_background_check_not_submitted_title"), app.Screen());
+
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_background_check_not_submitted_cta"));
+            var consent = app.Screen();
+            Assert.StartsWith("ConsentForm", consent);
+            Assert.Contains(Localize.GetString("res_can_consent_form_disclosure_labe"), consent);
+        }
+
         // J41: the skill interview asks the server's questions in turn, Next turning to Submit on
         // the last, and submits every answer before showing the thank-you page.
         [Fact]

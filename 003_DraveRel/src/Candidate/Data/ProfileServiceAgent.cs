@@ -67,6 +67,10 @@ namespace DraveRel.Candidate.Data
         /// </summary>
         private static T Map<T>(object source) => source == null ? default(T) : JToken.FromObject(source).ToObject<T>();
 
+        /// <summary>The server names a step's id "id"; the app's step models call it StepId.</summary>
+        private static object StepsOf(List<Candidate.ServiceModels.Step> steps) =>
+            steps?.Select(s => new { StepId = s.id, s.status, PlannedDate = s.plannedDate, s.expiryDate, s.isExpired }).ToList();
+
         /// <summary>
         /// Keeps the session the server handed out: the token where RestClient reads it, the
         /// candidate id, a device id when none is stored yet, and the same values on every client.
@@ -657,7 +661,7 @@ namespace DraveRel.Candidate.Data
             {
                 TagId = t.definitionId,
                 status = t.status,
-                Steps = Map<List<ComplianceStep>>(t.steps),
+                Steps = Map<List<ComplianceStep>>(StepsOf(t.steps)),
                 Details = t.details
             }).ToList();
         }
@@ -669,7 +673,7 @@ namespace DraveRel.Candidate.Data
             {
                 TagId = t.definitionId,
                 status = t.status,
-                Steps = Map<List<ComplianceStepV2>>(t.steps),
+                Steps = Map<List<ComplianceStepV2>>(StepsOf(t.steps)),
                 Details = t.details
             }).ToList();
         }
