@@ -5,6 +5,7 @@ using System.Linq;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.UI.JobOffers.Views;
 using DraveRel.UI.JobOffers.Views;
+using DraveRel.UI.Profile.Views;
 using DraveRel.UI.Profile.Views.SkillAssessment;
 using DraveRel.Core;
 using DraveRel.Device;
@@ -191,6 +192,27 @@ namespace DraveRel.Tests
             var consent = app.Screen();
             Assert.StartsWith("ConsentForm", consent);
             Assert.Contains(Localize.GetString("res_can_consent_form_disclosure_labe"), consent);
+        }
+
+        // J35: the background check consent is signed on its authorization step with the
+        // candidate's name as e-signature, then submitted with the SSN; the app says it started.
+        [Fact]
+        public void BackgroundCheckConsentIsSignedAndSubmitted()
+        {
+            ShowCompliance();
+            ProfileService.Instance().GetProfileDetails().Wait();
+            app.Open(() => new ConsentForm("t-bg", TagTypes.BackgroundCheck, (CandidateComplianceVerificationFlow)(int)TagTypes.BackgroundCheck, WorkFlowStepType.FCRAFormAuthorization));
+            Assert.Contains("entry \"Ann Lee\"", app.Screen());
+
+            DraveRel.Platform.Screen.Tap("can_concent_form_next_btn");
+            Assert.Contains("[cand_joboffer_complianceform_lastNameEntry] \"Lee\"", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidate/42/tags", "\"StepId\":\"s3\",\"Status\":17"));
+            Assert.True(app.Sent("POST", "/profile/Candidate/42/tags", "{\"key\":\"ESignature\",\"value\":\"Ann Lee\"}"));
+
+            DraveRel.Platform.Screen.Type("cand_joboffer_complianceform_ssnEntry", "123-45-6789");
+            DraveRel.Platform.Screen.Tap("can_concent_form_next_btn");
+            Assert.Contains("[alert] \"" + Localize.GetString("res_cand_compliance_checkr_initiated_alert_header") + "\"", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/backgroundcheck", "\"TagDefinitionId\":[\"t-bg\"],\"MiddleName\":null,\"Ssn\":\"123-45-6789\""));
         }
 
         // J41: the skill interview asks the server's questions in turn, Next turning to Submit on
