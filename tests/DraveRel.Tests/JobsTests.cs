@@ -5,6 +5,7 @@ using System.Linq;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.UI.JobOffers.Views;
 using DraveRel.UI.JobOffers.Views;
+using DraveRel.UI.Resources;
 using DraveRel.UI.Profile.Views;
 using DraveRel.UI.Profile.Views.SkillAssessment;
 using DraveRel.Core;
@@ -213,6 +214,38 @@ namespace DraveRel.Tests
             DraveRel.Platform.Screen.Tap("can_concent_form_next_btn");
             Assert.Contains("[alert] \"" + Localize.GetString("res_cand_compliance_checkr_initiated_alert_header") + "\"", app.Screen());
             Assert.True(app.Sent("POST", "/profile/Candidates/42/backgroundcheck", "\"TagDefinitionId\":[\"t-bg\"],\"MiddleName\":null,\"Ssn\":\"123-45-6789\""));
+        }
+
+        // J37 (nothing opens it yet): the driving record check shows its three documents in turn,
+        // the e-signature prefilled from the profile, then the driver's details; the licence is
+        // checked with the server and the record request sent.
+        [Fact]
+        public void DrivingRecordCheckIsSubmitted()
+        {
+            app.UseData("Compliance");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            ProfileService.Instance().GetProfileDetails().Wait();
+            Dictionary<string, string> Doc(string name) => new Dictionary<string, string> { { name, "https://docs.example.org/" + name + ".pdf" } };
+            app.Open(() => new ContentPage());
+            app.Ui(() => Application.Current.MainPage.Navigation.PushAsync(new DrivingRecordDisclosurePage(Application.Current.MainPage.Navigation,
+                Doc("disclosure"), Doc("investigative"), Doc("authorization"), new Guid("00000000-0000-0000-0000-0000000000a1"))));
+            Assert.Contains("web \"https://docs.example.org/disclosure.pdf\"", app.Screen());
+            DraveRel.Platform.Screen.Tap("Next");
+            app.Screen();
+            DraveRel.Platform.Screen.Tap("Next");
+            Assert.Contains("[signature] \"Ann Lee\"", app.Screen());
+
+            DraveRel.Platform.Screen.Tap("Submit");
+            app.Screen();
+            DraveRel.Platform.Screen.Type(ResourceLoader.GetString("SsnEntryPlaceholder"), "123-45-6789");
+            DraveRel.Platform.Screen.Pick("picker#1", "1990-02-03");
+            DraveRel.Platform.Screen.Type("entry#5", "A1234567");
+            DraveRel.Platform.Screen.Pick("picker#2", "NY");
+            DraveRel.Platform.Screen.Type("entry#2", "");
+            DraveRel.Platform.Screen.Tap("Submit");
+            Assert.Contains("[alert] \"" + ResourceLoader.GetString("SubmittedSuccessfully") + "\"", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/DriversLicense/Validate", "{\"driversLicenseNumber\":\"A1234567\",\"stateOfIssuance\":\"NY\"}"));
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/Mvr", "\"signature\":\"Ann Lee\",\"ssn\":\"123-45-6789\",\"driverlicensestate\":\"NY\",\"tagdefinitionid\":[\"00000000-0000-0000-0000-0000000000a1\"]"));
         }
 
         // J41: the skill interview asks the server's questions in turn, Next turning to Submit on
