@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DraveRel.Candidate.Business;
+using DraveRel.Candidate.Models;
+using DraveRel.Candidate.UI.Profile.Views;
 using DraveRel.Candidate.UI.JobOffers.Views;
 using DraveRel.UI.JobOffers.Views;
 using DraveRel.UI.Resources;
@@ -153,6 +155,35 @@ namespace DraveRel.Tests
             DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_jobmatches_pass_submit_text"));
             Assert.Contains(Localize.GetString("res_cand_jobmatches_bookgig_text"), app.Screen());
             Assert.True(app.Sent("POST", "/job/12/pass", "\"code\":\"TooFar\""));
+        }
+
+        // J33 (legacy): applying with documents walks the pending ones, photo then CV, each sent
+        // as it is saved; with no offer selected anywhere the application itself is never sent.
+        [Fact]
+        public void ApplyWithDocumentsUploadsThePhotoThenTheCv()
+        {
+            app.UseData("Server");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            Plugin.Media.MediaImplementation.FilePath = Path.Combine(AppContext.BaseDirectory, "ProfileData", "photo.jpg");
+            var pending = new List<ApplicableTagModel> { new ApplicableTagModel { TagID = "t-photo", TagType = WorkFlowStepType.ProfilePhoto, Tapped = true }, new ApplicableTagModel { TagID = "t-cv", TagType = WorkFlowStepType.CV } };
+            UploadPhoto page = null;
+            app.Open(() => page = new UploadPhoto(EventFlow.JobApply, pending));
+            app.Screen();
+            app.Ui(() => _ = page.ChooseOption());
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_profilephoto_chooseBtn"));
+            app.Screen();
+            DraveRel.Platform.Screen.Tap("uit_cand_profile_uploadPhoto_submitBtn");
+            Assert.StartsWith("UploadCV", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"ProfilePhoto\""));
+
+            DraveRel.Platform.Screen.Tap("can_profile_uploadCV_uploadButton");
+            app.Screen();
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_profilephoto_chooseBtn"));
+            app.Screen();
+            DraveRel.Platform.Screen.Tap("cand_profile_uploadCV_submitBtn");
+            Assert.StartsWith("UploadCV", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"Resume\""));
+            Assert.DoesNotContain(app.Requests, r => r.Path.EndsWith("/Apply"));
         }
 
         // J34: the compliance checklist lists the server's pending tags and opens each tag's step:
