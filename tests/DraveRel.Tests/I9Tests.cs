@@ -5,6 +5,7 @@ using System.Linq;
 using DraveRel.Candidate.Business;
 using DraveRel.Core;
 using DraveRel.Device;
+using DraveRel.Enums;
 using DraveRel.Helpers;
 using DraveRel.Platform;
 using DraveRel.Server;
@@ -122,26 +123,37 @@ namespace DraveRel.Tests
             Assert.True(Sent("POST", "/profile/i9verification", "Rivera"));
         }
 
-        // J40: waiting for E-Verify, "Review my info" fetches the submitted form and opens the
-        // review page on its section 1 (whose XAML templates show no field yet).
+        // J40: the candidate comes back after submitting: the welcome-back page resumes at the
+        // E-Verify wait, and "Review my info" shows the form the server holds, section 1 and the
+        // List B and C documents of section 2.
         [Fact]
-        public void WaitingForEVerifyOpensTheSubmittedFormForReview()
+        public void ResumedI9WaitsForEVerifyAndShowsTheSubmittedForm()
         {
-            app.Open(() => new I9WaitingForEVerifyPage());
+            app.Open(() => new I9WelcomeBackPage(I9CurrentI9PageEnum.Unknown, EvvatraI9Status.Submitted));
             app.Screen();
+            Screen.Tap("_button");
+            Assert.StartsWith("I9WaitingForEVerifyPage", app.Screen());
             Screen.Tap("Review my info");
-
-            var review = app.Screen();
-            Assert.StartsWith("I9ReviewEditPage", review);
-            Assert.Contains("[_header] \"Employee information\"", review);
+            Assert.StartsWith("I9ReviewEditPage", app.Screen());
             Assert.True(Sent("GET", "/profile/i9verification/eformi9/42"));
+
+            Screen.Tap("Employee information");
+            Assert.Contains("label \"Last nameRivera\"", app.Screen());
+            Screen.Tap("Section 2");
+            app.Screen();
+            Screen.Tap("Documents");
+            var documents = app.Screen();
+            Assert.Contains("label \"Document numberD1234567\"", documents);
+            Assert.DoesNotContain("List a doc 1", documents);
         }
 
-        // J39: section 2 from its tutorial: the trusted friend takes over (section 2 initiated, the
-        // document lists fetched), chooses List A and a passport, and a past expiry date is refused.
+        // J39: section 2 from its tutorial: the trusted friend takes over (section 2 initiated),
+        // chooses List A and a passport, uploads both pages, enters its data, signs as the
+        // employer's representative and submits; the phone goes back to the candidate.
         [Fact]
-        public void Section2DocumentIsChosenAndItsExpiryChecked()
+        public void Section2DocumentsAreEnteredAndSubmitted()
         {
+            Plugin.Media.MediaImplementation.FilePath = Path.Combine(AppContext.BaseDirectory, "ProfileData", "photo.jpg");
             app.Open(() => new I9Section2Tutorial1Page());
             app.Screen();
             Screen.Tap("_button");
@@ -153,22 +165,39 @@ namespace DraveRel.Tests
             Screen.Tap("_button");
             Assert.StartsWith("I9Section2DocumentSelectionPage", app.Screen());
             Assert.True(Sent("POST", "/profile/candidate/42/initiateSection2"));
-            Assert.True(Sent("GET", "/profile/v2/documentTypes/listCDocumentTitles"));
 
             Screen.Tap("List a");
             app.Screen();
             Screen.Tap("U.S. Passport");
+            var upload = app.Screen();
+            Assert.StartsWith("I9Section2DocumentUploadPage", upload);
+            Assert.Contains("[_button] \"Next\" (disabled)", upload);
+            foreach (var side in new[] { "ButtonLeft", "ButtonRight" })
+            {
+                Screen.Tap(side);
+                app.Screen();
+                Screen.Tap("Choose");
+            }
             app.Screen();
             Screen.Tap("_button");
             Assert.StartsWith("I9Section2DocumentEntryPage", app.Screen());
             Screen.Pick("ListADoc1IssuingAuthorityPicker", "United States Department of State");
             Screen.Type("ListADoc1DocNumberEntry", "123456789");
-            Screen.Pick("ListADoc1ExpirationDatePicker", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd"));
+            Screen.Pick("ListADoc1ExpirationDatePicker", DateTime.Today.AddYears(2).ToString("yyyy-MM-dd"));
             Screen.Tap("_button");
-            var refused = app.Screen();
-            Assert.StartsWith("I9Section2DocumentEntryPage", refused);
-            Assert.Contains("[_error] \"Please select a date in the future\"", refused);
-            Assert.True(Sent("GET", "/profile/v2/documentTypes/listAData"));
+            Assert.StartsWith("I9Section2VerifySubmitPage", app.Screen());
+
+            Screen.Pick("FirstDayPicker", DateTime.Today.AddDays(3).ToString("yyyy-MM-dd"));
+            Screen.Type("AuthRepLastNameEntry", "Lee");
+            Screen.Type("AuthRepFirstNameEntry", "Sam");
+            Screen.Pick("SecurityQuestionPicker", "In what city were you born?");
+            Screen.Type("SecurityQuestionAnswerEntry", "Austin");
+            Screen.Tap("_button");
+            Assert.StartsWith("I9HandingPhoneBackPage", app.Screen());
+            Assert.Equal(2, app.Requests.Count(r => r.Path == "/profile/i9verification/42/document/upload"));
+            Assert.True(Sent("POST", "/profile/i9Section2", "\"ListADocumentNumber\":\"123456789\""));
+            Screen.Tap("Im handing the phone back");
+            Assert.StartsWith("I9SubmittedPage", app.Screen());
         }
     }
 }

@@ -19,7 +19,8 @@ namespace DraveRel.Converter.I9
                 WorkUntilDate = form.AuthorizedToWorkUntil,
                 ListADocType = new I9ListADocTypeToDocPkConverter().ConvertBack(form.ListADocumentPk),
                 ListBDocType = new I9ListBDocTypeToDocPkConverter().ConvertBack(form.ListBDocumentPk),
-                ListCDocType = new I9ListCDocTypeToDocPkConverter().ConvertBack(form.ListCDocumentPk)
+                ListCDocType = new I9ListCDocTypeToDocPkConverter().ConvertBack(form.ListCDocumentPk),
+                ProvidedDocsType = string.IsNullOrEmpty(form.ListBDocumentPk) ? Enums.Section2ProvidingDocTypeEnum.ListA : Enums.Section2ProvidingDocTypeEnum.ListBandC
             };
 
             SetListADoc(vm.ListADoc1, null, form.ListAIssuingAuthority, form.ListADocumentNumber, form.ListAExpirationDate);

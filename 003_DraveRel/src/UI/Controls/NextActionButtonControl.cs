@@ -4,7 +4,7 @@ using Xamarin.Forms;
 namespace DraveRel.UI.Controls
 {
     /// <summary>
-    /// The round "next" button at the foot of the I-9 pages: a tap runs Command.
+    /// The round "next" button at the foot of the I-9 pages: a tap runs Command; disabled with the control.
     /// </summary>
     public class NextActionButtonControl : ContentView
     {
@@ -17,6 +17,7 @@ namespace DraveRel.UI.Controls
         public NextActionButtonControl()
         {
             Content = _button;
+            _button.SetBinding(IsEnabledProperty, new Binding(nameof(IsEnabled), source: this));
         }
 
         public ICommand Command

@@ -13,6 +13,12 @@ namespace DraveRel.UI.Profile.Views.I9
             // Builds the XAML controls first, so the bindings they declare attach once the
             // BindingContext is set below.
             InitializeComponent();
+            // The XAML's item templates are empty; the review contents are built by the page's template builders.
+            EmployeeInfoContainer.ItemTemplate = LoadEmployeeInfoReviewTemplate();
+            AttestationContainer.ItemTemplate = new DataTemplate(LoadDataTemplate);
+            PreparerTranslatorContainer.ItemTemplate = new DataTemplate(new PreparerTranslatorReviewTemplate().LoadDataTemplate);
+            DocumentsContainer.ItemTemplate = CreateSection2DocsReviewTemplate();
+            VerifySubmitContainer.ItemTemplate = ReviewContentTemplate;
 
             // The toggle's LeftCommand and RightCommand bind to SelectSection1 and SelectSection2
             // on this view model, so it must stay the BindingContext. Services are resolved from
