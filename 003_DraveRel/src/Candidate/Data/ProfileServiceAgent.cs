@@ -657,7 +657,7 @@ namespace DraveRel.Candidate.Data
             {
                 TagId = t.definitionId,
                 status = t.status,
-                Steps = Map<List<ComplianceStep>>(t.steps),
+                Steps = t.steps?.Select(s => new ComplianceStep { StepId = s.id, Status = s.status, PlannedDate = s.plannedDate.DateTime, expiryDate = s.expiryDate, isExpired = s.isExpired }).ToList(),
                 Details = t.details
             }).ToList();
         }
@@ -669,7 +669,7 @@ namespace DraveRel.Candidate.Data
             {
                 TagId = t.definitionId,
                 status = t.status,
-                Steps = Map<List<ComplianceStepV2>>(t.steps),
+                Steps = t.steps?.Select(s => new ComplianceStepV2 { StepId = s.id, Status = s.status, PlannedDate = s.plannedDate.DateTime, expiryDate = s.expiryDate, isExpired = s.isExpired }).ToList(),
                 Details = t.details
             }).ToList();
         }
