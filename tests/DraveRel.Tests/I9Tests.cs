@@ -199,5 +199,17 @@ namespace DraveRel.Tests
             Screen.Tap("Im handing the phone back");
             Assert.StartsWith("I9SubmittedPage", app.Screen());
         }
+
+        // The checklist's I-9 row goes by the tag's current workflow step: at the E-Verify step it
+        // opens the E-Verify wait.
+        [Fact]
+        public void ComplianceRowOpensTheEVerifyWaitAtTheEVerifyStep()
+        {
+            app.Open(() => new DraveRel.UI.JobOffers.Views.CandidateJobCompliance(EventFlow.CandidateDashboard));
+            app.Screen();
+            Screen.Tap("Form I-9");
+            Assert.StartsWith("I9WaitingForEVerifyPage", app.Screen());
+            Assert.True(Sent("GET", "/profile/i9/status/42"));
+        }
     }
 }
