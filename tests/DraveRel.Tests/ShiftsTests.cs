@@ -10,6 +10,7 @@ using DraveRel.Device;
 using DraveRel.Helpers;
 using DraveRel.Platform;
 using DraveRel.Server;
+using DraveRel.UI.Timesheets.ViewModels;
 using DraveRel.UI.Timesheets.Views;
 using DraveRel.Utilities;
 using Xamarin.Forms;
@@ -68,7 +69,11 @@ namespace DraveRel.Tests
         /// What the dashboard's shift tiles do: the shifts are loaded, and the one tapped opens its
         /// overview on the navigation stack.
         /// </summary>
-        public void OpenOverview(int timesheetId)
+        public void OpenOverview(int timesheetId) =>
+            OpenPage(nav => new ShiftOverviewPage(nav, TimeSheetService.Instance().GetYouJobTrackerItem(timesheetId)));
+
+        /// <summary>The shifts loaded, then the page pushed on a fresh navigation stack.</summary>
+        public void OpenPage(Func<INavigation, Page> create)
         {
             DraveRel.Platform.Screen.CloseDialogs();
             TimeSheetService.Instance().ReloadShiftsData(DateTime.Now, true).Wait();
@@ -76,7 +81,7 @@ namespace DraveRel.Tests
             {
                 var nav = new NavigationPage(new ContentPage());
                 Application.Current.MainPage = nav;
-                return nav.Navigation.PushAsync(new ShiftOverviewPage(nav.Navigation, TimeSheetService.Instance().GetYouJobTrackerItem(timesheetId)));
+                return nav.Navigation.PushAsync(create(nav.Navigation));
             });
         }
 
@@ -187,7 +192,7 @@ namespace DraveRel.Tests
             Assert.True(Sent("POST", "/assignment/timesheet/103/savebreak", "\"ActualBreakEndTime\":\"" + DateTime.Now.Year));
         }
 
-        // J47, J48: clocking out with cash tips submits the timesheet, and the success page
+        // J47: clocking out with cash tips submits the timesheet, and the success page
         // leads to the shift's summary.
         [Fact]
         public void ClockOutSubmitsTheTimesheetAndShowsTheSummary()
@@ -217,6 +222,29 @@ namespace DraveRel.Tests
             DraveRel.Platform.Screen.Pick(TimeShown(screen), DateTime.Now.AddHours(-1).ToString("HH:mm"));
             Assert.StartsWith("ClockInTimeMismatchPage", Tap("Clock in"));
             Assert.DoesNotContain(app.Requests, r => r.Path.EndsWith("/104/checkIn") || r.Path.EndsWith("/105/checkIn"));
+        }
+
+        // J48: the legacy job tracker, opened for a shift as its constructor takes it: tapping the
+        // check-in stage asks for the time in a popup, and confirming sends the check-in.
+        [Fact]
+        public void JobTrackerChecksIn()
+        {
+            app.OpenPage(nav => new JobTracker(102));
+            Assert.Contains(" | Checkin\"", app.Screen());
+
+            // The stage's tap area (its icon) has no name or text: the tap goes to its gesture.
+            UiPlatform.Invoke(() =>
+            {
+                var list = ((Page)Application.Current.MainPage.Navigation.NavigationStack.Last()).FindByName<ListView>("cand_jobtracker_ListView");
+                var cell = (ViewCell)list.TemplatedItems.First(c => ((TrackerItemTemplate)c.BindingContext).ShiftActionText == "Checkin");
+                var stage = cell.View.Descendants().OfType<View>().First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.CommandParameter is TrackerItemTemplate) && v is Grid);
+                stage.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(stage);
+                return 0;
+            });
+            Assert.StartsWith("ShiftCheckinPopup", app.Screen());
+
+            Tap("Shift confirm");
+            Assert.True(Sent("POST", "/assignment/assignment/102/checkIn", "\"Phase\":1"));
         }
     }
 }

@@ -11,15 +11,15 @@ namespace DraveRel
         Locked,
         Upcoming,
         Available,
-        Active,
         InProgress,
         Provisional,
         NotComplete,
         Complete,
         Past,
         // The tracker steps' spellings (TimeSheetService) of the states the shift overview reads:
-        // the step to act on now, a step not open yet, a step done.
+        // the step to act on now (the job tracker's Active), a step not open yet, a step done.
         Pending = Enabled,
+        Active = Enabled,
         NotEnabled = Disabled,
         Completed = Complete
     }
