@@ -184,6 +184,9 @@ namespace DraveRel.Platform
         {
             var page = CurrentPage(out _) ?? throw new InvalidOperationException("no page is shown");
             var items = Items(page).Where(i => filter == null || filter(i)).ToList();
+            // "NAME#N": the Nth element with that name (pages repeat a control's inner x:Name).
+            var nth = System.Text.RegularExpressions.Regex.Match(target, @"^(.+)#(\d+)$");
+            if (nth.Success && items.Where(i => i.Name == nth.Groups[1].Value).ElementAtOrDefault(int.Parse(nth.Groups[2].Value) - 1) is Item named) return named;
             var found = items.FirstOrDefault(i => i.Name == target)
                 ?? items.Where(i => Same(i.Text, target) || (i.Element is InputView || i.Element is SearchBar) && Same(i.Extra, "placeholder " + Quote(target)))
                         .OrderBy(i => i.Kind == "label" ? 1 : 0).FirstOrDefault()

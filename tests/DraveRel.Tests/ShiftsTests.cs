@@ -208,6 +208,23 @@ namespace DraveRel.Tests
             Assert.Contains("Hours worked: 4h 0m", screen);
         }
 
+        // J47 rules: a clock-out time other than now asks why, who saw it and the hours worked (the
+        // photo is optional), and sends that survey for the clock-out before the timesheet.
+        [Fact]
+        public void ClockOutTimeMismatchSendsTheSurvey()
+        {
+            app.OpenOverview(103);
+            var screen = Tap("Clock out");
+            DraveRel.Platform.Screen.Pick(TimeShown(screen), DateTime.Now.AddMinutes(-40).ToString("HH:mm"));
+            Assert.StartsWith("ClockOutTimeMismatchPage", Tap("Clock out"));
+            DraveRel.Platform.Screen.Type("editor", "Left without clocking out");
+            DraveRel.Platform.Screen.Type("entry", "Maria Lopez");
+            DraveRel.Platform.Screen.Type("entry#2", "3.5");
+
+            Assert.Contains("You're clocked out!", Tap("Complete clock out"));
+            Assert.True(Sent("POST", "/assignment/timesheet/geostampsurvey", "\"TimesheetId\":103,\"CandidateId\":42,\"SurveyType\":1,\"Phase\":2,\"MismatchReason\":\"Left without clocking out\",\"ManagerName\":\"Maria Lopez\",\"HoursWorked\":\"3.5\""));
+        }
+
         // J45 rules: an off-site position or a clock-in time other than now each leads to its
         // mismatch page instead of clocking in.
         [Fact]

@@ -47,9 +47,10 @@ namespace DraveRel.Validation
             set => SetProperty(ref _validations, value ?? new ValidationRulesCollection<T>());
         }
 
+        /// <summary>An optional value without rules (a photo proof) has nothing to validate.</summary>
         public bool NeedsValidation
         {
-            get => _needsValidation;
+            get => _needsValidation && (IsRequired || Validations.Count > 0);
             set => SetProperty(ref _needsValidation, value);
         }
 
