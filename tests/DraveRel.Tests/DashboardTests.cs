@@ -53,11 +53,21 @@ namespace DraveRel.Tests
 
         public List<RequestRecord> Requests => backend.Requests;
 
+        /// <summary>Answers from DashboardData/FOLDER, its shift times ("{now+4h}") filled in relative to now.</summary>
         public void UseData(string folder)
         {
             backend.Stop();
             backend = new BackendServer();
-            backend.Start(Path.Combine(AppContext.BaseDirectory, "DashboardData", folder), new Uri(Server).Port);
+            var source = Path.Combine(AppContext.BaseDirectory, "DashboardData", folder);
+            var data = Path.Combine(Path.GetTempPath(), "DraveRel.DashboardData." + Guid.NewGuid().ToString("N"));
+            foreach (var file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            {
+                var target = data + file.Substring(source.Length);
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.WriteAllText(target, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(file), @"\{now([+-][\d.]+)h\}",
+                    m => DateTimeOffset.Now.AddHours(double.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture)).ToString("o")));
+            }
+            backend.Start(data, new Uri(Server).Port);
         }
 
         public string Screen()
@@ -122,6 +132,20 @@ namespace DraveRel.Tests
             Assert.Contains(Localize.GetString("res_cand_disabledCandCardTitle"), screen);
             Assert.DoesNotContain("[JobOfferCountLabel]", screen);
             Assert.DoesNotContain("[lblUSComplainceDescription]", screen);
+        }
+
+        // J14: the top tile the matchers choose: a shift starting now → the check-in tile; a shift
+        // ahead and a tax form still to do → the payroll tile.
+        [Theory]
+        [InlineData("CheckIn", "[btnCheckIn] \"Go to check in\"")]
+        [InlineData("Payroll", "res_cand_profile_payrollcard_heading")]
+        public void TopTileFollowsShiftsAndPayroll(string data, string shown)
+        {
+            app.ShowDashboard(data);
+
+            var screen = app.Screen();
+            Assert.Contains(shown.StartsWith("res_") ? Localize.GetString(shown) : shown, screen);
+            Assert.True(Sent("GET", "/assignment/tempJobs/42/timesheets"));
         }
 
         // J14: the menu lists the pages with the unseen offer as a badge, and opens the one tapped.
