@@ -1,5 +1,11 @@
 using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using DraveRel.Candidate.Business;
 using DraveRel.Core.DependencyServices;
 using DraveRel.Helpers;
 using DraveRel.Utilities;
@@ -36,6 +42,29 @@ namespace DraveRel.Tests
                 account.SetValueForKeyAndAccountAsync("token-42", "ServerToken", "token").Wait();
             }
             else account.DeleteKeyAsync("ServerToken").Wait();
+        }
+
+        // Whether the back end gets a request that matches within 5 s (some are sent in the background).
+        bool Sent(Func<Server.RequestRecord, bool> match)
+        {
+            for (var end = DateTime.Now.AddSeconds(5); DateTime.Now < end; Thread.Sleep(100))
+                if (app.Requests.ToArray().Any(match)) return true;
+            return false;
+        }
+
+        // Test data folders joined in a temp folder, their shift times ("{now+4h}") filled in.
+        static string Timed(params string[] folders)
+        {
+            var data = Path.Combine(Path.GetTempPath(), "DraveRel.StartData." + Guid.NewGuid().ToString("N"));
+            foreach (var folder in folders.Select(f => Path.Combine(AppContext.BaseDirectory, f)))
+                foreach (var file in Directory.GetFiles(folder, "*", SearchOption.AllDirectories))
+                {
+                    var target = data + file.Substring(folder.Length);
+                    Directory.CreateDirectory(Path.GetDirectoryName(target));
+                    File.WriteAllText(target, Regex.Replace(File.ReadAllText(file), @"\{now([+-][\d.]+)h\}",
+                        m => DateTimeOffset.Now.AddHours(double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture)).ToString("o")));
+                }
+            return data;
         }
 
         // The type of the page on screen once the app has settled.
@@ -145,6 +174,78 @@ namespace DraveRel.Tests
             DraveRel.Core.Logger.Log("StartTests", "level " + level, level);
             app.Screen();
             Assert.Equal(uploaded, app.Requests.Any(r => r.Method == "PUT" && r.Path.EndsWith("ClientLogging") && r.Body.Contains("level " + level)));
+        }
+
+        // N8: a job-offer notification is recorded as an analytics event, which the job matches
+        // page's next event sends to the analytics service.
+        [Fact]
+        public void JobOfferNotificationIsSentToAnalytics()
+        {
+            SignedIn(true);
+            Assert.Equal("JobMatches", Page(() => new App("NewJobOffers")));
+            Assert.True(Sent(r => r.Method == "POST" && r.Path == "/job/analytics" && r.Body.Contains("Job matches notification")));
+        }
+
+        // N8: viewed offers are reported only once some were viewed.
+        [Fact]
+        public void ViewedOffersAreReportedOnlyOnceSomeWereViewed()
+        {
+            SignedIn(true);
+            Page(() => new App());
+            App.UpdateStatusOfViewedJobOffer();
+            Assert.False(Sent(r => r.Path == "/job/42/viewedOffers"));
+
+            JobOfferService.Instance().UpdateViewedOffersList(12, DateTimeOffset.Now);
+            App.UpdateStatusOfViewedJobOffer();
+            Assert.True(Sent(r => r.Method == "POST" && r.Path == "/job/42/viewedOffers" && r.Body.Contains("\"offerId\":12")));
+        }
+
+        // N9: a signed-in start syncs the device's location permission (granted here) to the
+        // candidate's settings.
+        [Fact]
+        public void SignedInStartSyncsTheLocationPermission()
+        {
+            SignedIn(true);
+            Page(() => new App());
+            Assert.True(Sent(r => r.Method == "PUT" && r.Path == "/profile/Candidates/42/Settings"
+                && r.Body.Contains("\"preferenceKey\":\"GeoLocationAllowed\",\"preferenceValue\":\"1\"")));
+        }
+
+        // N10: the network drops with the check-in tile on the dashboard: the clock-in attempt is
+        // tracked as made offline, and fails with an error on the clock-in page.
+        [Fact]
+        public void ClockInWithoutANetworkIsTrackedAsOffline()
+        {
+            SignedIn(true);
+            app.UseData(Timed("StartData", "DashboardData/CheckIn"));
+            var events = new StringWriter();
+            var listener = new TextWriterTraceListener(events);
+            Trace.Listeners.Add(listener);
+            try
+            {
+                Page(() => new App());
+                for (var end = DateTime.Now.AddSeconds(15); !app.Screen().Contains("[btnCheckIn]") && DateTime.Now < end;)
+                    Thread.Sleep(500);
+                Xamarin.Essentials.Connectivity.NetworkAccess = Xamarin.Essentials.NetworkAccess.None;
+                DraveRel.Platform.Screen.Tap("btnCheckIn");
+                DraveRel.Platform.Screen.Tap("Clock in");
+                app.Screen();
+                DraveRel.Platform.Screen.Tap("Clock in");
+
+                var screen = app.Screen();
+                Assert.StartsWith("[alert] \"Error\"", screen);
+                Assert.Contains("\nClockInTimeSelectionPage", screen);
+                listener.Flush();
+                Assert.Contains("Action Attempted While Offline {Candidate Id=42, TimeSheet Id=102, Offline Action=ClockIn}", events.ToString());
+                Assert.DoesNotContain(app.Requests, r => r.Path == "/assignment/assignment/102/checkIn");
+            }
+            finally
+            {
+                Xamarin.Essentials.Connectivity.NetworkAccess = Xamarin.Essentials.NetworkAccess.Internet;
+                Trace.Listeners.Remove(listener);
+                DraveRel.Platform.Screen.CloseDialogs();
+                app.UseData("StartData");
+            }
         }
     }
 }
