@@ -137,16 +137,20 @@ namespace DraveRel.Tests
             Assert.Equal("My shift is missing", message.Result);
         }
 
-        // J56: a call-back request is sent, then the popup tells the number support calls from.
+        // J56: a call-back request is sent, then the popup tells the number support calls from
+        // (the country configuration the server's country master gives, as after signing in).
         [Fact]
         public void CallBackIsRequested()
         {
+            DataService.Instance().LoadCountryDataFromServerAsync().Wait();
             app.Open(() => new SupportPage());
             app.Screen();
 
             Screen.Tap("can_support_request_call_btn");
 
-            Assert.StartsWith("SupportCallPopup", app.Screen());
+            var popup = app.Screen();
+            Assert.StartsWith("SupportCallPopup", popup);
+            Assert.Contains("(512) 555-0100", popup);
             Assert.True(app.Sent("POST", "/job/Candidate/42/issue", "\"screenName\":\"Support Page\",\"faqSection\":null,\"requestType\":0"));
             Screen.Tap("OK");
             Assert.StartsWith("SupportPage", app.Screen());
@@ -223,12 +227,11 @@ namespace DraveRel.Tests
 
             Screen.Tap("can_chat_chatListPage_opponentName");
             Assert.Contains("\"See you at 6 pm\"", app.Screen());
-            Screen.Type(Localize.GetString("res_can_chat_PalceHolder"), "I will be there");
-            // The send icon has no name or text on the screen: its tap is fired as the phone would.
-            UiPlatform.Invoke(() => ((ChatMessageEntryVM)((Page)((NavigationPage)((FlyoutPage)Application.Current.MainPage).Detail).CurrentPage).FindByName<ChatMessageEntry>("ChatEntry").BindingContext).BtnEntryCommand.Execute(null));
+            Screen.Type("entry_ChatMessageEntry_MessageText", "I will be there");
+            Screen.Tap("img_ChatMessageEntry_CameraPaperPlaneBtn");
             var screen = app.Screen();
 
-            Assert.Contains("\"I will be there\"", screen);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(screen, "label \"I will be there\""));
             Assert.True(app.Sent("POST", "/chat/chat/message", "\"messageText\":\"I will be there\""));
         }
 

@@ -3,8 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DraveRel.Candidate.Business;
+using DraveRel.Candidate.Models;
+using DraveRel.Candidate.UI.Profile.Views;
 using DraveRel.Candidate.UI.JobOffers.Views;
 using DraveRel.UI.JobOffers.Views;
+using DraveRel.UI.Resources;
+using DraveRel.UI.Profile.Views;
 using DraveRel.UI.Profile.Views.SkillAssessment;
 using DraveRel.Core;
 using DraveRel.Device;
@@ -153,6 +157,35 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/job/12/pass", "\"code\":\"TooFar\""));
         }
 
+        // J33 (legacy): applying with documents walks the pending ones, photo then CV, each sent
+        // as it is saved; with no offer selected anywhere the application itself is never sent.
+        [Fact]
+        public void ApplyWithDocumentsUploadsThePhotoThenTheCv()
+        {
+            app.UseData("Server");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            Plugin.Media.MediaImplementation.FilePath = Path.Combine(AppContext.BaseDirectory, "ProfileData", "photo.jpg");
+            var pending = new List<ApplicableTagModel> { new ApplicableTagModel { TagID = "t-photo", TagType = WorkFlowStepType.ProfilePhoto, Tapped = true }, new ApplicableTagModel { TagID = "t-cv", TagType = WorkFlowStepType.CV } };
+            UploadPhoto page = null;
+            app.Open(() => page = new UploadPhoto(EventFlow.JobApply, pending));
+            app.Screen();
+            app.Ui(() => _ = page.ChooseOption());
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_profilephoto_chooseBtn"));
+            app.Screen();
+            DraveRel.Platform.Screen.Tap("uit_cand_profile_uploadPhoto_submitBtn");
+            Assert.StartsWith("UploadCV", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"ProfilePhoto\""));
+
+            DraveRel.Platform.Screen.Tap("can_profile_uploadCV_uploadButton");
+            app.Screen();
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_profilephoto_chooseBtn"));
+            app.Screen();
+            DraveRel.Platform.Screen.Tap("cand_profile_uploadCV_submitBtn");
+            Assert.StartsWith("UploadCV", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"Resume\""));
+            Assert.DoesNotContain(app.Requests, r => r.Path.EndsWith("/Apply"));
+        }
+
         // J34: the compliance checklist lists the server's pending tags and opens each tag's step:
         // the I-9 paperwork opens its consent form; an approved tag is not listed.
         [Fact]
@@ -168,6 +201,82 @@ namespace DraveRel.Tests
 
             DraveRel.Platform.Screen.Tap("Employment paperwork");
             Assert.StartsWith("ConsentForm", app.Screen());
+        }
+
+        void ShowCompliance()
+        {
+            app.UseData("Compliance");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            app.OpenFromMenu(typeof(CandidateJobCompliance), EventFlow.CandidateDashboard);
+            app.Screen();
+        }
+
+        // J36: a background check not yet started shows the tutorial, whose action opens the
+        // background check consent at the candidate's first open step.
+        [Fact]
+        public void BackgroundCheckTutorialOpensTheConsentForm()
+        {
+            ShowCompliance();
+            DraveRel.Platform.Screen.Tap("Background check");
+            Assert.Contains(Localize.GetString("res_cand_background_check_not_submitted_title"), app.Screen());
+
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_background_check_not_submitted_cta"));
+            var consent = app.Screen();
+            Assert.StartsWith("ConsentForm", consent);
+            Assert.Contains(Localize.GetString("res_can_consent_form_disclosure_labe"), consent);
+        }
+
+        // J35: the background check consent is signed on its authorization step with the
+        // candidate's name as e-signature, then submitted with the SSN; the app says it started.
+        [Fact]
+        public void BackgroundCheckConsentIsSignedAndSubmitted()
+        {
+            ShowCompliance();
+            ProfileService.Instance().GetProfileDetails().Wait();
+            app.Open(() => new ConsentForm("t-bg", TagTypes.BackgroundCheck, (CandidateComplianceVerificationFlow)(int)TagTypes.BackgroundCheck, WorkFlowStepType.FCRAFormAuthorization));
+            Assert.Contains("entry \"Ann Lee\"", app.Screen());
+
+            DraveRel.Platform.Screen.Tap("can_concent_form_next_btn");
+            Assert.Contains("[cand_joboffer_complianceform_lastNameEntry] \"Lee\"", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidate/42/tags", "\"StepId\":\"s3\",\"Status\":17"));
+            Assert.True(app.Sent("POST", "/profile/Candidate/42/tags", "{\"key\":\"ESignature\",\"value\":\"Ann Lee\"}"));
+
+            DraveRel.Platform.Screen.Type("cand_joboffer_complianceform_ssnEntry", "123-45-6789");
+            DraveRel.Platform.Screen.Tap("can_concent_form_next_btn");
+            Assert.Contains("[alert] \"" + Localize.GetString("res_cand_compliance_checkr_initiated_alert_header") + "\"", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/backgroundcheck", "\"TagDefinitionId\":[\"t-bg\"],\"MiddleName\":null,\"Ssn\":\"123-45-6789\""));
+        }
+
+        // J37 (nothing opens it yet): the driving record check shows its three documents in turn,
+        // the e-signature prefilled from the profile, then the driver's details; the licence is
+        // checked with the server and the record request sent.
+        [Fact]
+        public void DrivingRecordCheckIsSubmitted()
+        {
+            app.UseData("Compliance");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            ProfileService.Instance().GetProfileDetails().Wait();
+            Dictionary<string, string> Doc(string name) => new Dictionary<string, string> { { name, "https://docs.example.org/" + name + ".pdf" } };
+            app.Open(() => new ContentPage());
+            app.Ui(() => Application.Current.MainPage.Navigation.PushAsync(new DrivingRecordDisclosurePage(Application.Current.MainPage.Navigation,
+                Doc("disclosure"), Doc("investigative"), Doc("authorization"), new Guid("00000000-0000-0000-0000-0000000000a1"))));
+            Assert.Contains("web \"https://docs.example.org/disclosure.pdf\"", app.Screen());
+            DraveRel.Platform.Screen.Tap("Next");
+            app.Screen();
+            DraveRel.Platform.Screen.Tap("Next");
+            Assert.Contains("[signature] \"Ann Lee\"", app.Screen());
+
+            DraveRel.Platform.Screen.Tap("Submit");
+            app.Screen();
+            DraveRel.Platform.Screen.Type(ResourceLoader.GetString("SsnEntryPlaceholder"), "123-45-6789");
+            DraveRel.Platform.Screen.Pick("picker#1", "1990-02-03");
+            DraveRel.Platform.Screen.Type("entry#5", "A1234567");
+            DraveRel.Platform.Screen.Pick("picker#2", "NY");
+            DraveRel.Platform.Screen.Type("entry#2", "");
+            DraveRel.Platform.Screen.Tap("Submit");
+            Assert.Contains("[alert] \"" + ResourceLoader.GetString("SubmittedSuccessfully") + "\"", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/DriversLicense/Validate", "{\"driversLicenseNumber\":\"A1234567\",\"stateOfIssuance\":\"NY\"}"));
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/Mvr", "\"signature\":\"Ann Lee\",\"ssn\":\"123-45-6789\",\"driverlicensestate\":\"NY\",\"tagdefinitionid\":[\"00000000-0000-0000-0000-0000000000a1\"]"));
         }
 
         // J41: the skill interview asks the server's questions in turn, Next turning to Submit on
