@@ -186,29 +186,27 @@ namespace DraveRel.Tests
             Assert.DoesNotContain(app.Requests, r => r.Path.EndsWith("/Apply"));
         }
 
+        void ShowCompliance()
+        {
+            app.UseData("Compliance");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            DataService.Instance().GetAllCompliances(true).Wait();
+            app.OpenFromMenu(typeof(CandidateJobCompliance), EventFlow.CandidateDashboard);
+            app.Screen();
+        }
+
         // J34: the compliance checklist lists the server's pending tags and opens each tag's step:
         // the I-9 paperwork opens its consent form; an approved tag is not listed.
         [Fact]
         public void ComplianceChecklistOpensTheConsentFormOfAPendingTag()
         {
-            app.UseData("Compliance");
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
-            app.OpenFromMenu(typeof(CandidateJobCompliance), EventFlow.CandidateDashboard);
+            ShowCompliance();
             Assert.StartsWith("CandidateJobCompliance", app.Screen());
-            Assert.True(app.Sent("POST", "/profile/Masters/tagdefinitions"));
             Assert.True(app.Sent("GET", "/profile/Candidates/42/candidatetags"));
             Assert.Throws<InvalidOperationException>(() => DraveRel.Platform.Screen.Tap("Resume"));
 
             DraveRel.Platform.Screen.Tap("Employment paperwork");
             Assert.StartsWith("ConsentForm", app.Screen());
-        }
-
-        void ShowCompliance()
-        {
-            app.UseData("Compliance");
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
-            app.OpenFromMenu(typeof(CandidateJobCompliance), EventFlow.CandidateDashboard);
-            app.Screen();
         }
 
         // J36: a background check not yet started shows the tutorial, whose action opens the
@@ -244,7 +242,27 @@ namespace DraveRel.Tests
             DraveRel.Platform.Screen.Type("cand_joboffer_complianceform_ssnEntry", "123-45-6789");
             DraveRel.Platform.Screen.Tap("can_concent_form_next_btn");
             Assert.Contains("[alert] \"" + Localize.GetString("res_cand_compliance_checkr_initiated_alert_header") + "\"", app.Screen());
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_can_ok"));
+            Assert.StartsWith("CandidateJobCompliance", app.Screen());
             Assert.True(app.Sent("POST", "/profile/Candidates/42/backgroundcheck", "\"TagDefinitionId\":[\"t-bg\"],\"MiddleName\":null,\"Ssn\":\"123-45-6789\""));
+        }
+
+        // J35 rules: the background check is not submitted with an SSN missing or malformed; the
+        // form says which.
+        [Fact]
+        public void BackgroundCheckIsNotSubmittedWithoutAValidSsn()
+        {
+            ShowCompliance();
+            ProfileService.Instance().GetProfileDetails().Wait();
+            app.Open(() => new ConsentForm("t-bg", TagTypes.BackgroundCheck, (CandidateComplianceVerificationFlow)(int)TagTypes.BackgroundCheck, WorkFlowStepType.FCRAFormSubmission));
+            app.Screen();
+            DraveRel.Platform.Screen.Tap("can_concent_form_next_btn");
+            Assert.Contains("[cand_joboffer_complianceform_compliance_errorlabel] \"" + Localize.GetString("res_cand_compliance_ssn_missing") + "\"", app.Screen());
+
+            DraveRel.Platform.Screen.Type("cand_joboffer_complianceform_ssnEntry", "123456789");
+            DraveRel.Platform.Screen.Tap("can_concent_form_next_btn");
+            Assert.Contains("[cand_joboffer_complianceform_compliance_errorlabel] \"" + Localize.GetString("res_cand_SSN") + "\"", app.Screen());
+            Assert.False(app.Sent("POST", "/profile/Candidates/42/backgroundcheck"));
         }
 
         // J37 (nothing opens it yet): the driving record check shows its three documents in turn,
@@ -275,6 +293,8 @@ namespace DraveRel.Tests
             DraveRel.Platform.Screen.Type("entry#2", "");
             DraveRel.Platform.Screen.Tap("Submit");
             Assert.Contains("[alert] \"" + ResourceLoader.GetString("SubmittedSuccessfully") + "\"", app.Screen());
+            DraveRel.Platform.Screen.Tap(ResourceLoader.GetString("Ok"));
+            Assert.StartsWith("ActiveCandidateDashboard", app.Screen());
             Assert.True(app.Sent("POST", "/profile/Candidates/42/DriversLicense/Validate", "{\"driversLicenseNumber\":\"A1234567\",\"stateOfIssuance\":\"NY\"}"));
             Assert.True(app.Sent("POST", "/profile/Candidates/42/Mvr", "\"signature\":\"Ann Lee\",\"ssn\":\"123-45-6789\",\"driverlicensestate\":\"NY\",\"tagdefinitionid\":[\"00000000-0000-0000-0000-0000000000a1\"]"));
         }
