@@ -85,12 +85,13 @@ namespace DraveRel.Tests
             UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
         }
 
-        /// <summary>Leaves no page of these tests running, then stops the back end and empties the settings.</summary>
+        /// <summary>Leaves no page of these tests running, then stops the back end and empties the compliances and settings.</summary>
         public void Dispose()
         {
             UiPlatform.Invoke(() => { App.mdpage = null; Application.Current.MainPage = new ContentPage(); });
             UiPlatform.WaitIdle();
             backend.Stop();
+            DataService.Instance().ClearMasterCompliance();
             Settings.ClearAppSettings();
             Settings.applySettings(AppConstants.SELECTED_COUNTRY_CODE, string.Empty);
             Configuration.ClearConfigurationValue();
@@ -232,7 +233,7 @@ namespace DraveRel.Tests
             ShowCompliance();
             ProfileService.Instance().GetProfileDetails().Wait();
             app.Open(() => new ConsentForm("t-bg", TagTypes.BackgroundCheck, (CandidateComplianceVerificationFlow)(int)TagTypes.BackgroundCheck, WorkFlowStepType.FCRAFormAuthorization));
-            Assert.Contains("entry \"Ann Lee\"", app.Screen());
+            Assert.Contains("[entry_ESignature] \"Ann Lee\"", app.Screen());
 
             DraveRel.Platform.Screen.Tap("can_concent_form_next_btn");
             Assert.Contains("[cand_joboffer_complianceform_lastNameEntry] \"Lee\"", app.Screen());
