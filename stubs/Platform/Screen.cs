@@ -32,6 +32,7 @@ namespace DraveRel.Platform
 
         static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
         static readonly FieldInfo nameScopeValues = typeof(NameScope).GetField("_values", BindingFlags.Instance | BindingFlags.NonPublic);
+        static readonly ConditionalWeakTable<Picker, object> focusHooks = new ConditionalWeakTable<Picker, object>();
         static readonly ConditionalWeakTable<ItemsView, Dictionary<object, View>> itemViews = new ConditionalWeakTable<ItemsView, Dictionary<object, View>>();
 
         /// <summary>The current screen as text: an open dialog first, then the top popup, or the visible page (type, title, controls with their x:Name).</summary>
@@ -84,6 +85,9 @@ namespace DraveRel.Platform
             var item = Find(nameOrText, null);
             if (item.Element is VisualElement ve && !ve.IsEnabled && item.Kind != "label")
                 throw new InvalidOperationException($"'{nameOrText}' is disabled");
+            // A list row whose whole view has a tap gesture: the touch lands on that view, not on the row.
+            if (item.Kind == "item" && ((item.Element as ViewCell)?.View ?? item.Element as View) is View row && row.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
+            { FireTaps(row.GestureRecognizers, row); return; }
             if (item.Tap != null) { item.Tap(); return; }
             if (item.Span != null) { FireTaps(item.Span.GestureRecognizers, (View)item.Element); return; }
             for (var e = item.Element; e != null && !(e is Page) && !(e is Cell) && !(e is ItemsView) && !(e is ListView); e = e.Parent)
@@ -184,7 +188,10 @@ namespace DraveRel.Platform
         {
             var page = CurrentPage(out _) ?? throw new InvalidOperationException("no page is shown");
             var items = Items(page).Where(i => filter == null || filter(i)).ToList();
-            var found = items.FirstOrDefault(i => i.Name == target)
+            // NAME#N: the Nth of the elements sharing that x:Name (the parts of repeated controls).
+            var hash = target.LastIndexOf('#');
+            var nth = hash > 0 && int.TryParse(target.Substring(hash + 1), out var n) ? items.Where(i => i.Name == target.Substring(0, hash)).Skip(n - 1).FirstOrDefault() : null;
+            var found = nth ?? items.FirstOrDefault(i => i.Name == target)
                 ?? items.Where(i => Same(i.Text, target) || (i.Element is InputView || i.Element is SearchBar) && Same(i.Extra, "placeholder " + Quote(target)))
                         .OrderBy(i => i.Kind == "label" ? 1 : 0).FirstOrDefault()
                 ?? items.Where(i => i.Text != null && i.Text.IndexOf(target, StringComparison.OrdinalIgnoreCase) >= 0)
@@ -217,11 +224,14 @@ namespace DraveRel.Platform
         static void Walk(Element e, int depth, Action rowTap, List<Item> items, Dictionary<object, string> names)
         {
             if (e == null) return;
-            if (e is VisualElement ve && !ve.IsVisible) return;
+            // As the phone's picker renderer does, a picker's Focus() opens it (shown while focused, even when hidden).
+            if (e is Picker pick && focusHooks.TryAdd(pick, null)) pick.FocusChangeRequested += (s, a) => { Focus(pick, a.Focus); a.Result = true; };
+            if (e is VisualElement ve && !ve.IsVisible && !(ve is Picker && ve.IsFocused)) return;
             Learn(e, names);
             Item Add(string kind, string text, string extra = null, Action tap = null)
             {
-                var item = new Item { Kind = kind, Text = text, Extra = extra, Depth = depth, Element = e, Tap = tap, RowTap = rowTap, Name = NameOf(e, names) };
+                // An entry, or an element with no text, that has no name goes by its AutomationId (the id UI automation uses).
+                var item = new Item { Kind = kind, Text = text, Extra = extra, Depth = depth, Element = e, Tap = tap, RowTap = rowTap, Name = NameOf(e, names) ?? (text == null || e is InputView ? e.AutomationId : null) };
                 items.Add(item);
                 return item;
             }
@@ -242,6 +252,10 @@ namespace DraveRel.Platform
                 case Switch sw: Add("switch", null, sw.IsToggled ? "on" : "off", () => sw.IsToggled = !sw.IsToggled); return;
                 case CheckBox cb: Add("checkbox", null, cb.IsChecked ? "checked" : "unchecked", () => cb.IsChecked = !cb.IsChecked); return;
                 case RadioButton rb: Add("radio", rb.Content?.ToString(), rb.IsChecked ? "checked" : "unchecked", () => rb.IsChecked = true); return;
+                // An app's own radio (a bare View with Checked and Text) that its custom renderer draws: a touch checks it.
+                case View cr when !(cr is Layout) && cr.GetType().GetProperty("Checked")?.PropertyType == typeof(bool):
+                    var check = cr.GetType().GetProperty("Checked");
+                    Add("radio", cr.GetType().GetProperty("Text")?.GetValue(cr) as string, (bool)check.GetValue(cr) ? "checked" : "unchecked", () => check.SetValue(cr, true)); return;
                 case Picker pk: Add("picker", pk.SelectedIndex >= 0 && pk.SelectedIndex < pk.Items.Count ? pk.Items[pk.SelectedIndex] : "", $"title {Quote(pk.Title)} items [{string.Join("|", pk.Items)}]"); return;
                 case DatePicker dp: Add("datepicker", dp.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)); return;
                 case TimePicker tp: Add("timepicker", tp.Time.ToString(@"hh\:mm", CultureInfo.InvariantCulture)); return;
