@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Core;
 using DraveRel.Controllers;
 using DraveRel.Enums;
 using DraveRel.Helpers;
@@ -14,8 +13,6 @@ using DraveRel.Services.Interfaces;
 using DraveRel.UI.Timesheets.Views;
 using DraveRel.Validation;
 using DraveRel.Validation.Interfaces;
-using DraveRel.Validation.ValidationRules;
-using DraveRel.Validation.ValidationRules.I9;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -37,7 +34,6 @@ namespace DraveRel.UI.Timesheets.ViewModels
         private bool _isUnusualDurationConfirmed;
         private bool _isClockOutButtonEnabled;
         private bool _isOvernightSelection;
-        private bool _isBusy;
         private readonly bool _isInitialized;
         private DateTime _plannedClockInDate;
         private string _totalShiftLengthText;
@@ -60,23 +56,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
             _shiftDetails = shiftDetails ?? throw new ArgumentNullException(nameof(shiftDetails));
 
             PlannedClockInDate = _shiftDetails.PlannedCheckInTime.Date;
-            var nextDay = PlannedClockInDate.AddDays(1);
-            ClockOutDate.IsRequired = true;
-            ClockOutDate.Validations = new ValidationRulesCollection<DateTime?>(
-                new NotNullValidationRule("Please select a value"),
-                new MatchesAcceptedValuesValidationRule<DateTime?>(
-                    $"Valid dates are only {PlannedClockInDate:dddd, MMMM d} and {nextDay:dddd, MMMM d}", new List<DateTime?> { PlannedClockInDate, nextDay }));
-            ClockOutTime.IsRequired = true;
-            ClockOutTime.Validations = new ValidationRulesCollection<TimeSpan?>(new NotNullValidationRule("Please select a value"));
-
-            var now = _dateTimeProvider.GetNow();
-            SelectedDate = now.Date == nextDay ? nextDay : PlannedClockInDate;
-            ClockOutDate.Validate();
-            var hasTime = now.Date == PlannedClockInDate || now.Date == nextDay;
-            if (hasTime)
-            {
-                ClockOutTime.Value = now.TimeOfDay;
-            }
+            var hasTime = InitializeShiftDateTime(ClockOutDate, ClockOutTime, date => SelectedDate = date, PlannedClockInDate, _dateTimeProvider.GetNow(), true);
             UpdateShiftLength();
             IsClockOutButtonEnabled = hasTime && AreAllFieldsValid(true);
             _isInitialized = true;
@@ -102,22 +82,15 @@ namespace DraveRel.UI.Timesheets.ViewModels
             get => ClockOutDate.Value;
             set
             {
-                if (ClockOutDate.Value == value)
+                if (SelectShiftDate(ClockOutDate, ClockOutTime, value, _isInitialized))
                 {
-                    return;
-                }
-
-                ClockOutDate.Value = value;
-                IsOvernightSelection = value?.Date == PlannedClockInDate.AddDays(1);
-                if (_isInitialized)
-                {
-                    ClockOutTime.Value = null;
+                    IsOvernightSelection = value?.Date == PlannedClockInDate.AddDays(1);
                     UpdateShiftLength();
                 }
             }
         }
 
-        public ICommand SubmitCheckOutCommand => new Command(async () => await SubmitCheckOutAsync());
+        public ICommand SubmitCheckOutCommand => new Command(async () => await SubmitOnceAsync(SubmitCheckOutAsync));
 
         public ICommand ValidateFieldCommand => new Command<ClockOutTimeSelectionPageFieldsEnum>(ValidateField);
 
@@ -128,34 +101,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
             var tipsValid = string.IsNullOrWhiteSpace(CashTips.Value) || float.TryParse(CashTips.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out _);
             CashTips.IsValid = tipsValid;
             CashTips.ErrorMessage = tipsValid ? null : "Please enter a valid amount";
-            if (runValidation)
-            {
-                return ClockOutDate.Validate() & ClockOutTime.Validate() && tipsValid && (!HasUnusualDuration || IsUnusualDurationConfirmed);
-            }
-
-            return ClockOutDate.IsValid && !ClockOutTime.NeedsValidation && tipsValid && (!HasUnusualDuration || IsUnusualDurationConfirmed);
-        }
-
-        /// <summary>
-        /// The clock-out may not be in the future nor at or before the clock-in.
-        /// </summary>
-        public bool IsClockOutDateTimeValidForShift(DateTime clockOutDateTime)
-        {
-            if (clockOutDateTime > _dateTimeProvider.GetNow())
-            {
-                ClockOutTime.IsValid = false;
-                ClockOutTime.ErrorMessage = "The check out time cannot be in the future.";
-                return false;
-            }
-
-            if (clockOutDateTime <= _shiftDetails.ActualCheckInTime)
-            {
-                ClockOutTime.IsValid = false;
-                ClockOutTime.ErrorMessage = "The check out time must be later than the check in time.";
-                return false;
-            }
-
-            return true;
+            return AreShiftDateTimeFieldsValid(ClockOutDate, ClockOutTime, runValidation) && tipsValid && (!HasUnusualDuration || IsUnusualDurationConfirmed);
         }
 
         public bool IsTimeMismatch(DateTime clockOutDateTime) => Math.Abs((_dateTimeProvider.GetNow() - clockOutDateTime).TotalMinutes) > 15;
@@ -215,92 +161,70 @@ namespace DraveRel.UI.Timesheets.ViewModels
 
         private async Task SubmitCheckOutAsync()
         {
-            if (_isBusy)
+            var clockOutDateTime = ClockOutDateTime;
+            if (clockOutDateTime == null || !AreAllFieldsValid(true) || !IsPickedTimeValid(ClockOutTime, clockOutDateTime.Value, _dateTimeProvider.GetNow(),
+                _shiftDetails.ActualCheckInTime, "The check out time cannot be in the future.", "The check out time must be later than the check in time."))
             {
+                IsClockOutButtonEnabled = false;
                 return;
             }
 
-            _isBusy = true;
+            float.TryParse(CashTips.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out var cashTips);
+
+            Location location = null;
+            var hasDeniedLocationPermissions = false;
             try
             {
-                var clockOutDateTime = ClockOutDateTime;
-                if (clockOutDateTime == null || !AreAllFieldsValid(true) || !IsClockOutDateTimeValidForShift(clockOutDateTime.Value))
-                {
-                    IsClockOutButtonEnabled = false;
-                    return;
-                }
-
-                float.TryParse(CashTips.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out var cashTips);
-
-                Location location = null;
-                var hasDeniedLocationPermissions = false;
-                try
-                {
-                    location = await _locationService.GetLocationAsync();
-                }
-                catch (LocationPermissionsDeniedException)
-                {
-                    hasDeniedLocationPermissions = true;
-                }
-                catch (Exception e)
-                {
-                    await Logger.Log("Geo Location Error", e);
-                }
-
-                await LoadingPageService.ShowLoadingPageAsync(ResourceManager.GetString("LoadingText"));
-
-                var hasLocationMismatch = false;
-                try
-                {
-                    hasLocationMismatch = IsLocationMismatch(location);
-                }
-                catch (Exception e)
-                {
-                    await Logger.Log("Location mismatch", e);
-                }
-
-                var hasTimeMismatch = IsTimeMismatch(clockOutDateTime.Value);
-                var shiftDuration = clockOutDateTime.Value - _shiftDetails.ActualCheckInTime;
-                var untakenMealBreaks = GetUntakenMealBreaks(shiftDuration);
-
-                if (untakenMealBreaks.Any())
-                {
-                    await Navigation.PushAsync(new SkipOrWaiveMealBreakPage(Navigation, shiftDuration, _shiftDetails, untakenMealBreaks,
-                        hasLocationMismatch, hasTimeMismatch, cashTips, clockOutDateTime.Value, location, hasDeniedLocationPermissions));
-                    return;
-                }
-
-                if (hasTimeMismatch)
-                {
-                    await Navigation.PushAsync(new ClockOutTimeMismatchPage(Navigation, _shiftDetails, cashTips, clockOutDateTime.Value, hasLocationMismatch, location));
-                    return;
-                }
-
-                if (hasLocationMismatch)
-                {
-                    var reason = hasDeniedLocationPermissions ? LocationMismatchReasonEnum.DeniedPermissions : LocationMismatchReasonEnum.LocationMismatch;
-                    await Navigation.PushAsync(new ClockOutLocationMismatchPage(Navigation, reason, _shiftDetails, cashTips, clockOutDateTime.Value, location));
-                    return;
-                }
-
-                await LoadingPageService.ShowLoadingPageAsync(ResourceManager.GetString("SubmittingCheckOut"));
-                var shiftDetails = await _shiftManagementController.ClockOutAsync(_shiftDetails, cashTips, clockOutDateTime.Value, location);
-                await Navigation.PushAsync(new ClockOutSuccessPage(Navigation, shiftDetails));
+                location = await _locationService.GetLocationAsync();
             }
-            catch (OverlappingShiftConflictException)
+            catch (LocationPermissionsDeniedException)
             {
-                await LoadingPageService.HideLoadingPageAsync();
-                await DialogService.DisplayAlert("Oops!", "Looks like you are attempting to submit hours during a time that you already told us you worked on a different shift. Please select a time that does not overlap with previously reported times", "Ok");
+                hasDeniedLocationPermissions = true;
             }
             catch (Exception e)
             {
-                await HandleFailedNavigationAsync(e);
+                await Logger.Log("Geo Location Error", e);
             }
-            finally
+
+            await LoadingPageService.ShowLoadingPageAsync(ResourceManager.GetString("LoadingText"));
+
+            var hasLocationMismatch = false;
+            try
             {
-                await LoadingPageService.HideLoadingPageAsync();
-                _isBusy = false;
+                hasLocationMismatch = IsLocationMismatch(location);
             }
+            catch (Exception e)
+            {
+                await Logger.Log("Location mismatch", e);
+            }
+
+            var hasTimeMismatch = IsTimeMismatch(clockOutDateTime.Value);
+            var shiftDuration = clockOutDateTime.Value - _shiftDetails.ActualCheckInTime;
+            var untakenMealBreaks = GetUntakenMealBreaks(shiftDuration);
+
+            if (untakenMealBreaks.Any())
+            {
+                await Navigation.PushAsync(new SkipOrWaiveMealBreakPage(Navigation, shiftDuration, _shiftDetails, untakenMealBreaks,
+                    hasLocationMismatch, hasTimeMismatch, cashTips, clockOutDateTime.Value, location, hasDeniedLocationPermissions));
+                return;
+            }
+
+            if (hasTimeMismatch)
+            {
+                await Navigation.PushAsync(new ClockOutTimeMismatchPage(Navigation, _shiftDetails, cashTips, clockOutDateTime.Value, hasLocationMismatch, location));
+                return;
+            }
+
+            if (hasLocationMismatch)
+            {
+                var reason = hasDeniedLocationPermissions ? LocationMismatchReasonEnum.DeniedPermissions : LocationMismatchReasonEnum.LocationMismatch;
+                await Navigation.PushAsync(new ClockOutLocationMismatchPage(Navigation, reason, _shiftDetails, cashTips, clockOutDateTime.Value, location));
+                return;
+            }
+
+            await LoadingPageService.ShowLoadingPageAsync(ResourceManager.GetString("SubmittingCheckOut"));
+            var shiftDetails = await _shiftManagementController.ClockOutAsync(_shiftDetails, cashTips, clockOutDateTime.Value, location);
+            await Navigation.PushAsync(new ClockOutSuccessPage(Navigation, shiftDetails));
         }
 
         private void ValidateField(ClockOutTimeSelectionPageFieldsEnum field)

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using DraveRel.Controllers;
@@ -11,8 +10,6 @@ using DraveRel.Services.Interfaces;
 using DraveRel.UI.Timesheets.Views;
 using DraveRel.Validation;
 using DraveRel.Validation.Interfaces;
-using DraveRel.Validation.ValidationRules;
-using DraveRel.Validation.ValidationRules.I9;
 using Xamarin.Forms;
 
 namespace DraveRel.UI.Timesheets.ViewModels
@@ -24,7 +21,6 @@ namespace DraveRel.UI.Timesheets.ViewModels
     /// </summary>
     public class MealBreakEndTimeSelectionPageViewModel : ShiftOverviewFlowBaseViewModel
     {
-        private bool _isBusy;
         private readonly bool _isInitialized;
         private bool _isMealBreakEndButtonEnabled;
         private bool _isOvernightSelection;
@@ -60,23 +56,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
             _shiftDetails = shiftDetails ?? throw new ArgumentNullException(nameof(shiftDetails));
 
             PlannedClockInDate = _shiftDetails.PlannedCheckInTime.Date;
-            var nextDay = PlannedClockInDate.AddDays(1);
-            MealBreakEndDate.IsRequired = true;
-            MealBreakEndDate.Validations = new ValidationRulesCollection<DateTime?>(
-                new NotNullValidationRule("Please select a value"),
-                new MatchesAcceptedValuesValidationRule<DateTime?>(
-                    $"Valid dates are only {PlannedClockInDate:dddd, MMMM d} and {nextDay:dddd, MMMM d}", new List<DateTime?> { PlannedClockInDate, nextDay }));
-            MealBreakEndTime.IsRequired = true;
-            MealBreakEndTime.Validations = new ValidationRulesCollection<TimeSpan?>(new NotNullValidationRule("Please select a value"));
-
-            var now = _dateTimeProvider.GetNow();
-            SelectedDate = _shiftDetails.OvernightShift && now.Date == nextDay ? nextDay : PlannedClockInDate;
-            MealBreakEndDate.Validate();
-            var hasTime = now.Date == PlannedClockInDate || (_shiftDetails.OvernightShift && now.Date == nextDay);
-            if (hasTime)
-            {
-                MealBreakEndTime.Value = now.TimeOfDay;
-            }
+            var hasTime = InitializeShiftDateTime(MealBreakEndDate, MealBreakEndTime, date => SelectedDate = date, PlannedClockInDate, _dateTimeProvider.GetNow(), _shiftDetails.OvernightShift);
             IsMealBreakEndButtonEnabled = hasTime && AreAllFieldsValid(true);
             _isInitialized = true;
         }
@@ -101,55 +81,19 @@ namespace DraveRel.UI.Timesheets.ViewModels
             get => MealBreakEndDate.Value;
             set
             {
-                if (MealBreakEndDate.Value == value)
+                if (SelectShiftDate(MealBreakEndDate, MealBreakEndTime, value, _isInitialized))
                 {
-                    return;
-                }
-
-                MealBreakEndDate.Value = value;
-                IsOvernightSelection = value?.Date == PlannedClockInDate.AddDays(1);
-                if (_isInitialized)
-                {
-                    MealBreakEndTime.Value = null;
+                    IsOvernightSelection = value?.Date == PlannedClockInDate.AddDays(1);
                 }
             }
         }
 
-        public ICommand SubmitMealBreakCommand => new Command(async () => await SubmitMealBreakEndAsync());
+        public ICommand SubmitMealBreakCommand => new Command(async () => await SubmitOnceAsync(SubmitMealBreakEndAsync));
 
         public ICommand ValidateFieldCommand => new Command<MealBreakSelectionPageFieldsEnum>(ValidateField);
 
-        public bool AreAllFieldsValid(bool runValidation)
-        {
-            if (runValidation)
-            {
-                return MealBreakEndDate.Validate() & MealBreakEndTime.Validate() && !HasUnusualSelection || IsUnusualSelectionConfirmed;
-            }
-
-            return MealBreakEndDate.IsValid && !MealBreakEndTime.NeedsValidation && !HasUnusualSelection || IsUnusualSelectionConfirmed;
-        }
-
-        /// <summary>
-        /// The end may not be in the future nor at or before the break's start.
-        /// </summary>
-        public bool IsMealBreakEndDateTimeValid(DateTime breakEndDateTime)
-        {
-            if (breakEndDateTime > _dateTimeProvider.GetNow())
-            {
-                MealBreakEndTime.IsValid = false;
-                MealBreakEndTime.ErrorMessage = "Meal break end time cannot be in the future";
-                return false;
-            }
-
-            if (_mealBreakDetails.ActualActionStartTime.HasValue && breakEndDateTime <= _mealBreakDetails.ActualActionStartTime.Value)
-            {
-                MealBreakEndTime.IsValid = false;
-                MealBreakEndTime.ErrorMessage = "Meal break end time must be later than the meal break start time";
-                return false;
-            }
-
-            return true;
-        }
+        public bool AreAllFieldsValid(bool runValidation) =>
+            AreShiftDateTimeFieldsValid(MealBreakEndDate, MealBreakEndTime, runValidation) && !HasUnusualSelection || IsUnusualSelectionConfirmed;
 
         /// <summary>
         /// A break that lasted less than planned is a mismatch. (Once the break has started, the
@@ -168,41 +112,24 @@ namespace DraveRel.UI.Timesheets.ViewModels
 
         private async Task SubmitMealBreakEndAsync()
         {
-            if (_isBusy)
+            var breakEndDateTime = MealBreakEndDate.Value + MealBreakEndTime.Value;
+            if (breakEndDateTime == null || !AreAllFieldsValid(true) || !IsPickedTimeValid(MealBreakEndTime, breakEndDateTime.Value, _dateTimeProvider.GetNow(),
+                _mealBreakDetails.ActualActionStartTime, "Meal break end time cannot be in the future", "Meal break end time must be later than the meal break start time"))
             {
+                IsMealBreakEndButtonEnabled = false;
                 return;
             }
 
-            _isBusy = true;
-            try
+            if (IsBreakShorterThanPlanned(breakEndDateTime.Value))
             {
-                var breakEndDateTime = MealBreakEndDate.Value + MealBreakEndTime.Value;
-                if (breakEndDateTime == null || !AreAllFieldsValid(true) || !IsMealBreakEndDateTimeValid(breakEndDateTime.Value))
-                {
-                    IsMealBreakEndButtonEnabled = false;
-                    return;
-                }
+                await Navigation.PushAsync(new MealBreakMismatchPage(Navigation, _shiftDetails, _mealBreakDetails, breakEndDateTime.Value));
+                return;
+            }
 
-                if (IsBreakShorterThanPlanned(breakEndDateTime.Value))
-                {
-                    await Navigation.PushAsync(new MealBreakMismatchPage(Navigation, _shiftDetails, _mealBreakDetails, breakEndDateTime.Value));
-                    return;
-                }
-
-                await LoadingPageService.ShowLoadingPageAsync(ResourceManager.GetString("SubmittingMealBreak"), 0);
-                await _shiftManagementController.SubmitCaliforniaUnpaidMealBreakEndInfoAsync(_shiftDetails, _mealBreakDetails.OriginalDetails,
-                    _mealBreakDetails.ActualActionStartTime ?? breakEndDateTime.Value, breakEndDateTime.Value);
-                await Navigation.PushAsync(new MealBreakEndSubmitSuccessPage());
-            }
-            catch (Exception e)
-            {
-                await HandleFailedNavigationAsync(e);
-            }
-            finally
-            {
-                await LoadingPageService.HideLoadingPageAsync();
-                _isBusy = false;
-            }
+            await LoadingPageService.ShowLoadingPageAsync(ResourceManager.GetString("SubmittingMealBreak"), 0);
+            await _shiftManagementController.SubmitCaliforniaUnpaidMealBreakEndInfoAsync(_shiftDetails, _mealBreakDetails.OriginalDetails,
+                _mealBreakDetails.ActualActionStartTime ?? breakEndDateTime.Value, breakEndDateTime.Value);
+            await Navigation.PushAsync(new MealBreakEndSubmitSuccessPage());
         }
 
         private void ValidateField(MealBreakSelectionPageFieldsEnum field)

@@ -36,7 +36,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
         public bool IsContinueButtonEnabled { get => _isContinueButtonEnabled; set => SetProperty(ref _isContinueButtonEnabled, value); }
         public UploadStateEnum MismatchImageProofUploadState { get => _mismatchImageProofUploadState; set => SetProperty(ref _mismatchImageProofUploadState, value); }
 
-        public ICommand FinishMismatchCommand => new Command(async () => await FinishMismatchAsync());
+        public ICommand FinishMismatchCommand => new Command(async () => await SubmitOnceAsync(FinishMismatchAsync));
         public ICommand GetMismatchPhotoProofImageCommand => new Command(async () => await GetMismatchPhotoProofAsync());
         public ICommand ValidateFieldCommand => new Command<MealBreakMismatchFieldEnum>(ValidateField);
 
@@ -70,19 +70,11 @@ namespace DraveRel.UI.Timesheets.ViewModels
                 return;
             }
 
-            try
-            {
-                await LoadingPageService.ShowLoadingPageAsync(ResourceManager.GetString("SubmittingMealBreak"));
-                await _shiftManagementController.SubmitMealBreakMismatchDataAsync(_shiftDetails, MismatchReason.Value, OnSiteManager.Value, MismatchPhotoProof.Value);
-                await _shiftManagementController.SubmitCaliforniaUnpaidMealBreakEndInfoAsync(_shiftDetails, _mealBreakDetails.OriginalDetails,
-                    _mealBreakDetails.ActualActionStartTime ?? _breakEndDateTime, _breakEndDateTime);
-                await Navigation.PushAsync(new MealBreakEndSubmitSuccessPage());
-                await LoadingPageService.HideLoadingPageAsync();
-            }
-            catch (Exception e)
-            {
-                await HandleFailedNavigationAsync(e);
-            }
+            await LoadingPageService.ShowLoadingPageAsync(ResourceManager.GetString("SubmittingMealBreak"));
+            await _shiftManagementController.SubmitMealBreakMismatchDataAsync(_shiftDetails, MismatchReason.Value, OnSiteManager.Value, MismatchPhotoProof.Value);
+            await _shiftManagementController.SubmitCaliforniaUnpaidMealBreakEndInfoAsync(_shiftDetails, _mealBreakDetails.OriginalDetails,
+                _mealBreakDetails.ActualActionStartTime ?? _breakEndDateTime, _breakEndDateTime);
+            await Navigation.PushAsync(new MealBreakEndSubmitSuccessPage());
         }
 
         private async Task GetMismatchPhotoProofAsync()

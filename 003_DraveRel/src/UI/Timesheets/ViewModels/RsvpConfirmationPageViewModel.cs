@@ -19,9 +19,8 @@ namespace DraveRel.UI.Timesheets.ViewModels
         private readonly ShiftOverviewTileDetailsModel _tileDetails;
         private readonly MyShiftDetails _shiftDetails;
         private readonly IShiftManagementController _shiftManagementController;
-        private bool _isBusy;
 
-        public ICommand ConfirmYesCommand => new Command(async () => await ConfirmYesAsync());
+        public ICommand ConfirmYesCommand => new Command(async () => await SubmitOnceAsync(ConfirmYesAsync));
 
         public ICommand ConfirmNoCommand => new Command(async () => await ConfirmNoAsync());
 
@@ -44,27 +43,9 @@ namespace DraveRel.UI.Timesheets.ViewModels
 
         private async Task ConfirmYesAsync()
         {
-            if (_isBusy)
-            {
-                return;
-            }
-
-            _isBusy = true;
-            try
-            {
-                await LoadingPageService.ShowLoadingPageAsync(ResourceManager.GetString("LoadingText"));
-                await _shiftManagementController.RsvpYesAsync(_shiftDetails);
-                await Navigation.PushAsync(new RsvpCompletionPage(true, _tileDetails));
-                await LoadingPageService.HideLoadingPageAsync();
-            }
-            catch (Exception ex)
-            {
-                await HandleFailedNavigationAsync(ex);
-            }
-            finally
-            {
-                _isBusy = false;
-            }
+            await LoadingPageService.ShowLoadingPageAsync(ResourceManager.GetString("LoadingText"));
+            await _shiftManagementController.RsvpYesAsync(_shiftDetails);
+            await Navigation.PushAsync(new RsvpCompletionPage(true, _tileDetails));
         }
 
         private async Task ConfirmNoAsync()

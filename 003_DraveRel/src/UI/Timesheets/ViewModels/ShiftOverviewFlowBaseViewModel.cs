@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using Core;
 using DraveRel.Controllers;
 using DraveRel.Core.Base;
 using DraveRel.Models;
@@ -8,6 +10,10 @@ using DraveRel.Resources;
 using DraveRel.Services.Interfaces;
 using DraveRel.UI.CandidateSettings.Views;
 using DraveRel.Utilities;
+using DraveRel.Validation;
+using DraveRel.Validation.Interfaces;
+using DraveRel.Validation.ValidationRules;
+using DraveRel.Validation.ValidationRules.I9;
 using Xamarin.Forms;
 
 namespace DraveRel.UI.Timesheets.ViewModels
@@ -94,5 +100,112 @@ namespace DraveRel.UI.Timesheets.ViewModels
         }
 
         private async Task NavigateToFaqPageAsync() => await Navigation.PushAsync(new SupportPage());
+
+        private bool _isSubmitting;
+
+        /// <summary>
+        /// Runs a page's submission one at a time: a shift that overlaps another is told with its
+        /// own alert, any other failure by HandleFailedNavigationAsync; the loading page is hidden
+        /// at the end.
+        /// </summary>
+        protected async Task SubmitOnceAsync(Func<Task> submit)
+        {
+            if (_isSubmitting)
+            {
+                return;
+            }
+
+            _isSubmitting = true;
+            try
+            {
+                await submit();
+            }
+            catch (OverlappingShiftConflictException)
+            {
+                await LoadingPageService.HideLoadingPageAsync();
+                await DialogService.DisplayAlert("Oops!", "Looks like you are attempting to submit hours during a time that you already told us you worked on a different shift. Please select a time that does not overlap with previously reported times", "Ok");
+            }
+            catch (Exception e)
+            {
+                await HandleFailedNavigationAsync(e);
+            }
+            finally
+            {
+                await LoadingPageService.HideLoadingPageAsync();
+                _isSubmitting = false;
+            }
+        }
+
+        /// <summary>
+        /// The date and time pickers of a later step (clock out, meal break end): the date is the
+        /// planned day or the next, the time is required. The next day is picked when now is on it
+        /// and the shift may run into it, else the planned day; the time of now is filled in when
+        /// now is on the day picked, and the result says so.
+        /// </summary>
+        protected static bool InitializeShiftDateTime(IValidatableObject<DateTime?> date, IValidatableObject<TimeSpan?> time,
+            Action<DateTime?> selectDate, DateTime plannedDate, DateTime now, bool mayRunIntoNextDay)
+        {
+            var nextDay = plannedDate.AddDays(1);
+            date.IsRequired = true;
+            date.Validations = new ValidationRulesCollection<DateTime?>(
+                new NotNullValidationRule("Please select a value"),
+                new MatchesAcceptedValuesValidationRule<DateTime?>(
+                    $"Valid dates are only {plannedDate:dddd, MMMM d} and {nextDay:dddd, MMMM d}", new List<DateTime?> { plannedDate, nextDay }));
+            time.IsRequired = true;
+            time.Validations = new ValidationRulesCollection<TimeSpan?>(new NotNullValidationRule("Please select a value"));
+
+            var onNextDay = mayRunIntoNextDay && now.Date == nextDay;
+            selectDate(onNextDay ? nextDay : plannedDate);
+            date.Validate();
+            if (!onNextDay && now.Date != plannedDate)
+            {
+                return false;
+            }
+
+            time.Value = now.TimeOfDay;
+            return true;
+        }
+
+        /// <summary>
+        /// Sets the picked date; once the page is set up, another date clears the time picked for
+        /// the day before. False when the date is the same.
+        /// </summary>
+        protected static bool SelectShiftDate(IValidatableObject<DateTime?> date, IValidatableObject<TimeSpan?> time, DateTime? value, bool isInitialized)
+        {
+            if (date.Value == value)
+            {
+                return false;
+            }
+
+            date.Value = value;
+            if (isInitialized)
+            {
+                time.Value = null;
+            }
+
+            return true;
+        }
+
+        /// <summary>Validates both pickers, or reads what they last gave (an untouched time counts as invalid).</summary>
+        protected static bool AreShiftDateTimeFieldsValid(IValidatableObject<DateTime?> date, IValidatableObject<TimeSpan?> time, bool runValidation) =>
+            runValidation ? date.Validate() & time.Validate() : date.IsValid && !time.NeedsValidation;
+
+        /// <summary>
+        /// A picked moment may not be in the future nor at or before the step's start; the failing
+        /// rule's message goes on the time picker.
+        /// </summary>
+        protected static bool IsPickedTimeValid(IValidatableObject<TimeSpan?> time, DateTime picked, DateTime now, DateTime? start,
+            string futureMessage, string notAfterStartMessage)
+        {
+            var message = picked > now ? futureMessage : start.HasValue && picked <= start.Value ? notAfterStartMessage : null;
+            if (message == null)
+            {
+                return true;
+            }
+
+            time.IsValid = false;
+            time.ErrorMessage = message;
+            return false;
+        }
     }
 }
