@@ -208,6 +208,19 @@ namespace DraveRel.Tests
             Assert.Contains("Hours worked: 4h 0m", screen);
         }
 
+        // J45 error path: a check-in the back end refuses is told in an alert over the clock-in page.
+        [Fact]
+        public void ClockInRefusedByTheServerShowsAnError()
+        {
+            app.OpenOverview(105);
+            Tap("Clock in");
+
+            var screen = Tap("Clock in");
+            Assert.StartsWith("[alert] \"Error\"", screen);
+            Assert.Contains("\nClockInTimeSelectionPage", screen);
+            DraveRel.Platform.Screen.CloseDialogs();
+        }
+
         // J47 rules: a clock-out time other than now asks why, who saw it and the hours worked (the
         // photo is optional), and sends that survey for the clock-out before the timesheet.
         [Fact]
