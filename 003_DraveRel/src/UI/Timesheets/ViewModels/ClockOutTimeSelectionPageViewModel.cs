@@ -80,14 +80,11 @@ namespace DraveRel.UI.Timesheets.ViewModels
         public DateTime? SelectedDate
         {
             get => ClockOutDate.Value;
-            set
+            set => SelectShiftDate(ClockOutDate, ClockOutTime, value, PlannedClockInDate, _isInitialized, overnight =>
             {
-                if (SelectShiftDate(ClockOutDate, ClockOutTime, value, _isInitialized))
-                {
-                    IsOvernightSelection = value?.Date == PlannedClockInDate.AddDays(1);
-                    UpdateShiftLength();
-                }
-            }
+                IsOvernightSelection = overnight;
+                UpdateShiftLength();
+            });
         }
 
         public ICommand SubmitCheckOutCommand => new Command(async () => await SubmitOnceAsync(SubmitCheckOutAsync));

@@ -79,13 +79,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
         public DateTime? SelectedDate
         {
             get => MealBreakEndDate.Value;
-            set
-            {
-                if (SelectShiftDate(MealBreakEndDate, MealBreakEndTime, value, _isInitialized))
-                {
-                    IsOvernightSelection = value?.Date == PlannedClockInDate.AddDays(1);
-                }
-            }
+            set => SelectShiftDate(MealBreakEndDate, MealBreakEndTime, value, PlannedClockInDate, _isInitialized, overnight => IsOvernightSelection = overnight);
         }
 
         public ICommand SubmitMealBreakCommand => new Command(async () => await SubmitOnceAsync(SubmitMealBreakEndAsync));

@@ -167,14 +167,15 @@ namespace DraveRel.UI.Timesheets.ViewModels
         }
 
         /// <summary>
-        /// Sets the picked date; once the page is set up, another date clears the time picked for
-        /// the day before. False when the date is the same.
+        /// Sets another picked date (once the page is set up, it clears the time picked for the day
+        /// before) and tells whether it is the day after the planned one.
         /// </summary>
-        protected static bool SelectShiftDate(IValidatableObject<DateTime?> date, IValidatableObject<TimeSpan?> time, DateTime? value, bool isInitialized)
+        protected static void SelectShiftDate(IValidatableObject<DateTime?> date, IValidatableObject<TimeSpan?> time, DateTime? value,
+            DateTime plannedDate, bool isInitialized, Action<bool> selected)
         {
             if (date.Value == value)
             {
-                return false;
+                return;
             }
 
             date.Value = value;
@@ -183,7 +184,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
                 time.Value = null;
             }
 
-            return true;
+            selected(value?.Date == plannedDate.AddDays(1));
         }
 
         /// <summary>Validates both pickers, or reads what they last gave (an untouched time counts as invalid).</summary>
