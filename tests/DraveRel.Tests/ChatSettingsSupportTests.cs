@@ -19,88 +19,21 @@ using Xunit;
 
 namespace DraveRel.Tests
 {
-    /// <summary>
-    /// The app signed in as candidate 42 in the US, against a back end of its own answering from
-    /// ChatData/Server, for the chat, settings and support pages. Runs alone: the service
-    /// addresses it sets are app-wide.
-    /// </summary>
-    public sealed class ChatSettingsSupportFixture : IDisposable
-    {
-        readonly BackendServer backend = new BackendServer();
-
-        public ChatSettingsSupportFixture()
-        {
-            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
-                Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
-            UiPlatform.Init();
-            DeviceServices.Register();
-            Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "ChatData", "Server"));
-            Master.CountryNames = Server + "Countries";
-            // The app's start settles first: its splash signs out when it finds no session.
-            UiPlatform.Invoke(() => Application.Current ?? new App());
-            for (var i = 0; i < 150 && UiPlatform.Invoke(() => App.navPage?.CurrentPage is SplashScreen); i++)
-                System.Threading.Thread.Sleep(100);
-            UiPlatform.WaitIdle();
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
-            DataService.CountryNamesAndDomains.Clear();
-            DataService.Instance().GetCountriesAndDomains().Wait();
-            DataService.Instance().SetServerDomainForCountry("US");
-            DataService.Instance().LoadCountryDataFromJson();
-        }
-
-        public string Server { get; }
-
-        public List<RequestRecord> Requests => backend.Requests;
-
-        public string Screen()
-        {
-            UiPlatform.WaitIdle();
-            return DraveRel.Platform.Screen.Show();
-        }
-
-        public void Open(Func<Page> page)
-        {
-            DraveRel.Platform.Screen.CloseDialogs();
-            UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
-        }
-
-        /// <summary>Shows the page as the menu opens it: the detail of the app's master-detail page.</summary>
-        public void OpenFromMenu(Type page)
-        {
-            DraveRel.Platform.Screen.CloseDialogs();
-            UiPlatform.Invoke(() => App.SetMasterDetailPage(page));
-        }
-
-        public bool Sent(string method, string path, string bodyPart = "") =>
-            Requests.Any(r => r.Method == method && r.Path == path && (r.Body ?? "").Contains(bodyPart));
-
-        public void Dispose()
-        {
-            UiPlatform.WaitIdle();
-            backend.Stop();
-            Settings.ClearAppSettings();
-            Settings.applySettings(AppConstants.SELECTED_COUNTRY_CODE, string.Empty);
-            Configuration.ClearConfigurationValue();
-        }
-    }
-
-    [CollectionDefinition(Name, DisableParallelization = true)]
-    public class ChatSettingsSupportCollection : ICollectionFixture<ChatSettingsSupportFixture>
-    {
-        public const string Name = "chat-settings-support";
-    }
-
-    [Collection(ChatSettingsSupportCollection.Name)]
+    // The app signed in as candidate 42 in the US, against ChatData/Server, for the chat,
+    // settings and support pages.
+    [Collection(AppCollection.Name)]
     public class ChatSettingsSupportTests
     {
-        readonly ChatSettingsSupportFixture app;
+        readonly AppFixture app;
 
-        public ChatSettingsSupportTests(ChatSettingsSupportFixture app)
+        public ChatSettingsSupportTests(AppFixture app)
         {
             this.app = app;
-            // Signed in as candidate 42 (signing out clears both).
+            app.UseData("ChatData/Server");
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             Settings.applySettings("isAlreadyLoggedIn", "1");
+            // The alert settings held from another back end are fetched again from this one.
+            typeof(ProfileService).GetField("notificationAlertSettings", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(ProfileService.Instance(), null);
         }
 
         // J56: a message typed on the support page is sent as a help issue naming the screen.
@@ -183,7 +116,7 @@ namespace DraveRel.Tests
         }
 
         // J50: the alert settings show the stored choice, and a new choice is saved.
-        [Fact(Skip = "Passes alone; after other collections the app state they leave behind changes what it finds (to be isolated)")]
+        [Fact]
         public void AlertSettingsShowTheStoredChoiceAndSaveANewOne()
         {
             app.Open(() => new SettingAlert());
@@ -253,14 +186,15 @@ namespace DraveRel.Tests
 
         // J51: a new password needs a capital letter and a digit; a valid one asks the server for
         // the code and the code screen follows.
-        [Fact(Skip = "Passes alone; after other collections the app state they leave behind changes what it finds (to be isolated)")]
+        [Fact]
         public void ChangingThePasswordAsksForACode()
         {
-            app.Open(() => new ChangePassword());
+            app.OpenFromMenu(typeof(ChangePassword));
             app.Screen();
             Screen.Type("uit_cand_profile_changePassword_oldPswdEntry", "Oldpass1");
             Screen.Type("uit_cand_profile_changePassword_newPswdEntry", "newpass");
-            Screen.Type("uit_cand_profile_changePassword_reconfirmPswdEntry", "newpass");
+            // A confirmation the rule accepts turns Submit on; the page checks the new password.
+            Screen.Type("uit_cand_profile_changePassword_reconfirmPswdEntry", "Newpass1");
             Screen.Tap("uit_cand_profile_changePassword_submitBtn");
             Assert.Contains(Localize.GetString("res_cand_profile_invalidpwd"), app.Screen());
 

@@ -20,103 +20,57 @@ using Xunit;
 
 namespace DraveRel.Tests
 {
-    /// <summary>
-    /// The app signed in as candidate 42 in the US, against a back end of its own answering from
-    /// DashboardData/Server (or DashboardData/Survey, DashboardData/Disabled).
-    /// </summary>
-    public sealed class DashboardFixture : IDisposable
+    // The app signed in as candidate 42 in the US, against DashboardData/Server (or
+    // DashboardData/Survey, DashboardData/Disabled).
+    [Collection(AppCollection.Name)]
+    public class DashboardTests
     {
-        BackendServer backend = new BackendServer();
+        readonly AppFixture app;
 
-        public DashboardFixture()
+        public DashboardTests(AppFixture app)
         {
-            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
-                Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
-            UiPlatform.Init();
-            DeviceServices.Register();
-            Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "DashboardData", "Server"));
-            Master.CountryNames = Server + "Countries";
-            App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
-            App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
+            this.app = app;
+            Use("Server");
+            // The master data (cancellation reasons) of this back end, not another's held or stored.
+            ProfileService.Instance().GetMasterDataFromServer(true).Wait();
+        }
+
+        void Use(string data)
+        {
+            app.UseData("DashboardData/" + data);
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
-            DataService.CountryNamesAndDomains.Clear();
-            DataService.Instance().GetCountriesAndDomains().Wait();
-            DataService.Instance().SetServerDomainForCountry("US");
-            DataService.Instance().LoadCountryDataFromJson();
-            UiPlatform.Invoke(() => Application.Current ?? new App());
-            for (var i = 0; i < 150 && UiPlatform.Invoke(() => App.navPage?.CurrentPage is Candidate.UI.Profile.Views.SplashScreen); i++)
-                System.Threading.Thread.Sleep(100);
-            UiPlatform.WaitIdle();
-        }
-
-        public string Server { get; }
-
-        public List<RequestRecord> Requests => backend.Requests;
-
-        public void UseData(string folder)
-        {
-            backend.Stop();
-            backend = new BackendServer();
-            backend.Start(Path.Combine(AppContext.BaseDirectory, "DashboardData", folder), new Uri(Server).Port);
-        }
-
-        public string Screen()
-        {
-            UiPlatform.WaitIdle();
-            return DraveRel.Platform.Screen.Show();
+            Settings.applySettings("isAlreadyLoggedIn", "1");
         }
 
         /// <summary>What the splash screen does for a signed-in candidate: load, then the dashboard.</summary>
-        public void ShowDashboard(string data = "Server")
+        void ShowDashboard(string data = "Server")
         {
-            DraveRel.Platform.Screen.CloseDialogs();
-            UseData(data);
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
-            Settings.applySettings("isAlreadyLoggedIn", "1");
+            if (data != "Server") Use(data);
             ActiveCandidateDashboardService.Instance().LoadDataFromServiceAwaited().Wait();
-            UiPlatform.Invoke(() => App.ActiveDashBoard());
+            app.Ui(() => App.ActiveDashBoard());
         }
-
-        public void Dispose() => backend.Stop();
-    }
-
-    [CollectionDefinition(Name, DisableParallelization = true)]
-    public class DashboardCollection : ICollectionFixture<DashboardFixture>
-    {
-        public const string Name = "dashboard";
-    }
-
-    [Collection(DashboardCollection.Name)]
-    public class DashboardTests
-    {
-        readonly DashboardFixture app;
-
-        public DashboardTests(DashboardFixture app) => this.app = app;
-
-        bool Sent(string method, string path, string bodyPart = "") =>
-            app.Requests.Any(r => r.Method == method && r.Path == path && (r.Body ?? "").Contains(bodyPart));
 
         // J14: the dashboard greets the candidate and shows the tiles the matchers choose from the
         // server's profile and offers (one offer on top, onboarding below for an unverified profile).
         [Fact]
         public void DashboardGreetsTheCandidateAndShowsTheChosenTiles()
         {
-            app.ShowDashboard();
+            ShowDashboard();
 
             var screen = app.Screen();
             Assert.StartsWith("ActiveCandidateDashboard", screen);
             Assert.Contains("Ann!", screen);
             Assert.Contains("[JobOfferCountLabel] \"1\"", screen);
             Assert.Contains("[lblUSComplainceDescription]", screen);
-            Assert.True(Sent("GET", "/profile/Candidates/42/ProfileDetails/"));
-            Assert.True(Sent("GET", "/job/v2/candidate/Offers"));
+            Assert.True(app.Sent("GET", "/profile/Candidates/42/ProfileDetails/"));
+            Assert.True(app.Sent("GET", "/job/v2/candidate/Offers"));
         }
 
         // J14: a disabled account sees the disabled tile, alone, where offers would otherwise show.
         [Fact]
         public void DisabledAccountSeesOnlyTheDisabledTile()
         {
-            app.ShowDashboard("Disabled");
+            ShowDashboard("Disabled");
 
             var screen = app.Screen();
             Assert.Contains(Localize.GetString("res_cand_disabledCandCardTitle"), screen);
@@ -128,7 +82,7 @@ namespace DraveRel.Tests
         [Fact]
         public void MenuShowsTheOfferBadgeAndOpensJobOffers()
         {
-            app.ShowDashboard();
+            ShowDashboard();
             app.Screen();
             DraveRel.Platform.Screen.Tap("menu");
             var menu = app.Screen();
@@ -143,14 +97,14 @@ namespace DraveRel.Tests
         [Fact]
         public void OfflineCandidateGoesOnline()
         {
-            app.ShowDashboard();
+            ShowDashboard();
             app.Screen();
             DraveRel.Platform.Screen.Tap("cand_dashboard_can_offline");
             app.Screen();
             DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_leaveplan_goOnline"));
 
             Assert.DoesNotContain("[cand_dashboard_can_offline]", app.Screen());
-            Assert.True(Sent("POST", "/profile/Candidates/Calendar", "\"isMuted\":1"));
+            Assert.True(app.Sent("POST", "/profile/Candidates/Calendar", "\"isMuted\":1"));
             Assert.False(ProfileService.Instance().ProfileDetails.IsCandidateOffline);
         }
 
@@ -159,8 +113,7 @@ namespace DraveRel.Tests
         [Fact]
         public void SurveyPostsEachAnswerAndClosesAfterTheLast()
         {
-            app.UseData("Survey");
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            Use("Survey");
             var vm = new ActiveCandidateDashboardVM();
             vm.LoadAllSurveyQuestions().Wait();
             UiPlatform.Invoke(() => PopupNavigation.Instance.PushAsync(new AppSurveyPopUpPage(vm.GetDashboardAppSurveyQuestions())));
@@ -169,20 +122,20 @@ namespace DraveRel.Tests
             DraveRel.Platform.Screen.Tap("4");
             DraveRel.Platform.Screen.Tap("can_survey_submitBtn");
             Assert.Contains("How easy was your last shift to find?", app.Screen());
-            Assert.True(Sent("POST", "/profile/Candidate/42/appsurvey", "\"selectedScale\":4"));
+            Assert.True(app.Sent("POST", "/profile/Candidate/42/appsurvey", "\"selectedScale\":4"));
 
             DraveRel.Platform.Screen.Tap("3");
             DraveRel.Platform.Screen.Tap("can_survey_submitBtn");
             app.Screen();
             Assert.Equal(0, UiPlatform.Invoke(() => PopupNavigation.Instance.PopupStack.Count));
-            Assert.True(Sent("POST", "/profile/Candidate/42/appsurvey", "\"questionId\":\"q2\""));
+            Assert.True(app.Sent("POST", "/profile/Candidate/42/appsurvey", "\"questionId\":\"q2\""));
         }
 
         // J16: the vaccine prompt can be skipped, leaving the page under it.
         [Fact]
         public void VaccinePromptIsSkipped()
         {
-            app.ShowDashboard();
+            ShowDashboard();
             app.Screen();
             UiPlatform.Invoke(() => PopupNavigation.Instance.PushAsync(new VaccinePromptPage(App.mdpage.Detail.Navigation)));
             Assert.StartsWith("VaccinePromptPage", app.Screen());
@@ -193,12 +146,10 @@ namespace DraveRel.Tests
 
         // The RSVP tile's cancellation: Send stays off until a reason is picked, "Other" also needs
         // its text, and the cancellation is sent with the reason.
-        [Fact(Skip = "Passes alone; after other collections the cached reason list it reads can be another test\'s (to be isolated)")]
+        [Fact]
         public void ShiftCancellationNeedsAReason()
         {
             var shift = new MyShiftDetails { TimesheetId = 9, JobOrderId = 11, StaffRequestId = 3 };
-            app.UseData("Server");
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             var cancelled = UiPlatform.Invoke(() => new CancellationPopup(shift).Open());
             Assert.Contains("(disabled)", app.Screen());
 
@@ -209,7 +160,7 @@ namespace DraveRel.Tests
             app.Screen();
 
             Assert.True(cancelled.Wait(5000) && cancelled.Result);
-            Assert.True(Sent("POST", "/assignment/Candidates/42/ShiftConfirm", "\"reasonCode\":\"Other\",\"reasonText\":\"Car broke down\""));
+            Assert.True(app.Sent("POST", "/assignment/Candidates/42/ShiftConfirm", "\"reasonCode\":\"Other\",\"reasonText\":\"Car broke down\""));
         }
     }
 }

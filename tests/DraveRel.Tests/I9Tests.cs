@@ -15,86 +15,27 @@ using Xunit;
 
 namespace DraveRel.Tests
 {
-    /// <summary>
-    /// The app signed in as candidate 42 in the US, against a back end of its own answering from
-    /// I9Data/Server; run alone, as the service addresses it sets are app-wide.
-    /// </summary>
-    public sealed class I9Fixture : IDisposable
+    // The app signed in as candidate 42 in the US, against I9Data/Server, with the profile (name,
+    // address, birth date) that section 1 starts from.
+    [Collection(AppCollection.Name)]
+    public class I9Tests
     {
-        readonly BackendServer backend = new BackendServer();
+        readonly AppFixture app;
 
-        public I9Fixture()
+        public I9Tests(AppFixture app)
         {
-            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
-                Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
-            UiPlatform.Init();
-            DeviceServices.Register();
-            Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "I9Data", "Server"));
-            Master.CountryNames = Server + "Countries";
-            App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
-            App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
-            DataService.CountryNamesAndDomains.Clear();
-            DataService.Instance().GetCountriesAndDomains().Wait();
-            DataService.Instance().SetServerDomainForCountry("US");
-            DataService.Instance().LoadCountryDataFromJson();
-            UiPlatform.Invoke(() => Application.Current ?? new App());
-            UiPlatform.WaitIdle();
-            // Signed in, with the profile (name, address, birth date) that section 1 starts from.
+            this.app = app;
+            app.UseData("I9Data/Server");
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             ProfileService.Instance().GetProfileDetails().Wait();
         }
-
-        public string Server { get; }
-
-        public List<RequestRecord> Requests => backend.Requests;
-
-        public string Screen()
-        {
-            UiPlatform.WaitIdle();
-            return DraveRel.Platform.Screen.Show();
-        }
-
-        /// <summary>Shows the page as App shows it: the detail of the app's master-detail page.</summary>
-        public void Open(Func<Page> page)
-        {
-            DraveRel.Platform.Screen.CloseDialogs();
-            UiPlatform.Invoke(() => Application.Current.MainPage = new DraveRel.Candidate.UI.DashBoard.Views.MasterDetail(page()));
-        }
-
-        public void Dispose()
-        {
-            // No I-9 page is left showing, to ask this back end for anything after it stops.
-            UiPlatform.Invoke(() => Application.Current.MainPage = new ContentPage());
-            UiPlatform.WaitIdle();
-            backend.Stop();
-            Settings.ClearAppSettings();
-            Settings.applySettings(AppConstants.SELECTED_COUNTRY_CODE, string.Empty);
-            Configuration.ClearConfigurationValue();
-        }
-    }
-
-    [CollectionDefinition(Name, DisableParallelization = true)]
-    public class I9Collection : ICollectionFixture<I9Fixture>
-    {
-        public const string Name = "i9";
-    }
-
-    [Collection(I9Collection.Name)]
-    public class I9Tests
-    {
-        readonly I9Fixture app;
-
-        public I9Tests(I9Fixture app) => this.app = app;
-
-        bool Sent(string method, string path, string bodyPart = "") =>
-            app.Requests.Any(r => r.Method == method && r.Path == path && (r.Body ?? "").Contains(bodyPart));
 
         // J38: section 1 from the tutorial App opens: the profile fills the employee information,
         // an empty SSN shows its rule's message, then attestation, no preparer, review and submit.
         [Fact]
         public void Section1IsFilledReviewedAndSubmitted()
         {
-            app.Open(() => new I9Tutorial1Page());
+            app.OpenFromMenu(typeof(I9Tutorial1Page));
             app.Screen();
             Screen.Tap("_button");
             Assert.StartsWith("I9Tutorial2Page", app.Screen());
@@ -119,7 +60,7 @@ namespace DraveRel.Tests
 
             Screen.Tap("_button");
             Assert.StartsWith("I9Section2Tutorial1Page", app.Screen());
-            Assert.True(Sent("POST", "/profile/i9verification", "Rivera"));
+            Assert.True(app.Sent("POST", "/profile/i9verification", "Rivera"));
         }
 
         // J40: waiting for E-Verify, "Review my info" fetches the submitted form and opens the
@@ -127,14 +68,14 @@ namespace DraveRel.Tests
         [Fact]
         public void WaitingForEVerifyOpensTheSubmittedFormForReview()
         {
-            app.Open(() => new I9WaitingForEVerifyPage());
+            app.OpenFromMenu(typeof(I9WaitingForEVerifyPage));
             app.Screen();
             Screen.Tap("Review my info");
 
             var review = app.Screen();
             Assert.StartsWith("I9ReviewEditPage", review);
             Assert.Contains("[_header] \"Employee information\"", review);
-            Assert.True(Sent("GET", "/profile/i9verification/eformi9/42"));
+            Assert.True(app.Sent("GET", "/profile/i9verification/eformi9/42"));
         }
 
         // J39: section 2 from its tutorial: the trusted friend takes over (section 2 initiated, the
@@ -142,7 +83,7 @@ namespace DraveRel.Tests
         [Fact]
         public void Section2DocumentIsChosenAndItsExpiryChecked()
         {
-            app.Open(() => new I9Section2Tutorial1Page());
+            app.OpenFromMenu(typeof(I9Section2Tutorial1Page));
             app.Screen();
             Screen.Tap("_button");
             Assert.StartsWith("I9TrustedFriendPage", app.Screen());
@@ -152,8 +93,8 @@ namespace DraveRel.Tests
             Assert.Contains("Hand the phone to Ana", app.Screen());
             Screen.Tap("_button");
             Assert.StartsWith("I9Section2DocumentSelectionPage", app.Screen());
-            Assert.True(Sent("POST", "/profile/candidate/42/initiateSection2"));
-            Assert.True(Sent("GET", "/profile/v2/documentTypes/listCDocumentTitles"));
+            Assert.True(app.Sent("POST", "/profile/candidate/42/initiateSection2"));
+            Assert.True(app.Sent("GET", "/profile/v2/documentTypes/listCDocumentTitles"));
 
             Screen.Tap("List a");
             app.Screen();
@@ -168,7 +109,7 @@ namespace DraveRel.Tests
             var refused = app.Screen();
             Assert.StartsWith("I9Section2DocumentEntryPage", refused);
             Assert.Contains("[_error] \"Please select a date in the future\"", refused);
-            Assert.True(Sent("GET", "/profile/v2/documentTypes/listAData"));
+            Assert.True(app.Sent("GET", "/profile/v2/documentTypes/listAData"));
         }
     }
 }

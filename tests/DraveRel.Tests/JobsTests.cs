@@ -17,99 +17,22 @@ using Xunit;
 
 namespace DraveRel.Tests
 {
-    /// <summary>
-    /// The app signed in as candidate 42 in the US, against a back end of its own answering from
-    /// JobsData/Server: the job offers, compliance and interview pages.
-    /// </summary>
-    public sealed class JobsFixture : IDisposable
-    {
-        BackendServer backend = new BackendServer();
-
-        public JobsFixture()
-        {
-            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
-                Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
-            UiPlatform.Init();
-            DeviceServices.Register();
-            Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "JobsData", "Server"));
-            Master.CountryNames = Server + "Countries";
-            App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
-            App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
-            DataService.CountryNamesAndDomains.Clear();
-            DataService.Instance().GetCountriesAndDomains().Wait();
-            DataService.Instance().SetServerDomainForCountry("US");
-            DataService.Instance().LoadCountryDataFromJson();
-            UiPlatform.Invoke(() => Application.Current ?? new App());
-            UiPlatform.WaitIdle();
-        }
-
-        public string Server { get; }
-
-        public List<RequestRecord> Requests => backend.Requests;
-
-        public void Ui(Action a) => UiPlatform.Invoke(a);
-
-        public string Screen()
-        {
-            UiPlatform.WaitIdle();
-            return DraveRel.Platform.Screen.Show();
-        }
-
-        /// <summary>Answers from another folder of JobsData at the same address, with a fresh request log.</summary>
-        public void UseData(string folder)
-        {
-            backend.Stop();
-            backend = new BackendServer();
-            backend.Start(Path.Combine(AppContext.BaseDirectory, "JobsData", folder), new Uri(Server).Port);
-        }
-
-        public bool Sent(string method, string path, string bodyPart = "") =>
-            Requests.Any(r => r.Method == method && r.Path == path && (r.Body ?? "").Contains(bodyPart));
-
-        /// <summary>Shows the page as the menu opens it: the detail of a new master-detail page.</summary>
-        public void OpenFromMenu(Type page, object param = null)
-        {
-            DraveRel.Platform.Screen.CloseDialogs();
-            UiPlatform.Invoke(() => { App.mdpage = null; App.SetMasterDetailPage(page, param); });
-        }
-
-        /// <summary>Shows the page as its caller pushes it, on a navigation page of its own.</summary>
-        public void Open(Func<Page> page)
-        {
-            DraveRel.Platform.Screen.CloseDialogs();
-            UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
-        }
-
-        /// <summary>Leaves no page of these tests running, then stops the back end and empties the settings.</summary>
-        public void Dispose()
-        {
-            UiPlatform.Invoke(() => { App.mdpage = null; Application.Current.MainPage = new ContentPage(); });
-            UiPlatform.WaitIdle();
-            backend.Stop();
-            Settings.ClearAppSettings();
-            Settings.applySettings(AppConstants.SELECTED_COUNTRY_CODE, string.Empty);
-            Configuration.ClearConfigurationValue();
-        }
-    }
-
-    [CollectionDefinition(Name, DisableParallelization = true)]
-    public class JobsCollection : ICollectionFixture<JobsFixture>
-    {
-        public const string Name = "jobs";
-    }
-
-    [Collection(JobsCollection.Name)]
+    // The app signed in as candidate 42 in the US, against JobsData/Server: the job offers,
+    // compliance and interview pages.
+    [Collection(AppCollection.Name)]
     public class JobsTests
     {
-        readonly JobsFixture app;
+        readonly AppFixture app;
 
-        public JobsTests(JobsFixture app) => this.app = app;
+        public JobsTests(AppFixture app)
+        {
+            this.app = app;
+            app.UseData("JobsData/Server");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+        }
 
         void ShowJobMatches()
         {
-            app.UseData("Server");
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             Settings.applySettings("isAlreadyLoggedIn", "1");
             ActiveCandidateDashboardService.Instance().LoadDataFromServiceAwaited().Wait();
             ProfileService.Instance().GetMasterDataFromServer(true).Wait();
@@ -158,7 +81,7 @@ namespace DraveRel.Tests
         [Fact]
         public void ComplianceChecklistOpensTheConsentFormOfAPendingTag()
         {
-            app.UseData("Compliance");
+            app.UseData("JobsData/Compliance");
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             app.OpenFromMenu(typeof(CandidateJobCompliance), EventFlow.CandidateDashboard);
             Assert.StartsWith("CandidateJobCompliance", app.Screen());
@@ -175,8 +98,6 @@ namespace DraveRel.Tests
         [Fact]
         public void SkillInterviewSubmitsEveryAnswer()
         {
-            app.UseData("Server");
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             app.Open(() => new QuestionnaireStart("t-int", "s1"));
             app.Screen();
             DraveRel.Platform.Screen.Tap(Localize.GetString("can_preQuestionnaire_start_buttonText"));
@@ -200,8 +121,6 @@ namespace DraveRel.Tests
         [Fact]
         public void InterviewCallIsScheduled()
         {
-            app.UseData("Server");
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             ProfileService.Instance().LoadHolidays(DateTimeOffset.Now, DateTimeOffset.Now.AddDays(30)).Wait();
             app.Open(() => new ScheduleInterviewPage());
             var day = DateTime.Now.Date.AddDays(1);

@@ -17,86 +17,33 @@ using Xunit;
 
 namespace DraveRel.Tests
 {
-    /// <summary>
-    /// The app signed in as candidate 42 in the US, its profile (a W-4 to fill, no payment
-    /// preference yet) fetched from a back end of its own answering from PayData/Server. Runs
-    /// alone, as the profile tests do, because the service addresses it sets are app-wide.
-    /// </summary>
-    public sealed class PayFixture : IDisposable
+    // The app signed in as candidate 42 in the US, its profile (a W-4 to fill, no payment
+    // preference yet) fetched from PayData/Server.
+    [Collection(AppCollection.Name)]
+    public class PayTests
     {
-        readonly BackendServer backend = new BackendServer();
+        readonly AppFixture app;
 
-        public PayFixture()
+        public PayTests(AppFixture app)
         {
-            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
-                Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
-            UiPlatform.Init();
-            DeviceServices.Register();
-            var server = backend.Start(Path.Combine(AppContext.BaseDirectory, "PayData", "Server"));
-            Master.CountryNames = server + "Countries";
-            App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
-            App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
+            this.app = app;
+            app.UseData("PayData/Server");
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
-            DataService.CountryNamesAndDomains.Clear();
-            DataService.Instance().GetCountriesAndDomains().Wait();
-            DataService.Instance().SetServerDomainForCountry("US");
-            DataService.Instance().LoadCountryDataFromJson();
+            // No profile held from the tests before; the master data (rewards) of this back end.
             ProfileService.Instance().ProfileDetails = new Candidate.Models.CandidateProfileDetails();
-            // No master data (rewards) held yet from the tests before.
-            ProfileService.Instance().RewardsMasterDetails = null;
-            UiPlatform.Invoke(() => Application.Current ?? new App());
-            UiPlatform.WaitIdle();
-        }
-
-        public List<RequestRecord> Requests => backend.Requests;
-
-        public string Screen()
-        {
-            UiPlatform.WaitIdle();
-            return DraveRel.Platform.Screen.Show();
+            ProfileService.Instance().GetMasterDataFromServer(true).Wait();
         }
 
         /// <summary>Fetches the profile afresh, as signing in does, and shows the menu's profile page.</summary>
-        public void SignIn()
+        void SignIn()
         {
-            // The app's start, on a device with no account, leaves the candidate id empty.
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             ProfileService.Instance().GetProfileDetails().Wait();
-            // A clean start: no dialog, popup or page left from the tests before.
-            DraveRel.Platform.Screen.CloseDialogs();
-            UiPlatform.Invoke(() => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAllAsync(false));
-            UiPlatform.Invoke(() => Application.Current.MainPage = App.mdpage = new MasterDetail(new CandidateProfilePage()));
-            Screen();
+            app.Ui(() => Application.Current.MainPage = App.mdpage = new MasterDetail(new CandidateProfilePage()));
+            app.Screen();
         }
 
         /// <summary>Pushes the page as its caller does, on the navigation page of the menu's detail.</summary>
-        public void Push(Func<Page> page) => UiPlatform.Invoke(() => App.mdpage.Detail.Navigation.PushAsync(page()));
-
-        public void Dispose()
-        {
-            UiPlatform.WaitIdle();
-            backend.Stop();
-            Settings.ClearAppSettings();
-            Settings.applySettings(AppConstants.SELECTED_COUNTRY_CODE, string.Empty);
-            Configuration.ClearConfigurationValue();
-        }
-    }
-
-    [CollectionDefinition(Name, DisableParallelization = true)]
-    public class PayCollection : ICollectionFixture<PayFixture>
-    {
-        public const string Name = "pay";
-    }
-
-    [Collection(PayCollection.Name)]
-    public class PayTests
-    {
-        readonly PayFixture app;
-
-        public PayTests(PayFixture app) => this.app = app;
-
-        bool Sent(string method, string path, string bodyPart = "") =>
-            app.Requests.Any(r => r.Method == method && r.Path == path && (r.Body ?? "").Contains(bodyPart));
+        void Push(Func<Page> page) => app.Ui(() => App.mdpage.Detail.Navigation.PushAsync(page()));
 
         static Page Current() => ((NavigationPage)((MasterDetailPage)Application.Current.MainPage).Detail).CurrentPage;
 
@@ -105,8 +52,8 @@ namespace DraveRel.Tests
         [Fact]
         public void FederalW4IsSubmittedFromThePayrollStatus()
         {
-            app.SignIn();
-            app.Push(() => new PayrollStatusPage(PayrollStatusPageNavigation.Profile));
+            SignIn();
+            Push(() => new PayrollStatusPage(PayrollStatusPageNavigation.Profile));
             Assert.Contains("item \"Federal W-4 | " + Localize.GetString("res_cand_compliance_status_notsubmitted") + "\"", app.Screen());
 
             Screen.Tap("Federal W-4");
@@ -120,7 +67,7 @@ namespace DraveRel.Tests
 
             Assert.Contains("item \"Federal W-4 | " + Localize.GetString("res_cand_direct_deposit_submitted") + "\"", app.Screen());
             Assert.Contains(app.Requests, r => r.Method == "GET" && r.Path == "/profile/Candidate/42/taxforms" && r.Query.Contains("formName=W4"));
-            Assert.True(Sent("POST", "/profile/Candidate/42/taxforms", "\"formName\":\"W4\",\"totalNumberOfAllowances\":0.0,\"additionalAmount\":0.0,\"currencyCode\":\"USD\",\"maritalFilingStatus\":\"Single\""));
+            Assert.True(app.Sent("POST", "/profile/Candidate/42/taxforms", "\"formName\":\"W4\",\"totalNumberOfAllowances\":0.0,\"additionalAmount\":0.0,\"currencyCode\":\"USD\",\"maritalFilingStatus\":\"Single\""));
         }
 
         // The platform's radio button turns on when touched.
@@ -133,8 +80,8 @@ namespace DraveRel.Tests
         [Fact]
         public void DirectDepositIsSavedAfterTheOtp()
         {
-            app.SignIn();
-            app.Push(() => new PayrollStatusPage(PayrollStatusPageNavigation.Profile));
+            SignIn();
+            Push(() => new PayrollStatusPage(PayrollStatusPageNavigation.Profile));
             app.Screen();
             Screen.Tap(Localize.GetString("res_can_payment_Preference"));
             Assert.StartsWith("DirectDepositSubmission", app.Screen());
@@ -143,8 +90,8 @@ namespace DraveRel.Tests
             Screen.Tap("directDepositSubmission_approveButton");
 
             Assert.Contains("item \"" + Localize.GetString("res_can_payment_Preference") + " | " + Localize.GetString("res_cand_profile_directDepositSubmission_headingLabel") + "\"", app.Screen());
-            Assert.True(Sent("POST", "/profile/V2/Authenticate/GenerateOTP", "\"EventType\":" + (int)OTPEventType.DirectDepositEdited));
-            Assert.True(Sent("PUT", "/profile/Candidates/42/BankDetails", "\"InstitutionId\":\"021000021\",\"AccountNumber\":\"123456789\",\"AccountType\":\"Checking\",\"BankName\":\"First Bank\""));
+            Assert.True(app.Sent("POST", "/profile/V2/Authenticate/GenerateOTP", "\"EventType\":" + (int)OTPEventType.DirectDepositEdited));
+            Assert.True(app.Sent("PUT", "/profile/Candidates/42/BankDetails", "\"InstitutionId\":\"021000021\",\"AccountNumber\":\"123456789\",\"AccountType\":\"Checking\",\"BankName\":\"First Bank\""));
         }
 
         void FillDirectDeposit(string routing, string account)
@@ -162,17 +109,17 @@ namespace DraveRel.Tests
         [Fact]
         public void BankAccountWithIbanIsSavedAfterTheOtp()
         {
-            app.SignIn();
-            app.Push(() => new BankAccountDetails());
+            SignIn();
+            Push(() => new BankAccountDetails());
             app.Screen();
             FillBankDetails("CH93 0076 2011 6238 5295 7");
             Screen.Tap("uit_cand_profile_bankAccountDetails_savebtn");
 
             Assert.StartsWith("CandidateProfilePage", app.Screen());
-            Assert.True(Sent("GET", "/profile/Candidates/42/ProfileDetails/BankDetails"));
-            Assert.True(Sent("POST", "/profile/V2/Authenticate/GenerateOTP", "\"EventType\":" + (int)OTPEventType.CandidateBankChangeRequest));
-            Assert.True(Sent("PUT", "/profile/Candidates/42/ProfileDetails/BankDetails", "\"iban\":\"CH9300762011623852957\",\"accountHolderName\":\"Ann Lee\",\"ahvNumber\":\"756.1234.5678.97\",\"civilStatus\":1"));
-            Assert.True(Sent("PUT", "/profile/Candidates/42/ProfileDetails/BankDetails", "\"permitType\":2"));
+            Assert.True(app.Sent("GET", "/profile/Candidates/42/ProfileDetails/BankDetails"));
+            Assert.True(app.Sent("POST", "/profile/V2/Authenticate/GenerateOTP", "\"EventType\":" + (int)OTPEventType.CandidateBankChangeRequest));
+            Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/BankDetails", "\"iban\":\"CH9300762011623852957\",\"accountHolderName\":\"Ann Lee\",\"ahvNumber\":\"756.1234.5678.97\",\"civilStatus\":1"));
+            Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/BankDetails", "\"permitType\":2"));
         }
 
         void FillBankDetails(string iban)
@@ -186,11 +133,11 @@ namespace DraveRel.Tests
         }
 
         // J31: "My earnings" lists the pay slips; the rewards tab shows the tier and the points.
-        [Fact(Skip = "Passes alone; after other collections the app state they leave behind changes what it finds (to be isolated)")]
+        [Fact]
         public void EarningsListPaySlipsAndRewards()
         {
-            app.SignIn();
-            UiPlatform.Invoke(() => App.SetMasterDetailPage(typeof(PaySlip)));
+            SignIn();
+            app.OpenFromMenu(typeof(PaySlip));
             var earnings = app.Screen();
             Assert.Contains("item \"2026-11-30 - 2026-12-06 | $612.4", earnings);
             Assert.Contains("item \"2026-11-23 - 2026-11-29 | $377", earnings);
@@ -200,8 +147,8 @@ namespace DraveRel.Tests
             Assert.Contains("\"Silver\"", rewards);
             Assert.Contains("\"150 / 300\"", rewards);
             Assert.Contains("item \"Early pay\"", rewards);
-            Assert.True(Sent("POST", "/profile/candidate/42/payslip", "\"pageNumber\":1"));
-            Assert.True(Sent("GET", "/profile/candidates/42/rewards"));
+            Assert.True(app.Sent("POST", "/profile/candidate/42/payslip", "\"pageNumber\":1"));
+            Assert.True(app.Sent("GET", "/profile/candidates/42/rewards"));
         }
 
         // The IBAN rule: the Swiss rule wants a CH IBAN of 21 characters whose check digits hold
@@ -209,9 +156,9 @@ namespace DraveRel.Tests
         [Fact]
         public void IbanWithWrongCheckDigitsOrCountryIsRefused()
         {
-            app.SignIn();
+            SignIn();
             var sent = app.Requests.Count;
-            app.Push(() => new BankAccountDetails());
+            Push(() => new BankAccountDetails());
             app.Screen();
             foreach (var iban in new[] { "CH9400762011623852957", "DE89370400440532013000" })
             {
@@ -229,9 +176,9 @@ namespace DraveRel.Tests
         [Fact]
         public void DirectDepositAndW4ValidationRefuse()
         {
-            app.SignIn();
+            SignIn();
             var sent = app.Requests.Count;
-            app.Push(() => new DirectDepositSubmission());
+            Push(() => new DirectDepositSubmission());
             app.Screen();
             FillDirectDeposit("12345678", "123456789");
             Screen.Tap("directDepositSubmission_approveButton");
@@ -240,7 +187,7 @@ namespace DraveRel.Tests
             Screen.Tap("directDepositSubmission_approveButton");
             Assert.Contains(Localize.GetString("res_cand_accountNumber_verify"), app.Screen());
 
-            app.Push(() => new FederalAllowances("W4"));
+            Push(() => new FederalAllowances("W4"));
             app.Screen();
             Screen.Tap("W4_Submit_Button");
             Assert.StartsWith("FederalAllowances", app.Screen());

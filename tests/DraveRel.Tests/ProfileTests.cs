@@ -17,113 +17,35 @@ using Xunit;
 
 namespace DraveRel.Tests
 {
-    /// <summary>
-    /// The app signed in as candidate 42 in the US, against a back end of its own answering from
-    /// ProfileData/Server. The profile tests run alone, after the parallel ones, because the
-    /// service addresses they set are app-wide.
-    /// </summary>
-    public sealed class ProfileFixture : IDisposable
+    // The app signed in as candidate 42 in the US, against ProfileData/Server, with no profile,
+    // leave plan or language list held yet from the tests before.
+    [Collection(AppCollection.Name)]
+    public class ProfileTests
     {
-        readonly BackendServer backend = new BackendServer();
+        readonly AppFixture app;
 
-        public ProfileFixture()
+        public ProfileTests(AppFixture app)
         {
-            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
-                Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
-            UiPlatform.Init();
-            DeviceServices.Register();
-            Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "ProfileData", "Server"));
-            Master.CountryNames = Server + "Countries";
-            Profile.placeSearchApi = Server + "maps/api/geocode/json";
-            App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
-            App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
-            // The app's start settles before the candidate signs in: the splash leaves for the welcome
-            // screen when its animation ends (or 8 s after its data), whoever created the app.
-            UiPlatform.Invoke(() => Application.Current ?? new App());
-            for (var i = 0; i < 150 && UiPlatform.Invoke(() => App.navPage?.CurrentPage is SplashScreen); i++)
-                System.Threading.Thread.Sleep(100);
-            UiPlatform.WaitIdle();
-            // What earlier tests left open over the pages (an alert, a popup) is closed first.
-            for (var i = 0; i < 5 && DraveRel.Platform.Screen.Show().StartsWith("["); i++)
-                DraveRel.Platform.Screen.Back();
-            PopupNavigation.Instance.PopAllAsync().Wait();
-            UiPlatform.WaitIdle();
+            this.app = app;
+            app.UseData("ProfileData/Server");
+            Profile.placeSearchApi = app.Server + "maps/api/geocode/json";
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
-            DataService.CountryNamesAndDomains.Clear();
-            DataService.Instance().GetCountriesAndDomains().Wait();
-            DataService.Instance().SetServerDomainForCountry("US");
-            DataService.Instance().LoadCountryDataFromJson();
-            // A candidate just signed in: no profile, leave plan or language list held yet from
-            // the tests before.
             ProfileService.Instance().ProfileDetails = new Candidate.Models.CandidateProfileDetails();
             ProfileService.Instance().ClearLeavePlans();
             DataService.Instance().GetMasterLanguageDetails(true).Wait();
         }
 
-        public string Server { get; }
-
-        public List<RequestRecord> Requests => backend.Requests;
-
-        public string Screen()
-        {
-            UiPlatform.WaitIdle();
-            return DraveRel.Platform.Screen.Show();
-        }
-
-        /// <summary>Shows the page as its caller pushes it, on a navigation page of its own.</summary>
-        public void Open(Func<Page> page)
-        {
-            DraveRel.Platform.Screen.CloseDialogs();
-            UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
-        }
-
-        /// <summary>Shows the page as the menu opens it: the detail of a new master-detail page of the app.</summary>
-        public void OpenFromMenu(Type page)
-        {
-            DraveRel.Platform.Screen.CloseDialogs();
-            UiPlatform.Invoke(() => { App.mdpage = null; App.SetMasterDetailPage(page); });
-        }
-
-        /// <summary>Stops the back end and leaves the settings and configuration empty for the tests that follow.</summary>
-        public void Dispose()
-        {
-            UiPlatform.WaitIdle();
-            backend.Stop();
-            Settings.ClearAppSettings();
-            Settings.applySettings(AppConstants.SELECTED_COUNTRY_CODE, string.Empty);
-            Configuration.ClearConfigurationValue();
-        }
-    }
-
-    [CollectionDefinition(Name, DisableParallelization = true)]
-    public class ProfileCollection : ICollectionFixture<ProfileFixture>
-    {
-        public const string Name = "profile";
-    }
-
-    [Collection(ProfileCollection.Name)]
-    public class ProfileTests
-    {
-        readonly ProfileFixture app;
-
-        public ProfileTests(ProfileFixture app) => this.app = app;
-
-        bool Sent(string method, string path, string bodyPart = "") =>
-            app.Requests.Any(r => r.Method == method && r.Path == path && (r.Body ?? "").Contains(bodyPart));
-
         // J17: the profile page fetches the profile and shows the candidate and the section rows.
         [Fact]
         public void ProfileShowsTheCandidateAndItsSections()
         {
-            // No profile held (another test's edit may have changed it): the page fetches it.
-            ProfileService.Instance().ProfileDetails = new Candidate.Models.CandidateProfileDetails();
             app.Open(() => new CandidateProfilePage());
 
             var screen = app.Screen();
             Assert.Contains("[CandDashboardProfileName] \"Ann Lee\"", screen);
             Assert.Contains("\"Barista\"", screen);
             Assert.Contains(Localize.GetString("res_cand_dashboard_profilevm_14"), screen);
-            Assert.True(Sent("GET", "/profile/Candidates/42/ProfileDetails/"));
+            Assert.True(app.Sent("GET", "/profile/Candidates/42/ProfileDetails/"));
         }
 
         // J24: a photo from the camera is sent as the profile photo and the page says so.
@@ -139,7 +61,7 @@ namespace DraveRel.Tests
             Screen.Tap(Localize.GetString("res_cand_profilephoto_takeBtn"));
 
             Assert.Contains(Localize.GetString("res_cand_uploadprofimg_success"), app.Screen());
-            Assert.True(Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"ProfilePhoto\""));
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"ProfilePhoto\""));
         }
 
         // J19: the address is located, the radius page follows, and saving sends both.
@@ -159,8 +81,8 @@ namespace DraveRel.Tests
 
             Screen.Tap(Localize.GetString("res_cand_profile_pinCanLocation_saveLabel"));
             app.Screen();
-            Assert.True(Sent("GET", "/maps/api/geocode/json"));
-            Assert.True(Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateAddress", "12 Main Street"));
+            Assert.True(app.Sent("GET", "/maps/api/geocode/json"));
+            Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateAddress", "12 Main Street"));
         }
 
         // J21: a language added from the profile's languages row, with its level, is saved with the others.
@@ -180,7 +102,7 @@ namespace DraveRel.Tests
             Assert.Contains("item \"German | Fluent\"", app.Screen());
             Screen.Tap(Localize.GetString("res_cand_profile_pinCanLocation_saveLabel"));
             Assert.StartsWith("CandidateProfilePage", app.Screen());
-            Assert.True(Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateLanguageFluency", "{\"LanguageId\":3,\"ProficiencyLevel\":\"Fluent\"}"));
+            Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateLanguageFluency", "{\"LanguageId\":3,\"ProficiencyLevel\":\"Fluent\"}"));
         }
 
         // J26: a CV taken with the camera from the profile's CV row is shown, then sent as the resume.
@@ -201,7 +123,7 @@ namespace DraveRel.Tests
             Assert.Contains("[_deleteImage]", taken);
             Screen.Tap("cand_profile_uploadCV_submitBtn");
             Assert.StartsWith("UploadCV", app.Screen());
-            Assert.True(Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"Resume\""));
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"Resume\""));
         }
 
         // J18: edited personal details ask for a code by SMS (event EditPersonalDetail); the OTP
@@ -217,8 +139,8 @@ namespace DraveRel.Tests
             Screen.Type("cand_personalDetails_firstName", "Anna");
             Screen.Tap("cand_personalDetails_saveBtn");
             Assert.StartsWith("CandidateProfilePage", app.Screen());
-            Assert.True(Sent("POST", "/profile/V2/Authenticate/GenerateOTP", "\"EventType\":" + (int)OTPEventType.EditPersonalDetail));
-            Assert.True(Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateProfile", "\"FirstName\":\"Anna\""));
+            Assert.True(app.Sent("POST", "/profile/V2/Authenticate/GenerateOTP", "\"EventType\":" + (int)OTPEventType.EditPersonalDetail));
+            Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateProfile", "\"FirstName\":\"Anna\""));
         }
 
         // J27: a certificate photographed from the profile's certificates row is sent and then listed.
@@ -241,7 +163,7 @@ namespace DraveRel.Tests
             var listed = app.Screen();
             Assert.StartsWith("UploadDiplomas", listed);
             Assert.Contains("documents/501.jpeg", listed);
-            Assert.True(Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"Certificate\""));
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"Certificate\""));
         }
 
         // Rules the address and personal details rest on: a postcode that does not match the
@@ -286,8 +208,8 @@ namespace DraveRel.Tests
             app.Screen();
             Screen.Tap("uit_cli_profile_availability_saveBtn");
             Assert.StartsWith("CandidateProfilePage", app.Screen());
-            Assert.True(Sent("POST", "/profile/Candidates/42/ProfileDetails/ShiftPreference", "{\"day\":1,\"weekDayShifts\":[1]}"));
-            Assert.True(Sent("POST", "/profile/Candidates/42/ProfileDetails/ShiftPreference", "{\"day\":3,\"weekDayShifts\":[3]}"));
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/ProfileDetails/ShiftPreference", "{\"day\":1,\"weekDayShifts\":[1]}"));
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/ProfileDetails/ShiftPreference", "{\"day\":3,\"weekDayShifts\":[3]}"));
         }
 
         // J23: a day off tapped on the leave plan opened from the profile is counted and saved.
@@ -306,7 +228,7 @@ namespace DraveRel.Tests
 
             Screen.Tap("cand_profile_leavePlans_submitBtn");
             Assert.StartsWith("CandidateProfilePage", app.Screen());
-            Assert.True(Sent("POST", "/profile/Candidates/Calendar", "\"fromDateTime\":\"" + day.ToString("yyyy-MM-dd")));
+            Assert.True(app.Sent("POST", "/profile/Candidates/Calendar", "\"fromDateTime\":\"" + day.ToString("yyyy-MM-dd")));
         }
 
         // J25: a video recorded from the profile's video button is sent and the page says so.
@@ -323,7 +245,7 @@ namespace DraveRel.Tests
             Screen.Tap(Localize.GetString("res_cand_profilevideo_takeBtn"));
 
             Assert.Contains(Localize.GetString("res_cand_uploadprofvideo_success"), app.Screen());
-            Assert.True(Sent("POST", "/profile/Candidates/42/ProfileDetails/ProfileVideo", "\"documentType\":\"ProfileVideo\""));
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/ProfileDetails/ProfileVideo", "\"documentType\":\"ProfileVideo\""));
             Assert.True(ProfileService.Instance().ProfileDetails.IsVideoPresent);
         }
 

@@ -17,94 +17,30 @@ using Xunit;
 
 namespace DraveRel.Tests
 {
-    /// <summary>
-    /// The app signed in as candidate 42 in the US, against a back end of its own answering from
-    /// ShiftsData/Server, whose shift times ("{now+4h}") are filled in relative to the run's start.
-    /// </summary>
-    public sealed class ShiftsFixture : IDisposable
+    // The app signed in as candidate 42 in the US, against ShiftsData/Server, whose shift times
+    // ("{now+4h}") are filled in relative to the test's start.
+    [Collection(AppCollection.Name)]
+    public class ShiftsTests
     {
-        readonly BackendServer backend = new BackendServer();
+        readonly AppFixture app;
 
-        public ShiftsFixture()
+        public ShiftsTests(AppFixture app)
         {
-            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
-                Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
-            UiPlatform.Init();
-            DeviceServices.Register();
-            var now = DateTimeOffset.Now;
-            var data = Path.Combine(Path.GetTempPath(), "DraveRel.ShiftsData." + Guid.NewGuid().ToString("N"));
-            foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "ShiftsData", "Server"), "*", SearchOption.AllDirectories))
-            {
-                var target = data + file.Substring(Path.Combine(AppContext.BaseDirectory, "ShiftsData", "Server").Length);
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.WriteAllText(target, Regex.Replace(File.ReadAllText(file), @"\{now([+-][\d.]+)h\}",
-                    m => now.AddHours(double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture)).ToString("o")));
-            }
-            Server = backend.Start(data);
-            Master.CountryNames = Server + "Countries";
-            App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
-            App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
+            this.app = app;
+            app.UseData("ShiftsData/Server");
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
-            DataService.CountryNamesAndDomains.Clear();
-            DataService.Instance().GetCountriesAndDomains().Wait();
-            DataService.Instance().SetServerDomainForCountry("US");
-            DataService.Instance().LoadCountryDataFromJson();
-            UiPlatform.Invoke(() => Application.Current ?? new App());
-            UiPlatform.WaitIdle();
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
-        }
-
-        public string Server { get; }
-
-        public List<RequestRecord> Requests => backend.Requests;
-
-        public string Screen()
-        {
-            UiPlatform.WaitIdle();
-            return DraveRel.Platform.Screen.Show();
         }
 
         /// <summary>
         /// What the dashboard's shift tiles do: the shifts are loaded, and the one tapped opens its
         /// overview on the navigation stack.
         /// </summary>
-        public void OpenOverview(int timesheetId)
+        void OpenOverview(int timesheetId)
         {
-            DraveRel.Platform.Screen.CloseDialogs();
             TimeSheetService.Instance().ReloadShiftsData(DateTime.Now, true).Wait();
-            UiPlatform.Invoke(() =>
-            {
-                var nav = new NavigationPage(new ContentPage());
-                Application.Current.MainPage = nav;
-                return nav.Navigation.PushAsync(new ShiftOverviewPage(nav.Navigation, TimeSheetService.Instance().GetYouJobTrackerItem(timesheetId)));
-            });
+            app.Open(() => new ContentPage());
+            app.Ui(() => Application.Current.MainPage.Navigation.PushAsync(new ShiftOverviewPage(Application.Current.MainPage.Navigation, TimeSheetService.Instance().GetYouJobTrackerItem(timesheetId))));
         }
-
-        public void Dispose()
-        {
-            UiPlatform.WaitIdle();
-            backend.Stop();
-            Settings.ClearAppSettings();
-            Settings.applySettings(AppConstants.SELECTED_COUNTRY_CODE, string.Empty);
-            Configuration.ClearConfigurationValue();
-        }
-    }
-
-    [CollectionDefinition(Name, DisableParallelization = true)]
-    public class ShiftsCollection : ICollectionFixture<ShiftsFixture>
-    {
-        public const string Name = "shifts";
-    }
-
-    [Collection(ShiftsCollection.Name)]
-    public class ShiftsTests
-    {
-        readonly ShiftsFixture app;
-
-        public ShiftsTests(ShiftsFixture app) => this.app = app;
-
-        bool Sent(string method, string path, string bodyPart = "") =>
-            app.Requests.Any(r => r.Method == method && r.Path == path && (r.Body ?? "").Contains(bodyPart));
 
         // Taps on the page shown and returns the screen after.
         string Tap(string target)
@@ -121,13 +57,13 @@ namespace DraveRel.Tests
         [Fact]
         public void MyShiftsShowsTodaysShiftCards()
         {
-            UiPlatform.Invoke(() => App.SetMasterDetailPage(typeof(MyShiftPage)));
+            app.OpenFromMenu(typeof(MyShiftPage));
 
             var screen = app.Screen();
             Assert.StartsWith("MyShiftPage", screen);
             Assert.Contains(DateTime.Now.ToString("MMMM").ToUpper() + " " + DateTime.Now.Year, screen);
             Assert.Contains("label \"Green Grill\"", screen);
-            Assert.True(Sent("GET", "/assignment/tempJobs/42/timesheets"));
+            Assert.True(app.Sent("GET", "/assignment/tempJobs/42/timesheets"));
         }
 
         // J44: the RSVP tile of a shift starting within a day asks yes or no; yes confirms the
@@ -135,25 +71,25 @@ namespace DraveRel.Tests
         [Fact]
         public void RsvpYesConfirmsTheShift()
         {
-            app.OpenOverview(101);
+            OpenOverview(101);
             Assert.StartsWith("RsvpConfirmationPage", Tap("RSVP"));
 
             Assert.StartsWith("RsvpCompletionPage", Tap("RSVP Yes"));
-            Assert.True(Sent("POST", "/assignment/Candidates/42/ShiftConfirm", "\"timesheetId\":101,\"confirmationStatus\":1"));
+            Assert.True(app.Sent("POST", "/assignment/Candidates/42/ShiftConfirm", "\"timesheetId\":101,\"confirmationStatus\":1"));
         }
 
         // J44: RSVP no asks again, then for a reason, and sends the refusal with it.
         [Fact]
         public void RsvpNoSendsTheReason()
         {
-            app.OpenOverview(101);
+            OpenOverview(101);
             Tap("RSVP");
             Assert.StartsWith("RsvpNoConfirmationPage", Tap("RSVP No"));
             Assert.StartsWith("RsvpNoReasonPage", Tap("Cancel (1) shifts"));
             DraveRel.Platform.Screen.Pick("picker", "Transportation issues");
 
             Assert.Contains("All shifts rejected", Tap("Submit"));
-            Assert.True(Sent("POST", "/assignment/Candidates/42/ShiftConfirm", "\"timesheetId\":101,\"confirmationStatus\":2,\"reasonCode\":\"TransportationIssues\""));
+            Assert.True(app.Sent("POST", "/assignment/Candidates/42/ShiftConfirm", "\"timesheetId\":101,\"confirmationStatus\":2,\"reasonCode\":\"TransportationIssues\""));
         }
 
         // J45: clocking in at the venue at the shift's time sends the check-in and its position,
@@ -161,30 +97,30 @@ namespace DraveRel.Tests
         [Fact]
         public void ClockInAtTheVenueIsSent()
         {
-            app.OpenOverview(102);
+            OpenOverview(102);
             Assert.StartsWith("ClockInTimeSelectionPage", Tap("Clock in"));
 
             Assert.Contains("You're clocked in!", Tap("Clock in"));
-            Assert.True(Sent("POST", "/assignment/assignment/102/checkIn", "\"AssignmentId\":102"));
-            Assert.True(Sent("POST", "/assignment/TimeSheet/geolocation", "\"TimeSheetId\":102,\"CandidateId\":42,\"Phase\":1"));
+            Assert.True(app.Sent("POST", "/assignment/assignment/102/checkIn", "\"AssignmentId\":102"));
+            Assert.True(app.Sent("POST", "/assignment/TimeSheet/geolocation", "\"TimeSheetId\":102,\"CandidateId\":42,\"Phase\":1"));
         }
 
         // J46: a California meal break is started, then, from the shift's overview again, ended.
         [Fact]
         public void MealBreakStartsAndEnds()
         {
-            app.OpenOverview(103);
+            OpenOverview(103);
             var screen = Tap("Meal break");
             Assert.StartsWith("MealBreakStartTimeSelectionPage", screen);
             DraveRel.Platform.Screen.Pick(TimeShown(screen), DateTime.Now.AddMinutes(-40).ToString("HH:mm"));
             Assert.Contains("Have a good break!", Tap("Start break"));
-            Assert.True(Sent("POST", "/assignment/timesheet/103/savebreak", "\"BreakId\":9"));
+            Assert.True(app.Sent("POST", "/assignment/timesheet/103/savebreak", "\"BreakId\":9"));
 
             // The overview again, as the dashboard's shift tile opens it from the shifts held.
             UiPlatform.Invoke(() => Application.Current.MainPage.Navigation.PushAsync(new ShiftOverviewPage(Application.Current.MainPage.Navigation, TimeSheetService.Instance().GetYouJobTrackerItem(103))));
             Assert.StartsWith("MealBreakEndTimeSelectionPage", Tap("Meal break"));
             Assert.Contains("Welcome back!", Tap("End break"));
-            Assert.True(Sent("POST", "/assignment/timesheet/103/savebreak", "\"ActualBreakEndTime\":\"" + DateTime.Now.Year));
+            Assert.True(app.Sent("POST", "/assignment/timesheet/103/savebreak", "\"ActualBreakEndTime\":\"" + DateTime.Now.Year));
         }
 
         // J47, J48: clocking out with cash tips submits the timesheet, and the success page
@@ -192,12 +128,12 @@ namespace DraveRel.Tests
         [Fact]
         public void ClockOutSubmitsTheTimesheetAndShowsTheSummary()
         {
-            app.OpenOverview(103);
+            OpenOverview(103);
             Assert.StartsWith("ClockOutTimeSelectionPage", Tap("Clock out"));
             DraveRel.Platform.Screen.Type("entry", "12");
 
             Assert.Contains("You're clocked out!", Tap("Clock out"));
-            Assert.True(Sent("POST", "/assignment/assignment/103/SubmitTimeSheet", "\"TipAmount\":12.0"));
+            Assert.True(app.Sent("POST", "/assignment/assignment/103/SubmitTimeSheet", "\"TipAmount\":12.0"));
             var screen = Tap("View shift summary");
             Assert.StartsWith("ShiftSummaryPage", screen);
             Assert.Contains("Hours worked: 4h 0m", screen);
@@ -208,11 +144,11 @@ namespace DraveRel.Tests
         [Fact]
         public void ClockInMismatchesAskForProof()
         {
-            app.OpenOverview(104);
+            OpenOverview(104);
             Tap("Clock in");
             Assert.StartsWith("ClockInLocationMismatchPage", Tap("Clock in"));
 
-            app.OpenOverview(105);
+            OpenOverview(105);
             var screen = Tap("Clock in");
             DraveRel.Platform.Screen.Pick(TimeShown(screen), DateTime.Now.AddHours(-1).ToString("HH:mm"));
             Assert.StartsWith("ClockInTimeMismatchPage", Tap("Clock in"));

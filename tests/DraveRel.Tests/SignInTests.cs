@@ -18,81 +18,24 @@ using Xunit;
 
 namespace DraveRel.Tests
 {
-    /// <summary>
-    /// The app signed out in the US, against a back end of its own answering from SignInData/Server
-    /// (or SignInData/WrongPassword), with the e-mail look-up pointed at it.
-    /// </summary>
-    public sealed class SignInFixture : IDisposable
-    {
-        BackendServer backend = new BackendServer();
-
-        public SignInFixture()
-        {
-            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
-                Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
-            UiPlatform.Init();
-            DeviceServices.Register();
-            Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "SignInData", "Server"));
-            Master.CountryNames = Server + "Countries";
-            Master.IsUserRegistered = Server + "isregistered";
-            App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
-            App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
-            DataService.CountryNamesAndDomains.Clear();
-            DataService.Instance().GetCountriesAndDomains().Wait();
-            DataService.Instance().SetServerDomainForCountry("US");
-            DataService.Instance().LoadCountryDataFromJson();
-            UiPlatform.Invoke(() => Application.Current ?? new App());
-            UiPlatform.WaitIdle();
-        }
-
-        public string Server { get; }
-
-        public List<RequestRecord> Requests => backend.Requests;
-
-        public void UseData(string folder)
-        {
-            backend.Stop();
-            backend = new BackendServer();
-            backend.Start(Path.Combine(AppContext.BaseDirectory, "SignInData", folder), new Uri(Server).Port);
-        }
-
-        /// <summary>Opens the page as the e-mail option of the sign-in panel does: pushed on the welcome stack.</summary>
-        public void Open(Page page)
-        {
-            DraveRel.Platform.Screen.CloseDialogs();
-            UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page));
-            UiPlatform.WaitIdle();
-        }
-
-        public string Screen()
-        {
-            UiPlatform.WaitIdle();
-            return DraveRel.Platform.Screen.Show();
-        }
-
-        public void Dispose() => backend.Stop();
-    }
-
-    [CollectionDefinition(Name, DisableParallelization = true)]
-    public class SignInCollection : ICollectionFixture<SignInFixture>
-    {
-        public const string Name = "signin";
-    }
-
-    [Collection(SignInCollection.Name)]
+    // The app signed out in the US, against SignInData/Server (or SignInData/WrongPassword, ...).
+    [Collection(AppCollection.Name)]
     public class SignInTests
     {
-        readonly SignInFixture app;
+        readonly AppFixture app;
 
-        public SignInTests(SignInFixture app) => this.app = app;
+        public SignInTests(AppFixture app)
+        {
+            this.app = app;
+            app.UseData("SignInData/Server");
+        }
 
         // J6: the address is looked up first; a known account then asks for the password, and the
         // password signs in and opens the dashboard.
         [Fact]
         public void EmailAndPasswordSignInOpensTheDashboard()
         {
-            app.UseData("Server");
-            app.Open(new SignInWithEmail(true));
+            app.Open(() => new SignInWithEmail(true));
 
             Screen.Type("uit_can_profile_login_emailEntry", "ann@example.org");
             Assert.Contains("[uit_can_profile_login_pswdEntry]", app.Screen());
@@ -112,8 +55,8 @@ namespace DraveRel.Tests
         [Fact]
         public void WrongPasswordShowsTheServersMessage()
         {
-            app.UseData("WrongPassword");
-            app.Open(new SignInWithEmail(true));
+            app.UseData("SignInData/WrongPassword");
+            app.Open(() => new SignInWithEmail(true));
 
             Screen.Type("uit_can_profile_login_emailEntry", "ann@example.org");
             app.Screen();
@@ -129,9 +72,8 @@ namespace DraveRel.Tests
         [Fact]
         public void EmptyEmailIsRefusedWithoutALookUp()
         {
-            app.UseData("Server");
             var before = app.Requests.Count(r => r.Path == "/isregistered");
-            app.Open(new SignInWithEmail(true));
+            app.Open(() => new SignInWithEmail(true));
 
             Screen.Tap("uit_can_profile_login_logInBtn");
 
@@ -144,11 +86,11 @@ namespace DraveRel.Tests
         [Fact]
         public void GoogleSignInWithANewAddressOpensCreateProfile()
         {
-            app.UseData("NewUser");
+            app.UseData("SignInData/NewUser");
             GoogleSignIn.Account = new SocialUserData { FirstName = "Ann", LastName = "Lee", Email = "new@example.org", AccessToken = "g-token" };
             try
             {
-                app.Open(new WelcomeScreen());
+                app.Open(() => new WelcomeScreen());
                 Screen.Tap("cand_loginBtn");
                 app.Screen();
                 Screen.Tap(Localize.GetString("res_cand_signin_login_google"));
@@ -191,11 +133,11 @@ namespace DraveRel.Tests
         /// <summary>What CreateProfile does for a new number (the code request, then the code screen), then the user types 1234.</summary>
         void EnterCode(string data)
         {
-            app.UseData(data);
+            app.UseData("SignInData/" + data);
             ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { FirstName = "Ann", Email = "new@example.org", phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
             ProfileService.Instance().RequestOTP(OTPEventType.Registration, "15125550100").Wait();
             ProfileService.Instance().shouldRequestOTP = false;
-            app.Open(new OTPSingleScreen(true, false));
+            app.Open(() => new OTPSingleScreen(true, false));
             Screen.Type("uit_code1", "1");
             Screen.Type("uit_code2", "2");
             Screen.Type("uit_code3", "3");
@@ -207,8 +149,7 @@ namespace DraveRel.Tests
         [Fact]
         public void ForgotPasswordRequestsTheResetLink()
         {
-            app.UseData("Server");
-            app.Open(new DeepLinkForgetPassword());
+            app.Open(() => new DeepLinkForgetPassword());
 
             Screen.Type("uit_cand_profile_Deeplinkf_fp_email_Entry", "ann@example.org");
             Screen.Tap("uit_cand_profile_DeepLink_forgetpassword_linkBtn");
@@ -225,7 +166,6 @@ namespace DraveRel.Tests
         [Fact]
         public void PasswordFromTheLinkAsksForACode()
         {
-            app.UseData("Server");
             Configuration.UpdateConfigValue("dynamicLinkSource", "pwdreset");
             Configuration.UpdateConfigValue("deepLinkEmail", "ann@example.org");
             ProfileService.Instance().ValidateDeepLinkModel.EmailId = "ann@example.org";
@@ -233,7 +173,7 @@ namespace DraveRel.Tests
             ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
             try
             {
-                app.Open(new ChangePasswordWithLink());
+                app.Open(() => new ChangePasswordWithLink());
                 Screen.Type("uit_cand_profile_changePassword_newPswdEntry", "Secret12");
                 Screen.Type("uit_cand_profile_changePassword_reconfirmPswdEntry", "Secret12");
 
@@ -254,9 +194,8 @@ namespace DraveRel.Tests
         [Fact]
         public void JoinWithAPhoneNumberVerifiesTheCodeAndShowsTheCommunityMap()
         {
-            app.UseData("Server");
             ProfileService.Instance().ProfileDetails = new CandidateProfileDetails();
-            app.Open(new WelcomeScreen());
+            app.Open(() => new WelcomeScreen());
 
             Screen.Tap("cand_joinEvvatra_btn");
             app.Screen();
@@ -279,9 +218,8 @@ namespace DraveRel.Tests
         [Fact]
         public void ApplyingToATopJobKeepsItForTheRegistration()
         {
-            app.UseData("Server");
             Helpers.Settings.applySettings("selectedCountryCode", "US");
-            app.Open(new TopJobs(null));
+            app.Open(() => new TopJobs(null));
 
             Assert.Contains("@Sample Catering", app.Screen());
             Screen.Tap(Localize.GetString("res_can_profile_virtualjobs_apply"));
@@ -295,9 +233,8 @@ namespace DraveRel.Tests
         [Fact]
         public void AllowingNotificationsOpensTheDashboard()
         {
-            app.UseData("Server");
             ProfileService.Instance().ClearSelectedJobDetails();
-            app.Open(new NotificationOptIn());
+            app.Open(() => new NotificationOptIn());
 
             Screen.Tap("cd_Notification_opt_in_btn");
             app.Screen();
@@ -310,13 +247,12 @@ namespace DraveRel.Tests
         [Fact]
         public void RecruiterCreatedAccountSetsAPasswordAndGetsACode()
         {
-            app.UseData("Server");
             Configuration.UpdateConfigValue("dynamicLinkSource", "candidateonboarding");
             ProfileService.Instance().ValidateDeepLinkModel.PhoneNumber = 15125550100;
             ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
             try
             {
-                app.Open(new CandidateOnBoarding());
+                app.Open(() => new CandidateOnBoarding());
                 Screen.Type("uit_cand_profile_resetPassword_newPswdEntry", "Secret12");
                 Screen.Type("uit_cand_profile_resetPassword_confirmPswdEntry", "Secret12");
 
@@ -335,11 +271,10 @@ namespace DraveRel.Tests
         [Fact]
         public void CreateProfileWithEmptyFieldsAsksForAllOfThem()
         {
-            app.UseData("Server");
             ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { Email = "new@example.org" };
             ProfileService.Instance().IsMobilenumberVisible = true;
             var before = app.Requests.Count(r => r.Path == "/profile/V2/Authenticate/GenerateOTP");
-            app.Open(new CreateProfile());
+            app.Open(() => new CreateProfile());
 
             Screen.Tap("cand_profile_createprofile_nextBtn");
 

@@ -23,10 +23,7 @@ namespace DraveRel.Tests
 
         void SignedIn(bool signedIn)
         {
-            // A new process: no page of an earlier start, no link or push left over.
-            App.mdpage = null;
-            Configuration.ClearConfigurationValue();
-            Settings.ClearAppSettings();
+            // A new process: no page of an earlier start, no link or push left over (UseData).
             var account = DependencyService.Get<ISaveAccount>();
             if (signedIn)
             {
