@@ -1,14 +1,10 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using DraveRel.Candidate.Business;
 using DraveRel.Core;
 using DraveRel.Core.CustomControls;
-using DraveRel.Device;
 using DraveRel.Helpers;
 using DraveRel.Platform;
-using DraveRel.Server;
 using DraveRel.Candidate.UI.CandidateSettings.Views;
 using DraveRel.Candidate.UI.Chat.Views;
 using DraveRel.Candidate.UI.Profile.Views;

@@ -1,15 +1,11 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.UI.DashBoard.Views;
 using DraveRel.Core;
-using DraveRel.Device;
 using DraveRel.Helpers;
 using DraveRel.Models;
 using DraveRel.Platform;
-using DraveRel.Server;
 using DraveRel.UI.DashBoard.Views;
 using DraveRel.UI.DashBoard.Views.Tiles;
 using DraveRel.UI.Profile.Views.Vaccine;

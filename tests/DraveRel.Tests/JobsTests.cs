@@ -1,16 +1,12 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.UI.JobOffers.Views;
 using DraveRel.UI.JobOffers.Views;
 using DraveRel.UI.Profile.Views.SkillAssessment;
 using DraveRel.Core;
-using DraveRel.Device;
 using DraveRel.Helpers;
 using DraveRel.Platform;
-using DraveRel.Server;
 using DraveRel.Utilities;
 using Xamarin.Forms;
 using Xunit;

@@ -1,17 +1,13 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.UI.DashBoard.Views;
 using DraveRel.Candidate.UI.Profile.Views;
 using DraveRel.Core;
-using DraveRel.Device;
 using DraveRel.Helpers;
 using DraveRel.Platform;
-using DraveRel.Server;
 using DraveRel.Utilities;
-using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xunit;
 

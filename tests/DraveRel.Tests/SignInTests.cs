@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Models;
@@ -8,10 +6,8 @@ using DraveRel.Candidate.UI.DashBoard.Views;
 using DraveRel.Candidate.UI.Profile.Views;
 using DraveRel.Core;
 using DraveRel.Core.AuthenticationClient.Interface;
-using DraveRel.Device;
 using DraveRel.UI.Profile.Views;
 using DraveRel.Platform;
-using DraveRel.Server;
 using DraveRel.Utilities;
 using Xamarin.Forms;
 using Xunit;
@@ -171,22 +167,15 @@ namespace DraveRel.Tests
             ProfileService.Instance().ValidateDeepLinkModel.EmailId = "ann@example.org";
             ProfileService.Instance().ValidateDeepLinkModel.PhoneNumber = 15125550100;
             ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
-            try
-            {
-                app.Open(() => new ChangePasswordWithLink());
-                Screen.Type("uit_cand_profile_changePassword_newPswdEntry", "Secret12");
-                Screen.Type("uit_cand_profile_changePassword_reconfirmPswdEntry", "Secret12");
+            app.Open(() => new ChangePasswordWithLink());
+            Screen.Type("uit_cand_profile_changePassword_newPswdEntry", "Secret12");
+            Screen.Type("uit_cand_profile_changePassword_reconfirmPswdEntry", "Secret12");
 
-                Assert.StartsWith("OTPSingleScreen", app.Screen());
-                Assert.Equal("Secret12", ProfileService.Instance().ValidateDeepLinkModel.NewPassword);
-                var request = app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP");
-                Assert.Contains("15125550100", request.Body);
-                Assert.Contains("\"EventType\":3", request.Body);
-            }
-            finally
-            {
-                Configuration.UpdateConfigValue("dynamicLinkSource", string.Empty);
-            }
+            Assert.StartsWith("OTPSingleScreen", app.Screen());
+            Assert.Equal("Secret12", ProfileService.Instance().ValidateDeepLinkModel.NewPassword);
+            var request = app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP");
+            Assert.Contains("15125550100", request.Body);
+            Assert.Contains("\"EventType\":3", request.Body);
         }
     
         // J3: "Join" with a phone number: the number gets a code, the code typed on the same page
@@ -250,20 +239,13 @@ namespace DraveRel.Tests
             Configuration.UpdateConfigValue("dynamicLinkSource", "candidateonboarding");
             ProfileService.Instance().ValidateDeepLinkModel.PhoneNumber = 15125550100;
             ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
-            try
-            {
-                app.Open(() => new CandidateOnBoarding());
-                Screen.Type("uit_cand_profile_resetPassword_newPswdEntry", "Secret12");
-                Screen.Type("uit_cand_profile_resetPassword_confirmPswdEntry", "Secret12");
+            app.Open(() => new CandidateOnBoarding());
+            Screen.Type("uit_cand_profile_resetPassword_newPswdEntry", "Secret12");
+            Screen.Type("uit_cand_profile_resetPassword_confirmPswdEntry", "Secret12");
 
-                Assert.StartsWith("OTPSingleScreen", app.Screen());
-                Assert.Equal("Secret12", ProfileService.Instance().ValidateDeepLinkModel.NewPassword);
-                Assert.Contains("\"EventType\":3", app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP").Body);
-            }
-            finally
-            {
-                Configuration.UpdateConfigValue("dynamicLinkSource", string.Empty);
-            }
+            Assert.StartsWith("OTPSingleScreen", app.Screen());
+            Assert.Equal("Secret12", ProfileService.Instance().ValidateDeepLinkModel.NewPassword);
+            Assert.Contains("\"EventType\":3", app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP").Body);
         }
     
         // J8 rule: the profile of a new account is not saved with empty fields; the page says all
