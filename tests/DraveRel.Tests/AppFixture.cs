@@ -38,7 +38,7 @@ namespace DraveRel.Tests
         /// A clean start for a test: no dialog, popup or page left over; the back end answers from
         /// the tests' data folder (e.g. "StartData", "PayData/Server"; "{now+Nh}" in an answer
         /// becomes that time) at the same address, with a fresh request log; no settings or
-        /// configuration kept; the US domains (of the countries the start fetched) set.
+        /// configuration or compliances kept; the US domains (of the countries the start fetched) set.
         /// </summary>
         public void UseData(string folder)
         {
@@ -68,6 +68,7 @@ namespace DraveRel.Tests
             DataService.Instance().GetCountriesAndDomains().Wait();
             DataService.Instance().SetServerDomainForCountry("US");
             DataService.Instance().LoadCountryDataFromJson();
+            DataService.Instance().ClearMasterCompliance();
         }
 
         /// <summary>The back end's base address, "http://127.0.0.1:PORT/".</summary>

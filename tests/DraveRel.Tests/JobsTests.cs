@@ -31,7 +31,6 @@ namespace DraveRel.Tests
             this.app = app;
             app.UseData("JobsData/Server");
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
-            DataService.Instance().ClearMasterCompliance();
         }
 
         void ShowJobMatches()
