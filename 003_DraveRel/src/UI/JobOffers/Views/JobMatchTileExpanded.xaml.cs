@@ -26,7 +26,7 @@ namespace DraveRel.UI.JobOffers.Views
 
         private static object AppResource(string key)
         {
-            return Application.Current.Resources.TryGetValue(key, out var value) ? value : throw new System.Collections.Generic.KeyNotFoundException(key);
+            return Application.Current.Resources[key];
         }
 
         /// <summary>

@@ -592,8 +592,7 @@ namespace DraveRel.UI.Profile.Views
         {
             if (Resources != null && Resources.TryGetValue(key, out var value))
                 return (Color)value;
-            Application.Current.Resources.TryGetValue(key, out value);
-            return (Color)value;
+            return (Color)Application.Current.Resources[key];
         }
     }
 }

@@ -533,7 +533,7 @@ namespace DraveRel.UI.Profile.Views
             validator.SetValue(global::Core.PasswordValidatorBehavior.MinLengthProperty, 6);
             // The direct cast throws if the "zircon" key is missing from the application
             // resources, and that failure would stop the page from being built.
-            validator.BoxViewColor1 = Application.Current.Resources.TryGetValue("zircon", out var zircon) ? (Color)zircon : Color.Default;
+            validator.BoxViewColor1 = (Color)Application.Current.Resources["zircon"];
             validator.SetValue(global::Core.PasswordValidatorBehavior.BoxViewColor2Property, Colors.LabelColorErrorMessage);
             validator.ErrorMessageText1 = GetTranslatedText("res_cand_profile_invalidpwdlen");
             validator.ErrorMessageText2 = GetTranslatedText("res_cand_profile_invalidpwd");

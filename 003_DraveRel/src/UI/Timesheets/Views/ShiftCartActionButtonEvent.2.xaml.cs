@@ -21,7 +21,7 @@ namespace DraveRel.UI.Timesheets.Views
 
         private static object AppResource(string key)
         {
-            return Application.Current.Resources.TryGetValue(key, out var value) ? value : throw new System.Collections.Generic.KeyNotFoundException(key);
+            return Application.Current.Resources[key];
         }
 
         private static string Translate(string key)

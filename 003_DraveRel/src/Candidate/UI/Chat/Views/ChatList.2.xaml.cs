@@ -25,7 +25,7 @@ namespace DraveRel.Candidate.UI.Chat.Views
 
 		private static object StaticResource(string key)
 		{
-			return Application.Current.Resources.TryGetValue(key, out var value) ? value : throw new System.Collections.Generic.KeyNotFoundException(key);
+			return Application.Current.Resources[key];
 		}
 
 		private static void RegisterName(INameScope nameScope, string name, Element element)

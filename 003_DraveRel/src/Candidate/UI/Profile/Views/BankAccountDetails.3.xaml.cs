@@ -272,9 +272,8 @@ namespace DraveRel.Candidate.UI.Profile.Views
 			// to the application dictionary.
 			if (Resources != null && Resources.TryGetValue(key, out var value))
 				return value;
-			// The indexer throws when the key is in neither dictionary. It does not look inside a
-			// merged dictionary loaded from a Source (the app's theme), so TryGetValue goes first.
-			return Application.Current.Resources.TryGetValue(key, out value) ? value : Application.Current.Resources[key];
+			// The indexer throws when the key is in neither dictionary.
+			return Application.Current.Resources[key];
 		}
 
 		private static string Translate(string key)

@@ -126,8 +126,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
             {
                 return value;
             }
-            Application.Current.Resources.TryGetValue(key, out value);
-            return value;
+            return Application.Current.Resources[key];
         }
 
         private static string Translate(string key)
