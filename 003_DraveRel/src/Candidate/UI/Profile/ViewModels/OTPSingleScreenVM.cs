@@ -74,7 +74,8 @@ namespace DraveRel.Candidate.UI.Profile.ViewModels
         {
             var profileService = ProfileService.Instance();
             var link = Configuration.GetConfigValue("dynamicLinkSource");
-            if (profileService.EventType == OTPEventType.ForgotPassword && (link.Equals("pwdreset") || link.Equals("candidateonboarding") || link.Equals("workerwebregistration")))
+            if (profileService.EventType == OTPEventType.ForgotPassword && (link.Equals("pwdreset") || link.Equals("candidateonboarding") || link.Equals("workerwebregistration"))
+                || profileService.EventType == OTPEventType.EditPassword && link.Equals("forgotpassword"))
             {
                 PhoneText = "+" + profileService.ValidateDeepLinkModel.PhoneNumber;
             }
