@@ -57,6 +57,10 @@ namespace DraveRel.Tests
         public void ServersCountryRetargetsTheServicesAndOffersItsLanguages()
         {
             app.UseData("SignInData/OtherCountry");
+            // The start fetched this back end's countries (the US and Switzerland).
+            var countries = DataService.CountryNamesAndDomains;
+            DataService.CountryNamesAndDomains = new System.Collections.Generic.List<CountryItem>();
+            DataService.Instance().GetCountriesAndDomains().Wait();
             try
             {
                 app.Open(() => new SignInWithEmail(true));
@@ -81,6 +85,7 @@ namespace DraveRel.Tests
                 Helpers.Settings.applySettings(AppConstants.USER_LANGUAGE_CODE, string.Empty);
                 // On the UI thread, where the picked language set the culture.
                 UiPlatform.Invoke(() => DataService.Instance().SetServerDomainForCountry("US"));
+                DataService.CountryNamesAndDomains = countries;
             }
         }
 
