@@ -10,7 +10,7 @@ namespace DraveRel.Tests
     // that the pages validate before they move on.
     public class I9SectionRuleTests
     {
-        private static I9Section1ViewModel FilledEmployeeInfo()
+        internal static I9Section1ViewModel FilledEmployeeInfo()
         {
             var s = new I9Section1ViewModel();
             s.LastName.Value = "Rivera";

@@ -149,5 +149,24 @@ namespace DraveRel.Tests
             Assert.StartsWith("I9WaitingForEVerifyPage", app.Screen());
             Assert.True(app.Sent("GET", "/profile/i9/status/42"));
         }
+
+        // Section 1 refused by the server (a field error in its answer): the saving error shows
+        // and the candidate stays on the review page.
+        [Fact]
+        public void Section1RefusedByTheServerStaysOnTheReview()
+        {
+            app.UseData("I9Data/Refused");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            var section1 = I9SectionRuleTests.FilledEmployeeInfo();
+            section1.CitizenshipAttestation.Value = CitizenshipEnum.UsCitizen;
+            section1.UsedPreparerOrTranslator.Value = UsedPreparerEnum.No;
+            app.Open(() => new I9Section1ReviewEditPage(section1));
+            app.Screen();
+            Screen.Tap("_button");
+            var refused = app.Screen();
+            Assert.Contains("Generic saving error message", refused);
+            Assert.Contains("under the dialog:\nI9Section1ReviewEditPage", refused);
+            Assert.True(app.Sent("POST", "/profile/i9verification", "212-45-6789"));
+        }
     }
 }
