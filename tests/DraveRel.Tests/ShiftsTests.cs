@@ -149,7 +149,6 @@ namespace DraveRel.Tests
             var screen = Tap("Clock in");
             Assert.StartsWith("[alert] \"Error\"", screen);
             Assert.Contains("\nClockInTimeSelectionPage", screen);
-            DraveRel.Platform.Screen.CloseDialogs();
         }
 
         // J47 rules: a clock-out time other than now asks why, who saw it and the hours worked (the
