@@ -22,7 +22,7 @@ namespace DraveRel.Tests
     // The app signed in as candidate 42 in the US, against JobsData/Server: the job offers,
     // compliance and interview pages.
     [Collection(AppCollection.Name)]
-    public class JobsTests
+    public class JobsTests : IDisposable
     {
         readonly AppFixture app;
 
@@ -33,6 +33,9 @@ namespace DraveRel.Tests
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             DataService.Instance().ClearMasterCompliance();
         }
+
+        // The compliances a test loaded stay with it: later tests load their own.
+        public void Dispose() => DataService.Instance().ClearMasterCompliance();
 
         void ShowJobMatches()
         {
