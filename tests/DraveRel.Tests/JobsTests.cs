@@ -22,7 +22,7 @@ namespace DraveRel.Tests
     // The app signed in as candidate 42 in the US, against JobsData/Server: the job offers,
     // compliance and interview pages.
     [Collection(AppCollection.Name)]
-    public class JobsTests : IDisposable
+    public class JobsTests
     {
         readonly AppFixture app;
 
@@ -32,9 +32,6 @@ namespace DraveRel.Tests
             app.UseData("JobsData/Server");
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
         }
-
-        // The compliances a test loaded stay with it: later tests load their own.
-        public void Dispose() => DataService.Instance().ClearMasterCompliance();
 
         void ShowJobMatches()
         {
