@@ -148,6 +148,39 @@ namespace DraveRel.Tests
             Assert.True(Sent("GET", "/assignment/tempJobs/42/timesheets"));
         }
 
+        // N10: the network drops with the check-in tile on the dashboard: the clock-in attempt is
+        // tracked as made offline, and fails with an error on the clock-in page.
+        [Fact]
+        public void ClockInWithoutANetworkIsTrackedAsOffline()
+        {
+            app.ShowDashboard("CheckIn");
+            app.Screen();
+            var events = new StringWriter();
+            var listener = new System.Diagnostics.TextWriterTraceListener(events);
+            System.Diagnostics.Trace.Listeners.Add(listener);
+            Xamarin.Essentials.Connectivity.NetworkAccess = Xamarin.Essentials.NetworkAccess.None;
+            try
+            {
+                DraveRel.Platform.Screen.Tap("btnCheckIn");
+                DraveRel.Platform.Screen.Tap("Clock in");
+                app.Screen();
+                DraveRel.Platform.Screen.Tap("Clock in");
+
+                var screen = app.Screen();
+                Assert.StartsWith("[alert] \"Error\"", screen);
+                Assert.Contains("\nClockInTimeSelectionPage", screen);
+                listener.Flush();
+                Assert.Contains("Action Attempted While Offline {Candidate Id=42, TimeSheet Id=102, Offline Action=ClockIn}", events.ToString());
+                Assert.False(Sent("POST", "/assignment/assignment/102/checkIn"));
+            }
+            finally
+            {
+                Xamarin.Essentials.Connectivity.NetworkAccess = Xamarin.Essentials.NetworkAccess.Internet;
+                System.Diagnostics.Trace.Listeners.Remove(listener);
+                DraveRel.Platform.Screen.CloseDialogs();
+            }
+        }
+
         // J14: the menu lists the pages with the unseen offer as a badge, and opens the one tapped.
         [Fact]
         public void MenuShowsTheOfferBadgeAndOpensJobOffers()

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -31,6 +30,7 @@ namespace DraveRel.Tests
         {
             // A new process: no page of an earlier start, no link or push left over.
             App.mdpage = null;
+            DraveRel.Platform.Screen.CloseDialogs();
             Configuration.ClearConfigurationValue();
             Settings.ClearAppSettings();
             var account = DependencyService.Get<ISaveAccount>();
@@ -211,38 +211,41 @@ namespace DraveRel.Tests
                 && r.Body.Contains("\"preferenceKey\":\"GeoLocationAllowed\",\"preferenceValue\":\"1\"")));
         }
 
-        // N10: the network drops with the check-in tile on the dashboard: the clock-in attempt is
-        // tracked as made offline, and fails with an error on the clock-in page.
+        // N12: the profile photo's upload fails while the new candidate is asked about
+        // notifications at the end of sign-up (UploadPhoto as AddRole opens it); the dashboard,
+        // once shown, tells of the failure.
         [Fact]
-        public void ClockInWithoutANetworkIsTrackedAsOffline()
+        public void FailedPhotoUploadIsToldOnTheDashboard()
         {
-            SignedIn(true);
-            app.UseData(Timed("StartData", "DashboardData/CheckIn"));
-            var events = new StringWriter();
-            var listener = new TextWriterTraceListener(events);
-            Trace.Listeners.Add(listener);
+            SignedIn(false);
+            app.UseData(Timed("StartData", "StartData/PhotoFails"));
+            Page(() => new App());
+            Plugin.Media.MediaImplementation.FilePath = Path.Combine(AppContext.BaseDirectory, "ProfileData", "photo.jpg");
+            Device.Notifications.Enabled = false;
             try
             {
-                Page(() => new App());
-                for (var end = DateTime.Now.AddSeconds(15); !app.Screen().Contains("[btnCheckIn]") && DateTime.Now < end;)
-                    Thread.Sleep(500);
-                Xamarin.Essentials.Connectivity.NetworkAccess = Xamarin.Essentials.NetworkAccess.None;
-                DraveRel.Platform.Screen.Tap("btnCheckIn");
-                DraveRel.Platform.Screen.Tap("Clock in");
+                var page = app.Ui(() => new Candidate.UI.Profile.Views.UploadPhoto(EventFlow.Registration, null));
+                app.Ui(() => Application.Current.MainPage.Navigation.PushAsync(page));
                 app.Screen();
-                DraveRel.Platform.Screen.Tap("Clock in");
-
+                app.Ui(() => { _ = page.ChooseOption(); }); // the unnamed button over the photo
+                DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_profilephoto_chooseBtn"));
+                app.Screen();
+                DraveRel.Platform.Screen.Tap("uit_cand_profile_uploadPhoto_submitBtn");
+                Assert.StartsWith("NotificationOptIn", app.Screen());
+                Assert.True(Sent(r => r.Method == "POST" && r.Path == "/profile/Candidates/0/Document/"));
+                // The failure is announced 250 ms after the upload fails.
+                for (var end = DateTime.Now.AddSeconds(5); !ProfileService.Instance().shouldShowPromtForProfileUploadFail && DateTime.Now < end;)
+                    Thread.Sleep(100);
+                DraveRel.Platform.Screen.Tap("cd_Notification_opt_in_btn");
                 var screen = app.Screen();
-                Assert.StartsWith("[alert] \"Error\"", screen);
-                Assert.Contains("\nClockInTimeSelectionPage", screen);
-                listener.Flush();
-                Assert.Contains("Action Attempted While Offline {Candidate Id=42, TimeSheet Id=102, Offline Action=ClockIn}", events.ToString());
-                Assert.DoesNotContain(app.Requests, r => r.Path == "/assignment/assignment/102/checkIn");
+                Assert.StartsWith("[alert]", screen);
+                Assert.Contains(Localize.GetString("res_cand_photo_upload_failed"), screen);
+                Assert.Contains("\nActiveCandidateDashboard", screen);
             }
             finally
             {
-                Xamarin.Essentials.Connectivity.NetworkAccess = Xamarin.Essentials.NetworkAccess.Internet;
-                Trace.Listeners.Remove(listener);
+                Device.Notifications.Enabled = true;
+                Plugin.Media.MediaImplementation.FilePath = null;
                 DraveRel.Platform.Screen.CloseDialogs();
                 app.UseData("StartData");
             }

@@ -5,7 +5,6 @@ public enum EventFlow
 {
     InitialPage,
     startingpageflow,
-    Registration,
     RegistrationFlow,
     FirstTimeRegistration,
     Profile,
@@ -14,6 +13,7 @@ public enum EventFlow
     CandidateProfile,
     CandidateOnboard,
     Candidate,
+    Registration = Candidate,
     CandidateDashboard,
     DashboardLoad,
     JobOffer,
