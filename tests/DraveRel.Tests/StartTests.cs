@@ -1,8 +1,6 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading;
 using DraveRel.Candidate.Business;
 using DraveRel.Core.DependencyServices;
@@ -50,21 +48,6 @@ namespace DraveRel.Tests
             for (var end = DateTime.Now.AddSeconds(5); DateTime.Now < end; Thread.Sleep(100))
                 if (app.Requests.ToArray().Any(match)) return true;
             return false;
-        }
-
-        // Test data folders joined in a temp folder, their shift times ("{now+4h}") filled in.
-        static string Timed(params string[] folders)
-        {
-            var data = Path.Combine(Path.GetTempPath(), "DraveRel.StartData." + Guid.NewGuid().ToString("N"));
-            foreach (var folder in folders.Select(f => Path.Combine(AppContext.BaseDirectory, f)))
-                foreach (var file in Directory.GetFiles(folder, "*", SearchOption.AllDirectories))
-                {
-                    var target = data + file.Substring(folder.Length);
-                    Directory.CreateDirectory(Path.GetDirectoryName(target));
-                    File.WriteAllText(target, Regex.Replace(File.ReadAllText(file), @"\{now([+-][\d.]+)h\}",
-                        m => DateTimeOffset.Now.AddHours(double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture)).ToString("o")));
-                }
-            return data;
         }
 
         // The type of the page on screen once the app has settled.
@@ -213,12 +196,11 @@ namespace DraveRel.Tests
 
         // N12: the profile photo's upload fails while the new candidate is asked about
         // notifications at the end of sign-up (UploadPhoto as AddRole opens it); the dashboard,
-        // once shown, tells of the failure.
+        // once shown, tells of the failure (StartData answers every document upload with HTTP 500).
         [Fact]
         public void FailedPhotoUploadIsToldOnTheDashboard()
         {
             SignedIn(false);
-            app.UseData(Timed("StartData", "StartData/PhotoFails"));
             Page(() => new App());
             Plugin.Media.MediaImplementation.FilePath = Path.Combine(AppContext.BaseDirectory, "ProfileData", "photo.jpg");
             Device.Notifications.Enabled = false;
@@ -247,7 +229,6 @@ namespace DraveRel.Tests
                 Device.Notifications.Enabled = true;
                 Plugin.Media.MediaImplementation.FilePath = null;
                 DraveRel.Platform.Screen.CloseDialogs();
-                app.UseData("StartData");
             }
         }
     }
