@@ -159,6 +159,21 @@ namespace DraveRel.Tests
             Assert.Equal(uploaded, app.Requests.Any(r => r.Method == "PUT" && r.Path.EndsWith("ClientLogging") && r.Body.Contains("level " + level)));
         }
 
+        // N11: the start fetches the country list first, then reaches the profile service at the
+        // address the list gives for the US ("{server}profile/") to preload the country data and
+        // the candidate's profile.
+        [Fact]
+        public void StartPreloadsFromTheCountrysServices()
+        {
+            SignedIn(true);
+            Page(() => new App());
+            var paths = app.Requests.Select(r => r.Method + " " + r.Path).ToList();
+            var countries = paths.IndexOf("GET /Countries");
+            Assert.True(countries >= 0);
+            Assert.True(paths.IndexOf("GET /profile/Masters/Countries") > countries);
+            Assert.True(paths.IndexOf("GET /profile/Candidates/42/ProfileDetails/") > countries);
+        }
+
         // N8: a job-offer notification is recorded as an analytics event, which the job matches
         // page's next event sends to the analytics service.
         [Fact]
