@@ -11,110 +11,31 @@ using DraveRel.UI.Resources;
 using DraveRel.UI.Profile.Views;
 using DraveRel.UI.Profile.Views.SkillAssessment;
 using DraveRel.Core;
-using DraveRel.Device;
 using DraveRel.Helpers;
 using DraveRel.Platform;
-using DraveRel.Server;
 using DraveRel.Utilities;
 using Xamarin.Forms;
 using Xunit;
 
 namespace DraveRel.Tests
 {
-    /// <summary>
-    /// The app signed in as candidate 42 in the US, against a back end of its own answering from
-    /// JobsData/Server: the job offers, compliance and interview pages.
-    /// </summary>
-    public sealed class JobsFixture : IDisposable
-    {
-        BackendServer backend = new BackendServer();
-
-        public JobsFixture()
-        {
-            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
-                Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
-            UiPlatform.Init();
-            DeviceServices.Register();
-            Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "JobsData", "Server"));
-            Master.CountryNames = Server + "Countries";
-            App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
-            App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
-            DataService.CountryNamesAndDomains.Clear();
-            DataService.Instance().GetCountriesAndDomains().Wait();
-            DataService.Instance().SetServerDomainForCountry("US");
-            DataService.Instance().LoadCountryDataFromJson();
-            UiPlatform.Invoke(() => Application.Current ?? new App());
-            UiPlatform.WaitIdle();
-        }
-
-        public string Server { get; }
-
-        public List<RequestRecord> Requests => backend.Requests;
-
-        public void Ui(Action a) => UiPlatform.Invoke(a);
-
-        public string Screen()
-        {
-            UiPlatform.WaitIdle();
-            return DraveRel.Platform.Screen.Show();
-        }
-
-        /// <summary>Answers from another folder of JobsData at the same address, with a fresh request log.</summary>
-        public void UseData(string folder)
-        {
-            backend.Stop();
-            backend = new BackendServer();
-            backend.Start(Path.Combine(AppContext.BaseDirectory, "JobsData", folder), new Uri(Server).Port);
-        }
-
-        public bool Sent(string method, string path, string bodyPart = "") =>
-            Requests.Any(r => r.Method == method && r.Path == path && (r.Body ?? "").Contains(bodyPart));
-
-        /// <summary>Shows the page as the menu opens it: the detail of a new master-detail page.</summary>
-        public void OpenFromMenu(Type page, object param = null)
-        {
-            DraveRel.Platform.Screen.CloseDialogs();
-            UiPlatform.Invoke(() => { App.mdpage = null; App.SetMasterDetailPage(page, param); });
-        }
-
-        /// <summary>Shows the page as its caller pushes it, on a navigation page of its own.</summary>
-        public void Open(Func<Page> page)
-        {
-            DraveRel.Platform.Screen.CloseDialogs();
-            UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
-        }
-
-        /// <summary>Leaves no page of these tests running, then stops the back end and empties the compliances and settings.</summary>
-        public void Dispose()
-        {
-            UiPlatform.Invoke(() => { App.mdpage = null; Application.Current.MainPage = new ContentPage(); });
-            UiPlatform.WaitIdle();
-            backend.Stop();
-            DataService.Instance().ClearMasterCompliance();
-            Settings.ClearAppSettings();
-            Settings.applySettings(AppConstants.SELECTED_COUNTRY_CODE, string.Empty);
-            Configuration.ClearConfigurationValue();
-        }
-    }
-
-    [CollectionDefinition(Name, DisableParallelization = true)]
-    public class JobsCollection : ICollectionFixture<JobsFixture>
-    {
-        public const string Name = "jobs";
-    }
-
-    [Collection(JobsCollection.Name)]
+    // The app signed in as candidate 42 in the US, against JobsData/Server: the job offers,
+    // compliance and interview pages.
+    [Collection(AppCollection.Name)]
     public class JobsTests
     {
-        readonly JobsFixture app;
+        readonly AppFixture app;
 
-        public JobsTests(JobsFixture app) => this.app = app;
+        public JobsTests(AppFixture app)
+        {
+            this.app = app;
+            app.UseData("JobsData/Server");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            DataService.Instance().ClearMasterCompliance();
+        }
 
         void ShowJobMatches()
         {
-            app.UseData("Server");
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             Settings.applySettings("isAlreadyLoggedIn", "1");
             ActiveCandidateDashboardService.Instance().LoadDataFromServiceAwaited().Wait();
             ProfileService.Instance().GetMasterDataFromServer(true).Wait();
@@ -163,8 +84,6 @@ namespace DraveRel.Tests
         [Fact]
         public void ApplyWithDocumentsUploadsThePhotoThenTheCv()
         {
-            app.UseData("Server");
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             Plugin.Media.MediaImplementation.FilePath = Path.Combine(AppContext.BaseDirectory, "ProfileData", "photo.jpg");
             var pending = new List<ApplicableTagModel> { new ApplicableTagModel { TagID = "t-photo", TagType = WorkFlowStepType.ProfilePhoto, Tapped = true }, new ApplicableTagModel { TagID = "t-cv", TagType = WorkFlowStepType.CV } };
             UploadPhoto page = null;
@@ -189,7 +108,7 @@ namespace DraveRel.Tests
 
         void ShowCompliance()
         {
-            app.UseData("Compliance");
+            app.UseData("JobsData/Compliance");
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             DataService.Instance().GetAllCompliances(true).Wait();
             app.OpenFromMenu(typeof(CandidateJobCompliance), EventFlow.CandidateDashboard);
@@ -272,7 +191,7 @@ namespace DraveRel.Tests
         [Fact]
         public void DrivingRecordCheckIsSubmitted()
         {
-            app.UseData("Compliance");
+            app.UseData("JobsData/Compliance");
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             ProfileService.Instance().GetProfileDetails().Wait();
             Dictionary<string, string> Doc(string name) => new Dictionary<string, string> { { name, "https://docs.example.org/" + name + ".pdf" } };
@@ -305,8 +224,6 @@ namespace DraveRel.Tests
         [Fact]
         public void SkillInterviewSubmitsEveryAnswer()
         {
-            app.UseData("Server");
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             app.Open(() => new QuestionnaireStart("t-int", "s1"));
             app.Screen();
             DraveRel.Platform.Screen.Tap(Localize.GetString("can_preQuestionnaire_start_buttonText"));
@@ -330,8 +247,6 @@ namespace DraveRel.Tests
         [Fact]
         public void InterviewCallIsScheduled()
         {
-            app.UseData("Server");
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             ProfileService.Instance().LoadHolidays(DateTimeOffset.Now, DateTimeOffset.Now.AddDays(30)).Wait();
             app.Open(() => new ScheduleInterviewPage());
             var day = DateTime.Now.Date.AddDays(1);

@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Models;
@@ -13,88 +11,30 @@ using DraveRel.Device;
 using DraveRel.UI.Profile.ViewModels;
 using DraveRel.UI.Profile.Views;
 using DraveRel.Platform;
-using DraveRel.Server;
 using DraveRel.Utilities;
 using Xamarin.Forms;
 using Xunit;
 
 namespace DraveRel.Tests
 {
-    /// <summary>
-    /// The app signed out in the US, against a back end of its own answering from SignInData/Server
-    /// (or SignInData/WrongPassword), with the e-mail look-up pointed at it.
-    /// </summary>
-    public sealed class SignInFixture : IDisposable
-    {
-        BackendServer backend = new BackendServer();
-
-        public SignInFixture()
-        {
-            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
-                Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
-            UiPlatform.Init();
-            DeviceServices.Register();
-            Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "SignInData", "Server"));
-            Master.CountryNames = Server + "Countries";
-            Master.IsUserRegistered = Server + "isregistered";
-            App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
-            App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
-            DataService.CountryNamesAndDomains.Clear();
-            DataService.Instance().GetCountriesAndDomains().Wait();
-            DataService.Instance().SetServerDomainForCountry("US");
-            DataService.Instance().LoadCountryDataFromJson();
-            UiPlatform.Invoke(() => Application.Current ?? new App());
-            UiPlatform.WaitIdle();
-        }
-
-        public string Server { get; }
-
-        public List<RequestRecord> Requests => backend.Requests;
-
-        public void UseData(string folder)
-        {
-            backend.Stop();
-            backend = new BackendServer();
-            backend.Start(Path.Combine(AppContext.BaseDirectory, "SignInData", folder), new Uri(Server).Port);
-        }
-
-        /// <summary>Opens the page as the e-mail option of the sign-in panel does: pushed on the welcome stack.</summary>
-        public void Open(Page page)
-        {
-            DraveRel.Platform.Screen.CloseDialogs();
-            UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page));
-            UiPlatform.WaitIdle();
-        }
-
-        public string Screen()
-        {
-            UiPlatform.WaitIdle();
-            return DraveRel.Platform.Screen.Show();
-        }
-
-        public void Dispose() => backend.Stop();
-    }
-
-    [CollectionDefinition(Name, DisableParallelization = true)]
-    public class SignInCollection : ICollectionFixture<SignInFixture>
-    {
-        public const string Name = "signin";
-    }
-
-    [Collection(SignInCollection.Name)]
+    // The app signed out in the US, against SignInData/Server (or SignInData/WrongPassword, ...).
+    [Collection(AppCollection.Name)]
     public class SignInTests
     {
-        readonly SignInFixture app;
+        readonly AppFixture app;
 
-        public SignInTests(SignInFixture app) => this.app = app;
+        public SignInTests(AppFixture app)
+        {
+            this.app = app;
+            app.UseData("SignInData/Server");
+        }
 
         // J6: the address is looked up first; a known account then asks for the password, and the
         // password signs in and opens the dashboard.
         [Fact]
         public void EmailAndPasswordSignInOpensTheDashboard()
         {
-            app.UseData("Server");
-            app.Open(new SignInWithEmail(true));
+            app.Open(() => new SignInWithEmail(true));
 
             Screen.Type("uit_can_profile_login_emailEntry", "ann@example.org");
             Assert.Contains("[uit_can_profile_login_pswdEntry]", app.Screen());
@@ -116,10 +56,10 @@ namespace DraveRel.Tests
         [Fact]
         public void ServersCountryRetargetsTheServicesAndOffersItsLanguages()
         {
-            app.UseData("OtherCountry");
+            app.UseData("SignInData/OtherCountry");
             try
             {
-                app.Open(new SignInWithEmail(true));
+                app.Open(() => new SignInWithEmail(true));
                 Screen.Type("uit_can_profile_login_emailEntry", "ann@example.ch");
                 app.Screen();
 
@@ -148,8 +88,8 @@ namespace DraveRel.Tests
         [Fact]
         public void WrongPasswordShowsTheServersMessage()
         {
-            app.UseData("WrongPassword");
-            app.Open(new SignInWithEmail(true));
+            app.UseData("SignInData/WrongPassword");
+            app.Open(() => new SignInWithEmail(true));
 
             Screen.Type("uit_can_profile_login_emailEntry", "ann@example.org");
             app.Screen();
@@ -165,9 +105,8 @@ namespace DraveRel.Tests
         [Fact]
         public void EmptyEmailIsRefusedWithoutALookUp()
         {
-            app.UseData("Server");
             var before = app.Requests.Count(r => r.Path == "/isregistered");
-            app.Open(new SignInWithEmail(true));
+            app.Open(() => new SignInWithEmail(true));
 
             Screen.Tap("uit_can_profile_login_logInBtn");
 
@@ -180,11 +119,11 @@ namespace DraveRel.Tests
         [Fact]
         public void GoogleSignInWithANewAddressOpensCreateProfile()
         {
-            app.UseData("NewUser");
+            app.UseData("SignInData/NewUser");
             GoogleSignIn.Account = new SocialUserData { FirstName = "Ann", LastName = "Lee", Email = "new@example.org", AccessToken = "g-token" };
             try
             {
-                app.Open(new WelcomeScreen());
+                app.Open(() => new WelcomeScreen());
                 Screen.Tap("cand_loginBtn");
                 app.Screen();
                 Screen.Tap(Localize.GetString("res_cand_signin_login_google"));
@@ -227,11 +166,11 @@ namespace DraveRel.Tests
         /// <summary>What CreateProfile does for a new number (the code request, then the code screen), then the user types 1234.</summary>
         void EnterCode(string data)
         {
-            app.UseData(data);
+            app.UseData("SignInData/" + data);
             ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { FirstName = "Ann", Email = "new@example.org", phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
             ProfileService.Instance().RequestOTP(OTPEventType.Registration, "15125550100").Wait();
             ProfileService.Instance().shouldRequestOTP = false;
-            app.Open(new OTPSingleScreen(true, false));
+            app.Open(() => new OTPSingleScreen(true, false));
             Screen.Type("uit_code1", "1");
             Screen.Type("uit_code2", "2");
             Screen.Type("uit_code3", "3");
@@ -243,8 +182,7 @@ namespace DraveRel.Tests
         [Fact]
         public void ForgotPasswordRequestsTheResetLink()
         {
-            app.UseData("Server");
-            app.Open(new DeepLinkForgetPassword());
+            app.Open(() => new DeepLinkForgetPassword());
 
             Screen.Type("uit_cand_profile_Deeplinkf_fp_email_Entry", "ann@example.org");
             Screen.Tap("uit_cand_profile_DeepLink_forgetpassword_linkBtn");
@@ -261,28 +199,20 @@ namespace DraveRel.Tests
         [Fact]
         public void PasswordFromTheLinkAsksForACode()
         {
-            app.UseData("Server");
             Configuration.UpdateConfigValue("dynamicLinkSource", "pwdreset");
             Configuration.UpdateConfigValue("deepLinkEmail", "ann@example.org");
             ProfileService.Instance().ValidateDeepLinkModel.EmailId = "ann@example.org";
             ProfileService.Instance().ValidateDeepLinkModel.PhoneNumber = 15125550100;
             ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
-            try
-            {
-                app.Open(new ChangePasswordWithLink());
-                Screen.Type("uit_cand_profile_changePassword_newPswdEntry", "Secret12");
-                Screen.Type("uit_cand_profile_changePassword_reconfirmPswdEntry", "Secret12");
+            app.Open(() => new ChangePasswordWithLink());
+            Screen.Type("uit_cand_profile_changePassword_newPswdEntry", "Secret12");
+            Screen.Type("uit_cand_profile_changePassword_reconfirmPswdEntry", "Secret12");
 
-                Assert.StartsWith("OTPSingleScreen", app.Screen());
-                Assert.Equal("Secret12", ProfileService.Instance().ValidateDeepLinkModel.NewPassword);
-                var request = app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP");
-                Assert.Contains("15125550100", request.Body);
-                Assert.Contains("\"EventType\":3", request.Body);
-            }
-            finally
-            {
-                Configuration.UpdateConfigValue("dynamicLinkSource", string.Empty);
-            }
+            Assert.StartsWith("OTPSingleScreen", app.Screen());
+            Assert.Equal("Secret12", ProfileService.Instance().ValidateDeepLinkModel.NewPassword);
+            var request = app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP");
+            Assert.Contains("15125550100", request.Body);
+            Assert.Contains("\"EventType\":3", request.Body);
         }
     
         // J3: "Join" with a phone number: the number gets a code, the code typed on the same page
@@ -290,9 +220,8 @@ namespace DraveRel.Tests
         [Fact]
         public void JoinWithAPhoneNumberVerifiesTheCodeAndShowsTheCommunityMap()
         {
-            app.UseData("Server");
             ProfileService.Instance().ProfileDetails = new CandidateProfileDetails();
-            app.Open(new WelcomeScreen());
+            app.Open(() => new WelcomeScreen());
 
             Screen.Tap("cand_joinEvvatra_btn");
             app.Screen();
@@ -316,13 +245,13 @@ namespace DraveRel.Tests
         [Fact]
         public void CommunityMapPinsTheMembersAndOpensTheWalkthrough()
         {
-            app.UseData("Server");
+            app.UseData("SignInData/Server");
             ProfileService.Instance().ClearUserProfiles();
             Notifications.Enabled = false;
             try
             {
                 var page = new CommunityMapRegistrationBegin(EventFlow.FirstTimeRegistration);
-                app.Open(page);
+                app.Open(() => page);
                 app.Screen();
 
                 Assert.Contains(app.Requests, r => r.Path == "/profile/candidateprofiles" && r.Body.Contains("30.") && r.Body.Contains("-97."));
@@ -350,9 +279,8 @@ namespace DraveRel.Tests
         [Fact]
         public void ApplyingToATopJobKeepsItForTheRegistration()
         {
-            app.UseData("Server");
             Helpers.Settings.applySettings("selectedCountryCode", "US");
-            app.Open(new TopJobs(null));
+            app.Open(() => new TopJobs(null));
 
             Assert.Contains("@Sample Catering", app.Screen());
             Screen.Tap(Localize.GetString("res_can_profile_virtualjobs_apply"));
@@ -366,9 +294,8 @@ namespace DraveRel.Tests
         [Fact]
         public void AllowingNotificationsOpensTheDashboard()
         {
-            app.UseData("Server");
             ProfileService.Instance().ClearSelectedJobDetails();
-            app.Open(new NotificationOptIn());
+            app.Open(() => new NotificationOptIn());
 
             Screen.Tap("cd_Notification_opt_in_btn");
             app.Screen();
@@ -381,24 +308,16 @@ namespace DraveRel.Tests
         [Fact]
         public void RecruiterCreatedAccountSetsAPasswordAndGetsACode()
         {
-            app.UseData("Server");
             Configuration.UpdateConfigValue("dynamicLinkSource", "candidateonboarding");
             ProfileService.Instance().ValidateDeepLinkModel.PhoneNumber = 15125550100;
             ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
-            try
-            {
-                app.Open(new CandidateOnBoarding());
-                Screen.Type("uit_cand_profile_resetPassword_newPswdEntry", "Secret12");
-                Screen.Type("uit_cand_profile_resetPassword_confirmPswdEntry", "Secret12");
+            app.Open(() => new CandidateOnBoarding());
+            Screen.Type("uit_cand_profile_resetPassword_newPswdEntry", "Secret12");
+            Screen.Type("uit_cand_profile_resetPassword_confirmPswdEntry", "Secret12");
 
-                Assert.StartsWith("OTPSingleScreen", app.Screen());
-                Assert.Equal("Secret12", ProfileService.Instance().ValidateDeepLinkModel.NewPassword);
-                Assert.Contains("\"EventType\":3", app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP").Body);
-            }
-            finally
-            {
-                Configuration.UpdateConfigValue("dynamicLinkSource", string.Empty);
-            }
+            Assert.StartsWith("OTPSingleScreen", app.Screen());
+            Assert.Equal("Secret12", ProfileService.Instance().ValidateDeepLinkModel.NewPassword);
+            Assert.Contains("\"EventType\":3", app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP").Body);
         }
     
         // J8: an address the back end does not know signs up: the new password, then the profile
@@ -406,8 +325,8 @@ namespace DraveRel.Tests
         [Fact]
         public void SignUpWithANewAddressCreatesTheProfileAndAsksForACode()
         {
-            app.UseData("NewUser");
-            app.Open(new SignInWithEmail(true));
+            app.UseData("SignInData/NewUser");
+            app.Open(() => new SignInWithEmail(true));
             Screen.Type("uit_can_profile_login_emailEntry", "new@example.org");
             app.Screen();
             Screen.Type("uit_can_profile_login_pswdEntry", "Secret#123");
@@ -430,10 +349,10 @@ namespace DraveRel.Tests
         [Fact]
         public void PhotoStepRegistersTheCandidate()
         {
-            app.UseData("Server");
+            app.UseData("SignInData/Server");
             DependencyService.Get<IsaveToDisk>().DeleteFileFromDisk("profileimage.jpeg");
             ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { FirstName = "Nia", LastName = "Moss", Email = "new@example.org", Password = "Secret#123", phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
-            app.Open(new UploadPhoto(EventFlow.Registration, null));
+            app.Open(() => new UploadPhoto(EventFlow.Registration, null));
 
             Screen.Tap("uit_cand_profile_uploadPhoto_submitBtn");
             Screen.Tap(Localize.GetString("res_can_yes"));
@@ -451,11 +370,10 @@ namespace DraveRel.Tests
         [Fact]
         public void CreateProfileWithEmptyFieldsAsksForAllOfThem()
         {
-            app.UseData("Server");
             ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { Email = "new@example.org" };
             ProfileService.Instance().IsMobilenumberVisible = true;
             var before = app.Requests.Count(r => r.Path == "/profile/V2/Authenticate/GenerateOTP");
-            app.Open(new CreateProfile());
+            app.Open(() => new CreateProfile());
 
             Screen.Tap("cand_profile_createprofile_nextBtn");
 

@@ -26,11 +26,7 @@ namespace DraveRel.Tests
 
         void SignedIn(bool signedIn)
         {
-            // A new process: no page of an earlier start, no link or push left over.
-            App.mdpage = null;
-            DraveRel.Platform.Screen.CloseDialogs();
-            Configuration.ClearConfigurationValue();
-            Settings.ClearAppSettings();
+            // A new process: no page of an earlier start, no link or push left over (UseData).
             var account = DependencyService.Get<ISaveAccount>();
             if (signedIn)
             {
@@ -243,7 +239,6 @@ namespace DraveRel.Tests
             {
                 Device.Notifications.Enabled = true;
                 Plugin.Media.MediaImplementation.FilePath = null;
-                DraveRel.Platform.Screen.CloseDialogs();
             }
         }
     }
