@@ -90,6 +90,9 @@ namespace DraveRel.Host
             Core.Master.Masters = server + "Masters/";
             Core.Master.AppLogs = Core.Master.Masters + "ClientLogging";
             Core.Master.IsUserRegistered = server + "isregistered";
+            // The map look-ups (address, place suggestions) go to the back end too, not to the map service the code names.
+            Core.Profile.placeSearchApi = server + "maps/api/geocode/json";
+            Core.Profile.GetGoogleSuggestonQueryList = server + "maps/api/place/queryautocomplete/json";
             App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
             App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
         }

@@ -52,6 +52,7 @@ namespace DraveRel.Device
             DependencyService.Register<ICalendar, CalendarSettings>();
             DependencyService.Register<DraveRel.Services.Interfaces.ILoadingPageService, LoadingOverlay>();
             DependencyService.Register<DraveRel.Services.Interfaces.IFlyoutPageService, FlyoutOverlay>();
+            Renderers.Register();
         }
     }
 }

@@ -143,8 +143,17 @@ namespace DraveRel.Platform
         {
             if (page.IsPlatformEnabledValue()) return;
             Safe(() => platformEnabled.SetValue(page, true));
+            Render(page);
             var screen = Device.Info.ScaledScreenSize;
             Safe(() => page.Layout(new Rectangle(0, 0, screen.Width, screen.Height)));
+        }
+
+        /// <summary>Runs the renderer stand-ins of <see cref="UiPlatform.Renderers"/> on the page's views, as the platform attaches renderers when a page comes on screen.</summary>
+        static void Render(Element e)
+        {
+            if (UiPlatform.Renderers.TryGetValue(e.GetType(), out var render)) Safe(() => render(e));
+            foreach (var child in ((IElementController)e).LogicalChildren.ToList())
+                if (!(child is Page)) Render(child);
         }
 
         static bool IsPlatformEnabledValue(this Page page) => (bool)platformEnabled.GetValue(page);

@@ -34,6 +34,9 @@ namespace DraveRel.Platform
         /// <summary>True once the app asked the platform to quit.</summary>
         public static bool QuitRequested { get; internal set; }
 
+        /// <summary>Stand-ins for the platform head's custom renderers, by view type: each runs once on its view when the view's page first comes on screen.</summary>
+        public static readonly System.Collections.Concurrent.ConcurrentDictionary<Type, Action<Element>> Renderers = new System.Collections.Concurrent.ConcurrentDictionary<Type, Action<Element>>();
+
         /// <summary>True when called on the UI thread.</summary>
         public static bool IsUiThread => Thread.CurrentThread == uiThread;
 
