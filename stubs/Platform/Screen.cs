@@ -116,10 +116,10 @@ namespace DraveRel.Platform
             Focus(view, false);
         });
 
-        /// <summary>Picks an item (by its shown text) in the picker with this x:Name, or sets a date/time picker (invariant date/time text).</summary>
+        /// <summary>Picks an item (by its shown text) in the picker with this x:Name, or sets a date/time picker, or taps a day of a calendar (invariant date/time text).</summary>
         public static void Pick(string name, string value) => UiPlatform.Invoke(() =>
         {
-            var item = Find(name, i => i.Element is Picker || i.Element is DatePicker || i.Element is TimePicker);
+            var item = Find(name, i => i.Element is Picker || i.Element is DatePicker || i.Element is TimePicker || TapDate(i.Element) != null);
             var view = (VisualElement)item.Element;
             if (!view.IsEnabled) throw new InvalidOperationException($"'{name}' is disabled");
             Focus(view, true);
@@ -132,6 +132,7 @@ namespace DraveRel.Platform
                     break;
                 case DatePicker date: date.Date = DateTime.Parse(value, CultureInfo.InvariantCulture).Date; break;
                 case TimePicker time: time.Time = TimeSpan.Parse(value, CultureInfo.InvariantCulture); break;
+                default: TapDate(view).Invoke(view, new object[] { DateTime.Parse(value, CultureInfo.InvariantCulture).Date }); break;
             }
             Focus(view, false);
         });
@@ -251,6 +252,7 @@ namespace DraveRel.Platform
                 case ListView lv: WalkList(lv, depth, Add, items, names); return;
                 case ItemsView iv: WalkItems(iv, depth, Add, items, names); return;
                 case Image im when im.GestureRecognizers.Count == 0: return;
+                case View cal when TapDate(cal) != null: Add("calendar", null); return;
             }
             if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
                 Add(e is Image img ? "image" : "tappable", e is Image img2 ? null : Texts(e), e is Image img3 ? Describe(img3.Source) : null);
@@ -339,6 +341,9 @@ namespace DraveRel.Platform
             view.Parent = iv;
             return view;
         }
+
+        /// <summary>A calendar control's TapDate(DateTime) (what a finger on a day does), or null.</summary>
+        static MethodInfo TapDate(Element e) => e?.GetType().GetMethod("TapDate", new[] { typeof(DateTime) });
 
         static void FireTaps(IList<IGestureRecognizer> recognizers, View sender)
         {

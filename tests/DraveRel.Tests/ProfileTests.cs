@@ -300,8 +300,7 @@ namespace DraveRel.Tests
             Assert.StartsWith("LeavePlan", app.Screen());
 
             var day = DateTime.Today.AddDays(3);
-            UiPlatform.Invoke(() => ((NavigationPage)((MasterDetailPage)Application.Current.MainPage).Detail).CurrentPage
-                .FindByName<DraveRel.Core.CustomControls.CustomCalendar>("can_profile_LeavePlanCalendar_myeventcalendar").TapDate(day));
+            Screen.Pick("can_profile_LeavePlanCalendar_myeventcalendar", day.ToString("yyyy-MM-dd"));
             Assert.Contains("[res_can_days_selected] \"" + string.Format(Localize.GetString("res_can_profile_leave_plan_days_selected"), 1) + "\"", app.Screen());
 
             Screen.Tap("cand_profile_leavePlans_submitBtn");
