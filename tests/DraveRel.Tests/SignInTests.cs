@@ -9,6 +9,7 @@ using DraveRel.Candidate.UI.Profile.Views;
 using DraveRel.Core;
 using DraveRel.Core.AuthenticationClient.Interface;
 using DraveRel.Device;
+using DraveRel.UI.Profile.ViewModels;
 using DraveRel.UI.Profile.Views;
 using DraveRel.Platform;
 using DraveRel.Server;
@@ -106,6 +107,39 @@ namespace DraveRel.Tests
             Assert.Contains("\"Password\":\"Secret1\"", login.Body);
             Assert.Equal("1", Helpers.Settings.getSettings("isAlreadyLoggedIn"));
             Assert.IsType<MasterDetail>(UiPlatform.Invoke(() => Application.Current.MainPage));
+        }
+
+        // J2: the back end places the address in Switzerland: every service address moves to the
+        // Swiss ones and the country's languages are offered; the language picked goes with the
+        // sign-in request (only English strings ship, so the shown texts stay English).
+        [Fact]
+        public void ServersCountryRetargetsTheServicesAndOffersItsLanguages()
+        {
+            app.UseData("OtherCountry");
+            try
+            {
+                app.Open(new SignInWithEmail(true));
+                Screen.Type("uit_can_profile_login_emailEntry", "ann@example.ch");
+                app.Screen();
+
+                var swiss = app.Server + "ch/";
+                Assert.All(new[] { Api.ProfileDomainUrl, Api.OrderDomainUrl, Api.JobDomainUrl, Api.AssignmentDomainUrl, Api.NotificationDomainUrl, Api.ChatDomainUrl }, url => Assert.StartsWith(swiss, url));
+                Screen.Tap("uit_cand_profile_signup_backBtn"); // the language button (its StyleId is a copied one)
+                Assert.Contains("items [Deutsch|Français|Italiano]", app.Screen());
+                Screen.Pick("uit_can_profile_billingAddress_State", "Français");
+                Assert.Contains(Localize.GetString("res_can_login_status_enterpassword"), app.Screen());
+                Screen.Type("uit_can_profile_login_pswdEntry", "Secret1");
+                app.Screen();
+
+                var login = app.Requests.Last(r => r.Method == "POST" && r.Path == "/ch/profile/Candidates/Login");
+                Assert.Contains("languageId=" + LanguageCode.FRENCH, login.Query);
+                Assert.Equal("fr", Helpers.Settings.getSettings(AppConstants.USER_LANGUAGE_CODE));
+            }
+            finally
+            {
+                Helpers.Settings.applySettings(AppConstants.USER_LANGUAGE_CODE, string.Empty);
+                DataService.Instance().SetServerDomainForCountry("US");
+            }
         }
 
         // J6 error path: a wrong password shows the server's message and keeps the page.
@@ -274,6 +308,41 @@ namespace DraveRel.Tests
             Assert.Contains("1234", app.Requests.Last(r => r.Path == "/profile/Candidate/ValidateOTPCandidateRegistration").Body);
         }
     
+        // J4: the community map after a registration asks the back end for the members around the
+        // phone and pins those with a place; its info button opens the walkthrough, whose close
+        // comes back; "Finish" goes on to the notification opt-in (notifications are off).
+        [Fact]
+        public void CommunityMapPinsTheMembersAndOpensTheWalkthrough()
+        {
+            app.UseData("Server");
+            ProfileService.Instance().ClearUserProfiles();
+            Notifications.Enabled = false;
+            try
+            {
+                var page = new CommunityMapRegistrationBegin(EventFlow.FirstTimeRegistration);
+                app.Open(page);
+                app.Screen();
+
+                Assert.Contains(app.Requests, r => r.Path == "/profile/candidateprofiles" && r.Body.Contains("30.") && r.Body.Contains("-97."));
+                var map = UiPlatform.Invoke(() => page.FindByName<Grid>("community_map_reg_grid").Children.OfType<CommunityMapControl>().Last());
+                Assert.Equal(new[] { "Bea", "Cal" }, map.CustomPins.Select(p => p.UserName));
+
+                Screen.Tap("communityreg_tutorialBtn");
+                var walkthrough = app.Screen();
+                Assert.StartsWith("AppOnBoardingTutorial", walkthrough);
+                Assert.Contains(Localize.GetString("res_can_onboarding_tutorial_title_page3"), walkthrough);
+                Screen.Tap("cand_apponboarding_closeImg");
+                Assert.StartsWith("CommunityMapRegistrationBegin", app.Screen());
+
+                Screen.Tap("cand_comm_getstartedBtn");
+                Assert.StartsWith("NotificationOptIn", app.Screen());
+            }
+            finally
+            {
+                Notifications.Enabled = true;
+            }
+        }
+
         // J5: the top jobs shown before registering (the bundled sample jobs of the country); applying
         // to one keeps its ids for the registration and opens the sign-in panel.
         [Fact]
