@@ -183,22 +183,25 @@ namespace DraveRel.Tests
             Assert.True(Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateLanguageFluency", "{\"LanguageId\":3,\"ProficiencyLevel\":\"Fluent\"}"));
         }
 
-        // J26: a CV taken with the camera from the profile's CV row is shown, then sent as the resume.
+        // J26: the profile's CV is listed (by its signed address) and removed; one taken with the
+        // camera then is shown and sent as the resume.
         [Fact]
-        public void CvTakenWithTheCameraIsUploaded()
+        public void CvIsListedRemovedAndUploaded()
         {
             Plugin.Media.MediaImplementation.FilePath = Path.Combine(AppContext.BaseDirectory, "ProfileData", "photo.jpg");
             app.Open(() => new CandidateProfilePage());
             app.Screen();
             Screen.Tap(Localize.GetString("res_cand_dashboard_profilevm_7"));
+            Assert.Contains("[_deleteImage]", app.Screen());
+            Assert.True(Sent("POST", "/profile/Common/GenerateSasUrls", "documents/501.jpeg"));
+
+            Screen.Tap("_deleteImage");
             app.Screen();
+            Assert.True(Sent("POST", "/profile/Candidates/RemoveDocument", "documents/501.jpeg"));
             Screen.Tap("can_profile_uploadCV_uploadButton");
             app.Screen();
             Screen.Tap(Localize.GetString("res_cand_profilephoto_takeBtn"));
-
-            var taken = app.Screen();
-            Assert.Contains("CV1.jpeg", taken);
-            Assert.Contains("[_deleteImage]", taken);
+            Assert.Contains("CV1.jpeg", app.Screen());
             Screen.Tap("cand_profile_uploadCV_submitBtn");
             Assert.StartsWith("UploadCV", app.Screen());
             Assert.True(Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"Resume\""));
@@ -240,7 +243,7 @@ namespace DraveRel.Tests
             Screen.Tap("uit_cand_profile_can_profile_uploadDiplomasWithName_mainGrid_save");
             var listed = app.Screen();
             Assert.StartsWith("UploadDiplomas", listed);
-            Assert.Contains("documents/501.jpeg", listed);
+            Assert.Contains("documents/501_thumbnail.jpeg", listed);
             Assert.True(Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"Certificate\""));
         }
 

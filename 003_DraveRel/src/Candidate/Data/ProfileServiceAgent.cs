@@ -329,6 +329,7 @@ namespace DraveRel.Candidate.Data
                 profileDocumentsUrlList = profile.profileDocuments,
                 profileIDDocument = profile.documents,
                 Resumes = profile.Resumes,
+                profilCvUrls = profile.Resumes?.Select(url => new DocumentUrl { Url = url }).ToList() ?? new List<DocumentUrl>(),
                 profileVideourl = profile.profileVideo?.Url,
                 VerificationStatus = profile.verificationStatus,
                 Languages = profile.languages ?? new List<LanguageProficiencyModel>(),
