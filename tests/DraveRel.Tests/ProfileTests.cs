@@ -311,7 +311,7 @@ namespace DraveRel.Tests
             Assert.True(Sent("POST", "/profile/Candidates/Calendar", "\"fromDateTime\":\"" + day.ToString("yyyy-MM-dd")));
         }
 
-        // J25: a video recorded from the profile's video button is sent and the page says so.
+        // J25: a video recorded from the profile's video button is sent, and the page says so and offers to play it.
         [Fact]
         public void IntroductionVideoIsUploaded()
         {
@@ -324,9 +324,10 @@ namespace DraveRel.Tests
             app.Screen();
             Screen.Tap(Localize.GetString("res_cand_profilevideo_takeBtn"));
 
-            Assert.Contains(Localize.GetString("res_cand_uploadprofvideo_success"), app.Screen());
+            var uploaded = app.Screen();
+            Assert.Contains(Localize.GetString("res_cand_uploadprofvideo_success"), uploaded);
+            Assert.Contains("button [cand_profile_VideoUploaded_Btn]", uploaded);
             Assert.True(Sent("POST", "/profile/Candidates/42/ProfileDetails/ProfileVideo", "\"documentType\":\"ProfileVideo\""));
-            Assert.True(ProfileService.Instance().ProfileDetails.IsVideoPresent);
         }
 
         // J20: the roles row lists the role categories with the candidate's roles, a role's info
