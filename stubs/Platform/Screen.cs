@@ -266,7 +266,7 @@ namespace DraveRel.Platform
                 case ListView lv: WalkList(lv, depth, Add, items, names); return;
                 case ItemsView iv: WalkItems(iv, depth, Add, items, names); return;
                 case Image im when im.GestureRecognizers.Count == 0: return;
-                case View cal when TapDate(cal) != null: Add("calendar", null); return;
+                case View cal when TapDate(cal) != null: Add("calendar", null); break;
             }
             if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
                 Add(e is Image img ? "image" : "tappable", e is Image img2 ? null : Texts(e), e is Image img3 ? Describe(img3.Source) : null);
