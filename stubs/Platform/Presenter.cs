@@ -45,6 +45,7 @@ namespace DraveRel.Platform
 
         internal static void Init()
         {
+            PopupNavigation.Showing += page => Render(page);
             MessagingCenter.Subscribe<Page, AlertArguments>(subscriber, Page.AlertSignalName, (page, a) => Open(new Dialog
             {
                 Kind = "alert", Title = a.Title, Message = a.Message,

@@ -34,6 +34,9 @@ namespace Rg.Plugins.Popup.Services
         /// <summary>The one popup stack.</summary>
         public static IPopupNavigation Instance { get; } = new PopupStackImpl();
 
+        /// <summary>Raised as a popup comes on screen, before its Appearing: where the stand-in platform attaches its renderers.</summary>
+        public static event Action<PopupPage> Showing;
+
         /// <summary>Closes the top popup (the older static form).</summary>
         public static Task PopAsync(bool animate = true) => Instance.PopAsync(animate);
 
@@ -54,6 +57,7 @@ namespace Rg.Plugins.Popup.Services
                 }
                 // Parented to the application, as a shown page is, so app resources and styles reach it.
                 page.Parent = Application.Current;
+                Showing?.Invoke(page);
                 page.SendAppearing();
             });
 
