@@ -92,8 +92,8 @@ namespace DraveRel.Host
             Core.Master.Masters = server + "Masters/";
             Core.Master.AppLogs = Core.Master.Masters + "ClientLogging";
             Core.Master.IsUserRegistered = server + "isregistered";
-            // The map look-ups (address, place suggestions) go to the back end too, not to the map service the code names.
-            Core.Profile.placeSearchApi = server + "maps/api/geocode/json";
+            // The map service's look-ups (an outside service: geocoding, place suggestions) are answered by the back-end stand-in too.
+            Core.Profile.GetClientLocation = Core.Profile.placeSearchApi = server + "maps/api/geocode/json";
             Core.Profile.GetGoogleSuggestonQueryList = server + "maps/api/place/queryautocomplete/json";
             App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
             App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;

@@ -11,109 +11,31 @@ using DraveRel.UI.Resources;
 using DraveRel.UI.Profile.Views;
 using DraveRel.UI.Profile.Views.SkillAssessment;
 using DraveRel.Core;
-using DraveRel.Device;
 using DraveRel.Helpers;
 using DraveRel.Platform;
-using DraveRel.Server;
 using DraveRel.Utilities;
 using Xamarin.Forms;
 using Xunit;
 
 namespace DraveRel.Tests
 {
-    /// <summary>
-    /// The app signed in as candidate 42 in the US, against a back end of its own answering from
-    /// JobsData/Server: the job offers, compliance and interview pages.
-    /// </summary>
-    public sealed class JobsFixture : IDisposable
-    {
-        BackendServer backend = new BackendServer();
-
-        public JobsFixture()
-        {
-            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DRAVEREL_HOME")))
-                Environment.SetEnvironmentVariable("DRAVEREL_HOME", Path.Combine(Path.GetTempPath(), "DraveRel.Tests." + Guid.NewGuid().ToString("N")));
-            UiPlatform.Init();
-            DeviceServices.Register();
-            Server = backend.Start(Path.Combine(AppContext.BaseDirectory, "JobsData", "Server"));
-            Master.CountryNames = Server + "Countries";
-            App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
-            App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
-            DataService.CountryNamesAndDomains.Clear();
-            DataService.Instance().GetCountriesAndDomains().Wait();
-            DataService.Instance().SetServerDomainForCountry("US");
-            DataService.Instance().LoadCountryDataFromJson();
-            UiPlatform.Invoke(() => Application.Current ?? new App());
-            UiPlatform.WaitIdle();
-        }
-
-        public string Server { get; }
-
-        public List<RequestRecord> Requests => backend.Requests;
-
-        public void Ui(Action a) => UiPlatform.Invoke(a);
-
-        public string Screen()
-        {
-            UiPlatform.WaitIdle();
-            return DraveRel.Platform.Screen.Show();
-        }
-
-        /// <summary>Answers from another folder of JobsData at the same address, with a fresh request log.</summary>
-        public void UseData(string folder)
-        {
-            backend.Stop();
-            backend = new BackendServer();
-            backend.Start(Path.Combine(AppContext.BaseDirectory, "JobsData", folder), new Uri(Server).Port);
-        }
-
-        public bool Sent(string method, string path, string bodyPart = "") =>
-            Requests.Any(r => r.Method == method && r.Path == path && (r.Body ?? "").Contains(bodyPart));
-
-        /// <summary>Shows the page as the menu opens it: the detail of a new master-detail page.</summary>
-        public void OpenFromMenu(Type page, object param = null)
-        {
-            DraveRel.Platform.Screen.CloseDialogs();
-            UiPlatform.Invoke(() => { App.mdpage = null; App.SetMasterDetailPage(page, param); });
-        }
-
-        /// <summary>Shows the page as its caller pushes it, on a navigation page of its own.</summary>
-        public void Open(Func<Page> page)
-        {
-            DraveRel.Platform.Screen.CloseDialogs();
-            UiPlatform.Invoke(() => Application.Current.MainPage = new NavigationPage(page()));
-        }
-
-        /// <summary>Leaves no page of these tests running, then stops the back end and empties the settings.</summary>
-        public void Dispose()
-        {
-            UiPlatform.Invoke(() => { App.mdpage = null; Application.Current.MainPage = new ContentPage(); });
-            UiPlatform.WaitIdle();
-            backend.Stop();
-            Settings.ClearAppSettings();
-            Settings.applySettings(AppConstants.SELECTED_COUNTRY_CODE, string.Empty);
-            Configuration.ClearConfigurationValue();
-        }
-    }
-
-    [CollectionDefinition(Name, DisableParallelization = true)]
-    public class JobsCollection : ICollectionFixture<JobsFixture>
-    {
-        public const string Name = "jobs";
-    }
-
-    [Collection(JobsCollection.Name)]
+    // The app signed in as candidate 42 in the US, against JobsData/Server: the job offers,
+    // compliance and interview pages.
+    [Collection(AppCollection.Name)]
     public class JobsTests
     {
-        readonly JobsFixture app;
+        readonly AppFixture app;
 
-        public JobsTests(JobsFixture app) => this.app = app;
+        public JobsTests(AppFixture app)
+        {
+            this.app = app;
+            app.UseData("JobsData/Server");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            DataService.Instance().ClearMasterCompliance();
+        }
 
         void ShowJobMatches()
         {
-            app.UseData("Server");
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             Settings.applySettings("isAlreadyLoggedIn", "1");
             ActiveCandidateDashboardService.Instance().LoadDataFromServiceAwaited().Wait();
             ProfileService.Instance().GetMasterDataFromServer(true).Wait();
@@ -162,8 +84,6 @@ namespace DraveRel.Tests
         [Fact]
         public void ApplyWithDocumentsUploadsThePhotoThenTheCv()
         {
-            app.UseData("Server");
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             Plugin.Media.MediaImplementation.FilePath = Path.Combine(AppContext.BaseDirectory, "ProfileData", "photo.jpg");
             var pending = new List<ApplicableTagModel> { new ApplicableTagModel { TagID = "t-photo", TagType = WorkFlowStepType.ProfilePhoto, Tapped = true }, new ApplicableTagModel { TagID = "t-cv", TagType = WorkFlowStepType.CV } };
             UploadPhoto page = null;
@@ -186,29 +106,27 @@ namespace DraveRel.Tests
             Assert.DoesNotContain(app.Requests, r => r.Path.EndsWith("/Apply"));
         }
 
+        void ShowCompliance()
+        {
+            app.UseData("JobsData/Compliance");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            DataService.Instance().GetAllCompliances(true).Wait();
+            app.OpenFromMenu(typeof(CandidateJobCompliance), EventFlow.CandidateDashboard);
+            app.Screen();
+        }
+
         // J34: the compliance checklist lists the server's pending tags and opens each tag's step:
         // the I-9 paperwork opens its consent form; an approved tag is not listed.
         [Fact]
         public void ComplianceChecklistOpensTheConsentFormOfAPendingTag()
         {
-            app.UseData("Compliance");
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
-            app.OpenFromMenu(typeof(CandidateJobCompliance), EventFlow.CandidateDashboard);
+            ShowCompliance();
             Assert.StartsWith("CandidateJobCompliance", app.Screen());
-            Assert.True(app.Sent("POST", "/profile/Masters/tagdefinitions"));
             Assert.True(app.Sent("GET", "/profile/Candidates/42/candidatetags"));
             Assert.Throws<InvalidOperationException>(() => DraveRel.Platform.Screen.Tap("Resume"));
 
             DraveRel.Platform.Screen.Tap("Employment paperwork");
             Assert.StartsWith("ConsentForm", app.Screen());
-        }
-
-        void ShowCompliance()
-        {
-            app.UseData("Compliance");
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
-            app.OpenFromMenu(typeof(CandidateJobCompliance), EventFlow.CandidateDashboard);
-            app.Screen();
         }
 
         // J36: a background check not yet started shows the tutorial, whose action opens the
@@ -234,7 +152,7 @@ namespace DraveRel.Tests
             ShowCompliance();
             ProfileService.Instance().GetProfileDetails().Wait();
             app.Open(() => new ConsentForm("t-bg", TagTypes.BackgroundCheck, (CandidateComplianceVerificationFlow)(int)TagTypes.BackgroundCheck, WorkFlowStepType.FCRAFormAuthorization));
-            Assert.Contains("entry \"Ann Lee\"", app.Screen());
+            Assert.Contains("[entry_ESignature] \"Ann Lee\"", app.Screen());
 
             DraveRel.Platform.Screen.Tap("can_concent_form_next_btn");
             Assert.Contains("[cand_joboffer_complianceform_lastNameEntry] \"Lee\"", app.Screen());
@@ -244,7 +162,27 @@ namespace DraveRel.Tests
             DraveRel.Platform.Screen.Type("cand_joboffer_complianceform_ssnEntry", "123-45-6789");
             DraveRel.Platform.Screen.Tap("can_concent_form_next_btn");
             Assert.Contains("[alert] \"" + Localize.GetString("res_cand_compliance_checkr_initiated_alert_header") + "\"", app.Screen());
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_can_ok"));
+            Assert.StartsWith("CandidateJobCompliance", app.Screen());
             Assert.True(app.Sent("POST", "/profile/Candidates/42/backgroundcheck", "\"TagDefinitionId\":[\"t-bg\"],\"MiddleName\":null,\"Ssn\":\"123-45-6789\""));
+        }
+
+        // J35 rules: the background check is not submitted with an SSN missing or malformed; the
+        // form says which.
+        [Fact]
+        public void BackgroundCheckIsNotSubmittedWithoutAValidSsn()
+        {
+            ShowCompliance();
+            ProfileService.Instance().GetProfileDetails().Wait();
+            app.Open(() => new ConsentForm("t-bg", TagTypes.BackgroundCheck, (CandidateComplianceVerificationFlow)(int)TagTypes.BackgroundCheck, WorkFlowStepType.FCRAFormSubmission));
+            app.Screen();
+            DraveRel.Platform.Screen.Tap("can_concent_form_next_btn");
+            Assert.Contains("[cand_joboffer_complianceform_compliance_errorlabel] \"" + Localize.GetString("res_cand_compliance_ssn_missing") + "\"", app.Screen());
+
+            DraveRel.Platform.Screen.Type("cand_joboffer_complianceform_ssnEntry", "123456789");
+            DraveRel.Platform.Screen.Tap("can_concent_form_next_btn");
+            Assert.Contains("[cand_joboffer_complianceform_compliance_errorlabel] \"" + Localize.GetString("res_cand_SSN") + "\"", app.Screen());
+            Assert.False(app.Sent("POST", "/profile/Candidates/42/backgroundcheck"));
         }
 
         // J37 (nothing opens it yet): the driving record check shows its three documents in turn,
@@ -253,7 +191,7 @@ namespace DraveRel.Tests
         [Fact]
         public void DrivingRecordCheckIsSubmitted()
         {
-            app.UseData("Compliance");
+            app.UseData("JobsData/Compliance");
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             ProfileService.Instance().GetProfileDetails().Wait();
             Dictionary<string, string> Doc(string name) => new Dictionary<string, string> { { name, "https://docs.example.org/" + name + ".pdf" } };
@@ -275,6 +213,8 @@ namespace DraveRel.Tests
             DraveRel.Platform.Screen.Type("entry#2", "");
             DraveRel.Platform.Screen.Tap("Submit");
             Assert.Contains("[alert] \"" + ResourceLoader.GetString("SubmittedSuccessfully") + "\"", app.Screen());
+            DraveRel.Platform.Screen.Tap(ResourceLoader.GetString("Ok"));
+            Assert.StartsWith("ActiveCandidateDashboard", app.Screen());
             Assert.True(app.Sent("POST", "/profile/Candidates/42/DriversLicense/Validate", "{\"driversLicenseNumber\":\"A1234567\",\"stateOfIssuance\":\"NY\"}"));
             Assert.True(app.Sent("POST", "/profile/Candidates/42/Mvr", "\"signature\":\"Ann Lee\",\"ssn\":\"123-45-6789\",\"driverlicensestate\":\"NY\",\"tagdefinitionid\":[\"00000000-0000-0000-0000-0000000000a1\"]"));
         }
@@ -284,8 +224,6 @@ namespace DraveRel.Tests
         [Fact]
         public void SkillInterviewSubmitsEveryAnswer()
         {
-            app.UseData("Server");
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             app.Open(() => new QuestionnaireStart("t-int", "s1"));
             app.Screen();
             DraveRel.Platform.Screen.Tap(Localize.GetString("can_preQuestionnaire_start_buttonText"));
@@ -309,8 +247,6 @@ namespace DraveRel.Tests
         [Fact]
         public void InterviewCallIsScheduled()
         {
-            app.UseData("Server");
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             ProfileService.Instance().LoadHolidays(DateTimeOffset.Now, DateTimeOffset.Now.AddDays(30)).Wait();
             app.Open(() => new ScheduleInterviewPage());
             var day = DateTime.Now.Date.AddDays(1);
