@@ -143,7 +143,6 @@ namespace DraveRel.Tests
         [Fact]
         public void ComplianceRowOpensTheEVerifyWaitAtTheEVerifyStep()
         {
-            DataService.Instance().ClearMasterCompliance();
             app.OpenFromMenu(typeof(DraveRel.UI.JobOffers.Views.CandidateJobCompliance), EventFlow.CandidateDashboard);
             app.Screen();
             Screen.Tap("Form I-9");
