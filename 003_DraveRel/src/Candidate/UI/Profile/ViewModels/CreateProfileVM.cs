@@ -4,8 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using Core.Base;
-using Core;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Models;
 using DraveRel.Candidate.ServiceModels;
@@ -40,20 +38,16 @@ namespace DraveRel.Candidate.UI.Profile.ViewModels
     /// View model of the create-profile page of a new account: names, date of birth, mobile number
     /// with its country code, and where the candidate heard of the company.
     /// </summary>
-    public class CreateProfileVM : BaseViewModel
+    public class CreateProfileVM : PhoneNumberVM
     {
         const int MaxNameLength = 50;
         const int MinMobileNumberLength = 7;
         const int MinimumAge = 18;
 
-        string firstName, lastName, mobileNumber, phoneCode, gender;
+        string firstName, lastName, gender;
         DateTime dateOfBirth = DateTime.Today.AddYears(-MinimumAge);
-        int selectedCodeIndex = -1, selectedLeadSourceIndex = -1;
-        List<CountryMaster> countryCodeList = new List<CountryMaster>();
+        int selectedLeadSourceIndex = -1;
         List<EnrollmentLeadSource> leadSources = new List<EnrollmentLeadSource>();
-        readonly CandidateProfileDetails profileDetails;
-
-        public ObservableCollection<string> countryCodes = new ObservableCollection<string>();
 
         public CreateProfileVM()
         {
@@ -68,37 +62,6 @@ namespace DraveRel.Candidate.UI.Profile.ViewModels
         public string LastName { get => lastName; set { lastName = value; OnPropertyChanged(nameof(LastName)); } }
         public DateTime DateOfBirth { get => dateOfBirth; set { dateOfBirth = value; OnPropertyChanged(nameof(DateOfBirth)); } }
         public string Gender { get => gender; set { gender = value; OnPropertyChanged(nameof(Gender)); } }
-
-        public string MobileNumber
-        {
-            get => mobileNumber;
-            set
-            {
-                // US numbers are shown as they are typed in the 3-3-4 form.
-                mobileNumber = phoneCode == "+1" ? Common.USPhoneNumberFormat(value, mobileNumber) : Common.RemoveWhiteSpace(value);
-                OnPropertyChanged(nameof(MobileNumber));
-            }
-        }
-
-        public string PhoneCode { get => phoneCode; set { phoneCode = value; OnPropertyChanged(nameof(PhoneCode)); } }
-
-        /// <summary>
-        /// Entries read "Name (+code)"; the chosen entry's code becomes PhoneCode.
-        /// </summary>
-        public int SelectedCodeIndex
-        {
-            get => selectedCodeIndex;
-            set
-            {
-                selectedCodeIndex = value;
-                if (value >= 0 && value < countryCodes.Count)
-                {
-                    var parts = countryCodes[value].Split('(');
-                    PhoneCode = parts.Length > 1 ? parts[1].Replace(")", "") : countryCodes[value];
-                }
-                OnPropertyChanged(nameof(SelectedCodeIndex));
-            }
-        }
 
         public ObservableCollection<string> CountryCodes => countryCodes;
 
@@ -137,7 +100,7 @@ namespace DraveRel.Candidate.UI.Profile.ViewModels
         {
             if (!IsMobilenumberVisible)
                 return (int)ValidationStates.MobileNumberValid;
-            var digits = (MobileNumber ?? string.Empty).Replace("-", string.Empty).Replace(" ", string.Empty);
+            var digits = Digits.Replace(" ", string.Empty);
             if (digits.Length == 0)
                 return (int)ValidationStates.MobileNumberEmpty;
             if (digits.Length < MinMobileNumberLength || !Regex.IsMatch(digits, "^[0-9]+$"))
@@ -177,18 +140,10 @@ namespace DraveRel.Candidate.UI.Profile.ViewModels
                 profileDetails.gender = Gender;
             if (IsMobilenumberVisible && SelectedCodeIndex >= 0)
             {
-                var code = countryCodeList.FirstOrDefault(c => ("+" + c.CountryCode) == PhoneCode) ?? countryCodeList[SelectedCodeIndex];
-                profileDetails.phoneNumberWithoutExtension = MobileNumber.Replace("-", string.Empty);
-                profileDetails.phoneCode = Convert.ToInt16(code.CountryCode);
-                profileDetails.CountryId = (short)code.CountryID;
+                SaveNumber(countryCodeList.FirstOrDefault(c => ("+" + c.CountryCode) == PhoneCode) ?? countryCodeList[SelectedCodeIndex]);
             }
             profileDetails.countryCode = DataService.Instance().GetUserCountryCode();
             ProfileService.Instance().ProfileDetails = profileDetails;
-        }
-
-        public void GetCountryCodes()
-        {
-            countryCodeList = DataService.Instance().LoadCountryCodesFromCache(true) ?? new List<CountryMaster>();
         }
 
         /// <summary>
@@ -196,12 +151,10 @@ namespace DraveRel.Candidate.UI.Profile.ViewModels
         /// </summary>
         public void SetPhoneCodeList()
         {
-            countryCodes.Clear();
-            foreach (var code in countryCodeList)
-                countryCodes.Add(code.CountryName + " (+" + code.CountryCode + ")");
+            ListCountryCodes();
             if (countryCodes.Count == 0)
                 return;
-            var index = countryCodeList.FindIndex(c => c.CountryCode == profileDetails.phoneCode.ToString());
+            var index = ProfileCodeIndex();
             if (index < 0)
                 index = countryCodeList.FindIndex(c => string.Equals(c.isoCountryCode, Settings.getSettings("selectedCountryCode"), StringComparison.OrdinalIgnoreCase));
             SelectedCodeIndex = Math.Max(index, 0);
@@ -214,7 +167,7 @@ namespace DraveRel.Candidate.UI.Profile.ViewModels
         {
             if (!string.IsNullOrEmpty(profileDetails.phoneNumberWithoutExtension))
             {
-                var index = countryCodeList.FindIndex(c => c.CountryCode == profileDetails.phoneCode.ToString());
+                var index = ProfileCodeIndex();
                 if (index >= 0)
                     SelectedCodeIndex = index;
                 MobileNumber = profileDetails.phoneNumberWithoutExtension;
