@@ -54,6 +54,7 @@ namespace DraveRel.Device
             DependencyService.Register<DraveRel.Services.Interfaces.IFlyoutPageService, FlyoutOverlay>();
             // The Android head signs in with Apple through the app's own web sign-in.
             DependencyService.Register<DraveRel.DependencyServiceInterfaces.IAppleSignInService, DraveRel.UI.Profile.Views.SocialSignin.AppleSignIn.Services.WebAppleSignInService>();
+            Renderers.Register();
         }
     }
 }

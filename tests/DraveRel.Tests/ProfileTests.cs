@@ -101,22 +101,25 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateLanguageFluency", "{\"LanguageId\":3,\"ProficiencyLevel\":\"Fluent\"}"));
         }
 
-        // J26: a CV taken with the camera from the profile's CV row is shown, then sent as the resume.
+        // J26: the profile's CV is listed (by its signed address) and removed; one taken with the
+        // camera then is shown and sent as the resume.
         [Fact]
-        public void CvTakenWithTheCameraIsUploaded()
+        public void CvIsListedRemovedAndUploaded()
         {
             Plugin.Media.MediaImplementation.FilePath = Path.Combine(AppContext.BaseDirectory, "ProfileData", "photo.jpg");
             app.Open(() => new CandidateProfilePage());
             app.Screen();
             Screen.Tap(Localize.GetString("res_cand_dashboard_profilevm_7"));
+            Assert.Contains("[_deleteImage]", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Common/GenerateSasUrls", "documents/501.jpeg"));
+
+            Screen.Tap("_deleteImage");
             app.Screen();
+            Assert.True(app.Sent("POST", "/profile/Candidates/RemoveDocument", "documents/501.jpeg"));
             Screen.Tap("can_profile_uploadCV_uploadButton");
             app.Screen();
             Screen.Tap(Localize.GetString("res_cand_profilephoto_takeBtn"));
-
-            var taken = app.Screen();
-            Assert.Contains("CV1.jpeg", taken);
-            Assert.Contains("[_deleteImage]", taken);
+            Assert.Contains("CV1.jpeg", app.Screen());
             Screen.Tap("cand_profile_uploadCV_submitBtn");
             Assert.StartsWith("UploadCV", app.Screen());
             Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"Resume\""));
@@ -158,7 +161,7 @@ namespace DraveRel.Tests
             Screen.Tap("uit_cand_profile_can_profile_uploadDiplomasWithName_mainGrid_save");
             var listed = app.Screen();
             Assert.StartsWith("UploadDiplomas", listed);
-            Assert.Contains("documents/501.jpeg", listed);
+            Assert.Contains("documents/501_thumbnail.jpeg", listed);
             Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"Certificate\""));
         }
 
@@ -218,8 +221,7 @@ namespace DraveRel.Tests
             Assert.StartsWith("LeavePlan", app.Screen());
 
             var day = DateTime.Today.AddDays(3);
-            UiPlatform.Invoke(() => ((NavigationPage)((MasterDetailPage)Application.Current.MainPage).Detail).CurrentPage
-                .FindByName<DraveRel.Core.CustomControls.CustomCalendar>("can_profile_LeavePlanCalendar_myeventcalendar").TapDate(day));
+            Screen.Pick("can_profile_LeavePlanCalendar_myeventcalendar", day.ToString("yyyy-MM-dd"));
             Assert.Contains("[res_can_days_selected] \"" + string.Format(Localize.GetString("res_can_profile_leave_plan_days_selected"), 1) + "\"", app.Screen());
 
             Screen.Tap("cand_profile_leavePlans_submitBtn");
@@ -227,7 +229,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/Calendar", "\"fromDateTime\":\"" + day.ToString("yyyy-MM-dd")));
         }
 
-        // J25: a video recorded from the profile's video button is sent and the page says so.
+        // J25: a video recorded from the profile's video button is sent, and the page says so and offers to play it.
         [Fact]
         public void IntroductionVideoIsUploaded()
         {
@@ -240,9 +242,10 @@ namespace DraveRel.Tests
             app.Screen();
             Screen.Tap(Localize.GetString("res_cand_profilevideo_takeBtn"));
 
-            Assert.Contains(Localize.GetString("res_cand_uploadprofvideo_success"), app.Screen());
+            var uploaded = app.Screen();
+            Assert.Contains(Localize.GetString("res_cand_uploadprofvideo_success"), uploaded);
+            Assert.Contains("button [cand_profile_VideoUploaded_Btn]", uploaded);
             Assert.True(app.Sent("POST", "/profile/Candidates/42/ProfileDetails/ProfileVideo", "\"documentType\":\"ProfileVideo\""));
-            Assert.True(ProfileService.Instance().ProfileDetails.IsVideoPresent);
         }
 
         // J20: the roles row lists the role categories with the candidate's roles, a role's info

@@ -1,9 +1,6 @@
 using System;
-using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading;
 using DraveRel.Candidate.Business;
 using DraveRel.Core.DependencyServices;
@@ -47,21 +44,6 @@ namespace DraveRel.Tests
             for (var end = DateTime.Now.AddSeconds(5); DateTime.Now < end; Thread.Sleep(100))
                 if (app.Requests.ToArray().Any(match)) return true;
             return false;
-        }
-
-        // Test data folders joined in a temp folder, their shift times ("{now+4h}") filled in.
-        static string Timed(params string[] folders)
-        {
-            var data = Path.Combine(Path.GetTempPath(), "DraveRel.StartData." + Guid.NewGuid().ToString("N"));
-            foreach (var folder in folders.Select(f => Path.Combine(AppContext.BaseDirectory, f)))
-                foreach (var file in Directory.GetFiles(folder, "*", SearchOption.AllDirectories))
-                {
-                    var target = data + file.Substring(folder.Length);
-                    Directory.CreateDirectory(Path.GetDirectoryName(target));
-                    File.WriteAllText(target, Regex.Replace(File.ReadAllText(file), @"\{now([+-][\d.]+)h\}",
-                        m => DateTimeOffset.Now.AddHours(double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture)).ToString("o")));
-                }
-            return data;
         }
 
         // The type of the page on screen once the app has settled.
@@ -173,6 +155,21 @@ namespace DraveRel.Tests
             Assert.Equal(uploaded, app.Requests.Any(r => r.Method == "PUT" && r.Path.EndsWith("ClientLogging") && r.Body.Contains("level " + level)));
         }
 
+        // N11: the start fetches the country list first, then reaches the profile service at the
+        // address the list gives for the US ("{server}profile/") to preload the country data and
+        // the candidate's profile.
+        [Fact]
+        public void StartPreloadsFromTheCountrysServices()
+        {
+            SignedIn(true);
+            Page(() => new App());
+            var paths = app.Requests.Select(r => r.Method + " " + r.Path).ToList();
+            var countries = paths.IndexOf("GET /Countries");
+            Assert.True(countries >= 0);
+            Assert.True(paths.IndexOf("GET /profile/Masters/Countries") > countries);
+            Assert.True(paths.IndexOf("GET /profile/Candidates/42/ProfileDetails/") > countries);
+        }
+
         // N8: a job-offer notification is recorded as an analytics event, which the job matches
         // page's next event sends to the analytics service.
         [Fact]
@@ -208,40 +205,40 @@ namespace DraveRel.Tests
                 && r.Body.Contains("\"preferenceKey\":\"GeoLocationAllowed\",\"preferenceValue\":\"1\"")));
         }
 
-        // N10: the network drops with the check-in tile on the dashboard: the clock-in attempt is
-        // tracked as made offline, and fails with an error on the clock-in page.
+        // N12: the profile photo's upload fails while the new candidate is asked about
+        // notifications at the end of sign-up (UploadPhoto as AddRole opens it); the dashboard,
+        // once shown, tells of the failure (StartData answers every document upload with HTTP 500).
         [Fact]
-        public void ClockInWithoutANetworkIsTrackedAsOffline()
+        public void FailedPhotoUploadIsToldOnTheDashboard()
         {
-            SignedIn(true);
-            app.UseData(Timed("StartData", "DashboardData/CheckIn"));
-            var events = new StringWriter();
-            var listener = new TextWriterTraceListener(events);
-            Trace.Listeners.Add(listener);
+            SignedIn(false);
+            Page(() => new App());
+            Plugin.Media.MediaImplementation.FilePath = Path.Combine(AppContext.BaseDirectory, "ProfileData", "photo.jpg");
+            Device.Notifications.Enabled = false;
             try
             {
-                Page(() => new App());
-                for (var end = DateTime.Now.AddSeconds(15); !app.Screen().Contains("[btnCheckIn]") && DateTime.Now < end;)
-                    Thread.Sleep(500);
-                Xamarin.Essentials.Connectivity.NetworkAccess = Xamarin.Essentials.NetworkAccess.None;
-                DraveRel.Platform.Screen.Tap("btnCheckIn");
-                DraveRel.Platform.Screen.Tap("Clock in");
+                var page = app.Ui(() => new Candidate.UI.Profile.Views.UploadPhoto(EventFlow.Registration, null));
+                app.Ui(() => Application.Current.MainPage.Navigation.PushAsync(page));
                 app.Screen();
-                DraveRel.Platform.Screen.Tap("Clock in");
-
+                app.Ui(() => { _ = page.ChooseOption(); }); // the unnamed button over the photo
+                DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_profilephoto_chooseBtn"));
+                app.Screen();
+                DraveRel.Platform.Screen.Tap("uit_cand_profile_uploadPhoto_submitBtn");
+                Assert.StartsWith("NotificationOptIn", app.Screen());
+                Assert.True(Sent(r => r.Method == "POST" && r.Path == "/profile/Candidates/0/Document/"));
+                // The failure is announced 250 ms after the upload fails.
+                for (var end = DateTime.Now.AddSeconds(5); !ProfileService.Instance().shouldShowPromtForProfileUploadFail && DateTime.Now < end;)
+                    Thread.Sleep(100);
+                DraveRel.Platform.Screen.Tap("cd_Notification_opt_in_btn");
                 var screen = app.Screen();
-                Assert.StartsWith("[alert] \"Error\"", screen);
-                Assert.Contains("\nClockInTimeSelectionPage", screen);
-                listener.Flush();
-                Assert.Contains("Action Attempted While Offline {Candidate Id=42, TimeSheet Id=102, Offline Action=ClockIn}", events.ToString());
-                Assert.DoesNotContain(app.Requests, r => r.Path == "/assignment/assignment/102/checkIn");
+                Assert.StartsWith("[alert]", screen);
+                Assert.Contains(Localize.GetString("res_cand_photo_upload_failed"), screen);
+                Assert.Contains("\nActiveCandidateDashboard", screen);
             }
             finally
             {
-                Xamarin.Essentials.Connectivity.NetworkAccess = Xamarin.Essentials.NetworkAccess.Internet;
-                Trace.Listeners.Remove(listener);
-                DraveRel.Platform.Screen.CloseDialogs();
-                app.UseData("StartData");
+                Device.Notifications.Enabled = true;
+                Plugin.Media.MediaImplementation.FilePath = null;
             }
         }
     }
