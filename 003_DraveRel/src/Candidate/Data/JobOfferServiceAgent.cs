@@ -44,12 +44,16 @@ namespace DraveRel.Candidate.Data
                 new Tuple<string, string>("pageSize", pageSize.ToString())
             };
             var response = await Get<CandidateJobOffersResponse>(UriFactory.GetUri(Job.CandidateJobOffersV2, queries, null));
-            return new CandidateJobOfferModel
+            var model = new CandidateJobOfferModel
             {
                 JobOffers = (response.JobOffers ?? new List<CandidateJobOffersResponse.JobOffer>()).Select(ToCandidateJobOffer).ToList(),
                 GuaranteedCount = response.guaranteedOfferCount,
                 WaitlistedCount = response.waitListedOfferCount
             };
+            // The splash screen's start load, the dashboard and its tile matchers read the offers
+            // back from this cache; without it they replace the fetched offers with none.
+            await SaveToDiskJobOffersNew(model.JobOffers);
+            return model;
         }
 
         /// <summary>
