@@ -51,7 +51,17 @@ namespace DraveRel.Tests
         [Fact]
         public void DashboardGreetsTheCandidateAndShowsTheChosenTiles()
         {
-            ShowDashboard();
+            // As a sign-in starts it: the dashboard opens at once and loads behind, the frame the
+            // sign-in builds first runs the splash screen's start load (cached data), and the
+            // periodic refresh (10 s) draws what has come in.
+            Settings.applySettings("UniqueId", "device-42");
+            DependencyService.Get<Core.DependencyServices.ISaveAccount>().SetValueForKeyAndAccountAsync("token-42", "ServerToken", "token").Wait();
+            // A new process: no refresh loop of an earlier test's dashboard.
+            ActiveCandidateDashboardService.Instance().SetThreadStatus(DashboardThreads.UIThread, false);
+            app.Ui(() => App.ActiveDashBoard());
+            app.Screen();
+            app.Ui(() => new MasterDetail());
+            System.Threading.Thread.Sleep(TimeSpan.FromSeconds(11));
 
             var screen = app.Screen();
             Assert.StartsWith("ActiveCandidateDashboard", screen);

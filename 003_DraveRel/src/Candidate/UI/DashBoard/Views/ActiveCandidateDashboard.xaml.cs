@@ -134,8 +134,8 @@ namespace DraveRel.Candidate.UI.DashBoard.Views
             {
                 try
                 {
-                    // This only raises a flag. CheckWhetherToShowPhotoUploadFailError reads it
-                    // through vm.IsPhotoUploadFailed on the next OnAppearing.
+                    // This only raises the flag App's "FailPhoto" handler checks (250 ms later), so
+                    // no prompt is queued for vm.IsPhotoUploadFailed while this page is open.
                     ProfileService.Instance().shouldShowPromtForProfileUploadFailDidShowMessageForError = true;
                 }
                 catch (Exception ex)
