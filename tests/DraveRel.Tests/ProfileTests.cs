@@ -253,7 +253,8 @@ namespace DraveRel.Tests
         [Fact]
         public void RolesAreListedWithTheirExperienceLevels()
         {
-            DataService.Instance().GetCategoryRole(true).Wait();
+            // Roles dropped (as a country set-up does) are fetched and listed when the page opens.
+            DataService.CandidateCategoryRolesList = null;
             app.OpenFromMenu(typeof(CandidateProfilePage));
             app.Screen();
             Screen.Tap(Localize.GetString("res_cand_dashboard_profilevm_1"));

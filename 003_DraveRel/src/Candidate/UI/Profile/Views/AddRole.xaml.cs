@@ -122,6 +122,8 @@ namespace DraveRel.Candidate.UI.Profile.Views
             {
                 _vm.Loading = true;
                 await _vm.CheckData();
+                // Roles fetched here (none were loaded when the page was built) are listed now.
+                if (_vm.ListRole.Count == 0) _vm.GetAllListData(_isRegistration, _roleId, _roleCategoryId);
                 _vm.Loading = false;
 
             }
