@@ -1,4 +1,4 @@
-// Stand-in for Lottie.Forms.AnimationView: keeps its animation name and flags; playing runs a short timer (Device.StartTimer) and, unless it loops, raises OnFinish at its end. Nothing is drawn.
+// Stand-in for Lottie.Forms.AnimationView: keeps its animation name and flags; playing runs a short timer (Device.StartTimer) and, unless it loops, raises OnFinish at its end. Nothing is drawn; as the renderer does, auto-play waits for the view's page to be on screen.
 using System;
 using Xamarin.Forms;
 
@@ -16,6 +16,8 @@ namespace Lottie.Forms
         public static readonly BindableProperty LoopProperty = BindableProperty.Create(nameof(Loop), typeof(bool), typeof(AnimationView), false);
 
         int run;
+        Page page;
+        bool onScreen;
 
         public event EventHandler OnFinish;
 
@@ -49,12 +51,20 @@ namespace Lottie.Forms
                 run++;
                 IsPlaying = false;
             }
+            Element e = Parent;
+            while (e != null && !(e is Page)) e = e.Parent;
+            if (page == null && e is Page p)
+            {
+                page = p;
+                page.Appearing += (s, a) => { onScreen = true; PlayIfAuto(); };
+                page.Disappearing += (s, a) => onScreen = false;
+            }
             PlayIfAuto();
         }
 
         void PlayIfAuto()
         {
-            if (AutoPlay && Parent != null && !string.IsNullOrEmpty(Animation) && !IsPlaying)
+            if (AutoPlay && Parent != null && onScreen && !string.IsNullOrEmpty(Animation) && !IsPlaying)
                 Play();
         }
     }
