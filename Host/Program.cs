@@ -5,6 +5,8 @@
 // standard input, one per line, and prints the screen after each:
 //   show | tap NAME|TEXT | type NAME TEXT | pick NAME ITEM | back | wait SECONDS | quit
 // and, as the platform head does while the app runs: push TYPE | link SOURCE URL | resume | screenshot
+// | network off|on (the device loses or regains its network: Xamarin.Essentials Connectivity's access)
+// Env DRAVEREL_TRACE: a file the device log (trace lines: analytics events, the app's own logs) is appended to.
 // Options: --push TYPE (started from a notification), --link SOURCE URL (started from a link).
 using System;
 using System.Collections.Generic;
@@ -37,6 +39,8 @@ namespace DraveRel.Host
                 var data = Environment.GetEnvironmentVariable("DRAVEREL_DATA");
                 server = new BackendServer().Start(string.IsNullOrEmpty(data) ? Path.Combine(AppContext.BaseDirectory, "ServerData") : data);
             }
+            if (Environment.GetEnvironmentVariable("DRAVEREL_TRACE") is string trace && trace.Length > 0)
+            { System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.TextWriterTraceListener(trace)); System.Diagnostics.Trace.AutoFlush = true; }
             Setup(server);
             if (linkSource != null) Link(linkSource, link);
             Start(() => push != null ? new App(push) : linkSource != null ? new App(linkSource, link) : new App());
@@ -65,9 +69,10 @@ namespace DraveRel.Host
                         case "push": UiPlatform.Invoke(() => App.DecideNavigationByPushNotification(rest)); break;
                         case "link": UiPlatform.Invoke(() => { Link(First(rest, out var url), url); return App.DecideNavigationByDeepLink(Configuration.GetConfigValue("dynamicLinkSource")); }).Wait(); break;
                         case "resume": UiPlatform.Invoke(() => { Application.Current.SendResume(); App.ReloadDashboard(); }); break;
+                        case "network": Xamarin.Essentials.Connectivity.NetworkAccess = rest == "off" ? Xamarin.Essentials.NetworkAccess.None : Xamarin.Essentials.NetworkAccess.Internet; break;
                         // The user took a screenshot: the platform head tells the shown page.
                         case "screenshot": UiPlatform.Invoke(() => MessagingCenter.Send(string.Empty, "CaptureScreenshotEvent")); break;
-                        default: Console.WriteLine("commands: show, tap NAME|TEXT, type NAME TEXT, pick NAME ITEM, back, wait SECONDS, push TYPE, link SOURCE URL, resume, screenshot, quit"); continue;
+                        default: Console.WriteLine("commands: show, tap NAME|TEXT, type NAME TEXT, pick NAME ITEM, back, wait SECONDS, push TYPE, link SOURCE URL, resume, screenshot, network off|on, quit"); continue;
                     }
                 }
                 catch (Exception ex) { Console.WriteLine("error: " + ex.Message); }
