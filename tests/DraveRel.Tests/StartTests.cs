@@ -220,7 +220,7 @@ namespace DraveRel.Tests
                 var page = app.Ui(() => new Candidate.UI.Profile.Views.UploadPhoto(EventFlow.Registration, null));
                 app.Ui(() => Application.Current.MainPage.Navigation.PushAsync(page));
                 app.Screen();
-                app.Ui(() => { _ = page.ChooseOption(); }); // the unnamed button over the photo
+                DraveRel.Platform.Screen.Tap("button#1"); // the bare button over the photo
                 DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_profilephoto_chooseBtn"));
                 app.Screen();
                 DraveRel.Platform.Screen.Tap("uit_cand_profile_uploadPhoto_submitBtn");
