@@ -189,11 +189,16 @@ namespace DraveRel.Platform
         {
             var page = CurrentPage(out _) ?? throw new InvalidOperationException("no page is shown");
             var items = Items(page).Where(i => filter == null || filter(i)).ToList();
-            // NAME#N: the Nth of the elements sharing that x:Name (the parts of repeated controls).
+            Item nth = null;
             var hash = target.LastIndexOf('#');
-            // KIND#N: else the Nth element of that kind with neither name nor text (a button built in code bare).
-            var nth = hash > 0 && int.TryParse(target.Substring(hash + 1), out var n) ? items.Where(i => i.Name == target.Substring(0, hash)).Skip(n - 1).FirstOrDefault()
-                ?? items.Where(i => i.Kind == target.Substring(0, hash) && i.Name == null && string.IsNullOrEmpty(i.Text)).Skip(n - 1).FirstOrDefault() : null;
+            if (hash > 0 && int.TryParse(target.Substring(hash + 1), out var n))
+            {
+                var key = target.Substring(0, hash);
+                // NAME#N: the Nth of the elements sharing that x:Name (the parts of repeated controls);
+                // KIND#N: else the Nth element of that kind with neither name nor text (a button built in code bare).
+                nth = items.Where(i => i.Name == key).Skip(n - 1).FirstOrDefault()
+                    ?? items.Where(i => i.Kind == key && i.Name == null && string.IsNullOrEmpty(i.Text)).Skip(n - 1).FirstOrDefault();
+            }
             var found = nth ?? items.FirstOrDefault(i => i.Name == target)
                 ?? items.Where(i => Same(i.Text, target) || (i.Element is InputView || i.Element is SearchBar) && Same(i.Extra, "placeholder " + Quote(target)))
                         .OrderBy(i => i.Kind == "label" ? 1 : 0).FirstOrDefault()
