@@ -115,7 +115,8 @@ namespace DraveRel.Tests
         }
 
         // J34: the compliance checklist lists the server's pending tags and opens each tag's step:
-        // the I-9 paperwork opens its consent form; an approved tag is not listed.
+        // the I-9 paperwork opens its consent form; an approved tag is not listed. Its
+        // requirements page closes by its own bar's button.
         [Fact]
         public void ComplianceChecklistOpensTheConsentFormOfAPendingTag()
         {
@@ -123,6 +124,10 @@ namespace DraveRel.Tests
             Assert.StartsWith("CandidateJobCompliance", app.Screen());
             Assert.True(app.Sent("GET", "/profile/Candidates/42/candidatetags"));
             Assert.Throws<InvalidOperationException>(() => DraveRel.Platform.Screen.Tap("Resume"));
+            DraveRel.Platform.Screen.Tap("can_CandidateJobCompliance_InfoDetail");
+            Assert.StartsWith("ComplianceRequirements", app.Screen());
+            DraveRel.Platform.Screen.Tap("button#1");
+            Assert.StartsWith("CandidateJobCompliance", app.Screen());
 
             DraveRel.Platform.Screen.Tap("Employment paperwork");
             Assert.StartsWith("ConsentForm", app.Screen());
