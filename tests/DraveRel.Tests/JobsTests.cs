@@ -133,6 +133,23 @@ namespace DraveRel.Tests
             Assert.StartsWith("ConsentForm", app.Screen());
         }
 
+        // J34: the checklist's photo row (opened from the dashboard) uploads the photo picked and
+        // returns to the checklist.
+        [Fact]
+        public void ChecklistPhotoRowUploadsThePhoto()
+        {
+            Plugin.Media.MediaImplementation.FilePath = Path.Combine(AppContext.BaseDirectory, "ProfileData", "photo.jpg");
+            ShowCompliance();
+            DraveRel.Platform.Screen.Tap("Headshot photo");
+            app.Screen();
+            DraveRel.Platform.Screen.Tap("button#1");
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_profilephoto_chooseBtn"));
+            app.Screen();
+            DraveRel.Platform.Screen.Tap("uit_cand_profile_uploadPhoto_submitBtn");
+            Assert.StartsWith("CandidateJobCompliance", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"ProfilePhoto\""));
+        }
+
         // J36: a background check not yet started shows the tutorial, whose action opens the
         // background check consent at the candidate's first open step.
         [Fact]

@@ -35,7 +35,6 @@ public enum EventFlow
     EditCertificate,
     EditJobApplyCertificate,
     EditNow,
-    DocumentTag,
     ConsentForm,
     AddSSNCertified,
     Verified,
@@ -52,5 +51,7 @@ public enum EventFlow
     CorrectiveClassGeneanly,
     COMMUNITY_MAP_RIGHT_WITHIN_YOUR_COMMUNITY_STARTED,
     // The sign-up photo step: AddRole opens UploadPhoto with Registration, and UploadPhoto registers in its Candidate flow.
-    Candidate = Registration
+    Candidate = Registration,
+    // The checklist's document rows: the dashboard opens the checklist with CandidateDashboard, which the photo row passes to UploadPhoto, whose DocumentTag flow uploads and returns to the checklist.
+    DocumentTag = CandidateDashboard
 }
