@@ -115,8 +115,9 @@ namespace DraveRel.Tests
         }
 
         // J34: the compliance checklist lists the server's pending tags and opens each tag's step:
-        // the I-9 paperwork opens its consent form; an approved tag is not listed. Its
-        // requirements page closes by its own bar's button.
+        // the I-9 paperwork opens its consent form, which returns to the checklist once its last
+        // agreement is signed (J35); an approved tag is not listed. Its requirements page closes by its own
+        // bar's button.
         [Fact]
         public void ComplianceChecklistOpensTheConsentFormOfAPendingTag()
         {
@@ -131,6 +132,10 @@ namespace DraveRel.Tests
 
             DraveRel.Platform.Screen.Tap("Employment paperwork");
             Assert.StartsWith("ConsentForm", app.Screen());
+            DraveRel.Platform.Screen.Type("entry_ESignature", "Ann Lee");
+            DraveRel.Platform.Screen.Tap("can_concent_form_next_btn");
+            Assert.StartsWith("CandidateJobCompliance", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidate/42/tags", "\"StepId\":\"a1\",\"Status\":6"));
         }
 
         // J34: the checklist's photo row (opened from the dashboard) uploads the photo picked and

@@ -5,7 +5,8 @@ public enum WorkFlowStepType
 {
     None,
     NONE,
-    UNDEFINED,
+    // No step (left): ConsentFormVM.GetNextWorkFlowCompliance returns UNDEFINED, ConsentForm tests NONE.
+    UNDEFINED = NONE,
     Dummy,
     StepOne,
     Save,
