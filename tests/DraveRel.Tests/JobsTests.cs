@@ -171,7 +171,8 @@ namespace DraveRel.Tests
         }
 
         // J35: the background check consent is signed on its authorization step with the
-        // candidate's name as e-signature, then submitted with the SSN; the app says it started.
+        // candidate's name as e-signature, then submitted with the SSN and that signature; the app
+        // says it started.
         [Fact]
         public void BackgroundCheckConsentIsSignedAndSubmitted()
         {
@@ -190,7 +191,7 @@ namespace DraveRel.Tests
             Assert.Contains("[alert] \"" + Localize.GetString("res_cand_compliance_checkr_initiated_alert_header") + "\"", app.Screen());
             DraveRel.Platform.Screen.Tap(Localize.GetString("res_can_ok"));
             Assert.StartsWith("CandidateJobCompliance", app.Screen());
-            Assert.True(app.Sent("POST", "/profile/Candidates/42/backgroundcheck", "\"TagDefinitionId\":[\"t-bg\"],\"MiddleName\":null,\"Ssn\":\"123-45-6789\""));
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/backgroundcheck", "\"TagDefinitionId\":[\"t-bg\"],\"MiddleName\":null,\"Ssn\":\"123-45-6789\",\"Signature\":\"Ann Lee\""));
         }
 
         // J35 rules: the background check is not submitted with an SSN missing or malformed; the

@@ -529,7 +529,7 @@ namespace DraveRel.UI.Profile.ViewModels
             // is stored on the local profile below.
             complianceProcessModel.DateOfBirth = DateOfBirth.ToString("yyyy-MM-dd");
 
-            complianceProcessModel.Signature = Signature;
+            complianceProcessModel.Signature = ESignature;
 
             var isSuccess = await ProfileService.Instance().SendComplianceDetails(complianceProcessModel);
 
