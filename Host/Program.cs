@@ -1,6 +1,7 @@
 // The program's start on this machine. It does what the phone's platform head does: sets up the
 // stand-in platform and device services, points the app's bootstrap address at the back end (env
-// DRAVEREL_SERVER, else stubs/Server started here on a free 127.0.0.1 port with its data folder or
+// DRAVEREL_SERVER, else stubs/Server started here on the 127.0.0.1 port kept in DRAVEREL_HOME/server-port
+// (a free one on the first run) with its data folder or
 // the one named by env DRAVEREL_DATA), creates App and starts it. Then it reads commands from
 // standard input, one per line, and prints the screen after each:
 //   show | tap NAME|TEXT | type NAME TEXT | pick NAME ITEM | back | wait SECONDS | quit
@@ -37,7 +38,11 @@ namespace DraveRel.Host
             if (string.IsNullOrEmpty(server))
             {
                 var data = Environment.GetEnvironmentVariable("DRAVEREL_DATA");
-                server = new BackendServer().Start(string.IsNullOrEmpty(data) ? Path.Combine(AppContext.BaseDirectory, "ServerData") : data);
+                // The port is kept in the home, so a kept home (its cached country list) finds the back end at the same address.
+                var portFile = Path.Combine(Xamarin.Essentials.DeviceFolder.Path, "server-port");
+                server = new BackendServer().Start(string.IsNullOrEmpty(data) ? Path.Combine(AppContext.BaseDirectory, "ServerData") : data, File.Exists(portFile) ? int.Parse(File.ReadAllText(portFile)) : 0);
+                Directory.CreateDirectory(Xamarin.Essentials.DeviceFolder.Path);
+                File.WriteAllText(portFile, new Uri(server).Port.ToString());
             }
             if (Environment.GetEnvironmentVariable("DRAVEREL_TRACE") is string trace && trace.Length > 0)
             { System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.TextWriterTraceListener(trace)); System.Diagnostics.Trace.AutoFlush = true; }
