@@ -55,6 +55,8 @@ namespace DraveRel.Device
             // The Android head signs in with Apple through the app's own web sign-in.
             DependencyService.Register<DraveRel.DependencyServiceInterfaces.IAppleSignInService, DraveRel.UI.Profile.Views.SocialSignin.AppleSignIn.Services.WebAppleSignInService>();
             Renderers.Register();
+            // The push service hands the platform head this device's token, which it keeps in the app's settings.
+            if (Xamarin.Essentials.Preferences.Get("deviceToken", null) == null) Xamarin.Essentials.Preferences.Set("deviceToken", "standin-" + System.Guid.NewGuid().ToString("N"));
         }
     }
 }
