@@ -100,7 +100,8 @@ namespace DraveRel.Device
     /// <summary>The app's file cache: objects as JSON and bytes as files in the files folder (not encrypted on the stand-in device).</summary>
     public class SaveToDisk : IsaveToDisk
     {
-        static string Full(string filename) => Path.Combine(Folders.Files, filename);
+        // The phone's store takes any title ("ChatImage" + a date with slashes): the file is named safe from it.
+        static string Full(string filename) => Path.Combine(Folders.Files, string.Join("_", filename.Split(Path.GetInvalidFileNameChars())));
 
         public Task SaveDataToCache<T>(string filename, T obj, bool encryptionRequired)
         {
