@@ -101,8 +101,11 @@ namespace DraveRel.Platform
             throw new InvalidOperationException($"'{nameOrText}' is not tappable");
         });
 
-        /// <summary>Types text into the entry/editor/search bar with this x:Name (or placeholder), raising Focused, TextChanged, Completed and Unfocused; or into an open prompt.</summary>
-        public static void Type(string name, string text) => UiPlatform.Invoke(() =>
+        /// <summary>
+        /// Types text into the entry/editor/search bar with this x:Name (or placeholder), raising Focused, TextChanged, Completed and Unfocused; or into an open prompt.
+        /// With <paramref name="complete"/> false it stops after TextChanged: the entry keeps its focus (the keyboard stays up).
+        /// </summary>
+        public static void Type(string name, string text, bool complete = true) => UiPlatform.Invoke(() =>
         {
             var dialog = TopDialog();
             if (dialog != null && dialog.Kind == "prompt") { dialog.Text = text; return; }
@@ -110,6 +113,7 @@ namespace DraveRel.Platform
             var view = (VisualElement)item.Element;
             if (!view.IsEnabled) throw new InvalidOperationException($"'{name}' is disabled");
             Focus(view, true);
+            if (!complete) { if (view is SearchBar bar) bar.Text = text; else ((InputView)view).Text = text; return; }
             switch (view)
             {
                 case Entry entry: entry.Text = text; ((IEntryController)entry).SendCompleted(); break;
