@@ -124,10 +124,10 @@ namespace DraveRel.Platform
             Focus(view, false);
         });
 
-        /// <summary>Picks an item (by its shown text) in the picker with this x:Name, or sets a date/time picker, or taps a day of a calendar (invariant date/time text).</summary>
+        /// <summary>Picks an item (by its shown text) in the picker with this x:Name, or sets a date/time picker or a slider, or taps a day of a calendar (invariant date/time/number text).</summary>
         public static void Pick(string name, string value) => UiPlatform.Invoke(() =>
         {
-            var item = Find(name, i => i.Element is Picker || i.Element is DatePicker || i.Element is TimePicker || TapDate(i.Element) != null);
+            var item = Find(name, i => i.Element is Picker || i.Element is DatePicker || i.Element is TimePicker || i.Element is Slider || TapDate(i.Element) != null);
             var view = (VisualElement)item.Element;
             if (!view.IsEnabled) throw new InvalidOperationException($"'{name}' is disabled");
             Focus(view, true);
@@ -140,6 +140,7 @@ namespace DraveRel.Platform
                     break;
                 case DatePicker date: date.Date = DateTime.Parse(value, CultureInfo.InvariantCulture).Date; break;
                 case TimePicker time: time.Time = TimeSpan.Parse(value, CultureInfo.InvariantCulture); break;
+                case Slider slider: slider.Value = double.Parse(value, CultureInfo.InvariantCulture); break;
                 default: TapDate(view).Invoke(view, new object[] { DateTime.Parse(value, CultureInfo.InvariantCulture).Date }); break;
             }
             Focus(view, false);
