@@ -147,6 +147,18 @@ namespace DraveRel.Platform
         });
 
         /// <summary>
+        /// Swipes the list row with this x:Name or text (or the row holding that element) aside, as the phone's swipe does:
+        /// a cell with a ContextView (the actions behind its content) shows it.
+        /// </summary>
+        public static void Swipe(string nameOrText) => UiPlatform.Invoke(() =>
+        {
+            var e = Find(nameOrText, null).Element;
+            while (e != null && !(e is Cell)) e = e.Parent;
+            if (!(e?.GetType().GetProperty("ContextView")?.GetValue(e) is View actions)) throw new InvalidOperationException($"'{nameOrText}' has no row that swipes");
+            actions.IsVisible = true;
+        });
+
+        /// <summary>
         /// Presses the back button: cancels an open dialog, else closes the top popup (unless its OnBackButtonPressed keeps it),
         /// else sends back to the top modal or main page (NavigationPage pops, a modal page pops itself).
         /// Returns false when nothing took it (the phone would leave the app).
