@@ -53,7 +53,7 @@ namespace DraveRel.Tests
         static string TimeShown(string screen) => Regex.Match(screen, "timepicker \\[picker\\] \"([0-9:]+)\"").Groups[1].Value;
 
         // J43: My Shifts, opened from the menu, fetches the candidate's shifts and shows the
-        // month, the days with shifts and the cards of today.
+        // month, the days with shifts and the cards of today; a card swiped aside leaves its booking.
         [Fact]
         public void MyShiftsShowsTodaysShiftCards()
         {
@@ -64,6 +64,10 @@ namespace DraveRel.Tests
             Assert.Contains(DateTime.Now.ToString("MMMM").ToUpper() + " " + DateTime.Now.Year, screen);
             Assert.Contains("label \"Green Grill\"", screen);
             Assert.True(app.Sent("GET", "/assignment/tempJobs/42/timesheets"));
+            DraveRel.Platform.Screen.Swipe("Green Grill");
+            Tap("Leave booking");
+            Tap("OK");
+            Assert.True(app.Sent("POST", "/assignment/timesheet/dismisstimesheet"));
         }
 
         // J44: the RSVP tile of a shift starting within a day asks yes or no; yes confirms the
