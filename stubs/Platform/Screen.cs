@@ -85,6 +85,9 @@ namespace DraveRel.Platform
             var item = Find(nameOrText, null);
             if (item.Element is VisualElement ve && !ve.IsEnabled && item.Kind != "label")
                 throw new InvalidOperationException($"'{nameOrText}' is disabled");
+            // A disabled layout takes no touches inside it.
+            for (var p = item.Element?.Parent; p != null; p = p.Parent)
+                if (p is VisualElement pe && !pe.IsEnabled) throw new InvalidOperationException($"'{nameOrText}' is inside a disabled {p.GetType().Name}");
             // A list row whose whole view has a tap gesture: the touch lands on that view, not on the row.
             if (item.Kind == "item" && ((item.Element as ViewCell)?.View ?? item.Element as View) is View row && row.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
             { FireTaps(row.GestureRecognizers, row); return; }
