@@ -4,7 +4,7 @@
 // (a free one on the first run) with its data folder or
 // the one named by env DRAVEREL_DATA), creates App and starts it. Then it reads commands from
 // standard input, one per line, and prints the screen after each:
-//   show | tap NAME|TEXT | type NAME TEXT | keys NAME TEXT | pick NAME ITEM|VALUE | swipe NAME|TEXT | back | wait SECONDS | quit
+//   show | tap NAME|TEXT | type NAME TEXT | keys NAME TEXT | pick NAME ITEM|VALUE | swipe NAME|TEXT | browse URL | back | wait SECONDS | quit
 // and, as the platform head does while the app runs: push TYPE | link SOURCE URL | resume | screenshot
 // | network off|on (the device loses or regains its network: Xamarin.Essentials Connectivity's access)
 // Env DRAVEREL_TRACE: a file the device log (trace lines: analytics events, the app's own logs) is appended to.
@@ -70,6 +70,7 @@ namespace DraveRel.Host
                         case "keys": Screen.Type(First(rest, out var keys), keys, false); break;
                         case "pick": Screen.Pick(First(rest, out var item), item); break;
                         case "swipe": Screen.Swipe(rest); break;
+                        case "browse": Screen.Browse(rest); break;
                         case "back": if (!Screen.Back()) Console.WriteLine("(back left the app)"); break;
                         case "wait": Thread.Sleep(TimeSpan.FromSeconds(double.Parse(rest, System.Globalization.CultureInfo.InvariantCulture))); break;
                         // What the platform head does while the app runs: a tapped notification, an opened link, a return to the app.
@@ -79,7 +80,7 @@ namespace DraveRel.Host
                         case "network": Xamarin.Essentials.Connectivity.NetworkAccess = rest == "off" ? Xamarin.Essentials.NetworkAccess.None : Xamarin.Essentials.NetworkAccess.Internet; break;
                         // The user took a screenshot: the platform head tells the shown page.
                         case "screenshot": UiPlatform.Invoke(() => MessagingCenter.Send(string.Empty, "CaptureScreenshotEvent")); break;
-                        default: Console.WriteLine("commands: show, tap NAME|TEXT, type NAME TEXT, keys NAME TEXT, pick NAME ITEM|VALUE, swipe NAME|TEXT, back, wait SECONDS, push TYPE, link SOURCE URL, resume, screenshot, network off|on, quit"); continue;
+                        default: Console.WriteLine("commands: show, tap NAME|TEXT, type NAME TEXT, keys NAME TEXT, pick NAME ITEM|VALUE, swipe NAME|TEXT, browse URL, back, wait SECONDS, push TYPE, link SOURCE URL, resume, screenshot, network off|on, quit"); continue;
                     }
                 }
                 catch (Exception ex) { Console.WriteLine("error: " + ex.Message); }

@@ -161,6 +161,19 @@ namespace DraveRel.Platform
             actions.IsVisible = true;
         });
 
+        /// <summary>Navigates the shown web view to a URL as the platform does: Navigating first (a handler may cancel), then the page is loaded and Navigated raised.</summary>
+        public static void Browse(string url) => UiPlatform.Invoke(() =>
+        {
+            var web = Items(CurrentPage(out _) ?? throw new InvalidOperationException("no page is shown")).Select(i => i.Element).OfType<WebView>().FirstOrDefault()
+                ?? throw new InvalidOperationException("no web view is shown");
+            var source = new UrlWebViewSource { Url = url };
+            var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, source, url);
+            ((IWebViewController)web).SendNavigating(navigating);
+            if (navigating.Cancel) return;
+            ((IElementController)web).SetValueFromRenderer(WebView.SourceProperty, source);
+            ((IWebViewController)web).SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, source, url, WebNavigationResult.Success));
+        });
+
         /// <summary>
         /// Presses the back button: cancels an open dialog, else closes the top popup (unless its OnBackButtonPressed keeps it),
         /// else sends back to the top modal or main page (NavigationPage pops, a modal page pops itself).
