@@ -60,25 +60,29 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"ProfilePhoto\""));
         }
 
-        // J19: the address is located, the radius page follows, and saving sends both.
+        // J19: the address picked from the street search's suggestions is located, the radius page
+        // follows, and saving sends both.
         [Fact]
         public void HomeAddressAndRadiusAreSaved()
         {
             app.Open(() => new HomeAddress(true, HomeAddressPageRequests.Profile));
             app.Screen();
 
-            Screen.Type("cli_profile_billingAddress_streetEntry", "12 Main Street");
-            Screen.Type("cli_profile_billingAddress_cityEntry", "New York");
-            Screen.Pick("can_profile_addNewHomeAddress_Statepicker", "NY");
-            Screen.Type("cd_profile_billingAddress_pcEntry", "10001");
-            Screen.Type("can_profile_addNewHomeAddress_Country", "United States");
+            Screen.Tap("streetsearch_nonUK");
+            app.Screen();
+            Screen.Type("uit_cli_profle_cmpanyname_entry", "12 Main", false);
+            app.Screen();
+            Screen.Tap("12 Main Street, New York, NY 10001, USA");
+            app.Screen();
             Screen.Tap("cli_profile_SelectCountry_nextbtn");
             Assert.StartsWith("MapWithRadius", app.Screen());
 
+            Screen.Pick("uit_profile_pinCanLoctn_kmSlider", "32");
             Screen.Tap(Localize.GetString("res_cand_profile_pinCanLocation_saveLabel"));
             app.Screen();
             Assert.True(app.Sent("GET", "/maps/api/geocode/json"));
-            Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateAddress", "12 Main Street"));
+            Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateAddress", "\"Line1\":\"12 Main Street\""));
+            Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateAddress", "\"TravelDistance\":\"32\""));
         }
 
         // J21: a language added from the profile's languages row, with its level, is saved with the others.
