@@ -205,7 +205,7 @@ namespace DraveRel.Tests
             var cancelled = UiPlatform.Invoke(() => new CancellationPopup(shift).Open());
             Assert.Contains("(disabled)", app.Screen());
 
-            DraveRel.Platform.Screen.Tap("Other");
+            DraveRel.Platform.Screen.Tap("cell");
             Assert.Contains("(disabled)", app.Screen());
             DraveRel.Platform.Screen.Type(Localize.GetString("res_cand_cancellation_other_placeholder"), "Car broke down");
             DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_rsvp_cancel_submit"));
