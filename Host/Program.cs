@@ -1,9 +1,10 @@
 // The program's start on this machine. It does what the phone's platform head does: sets up the
 // stand-in platform and device services, points the app's bootstrap address at the back end (env
-// DRAVEREL_SERVER, else stubs/Server started here on a free 127.0.0.1 port with its data folder or
+// DRAVEREL_SERVER, else stubs/Server started here on the 127.0.0.1 port kept in DRAVEREL_HOME/server-port
+// (a free one on the first run) with its data folder or
 // the one named by env DRAVEREL_DATA), creates App and starts it. Then it reads commands from
 // standard input, one per line, and prints the screen after each:
-//   show | tap NAME|TEXT | type NAME TEXT | pick NAME ITEM | back | wait SECONDS | quit
+//   show | tap NAME|TEXT | type NAME TEXT | keys NAME TEXT | pick NAME ITEM|VALUE | swipe NAME|TEXT | browse URL | back | wait SECONDS | quit
 // and, as the platform head does while the app runs: push TYPE | link SOURCE URL | resume | screenshot
 // | network off|on (the device loses or regains its network: Xamarin.Essentials Connectivity's access)
 // Env DRAVEREL_TRACE: a file the device log (trace lines: analytics events, the app's own logs) is appended to.
@@ -37,7 +38,11 @@ namespace DraveRel.Host
             if (string.IsNullOrEmpty(server))
             {
                 var data = Environment.GetEnvironmentVariable("DRAVEREL_DATA");
-                server = new BackendServer().Start(string.IsNullOrEmpty(data) ? Path.Combine(AppContext.BaseDirectory, "ServerData") : data);
+                // The port is kept in the home, so a kept home (its cached country list) finds the back end at the same address.
+                var portFile = Path.Combine(Xamarin.Essentials.DeviceFolder.Path, "server-port");
+                server = new BackendServer().Start(string.IsNullOrEmpty(data) ? Path.Combine(AppContext.BaseDirectory, "ServerData") : data, File.Exists(portFile) ? int.Parse(File.ReadAllText(portFile)) : 0);
+                Directory.CreateDirectory(Xamarin.Essentials.DeviceFolder.Path);
+                File.WriteAllText(portFile, new Uri(server).Port.ToString());
             }
             if (Environment.GetEnvironmentVariable("DRAVEREL_TRACE") is string trace && trace.Length > 0)
             { System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.TextWriterTraceListener(trace)); System.Diagnostics.Trace.AutoFlush = true; }
@@ -62,7 +67,10 @@ namespace DraveRel.Host
                         case "show": break;
                         case "tap": Screen.Tap(rest); break;
                         case "type": Screen.Type(First(rest, out var text), text); break;
+                        case "keys": Screen.Type(First(rest, out var keys), keys, false); break;
                         case "pick": Screen.Pick(First(rest, out var item), item); break;
+                        case "swipe": Screen.Swipe(rest); break;
+                        case "browse": Screen.Browse(rest); break;
                         case "back": if (!Screen.Back()) Console.WriteLine("(back left the app)"); break;
                         case "wait": Thread.Sleep(TimeSpan.FromSeconds(double.Parse(rest, System.Globalization.CultureInfo.InvariantCulture))); break;
                         // What the platform head does while the app runs: a tapped notification, an opened link, a return to the app.
@@ -72,7 +80,7 @@ namespace DraveRel.Host
                         case "network": Xamarin.Essentials.Connectivity.NetworkAccess = rest == "off" ? Xamarin.Essentials.NetworkAccess.None : Xamarin.Essentials.NetworkAccess.Internet; break;
                         // The user took a screenshot: the platform head tells the shown page.
                         case "screenshot": UiPlatform.Invoke(() => MessagingCenter.Send(string.Empty, "CaptureScreenshotEvent")); break;
-                        default: Console.WriteLine("commands: show, tap NAME|TEXT, type NAME TEXT, pick NAME ITEM, back, wait SECONDS, push TYPE, link SOURCE URL, resume, screenshot, network off|on, quit"); continue;
+                        default: Console.WriteLine("commands: show, tap NAME|TEXT, type NAME TEXT, keys NAME TEXT, pick NAME ITEM|VALUE, swipe NAME|TEXT, browse URL, back, wait SECONDS, push TYPE, link SOURCE URL, resume, screenshot, network off|on, quit"); continue;
                     }
                 }
                 catch (Exception ex) { Console.WriteLine("error: " + ex.Message); }

@@ -85,6 +85,9 @@ namespace DraveRel.Platform
             var item = Find(nameOrText, null);
             if (item.Element is VisualElement ve && !ve.IsEnabled && item.Kind != "label")
                 throw new InvalidOperationException($"'{nameOrText}' is disabled");
+            // A disabled layout takes no touches inside it.
+            for (var p = item.Element?.Parent; p != null; p = p.Parent)
+                if (p is VisualElement pe && !pe.IsEnabled) throw new InvalidOperationException($"'{nameOrText}' is inside a disabled {p.GetType().Name}");
             // A list row whose whole view has a tap gesture: the touch lands on that view, not on the row.
             if (item.Kind == "item" && ((item.Element as ViewCell)?.View ?? item.Element as View) is View row && row.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
             { FireTaps(row.GestureRecognizers, row); return; }
@@ -101,8 +104,11 @@ namespace DraveRel.Platform
             throw new InvalidOperationException($"'{nameOrText}' is not tappable");
         });
 
-        /// <summary>Types text into the entry/editor/search bar with this x:Name (or placeholder), raising Focused, TextChanged, Completed and Unfocused; or into an open prompt.</summary>
-        public static void Type(string name, string text) => UiPlatform.Invoke(() =>
+        /// <summary>
+        /// Types text into the entry/editor/search bar with this x:Name (or placeholder), raising Focused, TextChanged, Completed and Unfocused; or into an open prompt.
+        /// With <paramref name="complete"/> false it stops after TextChanged: the entry keeps its focus (the keyboard stays up).
+        /// </summary>
+        public static void Type(string name, string text, bool complete = true) => UiPlatform.Invoke(() =>
         {
             var dialog = TopDialog();
             if (dialog != null && dialog.Kind == "prompt") { dialog.Text = text; return; }
@@ -110,6 +116,7 @@ namespace DraveRel.Platform
             var view = (VisualElement)item.Element;
             if (!view.IsEnabled) throw new InvalidOperationException($"'{name}' is disabled");
             Focus(view, true);
+            if (!complete) { if (view is SearchBar bar) bar.Text = text; else ((InputView)view).Text = text; return; }
             switch (view)
             {
                 case Entry entry: entry.Text = text; ((IEntryController)entry).SendCompleted(); break;
@@ -120,10 +127,10 @@ namespace DraveRel.Platform
             Focus(view, false);
         });
 
-        /// <summary>Picks an item (by its shown text) in the picker with this x:Name, or sets a date/time picker, or taps a day of a calendar (invariant date/time text).</summary>
+        /// <summary>Picks an item (by its shown text) in the picker with this x:Name, or sets a date/time picker or a slider, or taps a day of a calendar (invariant date/time/number text).</summary>
         public static void Pick(string name, string value) => UiPlatform.Invoke(() =>
         {
-            var item = Find(name, i => i.Element is Picker || i.Element is DatePicker || i.Element is TimePicker || TapDate(i.Element) != null);
+            var item = Find(name, i => i.Element is Picker || i.Element is DatePicker || i.Element is TimePicker || i.Element is Slider || TapDate(i.Element) != null);
             var view = (VisualElement)item.Element;
             if (!view.IsEnabled) throw new InvalidOperationException($"'{name}' is disabled");
             Focus(view, true);
@@ -136,9 +143,35 @@ namespace DraveRel.Platform
                     break;
                 case DatePicker date: date.Date = DateTime.Parse(value, CultureInfo.InvariantCulture).Date; break;
                 case TimePicker time: time.Time = TimeSpan.Parse(value, CultureInfo.InvariantCulture); break;
+                case Slider slider: slider.Value = double.Parse(value, CultureInfo.InvariantCulture); break;
                 default: TapDate(view).Invoke(view, new object[] { DateTime.Parse(value, CultureInfo.InvariantCulture).Date }); break;
             }
             Focus(view, false);
+        });
+
+        /// <summary>
+        /// Swipes the list row with this x:Name or text (or the row holding that element) aside, as the phone's swipe does:
+        /// a cell with a ContextView (the actions behind its content) shows it.
+        /// </summary>
+        public static void Swipe(string nameOrText) => UiPlatform.Invoke(() =>
+        {
+            var e = Find(nameOrText, null).Element;
+            while (e != null && !(e is Cell)) e = e.Parent;
+            if (!(e?.GetType().GetProperty("ContextView")?.GetValue(e) is View actions)) throw new InvalidOperationException($"'{nameOrText}' has no row that swipes");
+            actions.IsVisible = true;
+        });
+
+        /// <summary>Navigates the shown web view to a URL as the platform does: Navigating first (a handler may cancel), then the page is loaded and Navigated raised.</summary>
+        public static void Browse(string url) => UiPlatform.Invoke(() =>
+        {
+            var web = Items(CurrentPage(out _) ?? throw new InvalidOperationException("no page is shown")).Select(i => i.Element).OfType<WebView>().FirstOrDefault()
+                ?? throw new InvalidOperationException("no web view is shown");
+            var source = new UrlWebViewSource { Url = url };
+            var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, source, url);
+            ((IWebViewController)web).SendNavigating(navigating);
+            if (navigating.Cancel) return;
+            ((IElementController)web).SetValueFromRenderer(WebView.SourceProperty, source);
+            ((IWebViewController)web).SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, source, url, WebNavigationResult.Success));
         });
 
         /// <summary>
