@@ -260,7 +260,7 @@ namespace DraveRel.Candidate.UI.JobOffers.Views
                         if (reservedCards != null)
                         {
                             tempWaitList.Remove(reservedCards);
-                            tempWaitList.Insert(1, reservedCards);
+                            tempWaitList.Insert(Math.Min(1, tempWaitList.Count), reservedCards);
                         }
                         _vmObj.WaitListCardsList = null;
                         _vmObj.WaitListCardsList = tempWaitList;
