@@ -84,17 +84,18 @@ namespace DraveRel.Tests
             Assert.DoesNotContain("[lblUSComplainceDescription]", screen);
         }
 
-        // J14: the top tile the matchers choose: a shift starting now → the check-in tile; a shift
-        // ahead and a tax form still to do → the payroll tile.
+        // J14: the top tile the matchers choose: a shift starting now → the check-in tile, which
+        // names the shift's role and client; a shift ahead and a tax form still to do → the payroll tile.
         [Theory]
-        [InlineData("CheckIn", "[btnCheckIn] \"Go to check in\"")]
+        [InlineData("CheckIn", "[btnCheckIn] \"Go to check in\"", "Server", "Green Grill")]
         [InlineData("Payroll", "res_cand_profile_payrollcard_heading")]
-        public void TopTileFollowsShiftsAndPayroll(string data, string shown)
+        public void TopTileFollowsShiftsAndPayroll(string data, string shown, params string[] alsoShown)
         {
             ShowDashboard(data);
 
             var screen = app.Screen();
             Assert.Contains(shown.StartsWith("res_") ? Localize.GetString(shown) : shown, screen);
+            foreach (var text in alsoShown) Assert.Contains(text, screen);
             Assert.True(app.Sent("GET", "/assignment/tempJobs/42/timesheets"));
         }
 
