@@ -78,6 +78,34 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/job/12/pass", "\"code\":\"TooFar\""));
         }
 
+        // J32: the waitlist puts the offer the server holds reserved under the reserved header;
+        // reserving the other joins it there, counted "2 of 3"; releasing one counts "1 of 3" again.
+        [Fact]
+        public void WaitlistOffersAreReservedAndReleased()
+        {
+            app.UseData("JobsData/Waitlist");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            ShowJobMatches();
+            DraveRel.Platform.Screen.Tap("waitlistjobButton");
+            string Header(int n) => "group \"" + string.Format(Localize.GetString("res_cand_jobmatches_waitlist_reserveditems_header_text"), n, 3) + "\"";
+            Assert.Contains(Header(1), app.Screen());
+
+            DraveRel.Platform.Screen.Tap("$15.25");
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_jobmatches_reserve_btn_text"));
+            app.Screen();
+            DraveRel.Platform.Screen.Tap("Ok");
+            var reserved = app.Screen();
+            Assert.Contains(Header(2), reserved);
+            Assert.Equal(2, Count(reserved.Substring(reserved.IndexOf(Header(2))), "item \""));
+            Assert.True(app.Sent("POST", "/job/33/reserve"));
+
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_jobmatches_release_btn_text"));
+            app.Screen();
+            DraveRel.Platform.Screen.Tap("Confirm");
+            Assert.Contains(Header(1), app.Screen());
+            Assert.Equal(2, app.Requests.Count(r => r.Path.EndsWith("/reserve")));
+        }
+
         // J33 (legacy): applying with documents walks the pending ones, photo then CV, each sent
         // as it is saved; with no offer selected anywhere the application itself is never sent.
         [Fact]
