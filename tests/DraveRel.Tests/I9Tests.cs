@@ -138,6 +138,18 @@ namespace DraveRel.Tests
             Assert.StartsWith("I9SubmittedPage", app.Screen());
         }
 
+        // J39: a Permanent Resident Card needs a second, number-only document: its number field
+        // and that field's message are on the entry page, so Next can be answered.
+        [Fact]
+        public void PermanentResidentCardShowsTheSecondDocumentNumber()
+        {
+            var section2 = new DraveRel.UI.Profile.ViewModels.I9.I9Section2ViewModel { ProvidedDocsType = Section2ProvidingDocTypeEnum.ListA, ListADocType = ListADocTypeEnum.PermResCardI551 };
+            app.Open(() => new I9Section2DocumentEntryPage(section2));
+            app.Screen();
+            Screen.Tap("_button");
+            Assert.Contains("entry [ListADoc2DocNumberEntry] \"\" placeholder \"Document number\"\n  label \"This field is required\"", app.Screen());
+        }
+
         // The checklist's I-9 row goes by the tag's current workflow step: at the E-Verify step it
         // opens the E-Verify wait.
         [Fact]

@@ -7,8 +7,9 @@ namespace DraveRel.UI.Profile.Views.I9
 {
     /// <summary>
     /// The page's layout, built in code because neither XAML version of the page compiles: the
-    /// toolbar, then the fields of the first List A document or of the List B and List C documents
-    /// (whichever ProvidedDocsType chose), then the next button.
+    /// toolbar, then the fields of the first List A document (with the number of a number-only
+    /// second one) or of the List B and List C documents (whichever ProvidedDocsType chose), then
+    /// the next button.
     /// </summary>
     public partial class I9Section2DocumentEntryPage
     {
@@ -25,6 +26,11 @@ namespace DraveRel.UI.Profile.Views.I9
             next.SetBinding(NextActionButtonControl.CommandProperty, "NextStepCommand");
 
             var listA = DocumentFields("ListADoc1", "Section2.ListADoc1", Section2ProvidingDocTypeEnum.ListA);
+            var listADoc2Number = new Entry { StyleId = "ListADoc2DocNumberEntry", Placeholder = "Document number" };
+            listADoc2Number.SetBinding(Entry.TextProperty, "Section2.ListADoc2.DocNumber.Value", BindingMode.TwoWay);
+            var listADoc2 = new StackLayout { Children = { listADoc2Number, Bound("Section2.ListADoc2.DocNumber.ErrorMessage") } };
+            listADoc2.SetBinding(IsVisibleProperty, new Binding("Section2.ListADoc2.Title.Value", converter: new ValueEqualsConverter(), converterParameter: I9ListADocTitleEnum.DocNumberOnly));
+            listA.Children.Add(listADoc2);
             var listB = DocumentFields("ListBDoc", "Section2.ListBDoc", Section2ProvidingDocTypeEnum.ListBandC);
             var listC = DocumentFields("ListCDoc", "Section2.ListCDoc", Section2ProvidingDocTypeEnum.ListBandC);
 
@@ -34,7 +40,7 @@ namespace DraveRel.UI.Profile.Views.I9
             };
         }
 
-        private static View DocumentFields(string name, string path, Section2ProvidingDocTypeEnum shownFor)
+        private static StackLayout DocumentFields(string name, string path, Section2ProvidingDocTypeEnum shownFor)
         {
             var issuingAuthority = new Picker { StyleId = name + "IssuingAuthorityPicker" };
             issuingAuthority.SetBinding(Picker.ItemsSourceProperty, name + "IssuingAuthOptions");
