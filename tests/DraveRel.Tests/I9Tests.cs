@@ -28,7 +28,8 @@ namespace DraveRel.Tests
             ProfileService.Instance().GetProfileDetails().Wait();
         }
 
-        // J38: section 1 from the tutorial App opens: the profile fills the employee information,
+        // J38: section 1 from the tutorial App opens: the profile fills the employee information
+        // (the form picture's expand opens the read-only preview),
         // an empty SSN shows its rule's message, then attestation, no preparer, review and submit.
         [Fact]
         public void Section1IsFilledReviewedAndSubmitted()
@@ -39,6 +40,9 @@ namespace DraveRel.Tests
             Assert.StartsWith("I9Tutorial2Page", app.Screen());
             Screen.Tap("_button");
             Assert.Contains("[LastNameEntry] \"Rivera\"", app.Screen());
+            Screen.Tap("tappable#1");
+            Assert.StartsWith("I9Section1PopupPage", app.Screen());
+            Screen.Tap("tappable#1");
 
             Screen.Tap("_button");
             var refused = app.Screen();
