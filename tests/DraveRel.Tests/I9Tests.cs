@@ -166,6 +166,20 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("GET", "/profile/i9/status/42"));
         }
 
+        // J40: the I-9 status service's "Not Started" is the routing's never-verified candidate: a
+        // first use marks the I-9 tag in progress and opens the tutorials.
+        [Fact]
+        public void ComplianceRowStartsTheTutorialsOnFirstUse()
+        {
+            app.UseData("I9Data/NotStarted");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            app.OpenFromMenu(typeof(DraveRel.UI.JobOffers.Views.CandidateJobCompliance), EventFlow.CandidateDashboard);
+            app.Screen();
+            Screen.Tap("Form I-9");
+            Assert.StartsWith("I9Tutorial1Page", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidate/42/tags", "s-i9"));
+        }
+
         // Section 1 refused by the server (a field error in its answer): the saving error shows
         // and the candidate stays on the review page.
         [Fact]
