@@ -28,7 +28,8 @@ namespace DraveRel.Tests
             ProfileService.Instance().GetProfileDetails().Wait();
         }
 
-        // J38: section 1 from the tutorial App opens: the profile fills the employee information,
+        // J38: section 1 from the tutorial App opens: the profile fills the employee information
+        // (the form picture's expand opens the read-only preview),
         // an empty SSN shows its rule's message, then attestation, no preparer, review and submit.
         [Fact]
         public void Section1IsFilledReviewedAndSubmitted()
@@ -39,6 +40,9 @@ namespace DraveRel.Tests
             Assert.StartsWith("I9Tutorial2Page", app.Screen());
             Screen.Tap("_button");
             Assert.Contains("[LastNameEntry] \"Rivera\"", app.Screen());
+            Screen.Tap("tappable#1");
+            Assert.StartsWith("I9Section1PopupPage", app.Screen());
+            Screen.Tap("tappable#1");
 
             Screen.Tap("_button");
             var refused = app.Screen();
@@ -138,6 +142,18 @@ namespace DraveRel.Tests
             Assert.StartsWith("I9SubmittedPage", app.Screen());
         }
 
+        // J39: a Permanent Resident Card needs a second, number-only document: its number field
+        // and that field's message are on the entry page, so Next can be answered.
+        [Fact]
+        public void PermanentResidentCardShowsTheSecondDocumentNumber()
+        {
+            var section2 = new DraveRel.UI.Profile.ViewModels.I9.I9Section2ViewModel { ProvidedDocsType = Section2ProvidingDocTypeEnum.ListA, ListADocType = ListADocTypeEnum.PermResCardI551 };
+            app.Open(() => new I9Section2DocumentEntryPage(section2));
+            app.Screen();
+            Screen.Tap("_button");
+            Assert.Contains("entry [ListADoc2DocNumberEntry] \"\" placeholder \"Document number\"\n  label \"This field is required\"", app.Screen());
+        }
+
         // The checklist's I-9 row goes by the tag's current workflow step: at the E-Verify step it
         // opens the E-Verify wait.
         [Fact]
@@ -148,6 +164,20 @@ namespace DraveRel.Tests
             Screen.Tap("Form I-9");
             Assert.StartsWith("I9WaitingForEVerifyPage", app.Screen());
             Assert.True(app.Sent("GET", "/profile/i9/status/42"));
+        }
+
+        // J40: the I-9 status service's "Not Started" is the routing's never-verified candidate: a
+        // first use marks the I-9 tag in progress and opens the tutorials.
+        [Fact]
+        public void ComplianceRowStartsTheTutorialsOnFirstUse()
+        {
+            app.UseData("I9Data/NotStarted");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            app.OpenFromMenu(typeof(DraveRel.UI.JobOffers.Views.CandidateJobCompliance), EventFlow.CandidateDashboard);
+            app.Screen();
+            Screen.Tap("Form I-9");
+            Assert.StartsWith("I9Tutorial1Page", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidate/42/tags", "s-i9"));
         }
 
         // Section 1 refused by the server (a field error in its answer): the saving error shows
