@@ -325,6 +325,27 @@ namespace DraveRel.Tests
             Assert.Contains("\"EventType\":3", app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP").Body);
         }
     
+        // J12: with mandatory terms the new password opens the terms first; accepting them asks
+        // for the onboarding code (no sign-up is sent) and the code screen follows.
+        [Fact]
+        public void MandatoryTermsAfterTheNewPasswordAskForTheCode()
+        {
+            ProfileService.Instance().ValidateDeepLinkModel.PhoneNumber = 15125550100;
+            ((DataService)DataService.Instance()).SetConsentDocuments(new System.Collections.Generic.List<ConsentDocuments> { new ConsentDocuments { documentType = "CandidateTerms", isMandatory = true, languageId = 1, userType = "Candidate" } });
+            try
+            {
+                app.Open(() => new CandidateOnBoarding());
+                Screen.Type("uit_cand_profile_resetPassword_newPswdEntry", "Secret12");
+                Screen.Type("uit_cand_profile_resetPassword_confirmPswdEntry", "Secret12");
+                Screen.Tap("arb_AcceptTerms");
+                Screen.Tap("uit_cand_profile_uploadPhoto_submitBtn");
+
+                Assert.StartsWith("OTPSingleScreen", app.Screen());
+                Assert.DoesNotContain(app.Requests, r => r.Path.EndsWith("/Signup"));
+            }
+            finally { ((DataService)DataService.Instance()).SetConsentDocuments(null); }
+        }
+
         // J8: an address the back end does not know signs up: the new password, then the profile
         // (name, birth date, number) asks for a code for the number and the code screen follows.
         [Fact]

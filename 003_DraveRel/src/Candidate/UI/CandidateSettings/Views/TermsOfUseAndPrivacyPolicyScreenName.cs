@@ -14,6 +14,6 @@ namespace DraveRel.Candidate.UI.CandidateSettings.Views
         CandidateOnboarding,
         CandidateTCFromWebOnBoarding,
         CandidatePPFromWebOnBoarding,
-        ChangePassword
+        ChangePassword = CandidateOnboarding
     }
 }
