@@ -44,6 +44,18 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("GET", "/profile/Candidates/42/ProfileDetails/"));
         }
 
+        // J17: with the profile already loaded (as after sign-in) the completion ring shows its share.
+        [Fact]
+        public void LoadedProfileSetsTheCompletionRing()
+        {
+            ProfileService.Instance().ProfileDetails = new Candidate.Models.CandidateProfileDetails { FirstName = "Ann", ProfileCompletePercentage = "65" };
+            CandidateProfilePage page = null;
+            app.Open(() => page = new CandidateProfilePage());
+            app.Screen();
+
+            Assert.Equal(65f, app.Ui(() => page.FindByName<Grid>("ProfileImageHolder").Children.OfType<DraveRel.Core.CustomControls.ProgressProfileImage>().Single().progressring.IndicatorPercentage));
+        }
+
         // J24: a photo from the camera is sent as the profile photo and the page says so.
         [Fact]
         public void PhotoTakenOnTheProfileIsUploaded()
@@ -60,7 +72,8 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"ProfilePhoto\""));
         }
 
-        // J19: the address is located, the radius page follows, and saving sends both.
+        // J19: the address is located (a wrong postcode, once corrected, no longer stops the page),
+        // the radius page follows, and saving sends both.
         [Fact]
         public void HomeAddressAndRadiusAreSaved()
         {
@@ -70,8 +83,11 @@ namespace DraveRel.Tests
             Screen.Type("cli_profile_billingAddress_streetEntry", "12 Main Street");
             Screen.Type("cli_profile_billingAddress_cityEntry", "New York");
             Screen.Pick("can_profile_addNewHomeAddress_Statepicker", "NY");
-            Screen.Type("cd_profile_billingAddress_pcEntry", "10001");
+            Screen.Type("cd_profile_billingAddress_pcEntry", "1000X");
             Screen.Type("can_profile_addNewHomeAddress_Country", "United States");
+            Screen.Tap("cli_profile_SelectCountry_nextbtn");
+            Assert.StartsWith("HomeAddress", app.Screen());
+            Screen.Type("cd_profile_billingAddress_pcEntry", "10001");
             Screen.Tap("cli_profile_SelectCountry_nextbtn");
             Assert.StartsWith("MapWithRadius", app.Screen());
 

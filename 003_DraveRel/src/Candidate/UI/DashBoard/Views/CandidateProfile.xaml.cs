@@ -57,6 +57,7 @@ namespace DraveRel.Candidate.UI.DashBoard.Views
                 _vm.UpdateAdditionalInfoList();
                 DataService.Instance().LoadCountryCodesFromCache(false);
                 _vm.ConfigureUItextBasedOnData();
+                SetProfileImageAndProgressRing();
                 // Server data is fetched only when the view model holds no profile data.
                 // Otherwise, the cached values prepared above are shown as they are.
                 if (_vm.data == null)

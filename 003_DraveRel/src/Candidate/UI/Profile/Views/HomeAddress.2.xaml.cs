@@ -106,9 +106,8 @@ namespace DraveRel.Candidate.UI.Profile.Views
                 }
             }
             // Digits only, so "+1 555-0100" fails while "15550100" passes. A missing number
-            // becomes "", which fails the '+' quantifier, so outside the I-9 flow an empty phone
-            // is also rejected once the grid is shown.
-            if (!Regex.IsMatch(vmObj?.PhoneNumber ?? "", @"^[0-9]+$", RegexOptions.Multiline))
+            // becomes "", which fails the '+' quantifier.
+            if (isI9Flow && !Regex.IsMatch(vmObj?.PhoneNumber ?? "", @"^[0-9]+$", RegexOptions.Multiline))
             {
                 can_profile_homeAddress_mobileSeperator.Color = Color.Red;
                 res_can_profile_homeAddress_validationerror.Text = Localize.GetString("res_cand_i9Form_invalid_phone_number");
