@@ -78,6 +78,20 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/job/12/pass", "\"code\":\"TooFar\""));
         }
 
+        // N8: an offer card opened is reported as viewed with the viewed offers.
+        [Fact]
+        public void OpenedOfferIsReportedAsViewed()
+        {
+            ShowJobMatches();
+            app.Screen();
+            DraveRel.Platform.Screen.Tap("Server");
+            app.Screen();
+
+            App.UpdateStatusOfViewedJobOffer();
+            for (var end = DateTime.Now.AddSeconds(5); !app.Sent("POST", "/job/42/viewedOffers") && DateTime.Now < end; System.Threading.Thread.Sleep(100)) { }
+            Assert.True(app.Sent("POST", "/job/42/viewedOffers", "\"offerId\":12"));
+        }
+
         // J33 (legacy): applying with documents walks the pending ones, photo then CV, each sent
         // as it is saved; with no offer selected anywhere the application itself is never sent.
         [Fact]

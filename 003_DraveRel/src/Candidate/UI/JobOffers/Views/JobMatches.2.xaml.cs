@@ -365,6 +365,7 @@ namespace DraveRel.Candidate.UI.JobOffers.Views
                     }
                 );
                 _vmObj.ExpandOfferCardAnalytics(itemToExpand);
+                UpdateCandidateJobOfferData(itemToExpand.JobOfferID);
             }
             catch (Exception ex)
             {
