@@ -181,6 +181,19 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"Certificate\""));
         }
 
+        // J27: the job offer's certificate overview lists each certificate once after every change
+        // of its list (an upload gives it a new one).
+        [Fact]
+        public void CertificateOverviewListsEachCertificateOnce()
+        {
+            var overview = app.Ui(() => new DraveRel.UI.JobOffers.Views.UploadCertsOverviewControl());
+            app.Open(() => new ContentPage { Content = overview });
+            for (var i = 0; i < 3; i++)
+                app.Ui(() => overview.Certificates = new System.Collections.Generic.List<DraveRel.UI.JobOffers.ViewModels.CertificateUploadViewModel> { new() { TagName = "OSHA10" } });
+
+            Assert.Single(app.Screen().Split('\n'), l => l.Trim() == "label \"OSHA10\"");
+        }
+
         // Rules the address and personal details rest on: a postcode that does not match the
         // country's pattern, and an empty name, stop the page with its message and send nothing.
         [Fact]

@@ -72,6 +72,7 @@ namespace DraveRel.UI.JobOffers.Views
                 propertyChanged: (bindable, _, __) => ((UploadCertsOverviewControl)bindable).UpdateCloseButtonCommand());
 
         private readonly ICustomResourceManager _resourceManager = CustomResourceManager.Instance;
+        private Grid _certificatesContainer;
 
         public IList<CertificateUploadViewModel> Certificates
         {
@@ -210,8 +211,14 @@ namespace DraveRel.UI.JobOffers.Views
 
             // The grid is added on the main thread because property changes can arrive from
             // elsewhere. Grid.SetRow above puts it in row 2, the slot left empty in XAML between
-            // the subheader and the pending-verification title.
-            Device.BeginInvokeOnMainThread(() => OuterContainer.Children.Add(container));
+            // the subheader and the pending-verification title. It replaces the grid of the
+            // previous change, so the list is shown once.
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                if (_certificatesContainer != null)
+                    OuterContainer.Children.Remove(_certificatesContainer);
+                OuterContainer.Children.Add(_certificatesContainer = container);
+            });
 
             // Case-insensitive substring match. If any certificate is neither COVID nor a driving
             // record, the prompt is "DontHaveOne". An empty list or one holding only those two
