@@ -258,6 +258,22 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/Calendar", "\"fromDateTime\":\"" + day.ToString("yyyy-MM-dd")));
         }
 
+        // J23: for a Candidate the leave plan offers going offline (the screen configuration's
+        // bulk-offline flag).
+        [Fact]
+        public void LeavePlanOffersGoingOfflineToACandidate()
+        {
+            global::Core.Base.UserProfileConfigFrameWork.Instance().UpdateCandidatePayrollTypeDetails(UserProfileDetailsUIConfigProvider.Instance().GetAppUIConfigBasedOnCandidateType("Candidate"));
+            try
+            {
+                app.OpenFromMenu(typeof(CandidateProfilePage));
+                app.Screen();
+                Screen.Tap(Localize.GetString("res_cand_dashboard_profilevm_14"));
+                Assert.Contains("button [cand_offline_Btn]", app.Screen());
+            }
+            finally { global::Core.Base.UserProfileConfigFrameWork.Instance().UpdateCandidatePayrollTypeDetails(null); }
+        }
+
         // J25: a video recorded from the profile's video button is sent, and the page says so and offers to play it.
         [Fact]
         public void IntroductionVideoIsUploaded()
