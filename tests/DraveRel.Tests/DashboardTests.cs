@@ -17,7 +17,7 @@ using Xunit;
 namespace DraveRel.Tests
 {
     // The app signed in as candidate 42 in the US, against DashboardData/Server (or
-    // DashboardData/Survey, DashboardData/Disabled).
+    // DashboardData/Survey, DashboardData/Disabled, DashboardData/Vaccine: a verified profile).
     [Collection(AppCollection.Name)]
     public class DashboardTests
     {
@@ -183,13 +183,13 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidate/42/appsurvey", "\"questionId\":\"q2\""));
         }
 
-        // J16: the vaccine prompt can be skipped, leaving the page under it.
+        // J16: a verified candidate with no COVID document is prompted for it once the dashboard
+        // has loaded; the prompt can be skipped, leaving the page under it.
         [Fact]
         public void VaccinePromptIsSkipped()
         {
-            ShowDashboard();
-            app.Screen();
-            UiPlatform.Invoke(() => PopupNavigation.Instance.PushAsync(new VaccinePromptPage(App.mdpage.Detail.Navigation)));
+            App.HasRunVaccineInfoCheck = false;
+            ShowDashboard("Vaccine");
             Assert.StartsWith("VaccinePromptPage", app.Screen());
 
             DraveRel.Platform.Screen.Tap(Localize.GetString("SkipForNow"));

@@ -193,6 +193,7 @@ namespace DraveRel.Candidate.UI.DashBoard.Views
                 EnableMasterGesture();
                 CheckForNewChatMessages();
                 await CheckWhetherToShowPhotoUploadFailError();
+                await HandleShowingVaccinePopupAsync();
                 ChatService.Instance().DashboardEvent += ChatMessageRecieved;
                 vm.PregetTheRolesLanguage();
 
