@@ -196,6 +196,20 @@ namespace DraveRel.Tests
             Assert.StartsWith("ActiveCandidateDashboard", app.Screen());
         }
 
+        // N12: a profile photo upload that fails while the dashboard is open is told when the
+        // dashboard appears next.
+        [Fact]
+        public void FailedPhotoUploadIsToldWhenTheDashboardAppearsNext()
+        {
+            ShowDashboard();
+            app.Screen();
+            app.Ui(() => MessagingCenter.Send(new DraveRel.Candidate.UI.Profile.Views.UploadPhoto(EventFlow.Registration, null), "Fail"));
+            app.Ui(() => App.ActiveDashBoard());
+
+            Assert.Contains(Localize.GetString("res_cand_photo_upload_failed"), app.Screen());
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_ok"));
+        }
+
         // The RSVP tile's cancellation: Send stays off until a reason is picked, "Other" also needs
         // its text, and the cancellation is sent with the reason.
         [Fact]

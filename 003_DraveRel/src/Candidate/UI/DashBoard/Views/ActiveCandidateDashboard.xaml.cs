@@ -134,9 +134,9 @@ namespace DraveRel.Candidate.UI.DashBoard.Views
             {
                 try
                 {
-                    // This only raises the flag App's "FailPhoto" handler checks (250 ms later), so
-                    // no prompt is queued for vm.IsPhotoUploadFailed while this page is open.
-                    ProfileService.Instance().shouldShowPromtForProfileUploadFailDidShowMessageForError = true;
+                    // This only raises a flag. CheckWhetherToShowPhotoUploadFailError reads it
+                    // through vm.IsPhotoUploadFailed on the next OnAppearing.
+                    ProfileService.Instance().shouldShowPromtForProfileUploadFail = true;
                 }
                 catch (Exception ex)
                 {
