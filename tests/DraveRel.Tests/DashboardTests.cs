@@ -8,7 +8,6 @@ using DraveRel.Models;
 using DraveRel.Platform;
 using DraveRel.UI.DashBoard.Views;
 using DraveRel.UI.DashBoard.Views.Tiles;
-using DraveRel.UI.Profile.Views.Vaccine;
 using DraveRel.Utilities;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
