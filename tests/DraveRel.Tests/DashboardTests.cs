@@ -8,7 +8,6 @@ using DraveRel.Models;
 using DraveRel.Platform;
 using DraveRel.UI.DashBoard.Views;
 using DraveRel.UI.DashBoard.Views.Tiles;
-using DraveRel.UI.Profile.Views.Vaccine;
 using DraveRel.Utilities;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
@@ -17,7 +16,7 @@ using Xunit;
 namespace DraveRel.Tests
 {
     // The app signed in as candidate 42 in the US, against DashboardData/Server (or
-    // DashboardData/Survey, DashboardData/Disabled).
+    // DashboardData/Survey, DashboardData/Disabled, DashboardData/Vaccine: a verified profile).
     [Collection(AppCollection.Name)]
     public class DashboardTests
     {
@@ -184,17 +183,31 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidate/42/appsurvey", "\"questionId\":\"q2\""));
         }
 
-        // J16: the vaccine prompt can be skipped, leaving the page under it.
+        // J16: a verified candidate with no COVID document is prompted for it once the dashboard
+        // has loaded; the prompt can be skipped, leaving the page under it.
         [Fact]
         public void VaccinePromptIsSkipped()
         {
-            ShowDashboard();
-            app.Screen();
-            UiPlatform.Invoke(() => PopupNavigation.Instance.PushAsync(new VaccinePromptPage(App.mdpage.Detail.Navigation)));
+            App.HasRunVaccineInfoCheck = false;
+            ShowDashboard("Vaccine");
             Assert.StartsWith("VaccinePromptPage", app.Screen());
 
             DraveRel.Platform.Screen.Tap(Localize.GetString("SkipForNow"));
             Assert.StartsWith("ActiveCandidateDashboard", app.Screen());
+        }
+
+        // N12: a profile photo upload that fails while the dashboard is open is told when the
+        // dashboard appears next.
+        [Fact]
+        public void FailedPhotoUploadIsToldWhenTheDashboardAppearsNext()
+        {
+            ShowDashboard();
+            app.Screen();
+            app.Ui(() => MessagingCenter.Send(new DraveRel.Candidate.UI.Profile.Views.UploadPhoto(EventFlow.Registration, null), "Fail"));
+            app.Ui(() => App.ActiveDashBoard());
+
+            Assert.Contains(Localize.GetString("res_cand_photo_upload_failed"), app.Screen());
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_ok"));
         }
 
         // The RSVP tile's cancellation: Send stays off until a reason is picked, "Other" also needs

@@ -44,6 +44,18 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("GET", "/profile/Candidates/42/ProfileDetails/"));
         }
 
+        // J17: with the profile already loaded (as after sign-in) the completion ring shows its share.
+        [Fact]
+        public void LoadedProfileSetsTheCompletionRing()
+        {
+            ProfileService.Instance().ProfileDetails = new Candidate.Models.CandidateProfileDetails { FirstName = "Ann", ProfileCompletePercentage = "65" };
+            CandidateProfilePage page = null;
+            app.Open(() => page = new CandidateProfilePage());
+            app.Screen();
+
+            Assert.Equal(65f, app.Ui(() => page.FindByName<Grid>("ProfileImageHolder").Children.OfType<DraveRel.Core.CustomControls.ProgressProfileImage>().Single().progressring.IndicatorPercentage));
+        }
+
         // J24: a photo from the camera is sent as the profile photo and the page says so.
         [Fact]
         public void PhotoTakenOnTheProfileIsUploaded()
@@ -60,8 +72,8 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"ProfilePhoto\""));
         }
 
-        // J19: the address picked from the street search's suggestions is located, the radius page
-        // follows, and saving sends both.
+        // J19: the address picked from the street search's suggestions is located (a wrong postcode,
+        // once corrected, no longer stops the page), the radius page follows, and saving sends both.
         [Fact]
         public void HomeAddressAndRadiusAreSaved()
         {
@@ -74,6 +86,10 @@ namespace DraveRel.Tests
             app.Screen();
             Screen.Tap("12 Main Street, New York, NY 10001, USA");
             app.Screen();
+            Screen.Type("cd_profile_billingAddress_pcEntry", "1000X");
+            Screen.Tap("cli_profile_SelectCountry_nextbtn");
+            Assert.StartsWith("HomeAddress", app.Screen());
+            Screen.Type("cd_profile_billingAddress_pcEntry", "10001");
             Screen.Tap("cli_profile_SelectCountry_nextbtn");
             Assert.StartsWith("MapWithRadius", app.Screen());
 
@@ -169,6 +185,19 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"Certificate\""));
         }
 
+        // J27: the job offer's certificate overview lists each certificate once after every change
+        // of its list (an upload gives it a new one).
+        [Fact]
+        public void CertificateOverviewListsEachCertificateOnce()
+        {
+            var overview = app.Ui(() => new DraveRel.UI.JobOffers.Views.UploadCertsOverviewControl());
+            app.Open(() => new ContentPage { Content = overview });
+            for (var i = 0; i < 3; i++)
+                app.Ui(() => overview.Certificates = new System.Collections.Generic.List<DraveRel.UI.JobOffers.ViewModels.CertificateUploadViewModel> { new() { TagName = "OSHA10" } });
+
+            Assert.Single(app.Screen().Split('\n'), l => l.Trim() == "label \"OSHA10\"");
+        }
+
         // Rules the address and personal details rest on: a postcode that does not match the
         // country's pattern, and an empty name, stop the page with its message and send nothing.
         [Fact]
@@ -231,6 +260,22 @@ namespace DraveRel.Tests
             Screen.Tap("cand_profile_leavePlans_submitBtn");
             Assert.StartsWith("CandidateProfilePage", app.Screen());
             Assert.True(app.Sent("POST", "/profile/Candidates/Calendar", "\"fromDateTime\":\"" + day.ToString("yyyy-MM-dd")));
+        }
+
+        // J23: for a Candidate the leave plan offers going offline (the screen configuration's
+        // bulk-offline flag).
+        [Fact]
+        public void LeavePlanOffersGoingOfflineToACandidate()
+        {
+            global::Core.Base.UserProfileConfigFrameWork.Instance().UpdateCandidatePayrollTypeDetails(UserProfileDetailsUIConfigProvider.Instance().GetAppUIConfigBasedOnCandidateType("Candidate"));
+            try
+            {
+                app.OpenFromMenu(typeof(CandidateProfilePage));
+                app.Screen();
+                Screen.Tap(Localize.GetString("res_cand_dashboard_profilevm_14"));
+                Assert.Contains("button [cand_offline_Btn]", app.Screen());
+            }
+            finally { global::Core.Base.UserProfileConfigFrameWork.Instance().UpdateCandidatePayrollTypeDetails(null); }
         }
 
         // J25: a video recorded from the profile's video button is sent, and the page says so and offers to play it.
