@@ -42,7 +42,8 @@ namespace DraveRel.Tests
         void Push(Func<Page> page) => app.Ui(() => App.mdpage.Detail.Navigation.PushAsync(page()));
 
         // J29: the payroll status page lists the W-4 to fill; its instructions open as a PDF; the
-        // W-4 sent with a filing status is shown as submitted back on the status page.
+        // W-4 sent with a filing status is shown as submitted back on the status page. The saved
+        // form's amounts show in their fields; the "only two jobs" box ticked is sent.
         [Fact]
         public void FederalW4IsSubmittedFromThePayrollStatus()
         {
@@ -58,11 +59,17 @@ namespace DraveRel.Tests
             Assert.StartsWith("FederalAllowances", app.Screen());
             Screen.Tap(Localize.GetString("res_cand_FederalW4FilingSingle"));
             Assert.Contains("radio \"" + Localize.GetString("res_cand_FederalW4FilingSingle") + "\" checked", app.Screen());
+            Screen.Tap(Localize.GetString("res_cand_FederalW4OtherAdjustments"));
+            Assert.Contains("entry [FederalW4AdditionalIncome] \"1200\"", app.Screen());
+            Assert.Contains("entry [FederalW4Deductions] \"300\"", app.Screen());
+            Assert.Contains("entry [FederalW4ExtraWithholding] \"25\"", app.Screen());
+            Screen.Tap("Only2JobsCheckBox");
             Screen.Tap("W4_Submit_Button");
 
             Assert.Contains("item \"Federal W-4 | " + Localize.GetString("res_cand_direct_deposit_submitted") + "\"", app.Screen());
             Assert.Contains(app.Requests, r => r.Method == "GET" && r.Path == "/profile/Candidate/42/taxforms" && r.Query.Contains("formName=W4"));
             Assert.True(app.Sent("POST", "/profile/Candidate/42/taxforms", "\"formName\":\"W4\",\"totalNumberOfAllowances\":0.0,\"additionalAmount\":0.0,\"currencyCode\":\"USD\",\"maritalFilingStatus\":\"Single\""));
+            Assert.True(app.Sent("POST", "/profile/Candidate/42/taxforms", "\"hasOnlyTwoJobs\":true"));
         }
 
         // J30: the payment preference row of the payroll status opens the direct deposit form; the

@@ -33,9 +33,10 @@ namespace DraveRel.UI.Profile.ViewModels
         public bool? IsTaxExemptionNextYear { get; set; }
         public string TotalQualifyingChildren { get; set; }
         public string AdditionalDependants { get; set; }
-        public string TotalAdditionalIncome { get; set; }
-        public string TotalDeductions { get; set; }
-        public string TotalExtraWithholding { get; set; }
+        string totalAdditionalIncome, totalDeductions, totalExtraWithholding;
+        public string TotalAdditionalIncome { get { return totalAdditionalIncome; } set { totalAdditionalIncome = value; OnPropertyChanged(); } }
+        public string TotalDeductions { get { return totalDeductions; } set { totalDeductions = value; OnPropertyChanged(); } }
+        public string TotalExtraWithholding { get { return totalExtraWithholding; } set { totalExtraWithholding = value; OnPropertyChanged(); } }
 
         public async Task GetFederalData()
         {

@@ -657,6 +657,12 @@ namespace DraveRel.Candidate.UI.Profile.Views
             CheckSubmitStatus();
         }
 
+        void Only2JobsCheckBoxTapped(Object sender, EventArgs e)
+        {
+            // The box's own tap has toggled it already.
+            Only2JobsCheckBoxChanged(sender, Only2JobsCheckBox.Checked ? 0 : -1);
+        }
+
         void TaxExemptionCurrentYearChanged(Object sender, int e)
         {
             if (vm != null)
