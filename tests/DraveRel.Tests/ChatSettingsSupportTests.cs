@@ -184,7 +184,7 @@ namespace DraveRel.Tests
         }
 
         // J51: a new password needs a capital letter and a digit; a valid one asks the server for
-        // the code and the code screen follows.
+        // the code and the code screen follows; the code typed changes this candidate's password.
         [Fact]
         public void ChangingThePasswordAsksForACode()
         {
@@ -202,6 +202,11 @@ namespace DraveRel.Tests
 
             Assert.StartsWith("OTPSingleScreen", app.Screen());
             Assert.True(app.Sent("POST", "/profile/Candidates/ValidatePasswordAndGenerateOTP", "\"OldPassword\":\"Oldpass1\""));
+            // The code typed changes the password of this candidate.
+            foreach (var i in Enumerable.Range(1, 4))
+                Screen.Type("uit_code" + i, i.ToString());
+            app.Screen();
+            Assert.True(app.Sent("POST", "/profile/Candidates/ChangePassword", "\"CandidateId\":42"));
         }
 
         // J53: the employment paperwork lists the documents the server names, and a PDF opens in

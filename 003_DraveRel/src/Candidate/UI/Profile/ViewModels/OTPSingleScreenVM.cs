@@ -103,6 +103,7 @@ namespace DraveRel.Candidate.UI.Profile.ViewModels
         public async Task SaveOtpChangePassword()
         {
             var model = ProfileService.Instance().ChangePassword;
+            model.CandidateId = System.Convert.ToInt32(DraveRel.Helpers.Settings.getSettings("candidateId"));
             model.OtpTransactionReferenceId = ReferenceId;
             model.EventType = (int)ProfileService.Instance().EventType;
             model.Channel = CodeChannel();
