@@ -144,7 +144,8 @@ namespace DraveRel.Tests
             Assert.DoesNotContain("CandidateSettings", screen);
         }
 
-        // J49: the chat list shows the dialogs from the server; a message written in a dialog is sent.
+        // J49: the chat list shows the dialogs from the server; a message written in a dialog is
+        // sent; a new message shows in the open dialog.
         [Fact]
         public void ChatListShowsTheDialogsAndAMessageIsSent()
         {
@@ -162,6 +163,10 @@ namespace DraveRel.Tests
 
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(screen, "label \"I will be there\""));
             Assert.True(app.Sent("POST", "/chat/chat/message", "\"messageText\":\"I will be there\""));
+
+            // A new recruiter message fetched (as a chat push does) shows in the open chat.
+            app.Ui(() => ChatService.Instance().GetAllNewMessagesFromServer()).Wait();
+            Assert.Contains("label \"Use gate B\"", app.Screen());
         }
 
         // J57: when support asks for a screenshot and the candidate agrees, it is sent.

@@ -311,16 +311,15 @@ namespace DraveRel.UI.Chat.ViewModels
             ChatService.Instance().ActiveChatEvent += new EventHandler(ChatMessageRecieved);
         }
         /// <summary>
-        /// Adds cached messages whose guid is not yet shown, each at index 0, which is the newest
-        /// position in the list.
+        /// Adds cached messages whose id or guid is not yet shown, each at index 0, which is the
+        /// newest position in the list.
         /// </summary>
         private void UpdateChatDetailWithNewMessages(List<ChatMessageModel> cachedMessages)
         {
             foreach (ChatMessageModel message in cachedMessages)
             {
-                // A message shown without a guid matches any cached message whose guid is also
-                // null.
-                if (!Messages.ToList().Where(t => t.MesageGuid == message.MessageGuid).Any())
+                // A server message has no guid of its own (Guid.Empty); it is matched by its id.
+                if (!Messages.ToList().Where(t => (message.MessageId != 0 && t.MessageId == message.MessageId) || (message.MessageGuid != Guid.Empty && t.MesageGuid == message.MessageGuid)).Any())
                 {
                     Messages.Insert(0, GenerateMessageTemplate(message));
                     if (EmptyChatMessageVisible)
