@@ -145,7 +145,7 @@ namespace DraveRel.Tests
         }
 
         // J49: the chat list shows the dialogs from the server; a message written in a dialog is
-        // sent; a new message shows in the open dialog.
+        // sent; a new message shows in the open dialog; the stored history serves a restart.
         [Fact]
         public void ChatListShowsTheDialogsAndAMessageIsSent()
         {
@@ -167,6 +167,16 @@ namespace DraveRel.Tests
             // A new recruiter message fetched (as a chat push does) shows in the open chat.
             app.Ui(() => ChatService.Instance().GetAllNewMessagesFromServer()).Wait();
             Assert.Contains("label \"Use gate B\"", app.Screen());
+
+            // The history stored (saved again by the chat list) keeps each message once in its
+            // dialog, so a restart asks the dialog only for what follows its last message.
+            app.OpenFromMenu(typeof(ChatList));
+            app.Screen();
+            app.Ui(() => ChatService.Instance().LoadChatCache()).Wait();
+            var sent = app.Requests.Count;
+            app.Ui(() => ChatService.Instance().GetAllNewMessagesFromServer()).Wait();
+            Assert.Contains(app.Requests.Skip(sent), r => r.Path == "/chat/chat/dialog/newmessages" && r.Body.Contains("{\"DialogId\":7,\"SinceMessageId\":102}"));
+            Assert.Single(global::Core.SQLite.Providers.Database.Instance().ReadAllMessageTables().Result, m => m.DialogId == 7 && m.MessageId == 100);
         }
 
         // J57: when support asks for a screenshot and the candidate agrees, it is sent.

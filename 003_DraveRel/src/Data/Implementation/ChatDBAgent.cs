@@ -71,8 +71,8 @@ namespace DraveRel.Data.Implementation
 
 
         /// <summary>
-        /// Merges incoming messages with stored rows. The lookup matches on DialogId alone, and a
-        /// new row gets no DialogId assigned here.
+        /// Merges incoming messages with stored rows, matched by DialogId and MessageId. A new row
+        /// takes the message's DialogId.
         /// </summary>
         public async Task InsertOrUpdateChatMessages(IEnumerable<ChatMessageModel> listOfChatMessages)
         {
@@ -84,11 +84,12 @@ namespace DraveRel.Data.Implementation
 
                 foreach (ChatMessageModel dialog in listOfChatMessages)
                 {
-                    var tempMessage = existingMessages.Where(x => x.DialogId == dialog.DialogId).FirstOrDefault();
+                    var tempMessage = existingMessages.Where(x => x.DialogId == dialog.DialogId && x.MessageId == dialog.MessageId).FirstOrDefault();
                     if (tempMessage == null)
                     {
                         tempMessage = new MessageTable()
                         {
+                            DialogId = dialog.DialogId,
                             FromUserId = dialog.FromUserId,
                             Status = dialog.Status,
                             SenderType = dialog.SenderType,
@@ -100,8 +101,10 @@ namespace DraveRel.Data.Implementation
                     tempMessage.AttachmentUrl = dialog.AttachmentUrl != null && Uri.IsWellFormedUriString(dialog.AttachmentUrl, UriKind.Absolute) ? dialog.AttachmentUrl : string.Empty;
                     tempMessage.HasRead = dialog.HasRead;
                     // The Guid is stored as text and parsed back with new Guid when the row is
-                    // read.
-                    tempMessage.MessageGuid = dialog.MessageGuid.ToString();
+                    // read. A server message without one (Guid.Empty) keeps the one its row has, or
+                    // a new one, so an update by dialog and guid finds its row alone.
+                    if (dialog.MessageGuid != Guid.Empty || tempMessage.MessageGuid == null)
+                        tempMessage.MessageGuid = (dialog.MessageGuid != Guid.Empty ? dialog.MessageGuid : Guid.NewGuid()).ToString();
                     tempMessage.MessageText = dialog.MessageText;
                     tempMessage.MessageId = dialog.MessageId;
                     tempMessage.ReadDate = dialog.ReadDate;
