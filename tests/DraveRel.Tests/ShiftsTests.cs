@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using DraveRel.Candidate.Business;
 using DraveRel.Core;
 using DraveRel.Helpers;
@@ -49,8 +48,18 @@ namespace DraveRel.Tests
             return app.Screen();
         }
 
-        // The time picker's text, by which it is picked (the date picker beside it has its name).
-        static string TimeShown(string screen) => Regex.Match(screen, "timepicker \\[picker\\] \"([0-9:]+)\"").Groups[1].Value;
+        // Picks a moment on the time selection page shown: its day in the date picker (the shift's
+        // day or the next) when another is shown, then its time in the time picker beside it, so
+        // a moment on either side of midnight is picked on its own day.
+        static void PickMoment(string screen, DateTime at)
+        {
+            if (!screen.Contains("picker [picker] \"" + at.ToString("ddd, MMM d") + "\""))
+                DraveRel.Platform.Screen.Pick("picker", at.ToString("ddd, MMM d"));
+            DraveRel.Platform.Screen.Pick("picker#2", at.ToString("HH:mm"));
+        }
+
+        // The shift as the data writes it (its planned and actual times).
+        static Models.MyShiftDetails Shift(int timesheetId) => TimeSheetService.Instance().GetYouJobTrackerItem(timesheetId);
 
         // J43: My Shifts, opened from the menu, fetches the candidate's shifts and shows the
         // month, the days with shifts and the cards of today.
@@ -112,13 +121,15 @@ namespace DraveRel.Tests
             OpenOverview(103);
             var screen = Tap("Meal break");
             Assert.StartsWith("MealBreakStartTimeSelectionPage", screen);
-            DraveRel.Platform.Screen.Pick(TimeShown(screen), DateTime.Now.AddMinutes(-40).ToString("HH:mm"));
+            PickMoment(screen, Shift(103).PlannedCheckOutTime.AddMinutes(-40));
             Assert.Contains("Have a good break!", Tap("Start break"));
             Assert.True(app.Sent("POST", "/assignment/timesheet/103/savebreak", "\"BreakId\":9"));
 
             // The overview again, as the dashboard's shift tile opens it from the shifts held.
             UiPlatform.Invoke(() => Application.Current.MainPage.Navigation.PushAsync(new ShiftOverviewPage(Application.Current.MainPage.Navigation, TimeSheetService.Instance().GetYouJobTrackerItem(103))));
-            Assert.StartsWith("MealBreakEndTimeSelectionPage", Tap("Meal break"));
+            screen = Tap("Meal break");
+            Assert.StartsWith("MealBreakEndTimeSelectionPage", screen);
+            PickMoment(screen, DateTime.Now);
             Assert.Contains("Welcome back!", Tap("End break"));
             Assert.True(app.Sent("POST", "/assignment/timesheet/103/savebreak", "\"ActualBreakEndTime\":\"" + DateTime.Now.Year));
         }
@@ -144,7 +155,7 @@ namespace DraveRel.Tests
         public void ClockInRefusedByTheServerShowsAnError()
         {
             OpenOverview(105);
-            Tap("Clock in");
+            PickMoment(Tap("Clock in"), DateTime.Now);
 
             var screen = Tap("Clock in");
             Assert.StartsWith("[alert] \"Error\"", screen);
@@ -158,7 +169,7 @@ namespace DraveRel.Tests
         {
             OpenOverview(103);
             var screen = Tap("Clock out");
-            DraveRel.Platform.Screen.Pick(TimeShown(screen), DateTime.Now.AddMinutes(-40).ToString("HH:mm"));
+            PickMoment(screen, Shift(103).PlannedCheckOutTime.AddMinutes(-40));
             Assert.StartsWith("ClockOutTimeMismatchPage", Tap("Clock out"));
             DraveRel.Platform.Screen.Type("editor", "Left without clocking out");
             DraveRel.Platform.Screen.Type("entry", "Maria Lopez");
@@ -179,7 +190,7 @@ namespace DraveRel.Tests
 
             OpenOverview(105);
             var screen = Tap("Clock in");
-            DraveRel.Platform.Screen.Pick(TimeShown(screen), DateTime.Now.AddHours(-1).ToString("HH:mm"));
+            PickMoment(screen, Shift(105).PlannedCheckInTime);
             Assert.StartsWith("ClockInTimeMismatchPage", Tap("Clock in"));
             Assert.DoesNotContain(app.Requests, r => r.Path.EndsWith("/104/checkIn") || r.Path.EndsWith("/105/checkIn"));
         }
