@@ -144,7 +144,8 @@ namespace DraveRel.Tests
             Assert.DoesNotContain("CandidateSettings", screen);
         }
 
-        // J49: the chat list shows the dialogs from the server; a message written in a dialog is sent.
+        // J49: the chat list shows the dialogs from the server; a message written in a dialog is
+        // sent; a new message shows in the open dialog; the stored history serves a restart.
         [Fact]
         public void ChatListShowsTheDialogsAndAMessageIsSent()
         {
@@ -162,6 +163,20 @@ namespace DraveRel.Tests
 
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(screen, "label \"I will be there\""));
             Assert.True(app.Sent("POST", "/chat/chat/message", "\"messageText\":\"I will be there\""));
+
+            // A new recruiter message fetched (as a chat push does) shows in the open chat.
+            app.Ui(() => ChatService.Instance().GetAllNewMessagesFromServer()).Wait();
+            Assert.Contains("label \"Use gate B\"", app.Screen());
+
+            // The history stored (saved again by the chat list) keeps each message once in its
+            // dialog, so a restart asks the dialog only for what follows its last message.
+            app.OpenFromMenu(typeof(ChatList));
+            app.Screen();
+            app.Ui(() => ChatService.Instance().LoadChatCache()).Wait();
+            var sent = app.Requests.Count;
+            app.Ui(() => ChatService.Instance().GetAllNewMessagesFromServer()).Wait();
+            Assert.Contains(app.Requests.Skip(sent), r => r.Path == "/chat/chat/dialog/newmessages" && r.Body.Contains("{\"DialogId\":7,\"SinceMessageId\":102}"));
+            Assert.Single(global::Core.SQLite.Providers.Database.Instance().ReadAllMessageTables().Result, m => m.DialogId == 7 && m.MessageId == 100);
         }
 
         // J57: when support asks for a screenshot and the candidate agrees, it is sent.
@@ -184,7 +199,7 @@ namespace DraveRel.Tests
         }
 
         // J51: a new password needs a capital letter and a digit; a valid one asks the server for
-        // the code and the code screen follows.
+        // the code and the code screen follows; the code typed changes this candidate's password.
         [Fact]
         public void ChangingThePasswordAsksForACode()
         {
@@ -202,6 +217,11 @@ namespace DraveRel.Tests
 
             Assert.StartsWith("OTPSingleScreen", app.Screen());
             Assert.True(app.Sent("POST", "/profile/Candidates/ValidatePasswordAndGenerateOTP", "\"OldPassword\":\"Oldpass1\""));
+            // The code typed changes the password of this candidate.
+            foreach (var i in Enumerable.Range(1, 4))
+                Screen.Type("uit_code" + i, i.ToString());
+            app.Screen();
+            Assert.True(app.Sent("POST", "/profile/Candidates/ChangePassword", "\"CandidateId\":42"));
         }
 
         // J53: the employment paperwork lists the documents the server names, and a PDF opens in
