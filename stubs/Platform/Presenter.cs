@@ -153,8 +153,18 @@ namespace DraveRel.Platform
         static void Render(Element e)
         {
             if (UiPlatform.Renderers.TryGetValue(e.GetType(), out var render)) Safe(() => render(e));
+            if (e is ScrollView scroll) scroll.ScrollToRequested += ScrollFinished;
             foreach (var child in ((IElementController)e).LogicalChildren.ToList())
                 if (!(child is Page)) Render(child);
+        }
+
+        /// <summary>A scroll view's renderer scrolls at once (nothing is drawn) and reports the scroll finished, which completes ScrollToAsync.</summary>
+        static void ScrollFinished(object sender, ScrollToRequestedEventArgs e)
+        {
+            var scroll = (IScrollViewController)sender;
+            var to = e.Mode == ScrollToMode.Element ? scroll.GetScrollPositionForElement((VisualElement)e.Element, e.Position) : new Point(e.ScrollX, e.ScrollY);
+            scroll.SetScrolledPosition(to.X, to.Y);
+            scroll.SendScrollFinished();
         }
 
         static bool IsPlatformEnabledValue(this Page page) => (bool)platformEnabled.GetValue(page);
