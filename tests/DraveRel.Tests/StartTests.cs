@@ -163,7 +163,10 @@ namespace DraveRel.Tests
         {
             SignedIn(true);
             Page(() => new App());
-            var paths = app.Requests.Select(r => r.Method + " " + r.Path).ToList();
+            // Both are sent in the background: wait for them, then check the order.
+            Sent(r => r.Path == "/profile/Masters/Countries");
+            Sent(r => r.Path == "/profile/Candidates/42/ProfileDetails/");
+            var paths = app.Requests.ToArray().Select(r => r.Method + " " + r.Path).ToList();
             var countries = paths.IndexOf("GET /Countries");
             Assert.True(countries >= 0);
             Assert.True(paths.IndexOf("GET /profile/Masters/Countries") > countries);
