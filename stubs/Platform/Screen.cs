@@ -116,13 +116,13 @@ namespace DraveRel.Platform
             var view = (VisualElement)item.Element;
             if (!view.IsEnabled) throw new InvalidOperationException($"'{name}' is disabled");
             Focus(view, true);
-            if (!complete) { if (view is SearchBar bar) bar.Text = text; else ((InputView)view).Text = text; return; }
+            if (view is SearchBar bar) bar.Text = text; else ((InputView)view).Text = text;
+            if (!complete) return;
             switch (view)
             {
-                case Entry entry: entry.Text = text; ((IEntryController)entry).SendCompleted(); break;
-                case Editor editor: editor.Text = text; ((IEditorController)editor).SendCompleted(); break;
-                case SearchBar search: search.Text = text; ((ISearchBarController)search).OnSearchButtonPressed(); break;
-                default: ((InputView)view).Text = text; break;
+                case Entry entry: ((IEntryController)entry).SendCompleted(); break;
+                case Editor editor: ((IEditorController)editor).SendCompleted(); break;
+                case SearchBar search: ((ISearchBarController)search).OnSearchButtonPressed(); break;
             }
             Focus(view, false);
         });
