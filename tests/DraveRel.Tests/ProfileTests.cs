@@ -72,7 +72,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"ProfilePhoto\""));
         }
 
-        // J19: the address picked from the street search's suggestions is located (a wrong postcode,
+        // J19: the address picked from the street search's suggestions is located by its place id (a wrong postcode,
         // once corrected, no longer stops the page), the radius page follows, and saving sends both.
         [Fact]
         public void HomeAddressAndRadiusAreSaved()
@@ -96,7 +96,7 @@ namespace DraveRel.Tests
             Screen.Pick("uit_profile_pinCanLoctn_kmSlider", "32");
             Screen.Tap(Localize.GetString("res_cand_profile_pinCanLocation_saveLabel"));
             app.Screen();
-            Assert.True(app.Sent("GET", "/maps/api/geocode/json"));
+            Assert.Contains(app.Requests, r => r.Path == "/maps/api/geocode/json" && r.Query.StartsWith("place_id=place-12-main&"));
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateAddress", "\"Line1\":\"12 Main Street\""));
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateAddress", "\"TravelDistance\":\"32\""));
         }

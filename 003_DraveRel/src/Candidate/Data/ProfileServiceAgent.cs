@@ -863,8 +863,8 @@ namespace DraveRel.Candidate.Data
 
         public async Task<FormattedAddress> GetLocation(string address, string key)
         {
-            // The key names a place id found by a suggestion look-up.
-            return ToAddress(await GetExternal<GoogleMapLocationResponse>(Profile.placeSearchApi, "address", address, "place_id", key));
+            // The key names the kind of look-up: "placeid" sends the value as a place id, else as an address.
+            return ToAddress(await GetExternal<GoogleMapLocationResponse>(Profile.placeSearchApi, key == "placeid" ? "place_id" : "address", address));
         }
 
         public async Task<FormattedAddress> GetPlaceAndLocation(string address, string country)
