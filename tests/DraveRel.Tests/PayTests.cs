@@ -120,13 +120,30 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/BankDetails", "\"permitType\":2"));
         }
 
-        void FillBankDetails(string iban)
+        // J28b: an account of the Swiss market (no US country list) has its own country to pick
+        // as nationality on the bank page, and the details are sent.
+        [Fact]
+        public void SwissAccountPicksSwitzerlandAsNationality()
+        {
+            DataService.Instance().SetServerDomainForCountry(Country.Switzerland);
+            SignIn();
+            Push(() => new BankAccountDetails());
+            app.Screen();
+            FillBankDetails("CH89 0023 5000 0123 4567 8", "Switzerland");
+            Screen.Tap("uit_cand_profile_bankAccountDetails_savebtn");
+
+            Assert.StartsWith("CandidateProfilePage", app.Screen());
+            Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/BankDetails", "\"iban\":\"CH8900235000012345678\""));
+            Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/BankDetails", "\"nationality\":41"));
+        }
+
+        void FillBankDetails(string iban, string nationality = "United States")
         {
             Screen.Type("uit_cand_profile_bankAccountDetails_ibanNumberEntry", iban);
             Screen.Type("uit_cand_profile_bankAccountDetails_bankAccountOwnerEntry", "Ann Lee");
             Screen.Type("uit_cand_profile_bankAccountDetails_socialSecurityNumberEntry", "756.1234.5678.97");
             Screen.Pick("uit_cand_profile_bankAccountDetails_civilStatusPicker", Localize.GetString("res_cand_profile_bankAccountDetails_civilStatus_single"));
-            Screen.Pick("uit_cand_profile_bankAccountDetails_nationalityPicker", "United States");
+            Screen.Pick("uit_cand_profile_bankAccountDetails_nationalityPicker", nationality);
             Screen.Pick("uit_cand_profile_bankAccountDetails_permitgridPicker", Localize.GetString("res_cand_profile_bankAccountDetails_permit_c"));
         }
 
