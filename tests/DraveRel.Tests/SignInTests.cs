@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Models;
 using DraveRel.Candidate.UI.DashBoard.Views;
@@ -142,6 +144,26 @@ namespace DraveRel.Tests
             {
                 GoogleSignIn.Account = null;
             }
+        }
+
+        // J7 with Apple: the return link of the shown Apple page (its id token carrying the page's
+        // nonce) signs in; the back end's answer names a new user, whose names fill CreateProfile.
+        [Fact]
+        public void AppleSignInWithANewAddressOpensCreateProfileWithTheNames()
+        {
+            app.UseData("SignInData/NewUser");
+            app.Open(() => new WelcomeScreen());
+            Screen.Tap("cand_loginBtn");
+            app.Screen();
+            Screen.Tap(Localize.GetString("res_cand_signin_login_apple"));
+            var nonce = Regex.Match(app.Screen(), "nonce=([^&\"]+)").Groups[1].Value;
+            string Part(string json) => Convert.ToBase64String(Encoding.UTF8.GetBytes(json)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+            Screen.Browse("evvatra://applesignin?IdToken=" + Part("{\"alg\":\"none\"}") + "." + Part("{\"sub\":\"apple.user\",\"email\":\"new@example.org\",\"nonce\":\"" + nonce + "\"}") + ".c2ln");
+
+            var screen = app.Screen();
+            Assert.StartsWith("CreateProfile", screen);
+            Assert.Contains("[cand_profile_createprofile_firstNameEntry] \"Ines Maria\"", screen);
+            Assert.Contains("[cand_profile_createprofile_lastNameEntry] \"Duarte\"", screen);
         }
     
         // J9 (the step that ends J8): the code sent to the new number, typed box by box, is checked

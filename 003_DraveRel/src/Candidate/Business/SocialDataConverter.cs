@@ -16,7 +16,7 @@ namespace DraveRel.Converter
 
         public static CandidateProfileDetails AppleUserToCandidateProfile(PreFlightResponse appleResponse)
         {
-            return new CandidateProfileDetails { Email = appleResponse.Email, IsSocialAccount = true };
+            return new CandidateProfileDetails { FirstName = appleResponse.Name, LastName = appleResponse.LastName, Email = appleResponse.Email, IsSocialAccount = true };
         }
     }
 }
