@@ -197,17 +197,29 @@ namespace DraveRel.Tests
         }
 
         // N12: a profile photo upload that fails while the dashboard is open is told when the
-        // dashboard appears next.
+        // dashboard appears next, once: the "FailPhoto" sent after it raises no second prompt.
         [Fact]
         public void FailedPhotoUploadIsToldWhenTheDashboardAppearsNext()
         {
             ShowDashboard();
             app.Screen();
-            app.Ui(() => MessagingCenter.Send(new DraveRel.Candidate.UI.Profile.Views.UploadPhoto(EventFlow.Registration, null), "Fail"));
-            app.Ui(() => App.ActiveDashBoard());
+            var upload = app.Ui(() => new DraveRel.Candidate.UI.Profile.Views.UploadPhoto(EventFlow.Registration, null));
+            try
+            {
+                app.Ui(() => MessagingCenter.Send(upload, "Fail"));
+                app.Ui(() => App.ActiveDashBoard());
 
-            Assert.Contains(Localize.GetString("res_cand_photo_upload_failed"), app.Screen());
-            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_ok"));
+                Assert.Contains(Localize.GetString("res_cand_photo_upload_failed"), app.Screen());
+                DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_ok"));
+                app.Ui(() => MessagingCenter.Send(upload, "FailPhoto"));
+                app.Ui(() => App.ActiveDashBoard());
+                Assert.DoesNotContain(Localize.GetString("res_cand_photo_upload_failed"), app.Screen());
+            }
+            finally
+            {
+                // The shown failure is kept for the app's life; the next test's app starts without it.
+                ProfileService.Instance().shouldShowPromtForProfileUploadFailDidShowMessageForError = false;
+            }
         }
 
         // The RSVP tile's cancellation: Send stays off until a reason is picked, "Other" also needs

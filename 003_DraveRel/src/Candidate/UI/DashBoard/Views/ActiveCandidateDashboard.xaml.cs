@@ -136,6 +136,7 @@ namespace DraveRel.Candidate.UI.DashBoard.Views
                 {
                     // This only raises a flag. CheckWhetherToShowPhotoUploadFailError reads it
                     // through vm.IsPhotoUploadFailed on the next OnAppearing.
+                    ProfileService.Instance().shouldShowPromtForProfileUploadFailDidShowMessageForError = true;
                     ProfileService.Instance().shouldShowPromtForProfileUploadFail = true;
                 }
                 catch (Exception ex)
