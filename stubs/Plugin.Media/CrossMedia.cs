@@ -46,13 +46,13 @@ namespace Plugin.Media
             return source == null ? null : Open(source);
         }
 
-        /// <summary>A taken picture or video is stored as the options name it: under Directory, as Name, in the temp folder.</summary>
+        /// <summary>A taken picture or video is stored as the options name it: under Directory, as Name, in a folder of this run's own in the temp folder.</summary>
         static MediaFile Store(StoreMediaOptions options)
         {
             var source = Source();
             if (source == null)
                 return null;
-            var folder = Path.Combine(Path.GetTempPath(), "DraveRelMedia", options?.Directory ?? "");
+            var folder = Path.Combine(Path.GetTempPath(), "DraveRelMedia", Environment.ProcessId.ToString(), options?.Directory ?? "");
             Directory.CreateDirectory(folder);
             var target = Path.Combine(folder, string.IsNullOrEmpty(options?.Name) ? Path.GetFileName(source) : options.Name);
             File.Copy(source, target, true);
