@@ -137,6 +137,28 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/BankDetails", "\"nationality\":41"));
         }
 
+        // J28c: a German IBAN saved: an account of the German market has the German IBAN rule, so
+        // a wrong check digit is refused with the German message and a valid DE IBAN is sent.
+        [Fact]
+        public void GermanAccountSavesGermanIban()
+        {
+            DataService.Instance().SetServerDomainForCountry(Country.Germany);
+            SignIn();
+            Push(() => new BankAccountDetails());
+            app.Screen();
+            FillBankDetails("DE88 3704 0044 0532 0130 00", "Germany");
+            Screen.Tap("uit_cand_profile_bankAccountDetails_savebtn");
+            var screen = app.Screen();
+            Assert.StartsWith("BankAccountDetails", screen);
+            Assert.Contains(Localize.GetString("res_cand_profile_bankAccountDetails_validIbanNumber_DE"), screen);
+
+            Screen.Type("uit_cand_profile_bankAccountDetails_ibanNumberEntry", "DE89 3704 0044 0532 0130 00");
+            Screen.Tap("uit_cand_profile_bankAccountDetails_savebtn");
+            Assert.StartsWith("CandidateProfilePage", app.Screen());
+            Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/BankDetails", "\"iban\":\"DE89370400440532013000\""));
+            Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/BankDetails", "\"nationality\":49"));
+        }
+
         void FillBankDetails(string iban, string nationality = "United States")
         {
             Screen.Type("uit_cand_profile_bankAccountDetails_ibanNumberEntry", iban);
