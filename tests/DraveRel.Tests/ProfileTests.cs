@@ -101,6 +101,30 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateAddress", "\"TravelDistance\":\"32\""));
         }
 
+        // J19 (issue 25): a Swiss account's home address is checked against the Swiss postcode
+        // pattern (80X4 refused, 8004 taken), and saved from the radius page.
+        [Fact]
+        public void SwissAddressIsSaved()
+        {
+            DataService.Instance().SetServerDomainForCountry(Country.Switzerland);
+            app.Open(() => new HomeAddress(true, HomeAddressPageRequests.Profile));
+            app.Screen();
+            Screen.Type("cli_profile_billingAddress_streetEntry", "Langstrasse 12");
+            Screen.Type("cli_profile_billingAddress_cityEntry", "Zürich");
+            Screen.Type("cd_profile_billingAddress_pcEntry", "80X4");
+            Screen.Type("can_profile_addNewHomeAddress_Country", "Switzerland");
+            Screen.Tap("cli_profile_SelectCountry_nextbtn");
+            Assert.Contains(Localize.GetString("res_can_profile_homeAddress_postcodevalidationerror"), app.Screen());
+            Screen.Type("cd_profile_billingAddress_pcEntry", "8004");
+            Screen.Tap("cli_profile_SelectCountry_nextbtn");
+            Assert.StartsWith("MapWithRadius", app.Screen());
+
+            Screen.Tap(Localize.GetString("res_cand_profile_pinCanLocation_saveLabel"));
+            app.Screen();
+            Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateAddress", "\"Line1\":\"Langstrasse 12\""));
+            Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateAddress", "\"PostalCode\":\"8004\""));
+        }
+
         // J21: a language added from the profile's languages row, with its level, is saved with the others.
         [Fact]
         public void LanguageAddedFromTheProfileIsSaved()
