@@ -105,9 +105,10 @@ namespace DraveRel.Host
             Core.Master.Masters = server + "Masters/";
             Core.Master.AppLogs = Core.Master.Masters + "ClientLogging";
             Core.Master.IsUserRegistered = server + "isregistered";
-            // The map service's look-ups (an outside service: geocoding, place suggestions) are answered by the back-end stand-in too.
+            // The map service's look-ups (an outside service: geocoding, place suggestions) and the UK postcode look-up are answered by the back-end stand-in too.
             Core.Profile.GetClientLocation = Core.Profile.placeSearchApi = server + "maps/api/geocode/json";
             Core.Profile.GetGoogleSuggestonQueryList = server + "maps/api/place/queryautocomplete/json";
+            Core.Profile.GetAddressAPI = server + "find/{postcode}";
             App.ScreenWidth = Xamarin.Forms.Device.Info.ScaledScreenSize.Width;
             App.ScreenHeight = Xamarin.Forms.Device.Info.ScaledScreenSize.Height;
         }

@@ -327,5 +327,31 @@ namespace DraveRel.Tests
             Assert.StartsWith("CandidateProfilePage", app.Screen());
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/Experience", "{\"RoleId\":7,\"ExperienceLevel\":1}"));
         }
+
+        // J19 (UK): for an account of the UK market (ProfileData/UK) the home address is found by its
+        // postcode at the back end's stand-in of the postcode look-up; the address picked is saved.
+        [Fact]
+        public void UkPostcodePickIsSaved()
+        {
+            app.UseData("ProfileData/UK");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            DataService.Instance().SetServerDomainForCountry("GB");
+            app.Open(() => new HomeAddress(true, HomeAddressPageRequests.Profile));
+            app.Screen();
+
+            Screen.Tap("postcodesearch_UK");
+            app.Screen();
+            Screen.Type("uit_cli_profle_cmpanyname_entry", "NW3 2RS", false);
+            app.Screen();
+            Screen.Tap("14 Keats Grove, Hampstead, London, Greater London");
+            app.Screen();
+            Screen.Tap("cli_profile_SelectCountry_nextbtn");
+            Assert.StartsWith("MapWithRadius", app.Screen());
+            Screen.Tap(Localize.GetString("res_cand_profile_pinCanLocation_saveLabel"));
+            app.Screen();
+            Assert.True(app.Sent("GET", "/find/NW3%202RS"));
+            Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateAddress", "\"Line1\":\"14 Keats Grove\",\"Line2\":\"\",\"City\":\"London\""));
+            Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateAddress", "\"PostalCode\":\"NW3 2RS\""));
+        }
     }
 }
