@@ -298,7 +298,7 @@ namespace DraveRel.Utilities
 		public static Color JobCardShiftsLightGreen = Color.FromHex("#E1F2F0");
 		public static Color RatingLabelGreenColor = Color.FromHex("#26A58D");
 
-		public static Color ShadowColor = Color.FromRgba(179, 179, 179, 0.7);
+		public static Color ShadowColor = Color.FromRgba(179 / 255.0, 179 / 255.0, 179 / 255.0, 0.7);
 
         /// <summary>
         /// Doubles from 0 to 1 giving PrimaryGreen at quarter opacity: 0x01, 0xA8 and 0x93 over 255
