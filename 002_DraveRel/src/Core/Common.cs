@@ -399,9 +399,9 @@ namespace Core
                 if (!string.IsNullOrWhiteSpace(message))
                 {
                     byte[] base64EncodedBytes = System.Convert.FromBase64String(message);
-                    // ASCII decoding turns bytes above 127 into '?'. Invalid Base64 is logged and
+                    // The bytes are decoded as UTF-8. Invalid Base64 is logged and
                     // yields an empty string.
-                    messageString = System.Text.Encoding.ASCII.GetString(base64EncodedBytes);
+                    messageString = System.Text.Encoding.UTF8.GetString(base64EncodedBytes);
                 }
 
             }
@@ -1011,7 +1011,7 @@ namespace Core
             GroupedShiftModel newGroup = new GroupedShiftModel
             {
                 FromTime = GetOffset(fromDate.Add(fromTime == TimeSpan.MinValue ? TimeSpan.Zero : fromTime), fromTime != TimeSpan.MinValue, isOpenOrder, timezoneId),
-                ToTime = GetOffset((fromTime > toTime && joborderType == constant.NormalOrder) ? fromDate.Add(toTime).AddDays(1) : fromDate.Add(toTime == TimeSpan.MinValue ? TimeSpan.Zero : toTime), toTime != TimeSpan.MinValue, isOpenOrder, timezoneId),
+                ToTime = GetOffset((fromTime > toTime && toTime != TimeSpan.MinValue && joborderType == constant.NormalOrder) ? fromDate.Add(toTime).AddDays(1) : fromDate.Add(toTime == TimeSpan.MinValue ? TimeSpan.Zero : toTime), toTime != TimeSpan.MinValue, isOpenOrder, timezoneId),
                 BreakPaid = isBreakPaid,
                 BreakDuration = (int)breakDuration.TotalMinutes,
                 IsOvernightShift = isOverNightShift
