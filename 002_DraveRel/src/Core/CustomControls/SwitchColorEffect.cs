@@ -33,8 +33,8 @@ namespace Core.CustomControls
 
 
         /// <summary>
-        /// Shared by all three properties. Any non-Transparent value attaches a new
-        /// SwitchColorEffect; Transparent detaches the first one found, if any.
+        /// Shared by all three properties. Any non-Transparent value attaches a
+        /// SwitchColorEffect if none is attached yet; Transparent detaches the first one found, if any.
         /// </summary>
         private static void OnColorChanged(BindableObject bindable, object oldValue, object newValue)
         {
@@ -52,7 +52,7 @@ namespace Core.CustomControls
                 // Safe to cast because all three properties are declared as Color.
                 var effect = (Color)newValue;
                 var layoutEffect = toggleSwitch.Effects.FirstOrDefault(e => e is SwitchColorEffect);
-                if (effect != Color.Transparent)
+                if (effect != Color.Transparent && layoutEffect == null)
                 {
                     toggleSwitch.Effects.Add(new SwitchColorEffect());
                 }
