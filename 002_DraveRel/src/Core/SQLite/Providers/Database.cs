@@ -173,13 +173,13 @@ namespace Core.SQLite.Providers
         }
 
         /// <summary>
-        /// Loads the whole table and filters in memory. It keeps only rows whose MessageId equals
-        /// sinceMessageId.
+        /// Loads the whole table and filters in memory. It keeps only rows whose MessageId is
+        /// greater than sinceMessageId.
         /// </summary>
         public async Task<List<MessageTable>> ReadChatMessages(int dialogId, int sinceMessageId)
         {
             List<MessageTable> messages = await database.Table<MessageTable>().ToListAsync();
-            return messages.FindAll(t => t.DialogId == dialogId && t.MessageId == sinceMessageId);
+            return messages.FindAll(t => t.DialogId == dialogId && t.MessageId > sinceMessageId);
         }
 
         /// <summary>
