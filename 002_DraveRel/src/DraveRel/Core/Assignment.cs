@@ -60,13 +60,13 @@ namespace DraveRel.Core
             SubmitFeedback = TempJobs + "{TempJobId}/candidate/feedback/";
             ClientCheckout = servername + "TempJobs/{TempJobId}/TimeSheet/{TimeSheetId}/ClientApproveTimesheet";
             TimeSheetHistory = servername + "Orders/{orderId}/ClientTimeSheetHistory";
-            RateStaffDetais = servername + "/TempJobs/{ClientId}/CandidateRatings";
+            RateStaffDetais = servername + "TempJobs/{ClientId}/CandidateRatings";
             MarkNoShow = TempJobs + "TimeSheet/{orderId}/{shiftId}/NoShow";
             ShiftsForStaffRequest = servername + "request/{staffrequestid}/shifts";
             PlanShifts = servername + "staffRequest/{requestId}/shifts";
             DismissTimeSheet = TimeSheet + "dismisstimesheet";
 
-            HoldTimeSheet = TempJobs + "/TimeSheet/Hold";
+            HoldTimeSheet = TempJobs + "TimeSheet/Hold";
             SaveBreak = TimeSheet + "{timesheetId}/savebreak";
             
 
