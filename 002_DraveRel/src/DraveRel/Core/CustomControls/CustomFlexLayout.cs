@@ -63,7 +63,7 @@ namespace DraveRel.Core.CustomControls
 			}
         }
 		public static readonly BindableProperty ItemTemplateProperty =
-			BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(CustomFlexLayout), null, BindingMode.TwoWay, propertyChanged: null);
+			BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(CustomFlexLayout), null, BindingMode.TwoWay, propertyChanged: (bindable, oldvalue, newvalue) => (bindable as CustomFlexLayout)?.Intialize());
 		public static readonly BindableProperty FillWithRightMarginProperty = BindableProperty.Create(
 			propertyName: "FillWithRightMargin",
 			returnType: typeof(string),
@@ -100,7 +100,10 @@ namespace DraveRel.Core.CustomControls
 					isLastItem = true;
                 }
 				View viewItem = GetItemView(itemCollection[i]);
-				Children.Add(viewItem);
+				if (viewItem != null)
+				{
+					Children.Add(viewItem);
+				}
 			}
 		}
 
