@@ -25,10 +25,13 @@ namespace DraveRel.Core.CustomControls
         /// <summary>
         /// The font light property
         /// </summary>
-        public static readonly BindableProperty FontLightProperty = BindableProperty.Create<CustomIssueRadioButton, bool>(
-            p => p.Checked,
-            false,
-            BindingMode.OneWay);
+        public static readonly BindableProperty FontLightProperty =
+            BindableProperty.Create(nameof(FontBold), typeof(bool), typeof(CustomLabel), false, BindingMode.OneWay);
+
+        /// <summary>
+        /// The font bold property, under the field name that XAML bindings and styles look up
+        /// </summary>
+        public static readonly BindableProperty FontBoldProperty = FontLightProperty;
 
         /// <summary>
         /// The IsJustified Property
