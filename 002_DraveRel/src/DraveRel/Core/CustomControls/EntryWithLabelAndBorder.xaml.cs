@@ -77,12 +77,12 @@ namespace DraveRel.Core.CustomControls
                     if (System.Text.RegularExpressions.Regex.IsMatch(value, @"^[0-9.]+$"))
                     {
                         decimal doubleResult;
-                        var isSuccessFormat = decimal.TryParse(value, out doubleResult);
+                        var isSuccessFormat = decimal.TryParse(value, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out doubleResult);
                         if (isSuccessFormat)
                         {
                             this.IsValidValue = true;
                             // Parsing drops leading zeros, so "007" becomes "7".
-                            value = doubleResult.ToString();
+                            value = doubleResult.ToString(System.Globalization.CultureInfo.InvariantCulture);
                         }
                         else
                             this.IsValidValue = false;
