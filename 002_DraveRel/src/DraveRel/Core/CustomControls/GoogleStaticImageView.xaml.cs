@@ -175,7 +175,7 @@ namespace DraveRel.Core.CustomControls
 
             // DefaultPin selects the standard marker. Otherwise an icon URL is embedded whose
             // query changes with Api.AppVersion.
-            var markers = this.DefaultPin ? string.Format("scale:1%7Canchor:center%7%20%7C{0}{1}{2}", lat, ", ", longitude) : string.Format("scale:1%7Canchor:center%7Cicon:{0}%20%7C{1}{2}{3}", "https://pins.example/blobstorage/Pin.png?v=" + Api.AppVersion, lat, ", ", longitude);
+            var markers = this.DefaultPin ? string.Format("scale:1%7Canchor:center%20%7C{0}{1}{2}", lat, ", ", longitude) : string.Format("scale:1%7Canchor:center%7Cicon:{0}%20%7C{1}{2}{3}", "https://pins.example/blobstorage/Pin.png?v=" + Api.AppVersion, lat, ", ", longitude);
 
             queryParams.Add(new Tuple<string, string>("markers", markers));
             queryParams.Add(new Tuple<string, string>("key", "YOUR_GOOGLE_MAPS_API_KEY"));
