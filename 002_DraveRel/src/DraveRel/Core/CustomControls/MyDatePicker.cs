@@ -41,7 +41,10 @@ namespace DraveRel.Core.CustomControls
 				var picker = bindable as MyDatePicker;
 
 				if (picker != null)
-					picker.NullableDate = _newValue;
+				{
+					picker.Date = _newValue.Value;
+					picker.UpdateDate();
+				}
 			}
 		}
 
@@ -83,6 +86,7 @@ namespace DraveRel.Core.CustomControls
 			{//we have NO VALUE, so make it still
 				if (NullableDate == null)
 				{
+					existingFormat = existingFormat ?? Format;
 					Format = "/././";
 				}
 				//we have A VALUE, so show it
