@@ -65,12 +65,13 @@ namespace DraveRel.Core.CustomControls
 		{
 			var picker = bindable as MyPicker;
 			// When Items is not empty, IsClearItem decides whether the old entries are cleared
-			// directly or ItemsSource is set to null, which runs this handler again.
+			// directly or removed one at a time.
 			if (picker != null && picker.Items.Any())
 				if(picker.IsClearItem)
 					picker.Items.Clear();
 				else
-					picker.ItemsSource = null;
+					for (int i = picker.Items.Count - 1; i >= 0; i--)
+						picker.Items.RemoveAt(i);
 
 			if (newvalue == null)
 				return;
