@@ -94,7 +94,7 @@ namespace DraveRel.Core.CustomControls
                 }
             }
 
-            size.Width = nativeRows[0].Width;
+            size.Width = nativeRows.Max(r => r.Count > 1 ? r.Width : (r.Count > 0 ? r[0].Width : 0));
 
             return new SizeRequest(size);
         }
