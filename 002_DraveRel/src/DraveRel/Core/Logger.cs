@@ -239,7 +239,7 @@ namespace DraveRel.Core
             }
             catch (Exception ex)
             {
-                Logger.Log("Ignored Exception", ex, AppLogLevel.Error);
+                Crashes.TrackError(ex);
             }
             return deviceRuntime;
         }
