@@ -73,6 +73,7 @@ namespace DraveRel.CustomControls
         {
             if (!e.Value) { return; }
             var currentrb = sender as CustomLocationRadioButton;
+            if (SelectedIndex != currentrb.Id) { SelectedIndex = currentrb.Id; return; }
 
             //uncheck
             foreach (var rb in rads)
