@@ -23,7 +23,7 @@ namespace DraveRel.CustomControls
 
                 if (eh != null)
                 {
-                    eh.Invoke(this, value);
+                    eh.Invoke(this, new EventArgs<bool>(value));
                 }
             }
         }
