@@ -388,7 +388,7 @@ namespace DraveRel {
             if (CampaignEventsDetails != null && CampaignEventsDetails.CampaignEventsDetails != null && CampaignEventsDetails.CampaignEventsDetails.Count > 0 && registeredEvents.Count > 0) {
                 return CampaignEventsDetails.CampaignEventsDetails.FindAll(x => !registeredEvents.Contains(x.EventId)); 
             }
-            return CampaignEventsDetails.CampaignEventsDetails; 
+            return CampaignEventsDetails?.CampaignEventsDetails; 
         }
         public async Task RegisterForEvent(string eventId) {
             await dashBoardServiceAgent.RegisterForEvent(eventId); 
@@ -447,7 +447,7 @@ namespace DraveRel {
                 OfferBadgeCount = 0;
             } else {
                 // An offer counts as unseen while its ViewedDate is still DateTimeOffset.MinValue.
-                OfferBadgeCount = matchedJobs.FindAll(t => t.ViewedDate.ToLocalTime() == DateTimeOffset.MinValue).Count;
+                OfferBadgeCount = matchedJobs.FindAll(t => t.ViewedDate == DateTimeOffset.MinValue).Count;
             }
             //checking shifts starting within the next 24 hours whose confirmation is not done
             if (assignedShift == null) {
@@ -474,7 +474,7 @@ namespace DraveRel {
             } else if (OfferBadgeCount > 0) {
                 offerCount = OfferBadgeCount;
             } else if (JobOfferService.Instance().GetMatchedjobOffers() != null && JobOfferService.Instance().GetMatchedjobOffers().Any()) {
-                offerCount = JobOfferService.Instance().GetMatchedjobOffers().FindAll(t => t.ViewedDate.ToLocalTime() == DateTimeOffset.MinValue).Count;
+                offerCount = JobOfferService.Instance().GetMatchedjobOffers().FindAll(t => t.ViewedDate == DateTimeOffset.MinValue).Count;
             }
             return offerCount;
         }
