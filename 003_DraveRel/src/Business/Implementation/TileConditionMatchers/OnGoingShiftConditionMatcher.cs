@@ -11,14 +11,19 @@ namespace DraveRel.Business.Implementation.TileConditionMatchers
     {
         private Models.MyShiftDetails _currentShift;
         private OnGoingShiftTile _tile;
+        private Models.MyShiftDetails _tileShift;
 
         public override string TileTypeName => "OnGoingShiftTile";
 
         public override View GetViewInstance()
         {
-            // The view is built once with whatever shift was found first; later evaluations update
-            // _currentShift but not the cached tile.
-            _tile ??= new OnGoingShiftTile(_currentShift);
+            // The view is rebuilt whenever a later evaluation finds a different shift than the one
+            // the cached tile was built with.
+            if (_tile is null || !ReferenceEquals(_tileShift, _currentShift))
+            {
+                _tile = new OnGoingShiftTile(_currentShift);
+                _tileShift = _currentShift;
+            }
             return _tile;
         }
         public override async Task<bool> IsConditionMet()
