@@ -19,7 +19,7 @@ namespace DraveRel.Business.Implementation.TileConditionMatchers
         {
             // The constructor used depends on whether _profileData is null, so GetViewInstance
             // must run after IsConditionMet has loaded the profile.
-            return _profileData is null ? new ProfileTile(_profileData) : new ProfileTile();
+            return _profileData is null ? new ProfileTile() : new ProfileTile(_profileData);
         }
         public override async Task<bool> IsConditionMet()
         {
