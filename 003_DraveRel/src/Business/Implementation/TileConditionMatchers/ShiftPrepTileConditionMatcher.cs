@@ -14,12 +14,17 @@ namespace DraveRel.Business.Implementation.TileConditionMatchers
     {
         private Models.MyShiftDetails _currentShift;
         private ShiftPrepTile _tile;
+        private Models.MyShiftDetails _tileShift;
 
         public override string TileTypeName => "ShiftPrepTile";
 
         public override View GetViewInstance()
         {
-            _tile ??= new ShiftPrepTile(_currentShift);
+            if (_tile is null || !ReferenceEquals(_tileShift, _currentShift))
+            {
+                _tile = new ShiftPrepTile(_currentShift);
+                _tileShift = _currentShift;
+            }
             return _tile;
         }
         public override async Task<bool> IsConditionMet()
