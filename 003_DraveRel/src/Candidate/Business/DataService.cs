@@ -263,8 +263,7 @@ namespace DraveRel.Candidate.Business
                 if ((candidatAvailableLanguagesList == null || candidatAvailableLanguagesList.Count == 0) || forceUpdateFromServer)
                 {
                         var dataTuple = await dataServiceAgent.GetAllAvailableLanguages();
-                    // A null service result falls back to the cached language list, which is then
-                    // written straight back to the cache below.
+                    // A null service result falls back to the cached language list.
                     if (dataTuple == null)
                     {
 
@@ -279,11 +278,11 @@ namespace DraveRel.Candidate.Business
                     {
                         candidatAvailableLanguagesList = dataTuple.Item1;
                         candidateLanguagesProficiencyList = dataTuple.Item2;
+                        // Only a complete server response is written to the cache; the second
+                        // block below then re-reads whatever the cache holds.
+                        await cacheAgent.SaveDataToCache(CacheConstant.LANGUAGE_JSON, candidatAvailableLanguagesList, false);
+                        await cacheAgent.SaveDataToCache(CacheConstant.LANGUAGE_PROFICIENCY_JSON, candidateLanguagesProficiencyList, false);
                     }
-                    // Runs even when the server failed, so a null list may be written to the
-                    // cache; the second block below then re-reads whatever the cache holds.
-                    await cacheAgent.SaveDataToCache(CacheConstant.LANGUAGE_JSON, candidatAvailableLanguagesList, false);
-                    await cacheAgent.SaveDataToCache(CacheConstant.LANGUAGE_PROFICIENCY_JSON, candidateLanguagesProficiencyList, false);
                 }
             }
             catch (Exception ex)
@@ -390,10 +389,9 @@ namespace DraveRel.Candidate.Business
 			// Used to bypass first time when data is not loaded
 			if (MasterComplianceList != null && MasterComplianceList.Count > 0)
 			{
-                // Matches on the first workflow step of each compliance item only. Find returns
-                // null when no item matches, and FirstOrDefault returns null for an item with no
-                // steps; either throws here rather than yielding a null id.
-                documentId = MasterComplianceList.Find(Y => Y.WorkFlowSteps.FirstOrDefault().Type == workflowstepType).TagId;
+                // Matches on the first workflow step of each compliance item only. When no item
+                // matches, or an item has no steps, the id stays null.
+                documentId = MasterComplianceList.Find(Y => Y.WorkFlowSteps?.FirstOrDefault()?.Type == workflowstepType)?.TagId;
 			}
 
 			return documentId;
@@ -404,13 +402,12 @@ namespace DraveRel.Candidate.Business
         /// </summary>
         public void ResetLanguageDetails()
         {
-            // Only the available-languages list is checked; the proficiency list is cleared on the
-            // assumption it was loaded alongside it, so a null proficiency list with a non-null
-            // language list would throw here.
+            // Only the available-languages list is checked; the proficiency list is cleared only
+            // when it is present.
             if (candidatAvailableLanguagesList != null)
             {
                 candidatAvailableLanguagesList.Clear();
-                candidateLanguagesProficiencyList.Clear();
+                candidateLanguagesProficiencyList?.Clear();
                 candidatAvailableLanguagesList = null;
                 candidateLanguagesProficiencyList = null;
             }
@@ -739,13 +736,23 @@ namespace DraveRel.Candidate.Business
         public TimeSpan GetMinShiftDuration()
         {
             // The config value is minutes, for example "30" gives 00:30:00; an empty value gives
-            // zero, as Convert.ToInt16 maps an empty string to 0.
-            return TimeSpan.FromMinutes(Convert.ToInt16(GetConfigValueForCountry(CountryConfigEnum.MinShiftDuration)));
+            // zero.
+            var value = GetConfigValueForCountry(CountryConfigEnum.MinShiftDuration);
+            if (String.IsNullOrWhiteSpace(value))
+            {
+                return TimeSpan.Zero;
+            }
+            return TimeSpan.FromMinutes(Convert.ToInt16(value));
         }
 
         public TimeSpan GetOpenOrderAssuredWorkingHours()
         {
-            return TimeSpan.FromMinutes(Convert.ToInt16(GetConfigValueForCountry(CountryConfigEnum.OpenOrderAssuredWorkingHour)));
+            var value = GetConfigValueForCountry(CountryConfigEnum.OpenOrderAssuredWorkingHour);
+            if (String.IsNullOrWhiteSpace(value))
+            {
+                return TimeSpan.Zero;
+            }
+            return TimeSpan.FromMinutes(Convert.ToInt16(value));
         }
 
         public bool IsOpenOrder()
