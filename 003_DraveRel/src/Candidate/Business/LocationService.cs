@@ -103,12 +103,14 @@ namespace DraveRel.Candidate.Business
                 calculateDistance.GetDeviceLocation();
 
                 // Seeds the cached location from the last known fix, skipping null or zero
-                // coordinates, so GetLocation has a value before the event arrives.
+                // coordinates, so GetLocation has a value before the event arrives and the
+                // profile receives it even when the fresh fix matches it.
                 ILocationEventArgs loc = calculateDistance.GetLastKnownLocation();
                 if (loc != null && Math.Abs(loc.lat) > 0 && Math.Abs(loc.lng) > 0)
                 {
                     location.Latitude = loc.lat;
                     location.Longitude = loc.lng;
+                    GetUserDetailsForCommunityView(location);
                 }
             }
             catch (Exception ex)
