@@ -390,8 +390,8 @@ using SuggestionList = DraveRel.Candidate.Models.SuggestionList;
                             candRole.roleExperience = new List<RoleExperience>();
 
                             // Only the first experience entry is copied, because the loop breaks
-                            // after one pass. A null RoleExperience makes this loop throw, even
-                            // though hasRoleExperience already allows for it.
+                            // after one pass. A null RoleExperience skips the loop.
+                            if (hasRoleExperience)
                             foreach (var exp in role.RoleExperience)
                             {
                                 RoleExperience roleExp = new RoleExperience();
@@ -421,9 +421,7 @@ using SuggestionList = DraveRel.Candidate.Models.SuggestionList;
                 else
                 {
                     // For a repeated category, new roles are collected in a throwaway
-                    // RoleCategory. Each one is appended to the stored category through AddRange.
-                    // Because roleCat.roleDetails keeps growing, earlier roles are appended again
-                    // with every new role.
+                    // RoleCategory. Each one is also appended once to the stored category.
                     roleCat.roleDetails = new List<CandidateRoles>();
                     foreach (var role in catList.RoleDetails)
                     {
@@ -442,6 +440,7 @@ using SuggestionList = DraveRel.Candidate.Models.SuggestionList;
                             candRole.RoleStatus = 1;
                             candRole.roleExperience = new List<RoleExperience>();
 
+                            if (hasRoleExperience)
                             foreach (var exp in role.RoleExperience)
                             {
                                 RoleExperience roleExp = new RoleExperience();
@@ -453,7 +452,7 @@ using SuggestionList = DraveRel.Candidate.Models.SuggestionList;
                                 break;
                             }
                             roleCat.roleDetails.Add(candRole);
-                            ProfileCategory.Find(x => x.roleCategory == catList.RoleCategory).roleDetails.AddRange(roleCat.roleDetails);
+                            ProfileCategory.Find(x => x.roleCategory == catList.RoleCategory).roleDetails.Add(candRole);
                         }
                         else
                         {
