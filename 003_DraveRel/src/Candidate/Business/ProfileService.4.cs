@@ -48,9 +48,9 @@ namespace DraveRel.Candidate.Business
                             // Each saved role is resolved against the catalogue entry whose
                             // RoleCategory code matches the saved category, so image, name and
                             // allowed experience range come from the catalogue.
-                            var roleSource = addCategoryRoleModels.Find(e => e.RoleCategory == roleCategory.roleCategory).RoleDetails;
+                            var roleSource = addCategoryRoleModels.Find(e => e.RoleCategory == roleCategory.roleCategory)?.RoleDetails;
 
-                            var candidateRole = roleSource.Find(f => f.RoleId == role.RoleID);
+                            var candidateRole = roleSource?.Find(f => f.RoleId == role.RoleID);
 
                             // Saved roles missing from the catalogue are skipped, so the result
                             // can hold fewer roles than the profile.
@@ -108,6 +108,7 @@ namespace DraveRel.Candidate.Business
                 {
                     foreach (var catList in ProfileDetails.roleCategory)
                     {
+                        if (RoleList.Find(e => e.RoleCategory == catList.roleCategory) == null) continue;
                         var catAdder = new RoleCategory()
                         {
                             categoryName = RoleList.Find(e => e.RoleCategory == catList.roleCategory).CategoryName,
@@ -150,8 +151,8 @@ namespace DraveRel.Candidate.Business
                         }
                         // Rebuilt categories are added to ProfileCategory, so the next call
                         // returns them from the first branch instead of rebuilding. Each category
-                        // from the saved profile is added even if none of its roles matched the
-                        // catalogue.
+                        // from the saved profile that the catalogue holds is added even if none
+                        // of its roles matched the catalogue.
                         ProfileCategory.Add(catAdder);
                     }
                 }
@@ -194,7 +195,7 @@ namespace DraveRel.Candidate.Business
                             // display key ends in a bare underscore.
                             if (DataService.candidateLanguagesProficiencyList != null)
                             {
-                                var proficiency = DataService.candidateLanguagesProficiencyList.First(kvp => kvp.proficiency == item.ProficiencyLevel).languageSpecificProficiency;
+                                var proficiency = DataService.candidateLanguagesProficiencyList.FirstOrDefault(kvp => kvp.proficiency == item.ProficiencyLevel)?.languageSpecificProficiency;
                                 if (!string.IsNullOrEmpty(proficiency))
                                 {
                                     item.ProficiencyLevelInUI = proficiency;
@@ -237,7 +238,8 @@ namespace DraveRel.Candidate.Business
                     // A successful fetch is written to CandidateCompliance.json, so the file cache
                     // is the fallback for a later failed or empty fetch.
                     CandidateComplianceList = await profileServiceAgent.GetCandidateCompliances(candidateId);
-                    await cacheAgent.SaveDataToCache<List<CandidateTags>>("CandidateCompliance.json", CandidateComplianceList);
+                    if (CandidateComplianceList != null && CandidateComplianceList.Count() > 0)
+                        await cacheAgent.SaveDataToCache<List<CandidateTags>>("CandidateCompliance.json", CandidateComplianceList);
                     IsComplianceUpdated = false;
                 }
             }
