@@ -176,9 +176,11 @@ namespace DraveRel.Candidate.Business
             // from the two e-signature fields.
             request.citizenshipAttestationDetails.userConsentAttributes = SetI9VerificationUserConsent(i9VerificationFormDetails.EmployeeAttestationESign, deviceId, ipAddress);
             request.preparerDetails = i9VerificationFormDetails.preparerDetails;
-            // This assumes preparerDetails is not null. A null value here throws a
-            // NullReferenceException before the request is sent.
-            request.preparerDetails.preparerConsentAttributes = SetI9VerificationUserConsent(i9VerificationFormDetails.PreparerESign, deviceId, ipAddress);
+            // The preparer consent list is set only when preparerDetails is present.
+            if (request.preparerDetails != null)
+            {
+                request.preparerDetails.preparerConsentAttributes = SetI9VerificationUserConsent(i9VerificationFormDetails.PreparerESign, deviceId, ipAddress);
+            }
             request.agentDetails = i9VerificationFormDetails.agentDetails;
             request.documentDetails = i9VerificationFormDetails.documentDetails;
             request.isEdit = i9VerificationFormDetails.IsEdit;
