@@ -4,6 +4,7 @@ using DraveRel.Core;
 
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Net;
 using System.Threading.Tasks;
 using DraveRel.Candidate.Business;
@@ -33,10 +34,10 @@ namespace DraveRel.Candidate.Data
             urlParams.Add(Settings.getSettings("candidateId")); //CandidateId
             List<Tuple<string, string>> queryParams = new List<Tuple<string, string>>();
 
-            // fromdate.ToString() uses the current culture's format, so the text sent depends on
+            // Dates are formatted with the invariant culture, so the text sent does not depend on
             // the device locale.
-            queryParams.Add(new Tuple<string, string>("fromDate",needDateFilter?fromdate.ToString():null));
-            queryParams.Add(new Tuple<string, string>("todate", needDateFilter ? todate.ToString() : null));
+            queryParams.Add(new Tuple<string, string>("fromDate",needDateFilter?fromdate.ToString(CultureInfo.InvariantCulture):null));
+            queryParams.Add(new Tuple<string, string>("todate", needDateFilter ? todate.ToString(CultureInfo.InvariantCulture) : null));
 
             Uri uri = UriFactory.GetUri(Assignment.Candidateshifts, queryParams, urlParams);
 
