@@ -23,6 +23,7 @@ namespace DraveRel.Candidate.UI.CandidateSettings.Views
         EventHandler submitButtonClicked;
         DocumentRequest doc;
         bool isPrivacy = false;
+        bool submitSucceeded = false;
         TermsOfUseAndPrivacyPolicyScreenName screenName;
         readonly string uncheckedImage = "\ue836";
         readonly string checkedImage = "\ue86c";
@@ -162,6 +163,7 @@ namespace DraveRel.Candidate.UI.CandidateSettings.Views
                     RunActivityIndicator();
                     SetProfilePhotoDetails();
                     await CandidateSubmitClicked();
+                    if (!submitSucceeded) return;
                     // The upload runs detached, so navigation does not wait for it, and any
                     // failure in it never reaches the catch blocks below.
                     _ = Task.Run(async () => { await vm.Upload(doc); });
@@ -172,6 +174,7 @@ namespace DraveRel.Candidate.UI.CandidateSettings.Views
                 {
                     RunActivityIndicator();
                     await CandidateSubmitClicked();
+                    if (!submitSucceeded) return;
                     await NavigationToNextPage();
                     StopActivityIndicator();
                 }
@@ -218,6 +221,7 @@ namespace DraveRel.Candidate.UI.CandidateSettings.Views
             }
             catch (Exception e)
             {
+                StopActivityIndicator();
                 Logger.Log("UploadPhoto", "CandidateOnboarding" + App.IsAppInBackground + e);
                 await HandleExceptionAlert(e, errorInducedIn: ErrorInducedIn.Client);
             }
@@ -226,6 +230,7 @@ namespace DraveRel.Candidate.UI.CandidateSettings.Views
         {
             SaveConsentDocuments();
             string result = await vm.Submit();
+            submitSucceeded = string.IsNullOrEmpty(result);
             // A non-empty result is an error message to show. Only an empty result marks the user
             // as logged in.
             if (!string.IsNullOrEmpty(result))
@@ -246,9 +251,8 @@ namespace DraveRel.Candidate.UI.CandidateSettings.Views
             {
                 UserConsents userConsents = new UserConsents();
                 userConsents.documentId = consentDocuments.documentId;
-                // Whether the consent is accepted mirrors whether the document is mandatory, not
-                // the checkbox state.
-                if (consentDocuments.isMandatory)
+                // Whether the consent is accepted mirrors the checkbox state.
+                if (arb_AcceptTerms.Checked)
                 {
                     userConsents.isAccepted = true;
                 }
@@ -264,17 +268,25 @@ namespace DraveRel.Candidate.UI.CandidateSettings.Views
         /// </summary>
         public async void NavigationToNextPageWithNoNotification()
         {
-            DependencyService.Get<INotificationDependancy>().EnablePushNotifications("TermsOfUse.NavigationToNextPageWithNoNotification");
-            // The job matches screen is used only when both the applied job order and group ids
-            // are non-zero; otherwise the dashboard opens.
-            if (vm.AppliedJobOrderId() != 0 && vm.AppliedGroupId() != 0)
+            try
             {
-                await vm.LoadDashBoardData();
-                App.SetMasterDetailPage(typeof(JobOffers.Views.JobMatches));
+                DependencyService.Get<INotificationDependancy>().EnablePushNotifications("TermsOfUse.NavigationToNextPageWithNoNotification");
+                // The job matches screen is used only when both the applied job order and group ids
+                // are non-zero; otherwise the dashboard opens.
+                if (vm.AppliedJobOrderId() != 0 && vm.AppliedGroupId() != 0)
+                {
+                    await vm.LoadDashBoardData();
+                    App.SetMasterDetailPage(typeof(JobOffers.Views.JobMatches));
+                }
+                else
+                {
+                    App.ActiveDashBoard();
+                }
             }
-            else
+            catch (Exception e)
             {
-                App.ActiveDashBoard();
+                Logger.Log("UploadPhoto", "NavigationToNextPageWithNoNotification" + e);
+                await HandleExceptionAlert(e, errorInducedIn: ErrorInducedIn.Client);
             }
         }
         public async Task NavigationToNextPage()
