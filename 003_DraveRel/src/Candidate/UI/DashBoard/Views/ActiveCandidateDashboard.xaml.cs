@@ -35,6 +35,7 @@ namespace DraveRel.Candidate.UI.DashBoard.Views
         public ActiveCandidateDashboardVM vm;
         private ProgressRing ring;
         public Dictionary<string, int> unreadMesssages;
+        private bool subscriptionsRemoved;
 
         public ActiveCandidateDashboard()
         {
@@ -89,8 +90,8 @@ namespace DraveRel.Candidate.UI.DashBoard.Views
                 try
                 {
                     // The handler removes itself before sending TokenExpired, so a burst of
-                    // SessionExpired messages produces one TokenExpired. Resubscribing needs a new
-                    // page instance, because only the constructor subscribes.
+                    // SessionExpired messages produces one TokenExpired. It is subscribed again only
+                    // when the page disappears and reappears, or in a new page instance.
                     Device.BeginInvokeOnMainThread(() =>
                     {
                         MessagingCenter.Unsubscribe<ProfileService>(this, "SessionExpired");
@@ -157,6 +158,12 @@ namespace DraveRel.Candidate.UI.DashBoard.Views
             try
             {
                 base.OnAppearing();
+                if (subscriptionsRemoved)
+                {
+                    MessagingCenterSubscriptions();
+                    subscriptionsRemoved = false;
+                }
+
                 if (Device.RuntimePlatform == Device.Android)
                 {
                     App.CloseDrawer();
@@ -336,6 +343,7 @@ namespace DraveRel.Candidate.UI.DashBoard.Views
             {
                 ring = null;
                 Unsubscribe();
+                subscriptionsRemoved = true;
                 RemoveActions();
             }
 
