@@ -147,11 +147,11 @@ namespace DraveRel.Candidate.UI.JobOffers.ViewModels
                     int submittedQuestionsCount = getAllreadySubmittedQuestion.questionForms.Count;
                     // With 3 answers submitted, index becomes 3, the fourth question. With none
                     // submitted, the incoming index is kept.
-                    index = submittedQuestionsCount > 0 ? submittedQuestionsCount : index;
-                    // Keeps CurrentQuestion inside the list. With 5 questions and 3 submitted it
-                    // becomes 4. With 4 or more submitted, index stays where it is, and
-                    // CurrentQuestion equals index.
-                    CurrentQuestion = index < totalQuestionCount - 1 ? index + 1 : index;
+                    index = submittedQuestionsCount > 0 ? Math.Min(submittedQuestionsCount, totalQuestionCount - 1) : index;
+                    // Keeps CurrentQuestion one-based on the question shown. With 5 questions and 3
+                    // submitted it becomes 4. With 5 or more submitted, index stays on the last
+                    // question, and CurrentQuestion equals index + 1.
+                    CurrentQuestion = index + 1;
                 }
 
             }
