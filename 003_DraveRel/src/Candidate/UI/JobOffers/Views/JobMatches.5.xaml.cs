@@ -71,7 +71,7 @@ namespace DraveRel.Candidate.UI.JobOffers.Views
         JobMatchesViewmodel vm;
         /// <summary>
         /// InitializeComponent builds the whole view in code and never sets BindingContext, so vm
-        /// is only non-null if BindingContext was assigned beforehand; HelpTapped relies on it.
+        /// is only non-null here if BindingContext was assigned beforehand; HelpTapped reads it again.
         /// </summary>
         public JobMatches()
         {
@@ -137,6 +137,7 @@ namespace DraveRel.Candidate.UI.JobOffers.Views
         async void HelpTapped(object sender, System.EventArgs e)
         {
 
+            vm = BindingContext as JobMatchesViewmodel;
             await vm.HelpTapped();
         }
 
