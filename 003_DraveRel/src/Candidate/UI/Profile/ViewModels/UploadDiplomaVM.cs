@@ -336,7 +336,7 @@ namespace DraveRel.Candidate.UI.Profile.ViewModels
             // Matched on the stored (unsigned) URL, so doc.documentUrl must be the plain URL, not
             // a signed one.
             var docToRemove = diplomaList.Where(t => t.diplomaUrl == doc.documentUrl).FirstOrDefault();
-            await Business.ProfileService.Instance().UpdateLocalCertificate(docToRemove.DiplomaCode, 7, string.Empty).ConfigureAwait(false);
+            await Business.ProfileService.Instance().UpdateLocalCertificate(docToRemove.DiplomaCode, 7, string.Empty);
             diplomaList.Remove(docToRemove);
 
         }
@@ -352,15 +352,12 @@ namespace DraveRel.Candidate.UI.Profile.ViewModels
             if (list == null || list.Count <= 0)
             {
                 //This will avoid new API call everytime entering the page.
-                if (Business.ProfileService.Instance().ProfileDetails.profileDocumentsUrlList.Count > 0)
-                {
-                    await Business.ProfileService.Instance().GetProfileDetails();
-                    list = Business.ProfileService.Instance().ProfileDetails.profileDocumentsUrlList;
-                }
+                await Business.ProfileService.Instance().GetProfileDetails();
+                list = Business.ProfileService.Instance().ProfileDetails.profileDocumentsUrlList;
             }
 
             int counter = 1;
-            foreach (Models.profileDocuments document in list)
+            foreach (Models.profileDocuments document in list ?? new List<Models.profileDocuments>())
             {
                 // At most 20 documents are listed. Only documents with a URL count towards that
                 // limit.
@@ -468,7 +465,7 @@ namespace DraveRel.Candidate.UI.Profile.ViewModels
                         {
                             // Matched with Contains because the returned URL holds the plain URL
                             // plus signing data.
-                            sasUrl = sasurl.Document.Where(t => t.DocumentUrl.Contains(cert.diplomaUrl)).FirstOrDefault().sasUrl;
+                            sasUrl = sasurl.Document.Where(t => t.DocumentUrl.Contains(cert.diplomaUrl)).FirstOrDefault()?.sasUrl;
                         }
                         Int32 lastIndex = cert.diplomaUrl.LastIndexOf('.');
                         string extension = cert.diplomaUrl.Substring(lastIndex + 1, cert.diplomaUrl.Length - lastIndex - 1);
@@ -480,7 +477,7 @@ namespace DraveRel.Candidate.UI.Profile.ViewModels
                             string sasUrlThumb = string.Empty;
                             if (sasthumb.Document != null)
                             {
-                                sasUrlThumb = sasthumb.Document.Where(t => t.DocumentUrl.Contains(nonsasThumbnailUrl)).FirstOrDefault().sasUrl;
+                                sasUrlThumb = sasthumb.Document.Where(t => t.DocumentUrl.Contains(nonsasThumbnailUrl)).FirstOrDefault()?.sasUrl;
                             }
                             // With no signed thumbnail, the full document link is shown as the
                             // thumbnail.
