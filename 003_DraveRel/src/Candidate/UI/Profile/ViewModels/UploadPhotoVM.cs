@@ -261,7 +261,7 @@ namespace DraveRel.Candidate.UI.Profile.ViewModels
         public bool IsComplianceRequired()
         {
             var jobOffer = JobOfferService.Instance().GetCandidateJobOfferCardData();
-            if (jobOffer.tags != null && jobOffer.tags.Count() > 0)
+            if (jobOffer != null && jobOffer.tags != null && jobOffer.tags.Count() > 0)
             {
                 return true;
             }
