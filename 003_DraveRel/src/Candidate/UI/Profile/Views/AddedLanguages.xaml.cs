@@ -260,10 +260,9 @@ namespace DraveRel.Candidate.UI.Profile.Views
 
         protected override bool OnBackButtonPressed()
         {
-			_vm.Loading = true;
-            NavigateBackToPreviousPage();
+			// GoBack manages the loading state and the unsaved-changes confirmation.
+			GoBack(this, EventArgs.Empty);
 
-			_vm.Loading = false;
 			// Returning true stops the platform from popping the page itself.
 			return true;
         }
