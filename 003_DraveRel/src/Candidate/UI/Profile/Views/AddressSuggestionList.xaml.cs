@@ -54,15 +54,16 @@ namespace DraveRel.Candidate.UI.Profile.Views
             base.OnDisappearing();
             LeftBarButton.Clicked -= backAction;
             RightBarButton.Clicked -= doneAction;
+            cli_profile_addressSeln_streetEntry.TextChanged -= LocationEntryTextChanged;
+            cli_profile_addressSeln_streetEntry.Completed -= LocationEntryComplete;
         }
 
         private void Setgestures()
         {
-            cli_profile_addressSeln_streetEntry.TextChanged += (sender, e) => LocationEntryTextChanged(sender, e);
-            cli_profile_addressSeln_streetEntry.Completed += (sender, e) => LocationEntryComplete(sender, e);
+            cli_profile_addressSeln_streetEntry.TextChanged += LocationEntryTextChanged;
+            cli_profile_addressSeln_streetEntry.Completed += LocationEntryComplete;
             // The back and done handlers are kept in fields so OnDisappearing can detach the same
-            // delegates; the entry's lambdas are never detached, so each OnAppearing adds another
-            // pair.
+            // delegates; the entry's handlers are method groups and are detached there as well.
             backAction = async (sender, e) => await NavigatePopout();
             LeftBarButton.Clicked += backAction;
             doneAction = (sender, e) => LocationEntryComplete(sender, e);
@@ -231,7 +232,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
                     }
                     else
                     {
-                        ProfileService.Instance().GetTempAddressForRegisteration().Line1 = _vm.SearchString;
+                        SetAddressSuggestionSearchString();
                     }
                     await NavigatePopout();
                 }
