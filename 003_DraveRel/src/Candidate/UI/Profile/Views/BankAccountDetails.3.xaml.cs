@@ -44,7 +44,6 @@ namespace DraveRel.Candidate.UI.Profile.Views
 			};
 			Grid.SetRow(backgroundNavigation, 0);
 			parentGrid.Children.Add(backgroundNavigation);
-			parentGrid.Children.Add(new Label { Text = "HERE!" });
 
 			// Top navigation
 			can_profile_bankAccnt_TopNavigationGrid = new Grid { StyleId = "can_profile_bankAccnt_TopNavigationGrid" };
