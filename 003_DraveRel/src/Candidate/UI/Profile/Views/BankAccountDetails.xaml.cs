@@ -316,7 +316,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
             // Account holder names must be letters only, with single spaces, hyphens or
             // apostrophes between runs of letters. For example "Anne-Marie O'Neil" passes, while
             // "Anne  Marie", "Anne-" and a name with digits are rejected.
-            Regex regexForEnglish = new Regex("^[a-zA-Z]+([\\s\\-']?[a-zA-Z]+)*$");
+            Regex regexForEnglish = new Regex("^[a-zA-Z]+([\\s\\-'][a-zA-Z]+)*$");
             // The social security number may hold any Unicode letters, digits and dots, with no
             // spaces. An empty or null entry fails this check, so it is rejected here before the
             // details check further down runs.
@@ -327,11 +327,11 @@ namespace DraveRel.Candidate.UI.Profile.Views
             {
                 cand_profile_bankaccount_errorLabel.Text = Localize.GetString("res_cand_profile_bankAccountDetails_invalidEntry") + "\n" + Localize.GetString("res_cand_profile_bankAccountDetails_validDetails");
             }
-            else if (!regexForEnglish.IsMatch(vm.BankAccountOwner))
+            else if (!regexForEnglish.IsMatch(vm.BankAccountOwner ?? string.Empty))
             {
                 cand_profile_bankaccount_errorLabel.Text = Localize.GetString("res_cand_profile_bankAccountDetails_invalidEntry") + "\n" + Localize.GetString("res_cand_profile_bankAccountDetails_invalidAccountHolderName");
             }
-            else if (!regexForGerman.IsMatch(cand_profile_bankAccountDetails_SocialSecurityNumberEntry.Text))
+            else if (!regexForGerman.IsMatch(cand_profile_bankAccountDetails_SocialSecurityNumberEntry.Text ?? string.Empty))
             {
                 cand_profile_bankaccount_errorLabel.Text = Localize.GetString("res_cand_profile_bankAccountDetails_invalidEntry") + "\n" + Localize.GetString("res_cand_profile_bankAccountDetails_invalidSSN");
             }
