@@ -16,6 +16,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
         ChangePasswordVM vm;
         EventHandler savePasswordClicked;
         EventHandler goBackClicked;
+        bool clickAndTapEventsSet;
 
         public ChangePassword()
         {
@@ -87,7 +88,16 @@ namespace DraveRel.Candidate.UI.Profile.Views
         protected override void OnAppearing()
         {
             base.OnAppearing();
-            SetClickandTapEvents();
+            if (!clickAndTapEventsSet)
+            {
+                SetClickandTapEvents();
+                clickAndTapEventsSet = true;
+            }
+            else
+            {
+                cand_profile_changePassword_submitBtn.Clicked += savePasswordClicked;
+                cand_profile_changePassword_backBtn.Clicked += goBackClicked;
+            }
             // The side-menu swipe gesture is turned off while this screen is shown and turned back
             // on in OnDisappearing.
             App.mdpage.IsGestureEnabled = false;
