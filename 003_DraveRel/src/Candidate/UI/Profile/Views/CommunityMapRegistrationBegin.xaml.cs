@@ -78,11 +78,14 @@ namespace DraveRel.Candidate.UI.Profile.Views
             // This must be awaited before ShowMap. It sets mapZoomLevel, latitudeName and
             // longitudeName, and ShowMap reads all three.
             await SetFlowBasedUiAsync(flowType,userprofiles);
-            // isMapLoading becomes true only in UpdateMap, after pins have been pushed. Until
-            // then, every appearance builds a new map control and adds it to the grid.
+            // isMapLoading becomes true only in UpdateMap, after pins have been pushed. The map
+            // control is built and added to the grid only on the first appearance.
             if (!isMapLoading) //send it only once. iOS shows 2 flags. so adding this check
             {
-                ShowMap(latitudeName, longitudeName, mapZoomLevel, userprofiles, true);
+                if (map == null)
+                {
+                    ShowMap(latitudeName, longitudeName, mapZoomLevel, userprofiles, true);
+                }
                 //this is needed for map setup in iOS
 
                 if (Device.RuntimePlatform == "iOS")
