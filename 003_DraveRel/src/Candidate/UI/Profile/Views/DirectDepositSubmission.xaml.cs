@@ -27,10 +27,10 @@ namespace DraveRel.Candidate.UI.Profile.Views
             // The approve button follows SaveEnabled, but the loading overlay toggles around each
             // save and load as well.
             directDepositSubmission_approveButton.SetBinding(IsEnabledProperty, "SaveEnabled", BindingMode.OneWay);
-            // Loading runs off the UI thread so the constructor returns at once. The account type
+            // Loading is posted to the UI thread so the constructor returns at once. The account type
             // radio is set only after the view model data has loaded, because it reads
             // vm.AccountType.
-            Task.Run(async () =>
+            Device.BeginInvokeOnMainThread(async () =>
             {
                 try
                 {
