@@ -210,6 +210,12 @@ namespace DraveRel.Candidate.UI.Profile.Views
                     // runs the whole flow again from validation on the same input.
                     await SaveNewPassword();
                 }
+                else
+                {
+                    Core.Logger.Log("ForgetPassword", ex);
+                    await HandleExceptionAlert(ex);
+                    DisableActivityIndicator();
+                }
             }
             catch (Exception ex)
             {
