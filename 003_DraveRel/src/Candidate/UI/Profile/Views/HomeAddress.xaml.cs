@@ -297,6 +297,11 @@ namespace DraveRel.Candidate.UI.Profile.Views
                                 vmObj.Loading = false;
                                 return;
                             }
+                            if (getResponseStatus == 0)
+                            {
+                                tempAddressFromEditedPage.Latitude = null;
+                                tempAddressFromEditedPage.Longitude = null;
+                            }
                         }
 
 
