@@ -54,11 +54,9 @@ namespace DraveRel.Candidate.UI.Profile.Views
                 // of the slider shows the same value, so both change together.
                 can_profile_pinloaction_kmSlider.Maximum = VM.MaximumDistance;
                 can_profile_pinCanLoc_50km.Text = VM.MaximumDistance.ToString() + " " + Constants.UnitOfDistance;
-                // These use the current culture, while SetDefaultValues parses the same values
-                // with the invariant culture; a culture with a comma decimal separator can read
-                // them differently.
-                double latitude = Convert.ToDouble(ProfileService.Instance().GetTempAddressForRegisteration().Latitude);
-                double longitude = Convert.ToDouble(ProfileService.Instance().GetTempAddressForRegisteration().Longitude);
+                // These use the invariant culture, as SetDefaultValues does for the same values.
+                double latitude = Convert.ToDouble(ProfileService.Instance().GetTempAddressForRegisteration().Latitude, CultureInfo.InvariantCulture);
+                double longitude = Convert.ToDouble(ProfileService.Instance().GetTempAddressForRegisteration().Longitude, CultureInfo.InvariantCulture);
 
                 // No saved address: centre the map on the fallback coordinates at zoom 10 instead
                 // of at 0,0.
