@@ -133,9 +133,9 @@ namespace DraveRel.Candidate.UI.Profile.Views
             {
                 // Point the data service at the chosen country's server before starting the load.
                 DataService.Instance().SetServerDomainForCountry(selectedItem.Code);
-                // The key is whatever the setting holds at this moment. This page writes the
+                // The key is the code of the country just chosen. This page writes the
                 // setting only when Next is pressed.
-                code = Settings.getSettings("selectedCountryCode");
+                code = selectedItem.Code;
                 // Only one load is started per key; the task is stored rather than awaited, so
                 // selection never waits on the network.
                 if (!task.ContainsKey(code))
