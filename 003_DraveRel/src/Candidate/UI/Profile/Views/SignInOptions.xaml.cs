@@ -232,9 +232,10 @@ namespace DraveRel.Candidate.UI.Profile.Views
                 else
                 {
                     ShowHideIndicators(false);
+                    App.IsAuthenticationInProgress = false;
                     await DisplaySocialErrorAsync(Localize.GetString("res_cand_social_renderer_emailsignuperror"));
-                    // This path does not clear App.IsAuthenticationInProgress, so later social
-                    // results are ignored until another path clears it.
+                    // This path clears App.IsAuthenticationInProgress so later social results are
+                    // handled.
                     Core.Logger.Log("SignInOptions", "Email validation failed for the emailid: " + profileDetails.Email, AppLogLevel.WARNING, ErrorInducedIn.SERVER);
 
                 }
@@ -334,8 +335,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
             {
                 Logger.Log("ValidateUserAndLogin", e, AppLogLevel.WARNING, ErrorInducedIn.APP);
                 // At most two region switches: first call plus retries at count 0 and 1. A third
-                // region failure exits quietly with the spinner showing and the progress flag
-                // still set.
+                // region failure hides the spinner, clears the progress flag and reports the error.
                 if (retryCount < 2)
                 {
                     // The exception carries the login response; its ISO country code selects the
@@ -345,6 +345,13 @@ namespace DraveRel.Candidate.UI.Profile.Views
                     DataService.Instance().SetServerDomainForCountry(isocountryCode);
                     retryCount++;
                     await ValidateUserAndLogin(profileDetails);
+                }
+                else
+                {
+                    retryCount = 0;
+                    ShowHideIndicators(false);
+                    App.IsAuthenticationInProgress = false;
+                    Device.BeginInvokeOnMainThread(() => { ExceptionCallback?.Invoke(this, e); });
                 }
             }
             catch (Exception ex)
