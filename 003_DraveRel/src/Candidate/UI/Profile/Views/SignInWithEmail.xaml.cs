@@ -322,8 +322,8 @@ namespace DraveRel.Candidate.UI.Profile.Views
                             InvalidRegionException exception1 = (InvalidRegionException)exception;
                             // A region mismatch points the client at the server of the country
                             // named in the response and runs the whole login again, at most twice
-                            // per run of failures. On the third mismatch in a row it stops and
-                            // only clears the busy state, with no message shown.
+                            // per run of failures. On the third mismatch in a row it stops, shows
+                            // the error and re-enables the inputs, so the user can try again.
                             if (retryCount < 2)
                             {
                                 ShowRedirectionAlert();
@@ -337,8 +337,12 @@ namespace DraveRel.Candidate.UI.Profile.Views
                             }
                             else
                             {
-                                HideBusyIndicator();
                                 HideRedirectionAlert();
+                                await HandleExceptionAlert(exception1);
+                                can_profile_login_emailEntry.IsEnabled = true;
+                                can_profile_login_pswdEntry.IsEnabled = true;
+                                can_profile_login_forgotPswdBtn.IsEnabled = true;
+                                HideBusyIndicator();
                             }
                             break;
                         case 2:
