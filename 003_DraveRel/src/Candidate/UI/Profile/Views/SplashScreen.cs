@@ -514,6 +514,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
             catch (Exception ex)
             {
                 Logger.Log("Ignored Exception", ex, AppLogLevel.DEBUG, ErrorInducedIn.CANDIDATE);
+                throw;
             }
         }
 
@@ -631,9 +632,10 @@ namespace DraveRel.Candidate.UI.Profile.Views
             }
             catch (Exception)
             {
-                // On failure this only logs and does not navigate, unlike
+                // On failure this logs and passes the error on to the caller, unlike
                 // DecideNavigationByPushNotification, which falls back to the dashboard.
                 Logger.Log("Failed to navigate to page from slideout", "XX");
+                throw;
             }
         }
 
