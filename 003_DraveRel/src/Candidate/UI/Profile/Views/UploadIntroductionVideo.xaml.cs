@@ -399,6 +399,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
                 } else {
                     customVideoView.FileSource = examplevideoLocalizedUrl;
                     customVideoView.PlayExampleVideo();
+                    isExampleVideoPlaying = false;
 
                 }
 
