@@ -41,6 +41,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
         EventHandler uploadPhotoButtonClicked;
         EventHandler backButtonClicked;
         EventHandler submitButtonClicked;
+        bool submitFailed;
 
         public UploadPhoto(EventFlow eventFlow, List<ApplicableTagModel> requiredDocument = null)
         {
@@ -214,7 +215,8 @@ namespace DraveRel.Candidate.UI.Profile.Views
                     else
                         await NavigateBackToPreviousPage();
                 }
-                await NavigateBackToPreviousPage();
+                else
+                    await NavigateBackToPreviousPage();
             }
         }
 
@@ -456,6 +458,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
         async Task CandidateSubmitClicked()
         {
             var result = await vm.Submit();
+            this.submitFailed = !string.IsNullOrEmpty(result);
             vm.CandidateMasterCompliance();
             // A non-empty result is an error message. The referral id is cleared on both the error
             // path and the success path.
@@ -539,21 +542,32 @@ namespace DraveRel.Candidate.UI.Profile.Views
             this.documentReq.document.documentPages = new List<DocumentPage>();
             this.documentPage.documentPageAttributesList.Add("extension", ".jpeg");
             this.documentReq.document.documentPages.Add(this.documentPage);
-            var isUploadSuccess = await EditPhoto(this.documentReq);
-            if (isUploadSuccess)
+            try
             {
-                if (this.flow == EventFlow.JobApply || this.flow == EventFlow.JobOffer)
-                    await ApplyJobAccordingtoPendingDocs();
-                else
+                var isUploadSuccess = await EditPhoto(this.documentReq);
+                if (isUploadSuccess)
                 {
-                    this.vm.UpdateDocumentCandidateTagStatusinBusiness(WorkFlowStepType.ProfilePhoto);
-                    // Updates the tag status in the business layer and then on the candidate, and
-                    // only after that returns to the previous page.
-                    this.vm.UpdateDocumentCandidateTagStatus();
-                    await NavigateBackToPreviousPage();
+                    if (this.flow == EventFlow.JobApply || this.flow == EventFlow.JobOffer)
+                        await ApplyJobAccordingtoPendingDocs();
+                    else
+                    {
+                        this.vm.UpdateDocumentCandidateTagStatusinBusiness(WorkFlowStepType.ProfilePhoto);
+                        // Updates the tag status in the business layer and then on the candidate, and
+                        // only after that returns to the previous page.
+                        this.vm.UpdateDocumentCandidateTagStatus();
+                        await NavigateBackToPreviousPage();
+                    }
                 }
             }
-            StopActivityIndicator();
+            catch (Exception ex)
+            {
+                Core.Logger.Log("UploadPhoto", ex, AppLogLevel.Error);
+                await HandleExceptionAlert(ex);
+            }
+            finally
+            {
+                StopActivityIndicator();
+            }
         }
 
         async Task<bool> EditPhoto(DocumentRequest documentRequest)
@@ -722,6 +736,8 @@ namespace DraveRel.Candidate.UI.Profile.Views
                         this.vm.SaveUserConsent(_userConsentsList);
                     }
                     await CandidateSubmitClicked();
+                    if (this.submitFailed)
+                        return;
                     UploadProfilePic();
                     await NavigationToNextPage();
                     Common.LogTimeTakenEndToEnd("Profile registration with photo", dateTime);
@@ -755,6 +771,8 @@ namespace DraveRel.Candidate.UI.Profile.Views
                     try
                     {
                         await CandidateSubmitClicked();
+                        if (this.submitFailed)
+                            return;
                         await NavigationToNextPage();
                         StopActivityIndicator();
 
