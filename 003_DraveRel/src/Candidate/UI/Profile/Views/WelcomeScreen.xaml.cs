@@ -398,7 +398,8 @@ namespace DraveRel.Candidate.UI.Profile.Views
             try
             {
 
-                // Subscribes on every call, so each call adds one more handler to the event.
+                // Removed before subscribing, so repeated calls keep a single handler on the event.
+                App.OTPEventTriggered -= ValidateOtp;
                 App.OTPEventTriggered += ValidateOtp;
 
                 vm.Loading = true;
