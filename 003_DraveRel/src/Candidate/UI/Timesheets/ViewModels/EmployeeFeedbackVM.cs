@@ -64,9 +64,10 @@ namespace DraveRel.Candidate.UI.Timesheets.ViewModels
             catch (Exception e)
             {
                 Logger.Log("EmployeeFeedbackVM", e, AppLogLevel.Error, ErrorInducedIn.BusinessLogic);
+                return false;
             }
-            // Returns true even when the service call threw; the failure is only logged, so
-            // callers cannot detect it from the result.
+            // Returns true only when the service call completed; a failure is logged and false
+            // is returned.
             return true;
         }
 
