@@ -581,9 +581,9 @@ namespace DraveRel.Client.UI.Profile.ViewModels
             i9FormCandidateDetails.state = StateIndex >= 0 && StateList.GetStateList().Count > StateIndex ? (StateList.GetStateList().ElementAt(StateIndex).Key) : string.Empty;
             i9FormCandidateDetails.zipCode = PostCode;
             // Convert.ToDateTime returns DateTime.MinValue for a null string, which
-            // SetSelectedDate later reads as no birth date. An empty string that is not null
-            // throws a FormatException.
-            i9FormCandidateDetails.dateOfBirth = Convert.ToDateTime(DateOfBirth);
+            // SetSelectedDate later reads as no birth date. An empty string is saved as
+            // DateTime.MinValue in the same way.
+            i9FormCandidateDetails.dateOfBirth = string.IsNullOrEmpty(DateOfBirth) ? DateTime.MinValue : Convert.ToDateTime(DateOfBirth);
             i9FormCandidateDetails.email = EmailAddress;
             i9FormCandidateDetails.telephonenumber = PhoneNumber;
             return i9FormCandidateDetails;
