@@ -133,8 +133,8 @@ namespace DraveRel.Controllers
                     // value. Other breaks keep MinValue and get no planned fallback.
                     if (item.BreakCategory == BreakType.MealBreak)
                     {
-                        breakItem.ActualBreakCheckInTime = item.ActualBreakStartTime != default(DateTime) ? item.ActualBreakStartTime : item.PlannedBreakStartTime;
-                        breakItem.ActualBreakCheckOutTime = item.ActualBreakEndTime != default(DateTime) ? item.ActualBreakEndTime : item.PlannedBreakEndTime;
+                        breakItem.ActualBreakCheckInTime = item.ActualBreakEndTime != default(DateTime) ? item.ActualBreakEndTime : item.PlannedBreakEndTime;
+                        breakItem.ActualBreakCheckOutTime = item.ActualBreakStartTime != default(DateTime) ? item.ActualBreakStartTime : item.PlannedBreakStartTime;
                     }
                     else
                     {
