@@ -61,11 +61,10 @@ namespace Core.Base
         private IconView backButtonImage = new IconView();
         private IconView rightButtonImage = new IconView();
         /// <summary>
-        /// Static, so every BaseView shares one grid reference, and it points at whichever page
-        /// built its bar last. It is only assigned in CreateNavigationBar, so setting
-        /// IsTopBarVisible to true before any page has set Contents finds no grid.
+        /// Each page keeps its own grid reference. It is only assigned in CreateNavigationBar, so
+        /// setting IsTopBarVisible to true before Contents is set finds no grid.
         /// </summary>
-        private static Grid mainContainerGrid;
+        private Grid mainContainerGrid;
         // Child Declarations
         private View contents;
         public bool IsExcecutingNavigation = false;
@@ -219,7 +218,7 @@ namespace Core.Base
             set
             {
                 SetValue(IsTopBarVisibleProperty, value);
-                if (value == true)
+                if (value == true && mainContainerGrid != null)
                 {
                     // Only the true case is handled here. Collapsing the bar to zero height
                     // happens only in SetNavigationBar, so setting false after Contents has no
@@ -289,7 +288,7 @@ namespace Core.Base
             }
             else if (Application.Current.MainPage is NavigationPage mainPageNavPage)
             {
-                mainPageNavPage.BackgroundColor = ToolbarBackgroundColor;
+                mainPageNavPage.BarBackgroundColor = ToolbarBackgroundColor;
             }
         }
 
@@ -572,7 +571,7 @@ namespace Core.Base
             Grid mainContainerGrid = new Grid();
             mainContainerGrid.RowDefinitions.Add(new RowDefinition() { Height = new GridLength(0.1, GridUnitType.Star) });
             mainContainerGrid.RowDefinitions.Add(new RowDefinition() { Height = new GridLength(0.9, GridUnitType.Star) });
-            BaseView.mainContainerGrid = mainContainerGrid;
+            this.mainContainerGrid = mainContainerGrid;
         }
 
         public void SetNavigationBar()
@@ -1063,6 +1062,10 @@ namespace Core.Base
                 else if (exception.InnerException.GetType() == typeof(OperationFailedException))
                 {
                     await DisplayAlert(opFailed, exception.InnerException.Message, okMessege);
+                }
+                else
+                {
+                    Logger.Log("SWW", exception, AppLogLevel.Error, errorInducedIn, false, "", memberName, sourceFilePath, lineNumber);
                 }
             }
             else
