@@ -5,6 +5,7 @@ using DraveRel.UI.Theming;
 using DraveRel.Utilities;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
@@ -134,8 +135,8 @@ namespace Core.Base
         protected void OpenDeviceMap(double lattitude, double longitude, string mapLocationUrl, string mapAddressUrl)
         {
             // Example: 60.39, 5.32 gives mapLocationUrl + "60.39,5.32".
-            var destinationUrl = string.Format("{0}{1},{2}", mapLocationUrl, lattitude.ToString(),
-                longitude.ToString());
+            var destinationUrl = string.Format("{0}{1},{2}", mapLocationUrl, lattitude.ToString(CultureInfo.InvariantCulture),
+                longitude.ToString(CultureInfo.InvariantCulture));
 
             FormattedAddress address_candidate;
             try
@@ -158,7 +159,7 @@ namespace Core.Base
             {
                 // Example: home "59.91","10.75" and target 60.39, 5.32 give mapAddressUrl +
                 // "59.91,10.75&daddr=60.39,5.32".
-                destinationUrl = string.Format("{0}{1},{2}&daddr={3},{4}", mapAddressUrl, address_candidate.Latitude, address_candidate.Longitude, lattitude.ToString(), longitude.ToString());
+                destinationUrl = string.Format("{0}{1},{2}&daddr={3},{4}", mapAddressUrl, address_candidate.Latitude, address_candidate.Longitude, lattitude.ToString(CultureInfo.InvariantCulture), longitude.ToString(CultureInfo.InvariantCulture));
             }
 
             Device.OpenUri(new Uri(destinationUrl));
