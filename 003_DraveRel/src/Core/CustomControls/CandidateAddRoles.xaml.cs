@@ -184,10 +184,10 @@ namespace DraveRel.Core.CustomControls
                 // Writing the same value back from its own change callback is a no-op for a
                 // bindable property, so this does not recurse.
                 control.ExperienceIndex = image;
-                // Enum.Parse throws when the label holds text that names no Experience member.
+                // A label whose text names no Experience member (a level's name) is left as it is.
                 // When the level is unchanged the label keeps its text. The text comes from
                 // RoleExperiencelevel, not from the index that just changed.
-                if (String.IsNullOrWhiteSpace(control.RoleExperienceText.Text) || control.RoleExperiencelevel != (int)Enum.Parse(typeof(Experience), control.RoleExperienceText.Text, true))
+                if (String.IsNullOrWhiteSpace(control.RoleExperienceText.Text) || (Enum.TryParse(control.RoleExperienceText.Text, true, out Experience shown) && control.RoleExperiencelevel != (int)shown))
                     control.RoleExperienceText.Text = ((Experience)control.RoleExperiencelevel).ToString();
             }
         }
@@ -326,13 +326,11 @@ namespace DraveRel.Core.CustomControls
 
         private void CheckExperienceLevel()
         {
-            // Selected only when the index lies strictly between the limits, so the minimum itself
-            // and the maximum itself both read as not selected. With min 0 and max 3, only indexes
-            // 1 and 2 set Checked.
-            Checked = (ExperienceIndex > ExperienceMinValue) && ExperienceIndex < ExperienceMaxValue;
+            // Selected when the index lies within the limits, the minimum and the maximum
+            // included. With min 0 and max 3, indexes 0 to 3 set Checked.
+            Checked = (ExperienceIndex >= ExperienceMinValue) && ExperienceIndex <= ExperienceMaxValue;
 
-            // Colouring follows ExperienceIndex rather than RoleExperiencelevel, so a card can be
-            // coloured while Checked is false, for example at index 0 when the minimum is 0.
+            // Colouring follows ExperienceIndex rather than RoleExperiencelevel.
             SetUIBackground(ExperienceIndex);
         }
 
