@@ -195,6 +195,7 @@ namespace DraveRel.Core.CustomControls
 			get => _isParentEnabled;
 			set { _isParentEnabled = value;
 				ChangeSvgToDisabledColor(!_isParentEnabled);
+				OnPropertyChanged(nameof(IsParentEnabled));
 			}
 		}
 
