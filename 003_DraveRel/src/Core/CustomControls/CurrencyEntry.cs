@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Xamarin.Forms;
 
 namespace DraveRel.Core.CustomControls
@@ -59,7 +60,7 @@ namespace DraveRel.Core.CustomControls
 							string currencyPartitionNew = currencyPartition[0].Substring(MaxDigitCount);
 							string decimalReCalc = currencyPartitionCurrent + "." + currencyPartitionNew + currencyPartition[1];
 
-                            newValue = decimal.Parse(decimalReCalc);
+                            newValue = decimal.Parse(decimalReCalc, CultureInfo.InvariantCulture);
                         }
 
 						else if (currencyPartition.Length > 2)
@@ -72,11 +73,11 @@ namespace DraveRel.Core.CustomControls
                                 decimalReCalc += currencyPartition[i];
 							}
 
-							newValue = decimal.Parse(decimalReCalc);
+							newValue = decimal.Parse(decimalReCalc, CultureInfo.InvariantCulture);
                         }
                         else
 						{
-							newValue = decimal.Parse(currentValue);
+							newValue = decimal.Parse(currentValue, CultureInfo.InvariantCulture);
 						}
                     }
 				}
@@ -87,14 +88,14 @@ namespace DraveRel.Core.CustomControls
                     string currencyPartitionNew = currentValue.Substring(MaxDigitCount);
                     string decimalReCalc = currencyPartitionCurrent + "." + currencyPartitionNew;
 
-					newValue = decimal.Parse(decimalReCalc);
+					newValue = decimal.Parse(decimalReCalc, CultureInfo.InvariantCulture);
 				}
                 else
                 {
 					// Whole numbers get ".00" so decimal.Parse sees a fixed two-place value.
 					currentValue += ".00";
 
-					newValue = decimal.Parse(currentValue);
+					newValue = decimal.Parse(currentValue, CultureInfo.InvariantCulture);
                 }
 
 				// "C" uses the current culture, so the symbol and separators follow device
@@ -190,7 +191,7 @@ namespace DraveRel.Core.CustomControls
 						// Once the total digits exceed the limits, the last fraction digit is
 						// dropped, so extra typing at the end is discarded one character per
 						// event.
-						if (currencyPartition[0].Length + currencyPartition[1].Length > (MaxDecimalCount) + MaxDigitCount)
+						if (currencyPartition[1].Length > 0 && currencyPartition[0].Length + currencyPartition[1].Length > (MaxDecimalCount) + MaxDigitCount)
 						{
 							currencyPartition[1] = currencyPartition[1].Remove(currencyPartition[1].Length - 1, 1);
 							var newValue = "$" + currencyPartition[0] + "." + currencyPartition[1];
