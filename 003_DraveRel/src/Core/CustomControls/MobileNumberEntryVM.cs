@@ -113,6 +113,8 @@ namespace DraveRel.Core.CustomControls
 
         public void SetPhoneCodeList()
         {
+            // Keeps one country per display string so countryCodeList lines up with CountryCodes.
+            this.countryCodeList = this.countryCodeList.GroupBy(c => c.CountryName + " (+" + c.CountryCode + ")").Select(g => g.First()).ToList();
             foreach (var countryCode in this.countryCodeList)
             {
                 // Each entry reads as name plus dialling code, e.g. "Canada (+1)".
