@@ -203,7 +203,10 @@ namespace DraveRel.Services
             
             // Explains why location is needed before the system prompt, so the user sees the
             // reason first.
-            await Application.Current.MainPage.DisplayAlert("Location permissions", "Evvatra needs your location to ensure you are on-site. In order to avoid pay issues, please allow location access while using the app", "Ok");
+            await Device.InvokeOnMainThreadAsync(async () =>
+            {
+                await Application.Current.MainPage.DisplayAlert("Location permissions", "Evvatra needs your location to ensure you are on-site. In order to avoid pay issues, please allow location access while using the app", "Ok");
+            });
 
             await Device.InvokeOnMainThreadAsync(async () =>
             {
