@@ -85,8 +85,7 @@ namespace DraveRel.UI.CandidateSettings.Views
 				return;
 			}
 			// Closing the gate before any await stops a second tap from starting another open
-			// while this one runs. Only a successful OpenDocument reopens it, so an empty link or
-			// a failed open leaves taps blocked from here on.
+			// while this one runs. It is reopened once this tap has finished, whatever the outcome.
 			docController.CanOpenDocument = false;
 			try
 			{
@@ -143,6 +142,10 @@ namespace DraveRel.UI.CandidateSettings.Views
 				await HandleExceptionAlert(ex);
 				Logger.Log("EmploymentPaperwork - Document Item tapped", (ex));
 				await NavigateBackToPreviousPage();
+			}
+			finally
+			{
+				docController.CanOpenDocument = true;
 			}
 		}
 
