@@ -182,13 +182,15 @@ namespace DraveRel.UI.CandidateSettings.Views
             // Each change in location authorization re-reads the flow so the message follows the
             // new state; once the flow reached None and the popup closed with true, _called stops
             // further handling.
-            _settingHelper.AuthorizationLocationHandler += async (object sender2, EventArgs e) => 
+            _settingHelper.AuthorizationLocationHandler += OnAuthorizationLocationChanged;
+        }
+
+        async void OnAuthorizationLocationChanged(object sender2, EventArgs e)
+        {
+            if (!_called)
             {
-                if (!_called)
-                {
-                    await SetCurrentAppearingFlow();
-                }
-            };
+                await SetCurrentAppearingFlow();
+            }
         }
 
         async Task SetCurrentAppearingFlow()
@@ -291,7 +293,10 @@ namespace DraveRel.UI.CandidateSettings.Views
                 // The location manager is released before the popup closes, for both "allow" and
                 // "not now".
                 if (_settingHelper != null)
+                {
+                    _settingHelper.AuthorizationLocationHandler -= OnAuthorizationLocationChanged;
                     _settingHelper.DisposeLocationManager();
+                }
                 // TrySetResult lets a second completion pass without throwing, and clearing the
                 // field means only the first caller's value reaches the awaiting ShowDialog.
                 _TaskCompletion?.TrySetResult(isTaskCompleted);
