@@ -91,10 +91,11 @@ namespace DraveRel.UI.Controls
         private void updateDescription() =>
             DescriptionLabel.Text = Description;
 
-        private void updateIsVisible() =>
+        private void updateIsVisible()
+        {
+            var duration = (uint) (_initializing ? 0 : 250);
             Device.BeginInvokeOnMainThread(async () =>
             {
-                var duration = (uint) (_initializing ? 0 : 250);
                 if (!IsVisible)
                 {
                     // FadeTo is not awaited, so fade and scale run together. base.IsVisible turns
@@ -107,10 +108,11 @@ namespace DraveRel.UI.Controls
                 }
 
                 // Fade and scale run together here as well.
+                base.IsVisible = true;
                 this.FadeTo(1, duration, Easing.SpringOut);
                 await this.ScaleTo(1, duration, Easing.SpringOut);
-                base.IsVisible = true;
             });
+        }
 
         /// <summary>
         /// The transparent 30x30 grid over the close icon takes the taps, so its recognizer runs
