@@ -269,7 +269,7 @@ namespace DraveRel.UI.Controls
         #region Private methods
 
         /// <summary>
-        /// Each colour is looked up by resource key on every call. A theme change therefore reaches
+        /// Each colour is read from its bindable property on every call, so a new value reaches
         /// the button the next time IsActive or any colour property changes. All four parts switch
         /// together so that the border, fill, icon and caption never mix active and inactive
         /// colours.
@@ -279,25 +279,17 @@ namespace DraveRel.UI.Controls
             // The border and the background are both set on the same rounded box from the XAML,
             // which has a corner radius of 10 and a border width of 1.
             BackgroundBoxView.BorderColor = IsActive
-                ? (Color)ResourceManager.GetResource(
-                    "FlyoutButtonActiveBorderColor")
-                : (Color)ResourceManager.GetResource(
-                    "FlyoutButtonInactiveBorderColor");
+                ? ActiveBorderColor
+                : InactiveBorderColor;
             BackgroundBoxView.BackgroundColor = IsActive
-                ? (Color)ResourceManager.GetResource(
-                    "FlyoutButtonActiveBackgroundColor")
-                : (Color)ResourceManager.GetResource(
-                    "FlyoutButtonInactiveBackgroundColor");
+                ? ActiveBackgroundColor
+                : InactiveBackgroundColor;
             ButtonIcon.TintColor = IsActive
-                ? (Color)ResourceManager.GetResource(
-                    "FlyoutButtonActiveImageColor")
-                : (Color)ResourceManager.GetResource(
-                    "FlyoutButtonInactiveImageColor");
+                ? ActiveImageColor
+                : InactiveImageColor;
             ButtonLabel.TextColor = IsActive
-                ? (Color)ResourceManager.GetResource(
-                    "FlyoutButtonActiveTextColor")
-                : (Color)ResourceManager.GetResource(
-                    "FlyoutButtonInactiveTextColor");
+                ? ActiveTextColor
+                : InactiveTextColor;
         }
 
         /// <summary>
