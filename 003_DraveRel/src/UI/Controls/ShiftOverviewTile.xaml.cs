@@ -107,7 +107,7 @@ namespace DraveRel.UI.Controls
             ActualEndTimeLabel.IsVisible = IsMealBreakTile;
 
             // Toggle visibility of planned time label
-            PlannedEndTimeLabel.IsVisible = false;
+            PlannedEndTimeLabel.IsVisible = IsMealBreakTile && string.IsNullOrWhiteSpace (ActualEndTime);
         }
 
         private void UpdateActualStartTime()
@@ -143,9 +143,8 @@ namespace DraveRel.UI.Controls
         {
             // Update end time
             UpdateActualEndTime ();
-            // Order matters here. UpdateActualEndTime always hides the planned end label, and this
-            // call then works out whether it should show again. Swapped, the planned end would
-            // stay hidden on meal break tiles.
+            // UpdateActualEndTime and this call both work out from the same rule whether the
+            // planned end label should show, so their order does not change the result.
             UpdatePlannedEndTime ();
         }
 
