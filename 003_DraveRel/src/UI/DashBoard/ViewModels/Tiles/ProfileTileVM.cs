@@ -179,9 +179,8 @@ namespace DraveRel.UI.DashBoard.ViewModels.Tiles
         {
             try
             {
-                // Throws if _profileData is null; the exception is caught and the method answers
-                // false, which moves the tile on to the CV check.
-                return string.IsNullOrEmpty(_profileData.ProfilePhoto) && !ProfileService.Instance().photoUploadInProgress;
+                // With no profile data the picture counts as missing, so the CV check is not reached.
+                return _profileData == null || (string.IsNullOrEmpty(_profileData.ProfilePhoto) && !ProfileService.Instance().photoUploadInProgress);
             }
             catch (Exception ex)
             {
@@ -295,7 +294,7 @@ namespace DraveRel.UI.DashBoard.ViewModels.Tiles
             }
 
             // If both sources fail, _profileData stays null and SetProfileCard relies on
-            // IsEmptyProfilePicture catching the null.
+            // IsEmptyProfilePicture reporting the picture as missing.
             SetUIBasedOnConfig(typeof(ActiveCandidateDashboardVM));
             SetProfileCard();
         }
