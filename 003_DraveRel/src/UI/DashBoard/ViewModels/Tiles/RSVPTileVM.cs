@@ -212,8 +212,8 @@ namespace DraveRel.UI.DashBoard.ViewModels.Tiles
 
                 var dropShift = await cancellationPopup.Open();
 
-                // The UI is locked before the drop request and is not unlocked again here, even if
-                // the request fails.
+                // The UI is locked before the drop request and is unlocked again if the request
+                // fails.
                 if (dropShift)
                 {
                     IsUIUnlocked = !dropShift;
@@ -224,6 +224,7 @@ namespace DraveRel.UI.DashBoard.ViewModels.Tiles
             catch (Exception ex)
             {
                 Logger.Log("Error open cancellation popup", ex, AppLogLevel.Error, ErrorInducedIn.None);
+                IsUIUnlocked = true;
             }
         }
 
