@@ -43,9 +43,9 @@ namespace DraveRel.UI.DashBoard.Views.Tiles
 
         void Dismiss(bool isCancelled = false)
         {
-            // Completes the task returned by Open, then drops it, so this runs at most once per
-            // popup; false means the shift was not cancelled.
-            _cancellationComplete.SetResult(isCancelled);
+            // Completes the task returned by Open, then drops it, so later calls do nothing;
+            // false means the shift was not cancelled.
+            _cancellationComplete?.SetResult(isCancelled);
             _cancellationComplete = null;
         }
 
