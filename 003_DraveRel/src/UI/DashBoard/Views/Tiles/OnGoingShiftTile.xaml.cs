@@ -79,10 +79,6 @@ namespace DraveRel.UI.DashBoard.Views.Tiles
                 Logger.Log("Ongoing shift tile", ex);
 
                 await Application.Current.MainPage.DisplayAlert("Oops...", ex.Message, "Ok");
-
-                // Rethrown from an async void handler, so after logging and the alert it goes to
-                // the main thread's context, not to a caller.
-                throw;
             }
         }
     }
