@@ -55,9 +55,12 @@ namespace DraveRel.UI.DashBoard.Views.Tiles
 
         private async void PayrollSubmissionClicked(object sender, EventArgs e)
         {
-            // When no NavigationPage detail is shown, currentPage is null and the awaited
-            // expression is null, which throws instead of doing nothing.
-            await currentPage?.NavigateToNextPage(new Candidate.UI.Profile.Views.PayrollStatusPage(PayrollStatusPageNavigation.PayrollSubmissionFromDashboard));
+            // When no NavigationPage detail is shown, currentPage is null and the click
+            // does nothing.
+            var page = currentPage;
+            if (page == null)
+                return;
+            await page.NavigateToNextPage(new Candidate.UI.Profile.Views.PayrollStatusPage(PayrollStatusPageNavigation.PayrollSubmissionFromDashboard));
         }
 
         protected override void SetSmallSizes()
