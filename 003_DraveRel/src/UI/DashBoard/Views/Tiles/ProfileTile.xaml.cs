@@ -69,13 +69,13 @@ namespace DraveRel.UI.DashBoard.Views.Tiles
             }
             else
             {
-                await currentPage?.NavigateToNextPage(new CandidateProfilePage());
+                await (currentPage?.NavigateToNextPage(new CandidateProfilePage()) ?? Task.CompletedTask);
             }
         }
 
         async void LeavePlan(object sender, System.EventArgs e)
         {
-            await currentPage?.NavigateToNextPage(new LeavePlan(true, Main));
+            await (currentPage?.NavigateToNextPage(new LeavePlan(true, Main)) ?? Task.CompletedTask);
         }
 
         public async Task Init()
