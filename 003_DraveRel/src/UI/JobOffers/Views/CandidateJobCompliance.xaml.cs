@@ -296,11 +296,11 @@ namespace DraveRel.UI.JobOffers.Views
                             // Without an available tutorial, the consent form opens directly.
                             if (BackgroundCheckPage.TutorialAvailable(tagDetails.BackgroundCheckStatus))
                             {
-                                // i9TagDetails is dereferenced, so this branch relies on
-                                // vm.Compliances holding an Everify entry.
+                                // Without an Everify entry in vm.Compliances, the cached I-9
+                                // status falls back to its default value.
                                 ComplianceModel i9TagDetails = vm.Compliances.FirstOrDefault(c => c.TagType == TagTypes.Everify);
                                 evvatraI9Status = await _i9Controller.GetEvvatraI9StatusAsync();
-                                cached_i9_status = vm.GetI9Status(i9TagDetails.TagId);
+                                cached_i9_status = i9TagDetails != null ? vm.GetI9Status(i9TagDetails.TagId) : default(CandidateComplianceStatus);
                                 await NavigateToNextPage(new BackgroundCheckPage(tagDetails, currentWorkFlow, evvatraI9Status, cached_i9_status));
                             }
                             else
