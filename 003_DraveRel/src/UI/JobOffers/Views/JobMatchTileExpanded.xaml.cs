@@ -319,7 +319,7 @@ namespace DraveRel.UI.JobOffers.Views
                 CornerRadius = 4f
             };
             passFrame.SetValue(MaterialFrame.ElevationProperty, 3f);
-            passFrame.SetBinding(IsVisibleProperty, new Binding("JobCardModel.IsReserved", converter: inverseBool));
+            passFrame.SetBinding(IsVisibleProperty, new Binding("IsReserved", converter: inverseBool));
             var passButton = new AndroidButtonText();
             passButton.SetBinding(Button.CommandProperty, new Binding("ActionButtonCommand", source: this));
             passButton.SetBinding(Button.CommandParameterProperty, new Binding("BottomLeftButtonAction"));
