@@ -113,9 +113,14 @@ namespace DraveRel.UI.JobOffers.Views
                     jobCard.IsSubmitPassEnabled = false;
                 }
 
-                // Picking a listed reason replaces any free-text reason, so the text field is
-                // hidden and its text cleared to avoid submitting stale text.
-                if (jobCard.IsReasonTextFieldVisible)
+                // Picking the Other reason shows the text field. Picking any other listed reason
+                // replaces any free-text reason, so the text field is hidden and its text cleared
+                // to avoid submitting stale text.
+                if (reason.PassReasonCode == OTHERPASSREASONCODE)
+                {
+                    jobCard.IsReasonTextFieldVisible = true;
+                }
+                else if (jobCard.IsReasonTextFieldVisible)
                 {
                     jobCard.IsReasonTextFieldVisible = false;
                     jobCard.PassJobReasonText = string.Empty;
