@@ -69,7 +69,7 @@ namespace DraveRel.UI.JobOffers.Views
 
         protected override bool OnBackButtonPressed()
         {
-            return false;
+            return true;
         }
 
         private async void Close_Clicked(object sender, EventArgs e)
