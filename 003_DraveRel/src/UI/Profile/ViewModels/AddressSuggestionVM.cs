@@ -118,7 +118,8 @@ namespace DraveRel.UI.Profile.ViewModels
                 getAddressAPIModel = result;
                 if (result != null && result.addresses != null && result.addresses.Count > 0)
                 {
-                    // Rows are appended to whatever PredictionList already holds.
+                    // Rows replace whatever PredictionList already holds.
+                    PredictionList.Clear();
                     foreach (var item in result.addresses)
                     {
                         SuggestionAddress suggestion = new SuggestionAddress();
