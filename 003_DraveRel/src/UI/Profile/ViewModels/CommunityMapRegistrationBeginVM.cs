@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading.Tasks;
 using DraveRel.Candidate.Business;
 using Core.Base;
@@ -167,8 +168,8 @@ namespace DraveRel.UI.Profile.ViewModels
                                 ImageUrl = user.PhotoURL,
                                 Role = user.Role,
                                 EarnDescription = user.Wage,
-                                CandLatitude = Convert.ToDouble(user.Latitude),
-                                CandLongitude = Convert.ToDouble(user.Longitude),
+                                CandLatitude = Convert.ToDouble(user.Latitude, CultureInfo.InvariantCulture),
+                                CandLongitude = Convert.ToDouble(user.Longitude, CultureInfo.InvariantCulture),
                                 Label = user.UserName,
                                 IsRegisteredNow = user.IsRegisteredNow,
                                 imageData = photoData
