@@ -59,16 +59,18 @@ namespace DraveRel.UI.Profile.ViewModels
             VerificationFlow = verificationFlow.ToString();
             FcraAgreeFlag = false;
             DisclosureAgreeflag = false;
-            // The calls below read ProfileService.ProfileDetails, and the ESignature line
-            // dereferences it without a null check. A null profile therefore throws here, even
-            // though EnableDisableControls handles null.
+            // The calls below read ProfileService.ProfileDetails. The ESignature line skips a
+            // null profile, as EnableDisableControls does.
             SetUIBasedOnConfig();
             allCompliances = new List<DraveRel.Candidate.Models.ComplianceModel>();
             SASJobContractList = new ObservableCollection<string>();
             var profile = ProfileService.Instance().ProfileDetails;
             // The default e-signature is first name, a space, and last name. A profile with
             // FirstName "Ann" and LastName "Lee" gives "Ann Lee".
-            ESignature = profile.FirstName + " " + profile.LastName;
+            if (profile != null)
+            {
+                ESignature = profile.FirstName + " " + profile.LastName;
+            }
             // tagId must be assigned before SetHeadingLabel, which looks up the compliance by it.
             this.tagId = tagId;
             SetHeadingLabel();
