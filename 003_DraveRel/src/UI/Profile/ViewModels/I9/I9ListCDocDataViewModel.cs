@@ -296,11 +296,12 @@ namespace DraveRel.UI.Profile.ViewModels.I9
                     ExpirationDate.IsRequired = true;
                     ExpirationDate.NeedsValidation = false;
                     return;
-                // These types have no date check at all. The previous rules are not cleared, but
+                // These types have no date check at all. The previous rules are cleared, and
                 // because NeedsValidation is false the field does not block IsValid until
                 // something re-flags it.
                 case ListCDocTypeEnum.RefugeeAsyleeI94:
                 case ListCDocTypeEnum.I94:
+                    ExpirationDate.Validations = new ValidationRulesCollection<DateTime?>(new List<IValidationRule<DateTime?>>());
                     ExpirationDate.IsRequired = false;
                     ExpirationDate.NeedsValidation = false;
                     return;
