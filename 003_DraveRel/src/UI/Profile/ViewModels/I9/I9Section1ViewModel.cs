@@ -506,9 +506,9 @@ namespace DraveRel.UI.Profile.ViewModels.I9
                 else
                 {
                     // The field's rules are copied so the regular-expression rule can be swapped
-                    // out. The list is then assigned back to the field, so the masked pattern
-                    // stays in effect for later Validate calls on SocialSecurityNumber until its
-                    // rules are set again.
+                    // out. The list is then assigned to the field for this one Validate call, and
+                    // the original rules are put back afterwards.
+                    var originalSsnValidations = SocialSecurityNumber.Validations;
                     var socialSecurityValidations = SocialSecurityNumber.Validations.ToList();
                     // The match is on the exact type, and only the first such rule is replaced.
                     // The NotEmpty, must-not-match and max-length rules stay in place.
@@ -530,6 +530,7 @@ namespace DraveRel.UI.Profile.ViewModels.I9
                         SocialSecurityNumber.Validations =
                             new ValidationRulesCollection<string>(socialSecurityValidations);
                         SocialSecurityNumber.Validate();
+                        SocialSecurityNumber.Validations = originalSsnValidations;
                     }
                 }
 
