@@ -179,10 +179,6 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
                 // ======================================================================================
                 await I9Controller.SaveSection1DetailsToCacheAsync(formDetails);
 
-                // Tell the server the I9 workflow has progressed.
-                // ========================================================================
-                await I9Controller.UpdateI9CurrentStepAsync(I9CurrentI9PageEnum.Section2_Tutorial1);
-
                 // Check whether this use has an existing I9 form submission.
                 // ========================================================================
                 bool hasI9Submission = await GetHasI9SubmissionAsync();
