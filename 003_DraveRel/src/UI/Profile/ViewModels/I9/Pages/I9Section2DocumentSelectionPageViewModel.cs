@@ -266,9 +266,10 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
             }
             catch (Exception ex)
             {
-                // After a failed fetch the method still goes on to read the candidate ID and push
-                // the upload page.
+                // After a failed fetch the method stops without reading the candidate ID or
+                // pushing the upload page.
                 await HandleFailedNavigationAsync(ex);
+                return;
             }
 
             var candidateId = _settingsHelper.GetSettings("candidateId");
