@@ -320,7 +320,9 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
                     throw;
                 }
             }
-            else if (action?.Equals("Cancel", StringComparison.OrdinalIgnoreCase) == true)
+            else if (action == null
+                     || action.Equals(ResourceManager.GetString("res_cand_profilephoto_cancelBtn"))
+                     || action.Equals("Cancel", StringComparison.OrdinalIgnoreCase))
             {
                 return new MediaFile("Cancel", null);
             }
