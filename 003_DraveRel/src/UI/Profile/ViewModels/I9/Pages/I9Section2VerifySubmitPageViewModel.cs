@@ -315,9 +315,9 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
                     errors.AddRange(documentErrors);
                 }
 
-                // This assignment replaces the list, so any errors from the image uploads above
-                // are dropped and only the Section 2 response errors are checked below.
-                errors = await I9Controller.SubmitI9Section2Async(section2RequestObj);
+                // The Section 2 response errors are added to any errors from the image uploads
+                // above, and all of them are checked below.
+                errors.AddRange(await I9Controller.SubmitI9Section2Async(section2RequestObj));
             }
             catch (Exception e)
             {
