@@ -210,11 +210,12 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
                 return;
             }
 
-            // This is outside the try, so a failed push result throws to the caller, and the
-            // loading page is not hidden.
+            // A failed push result goes to HandleFailedNavigationAsync, like failures inside the
+            // switch, and skips the final hide.
             if (!navResult.Success)
             {
-                throw navResult.Exception;
+                await HandleFailedNavigationAsync(navResult.Exception);
+                return;
             }
 
             await LoadingPageService.HideLoadingPageAsync();
