@@ -69,8 +69,12 @@ namespace DraveRel.UI.Profile.ViewModels
             if (!string.IsNullOrEmpty(currentLanguageModel.ProficiencyLevel))
             {
                 // SingleOrDefault throws if two items share the level, and a level not in the list
-                // gives null, so setting Selected then throws.
-                languageProficiencyItems.SingleOrDefault(model => model.ProficiencyLevel == currentLanguageModel.ProficiencyLevel).Selected = true;
+                // gives null, in which case nothing is selected.
+                LanguageProficiencyTemplateModel selectedItem = languageProficiencyItems.SingleOrDefault(model => model.ProficiencyLevel == currentLanguageModel.ProficiencyLevel);
+                if (selectedItem != null)
+                {
+                    selectedItem.Selected = true;
+                }
             }
 
             LanguageProficiencyListModel groupListModel = new LanguageProficiencyListModel(Localize.GetString("res_can_profile_language_selectlevel"));
