@@ -289,7 +289,7 @@ namespace DraveRel.UI.Profile.ViewModels
         /// </summary>
         public void ResetValues(bool isOfflineStatus, DateTime toTime)
         {
-            ProfileService.Instance().ProfileDetails.IsCandidateOffline = IsOffline;
+            ProfileService.Instance().ProfileDetails.IsCandidateOffline = isOfflineStatus;
             ProfileService.Instance().ProfileDetails.OfflineTill = new DateTimeOffset(toTime);
 
 
