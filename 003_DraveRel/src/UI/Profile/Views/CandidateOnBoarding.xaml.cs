@@ -22,6 +22,7 @@ namespace DraveRel.UI.Profile.Views
         ConsentDocuments consentDocs = new ConsentDocuments();
         string userType;
         bool selectLanguageClicked;
+        bool clickEventsSet;
         /// <summary>
         /// The user type defaults to the candidate type when blank, so consent lookup and the
         /// mandatory-consent screen always receive a non-empty type.
@@ -90,9 +91,13 @@ namespace DraveRel.UI.Profile.Views
             // when the page shows again. Otherwise the links stay dead after returning from the
             // terms or privacy page.
             EnableTCandPolicyTaps();
-            SetClickandTapEvents();
-            cand_profile_resetPassword_PswdEntry.TextChanged += NewPasswordTextChanged;
-            cand_profile_resetPassword_confirmPswdEntry.TextChanged += ConfirmPasswordTextChanged;
+            if (!clickEventsSet)
+            {
+                clickEventsSet = true;
+                SetClickandTapEvents();
+                cand_profile_resetPassword_PswdEntry.TextChanged += NewPasswordTextChanged;
+                cand_profile_resetPassword_confirmPswdEntry.TextChanged += ConfirmPasswordTextChanged;
+            }
             SetLanguageSelection(); 
         }
 
