@@ -191,7 +191,8 @@ namespace DraveRel.UI.Profile.Views
                     if (indexNumber < 0)
                     {
                         Logger.Log($"{nameof(SetAgreementPage)} {NextFlowItemName}", NextFlowItemName, AppLogLevel.Debug, ErrorInducedIn.UI);
-                        await NavigateBackToPreviousPage();                        
+                        await NavigateBackToPreviousPage();
+                        return;
                     }
                     SetCandidateAgreementUI(NextFlowItemName, indexNumber);
                     await SetExecutorUrl(nextWorkFlowItem.Type);
