@@ -186,7 +186,7 @@ namespace DraveRel.UI.Profile.Views
         private void SetUIforI9EVerify()
         {
             main_content_grid.IsVisible = false;
-            can_concent_form_next_btn.IsVisible = false;
+            can_concent_form_next_btn.IsVisible = true;
             candi_settings_About_headingLabel_About.Text = Localize.GetString("res_cand_consent_form_e_verify");
             vm.HelpReqScreenName = "i9 Verification Screen";
             can_consent_form_type_label.Text = Localize.GetString("res_cand_consent_form_Required_for_compliance_verification");
