@@ -59,15 +59,6 @@ namespace DraveRel.UI.Profile.Views
             base.OnAppearing();
 
             cand_profile_Deeplink_fp_email_Entry.Focus();
-
-            // OnAppearing runs every time the page reappears, so this adds another Clicked handler
-            // each time and one tap can send several requests.
-            cand_profile_DeepLink_forgetpassword_linkBtn.Clicked += async (sender, e) =>
-            {
-
-                await RequestUrlForDeepLink();
-
-            };
             return;
         }
 
@@ -76,6 +67,13 @@ namespace DraveRel.UI.Profile.Views
             cand_profile_Deeplinkf_fp_backBtn.Clicked += async (sender, e) =>
             {
                 await GoBack();
+            };
+
+            cand_profile_DeepLink_forgetpassword_linkBtn.Clicked += async (sender, e) =>
+            {
+
+                await RequestUrlForDeepLink();
+
             };
 
             cand_profile_Deeplink_fp_email_Entry.TextChanged += (sender, e) =>
@@ -163,10 +161,13 @@ namespace DraveRel.UI.Profile.Views
 
                 }
                 else
+                {
                     cand_profile_DeepLink_forgetpassword_linkBtn.IsEnabled = true;
+                    DisableActivityIndicator();
+                    return;
+                }
 
-                // Reached on both success and a false result, so the countdown starts even when
-                // the request returned false.
+                // Reached only on success, so the countdown starts once a link was sent.
                 cli_profile_deeplink_fp_message_grid.IsVisible = true;
                 cli_profile_forgetPasswordredesign_pswdGrid_btngrid.IsVisible = true;
                 cand_profile_DeepLink_forgetpassword_linkBtn.IsVisible = true;
