@@ -55,6 +55,8 @@ namespace DraveRel.UI.Profile.Views.I9
 
             ListADoc3_TitlePicker.SetBinding(Picker.SelectedItemProperty, new Binding("Section2.ListADoc3.Title.Value", BindingMode.TwoWay, source: viewModel));
             I9ListADoc3EditPart.IssuingAuthorityEntry.SetBinding(Entry.TextProperty, new Binding("Section2.ListADoc3.IssuingAuthority.Value", BindingMode.TwoWay, source: viewModel));
+            I9ListADoc3EditPart.DocNumberEntry.SetBinding(Entry.TextProperty, new Binding("Section2.ListADoc3.DocNumber.Value", BindingMode.TwoWay, source: viewModel));
+            I9ListADoc3EditPart.ExpirationDateEntry.SetBinding(DatePicker.DateProperty, new Binding("Section2.ListADoc3.ExpirationDate.Value", BindingMode.TwoWay, source: viewModel));
         }
 
         #endregion
