@@ -36,6 +36,8 @@ namespace DraveRel.UI.Profile.Views.I9
         /// </summary>
         protected override void OnBindingContextChanged()
         {
+            base.OnBindingContextChanged();
+
             // Only a view model with no rules yet gets them, so rules it already holds are kept
             // when the context is set again. Any other binding context type is left untouched.
             if (BindingContext is I9Section1ReviewEditPageViewModel viewModel && viewModel.ValidationRules == null)
