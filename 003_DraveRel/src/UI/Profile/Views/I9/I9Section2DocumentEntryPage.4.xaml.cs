@@ -33,7 +33,7 @@ namespace DraveRel.UI.Profile.Views.I9
             // and cannot change it.
             SetBinding<II9Section2DocumentEntryPageViewModel>(ExpirationDateEntry.IsTpsExtensionProperty, vm => vm.Section2.ListADoc1.TpsExtensionStatus.IsRequired, BindingMode.OneWay);
 
-            SetBinding<II9Section2DocumentEntryPageViewModel>(IssuingAuthorityPicker.SelectedItemProperty, vm => vm.Section2.ListADoc1.IssuingAuthority.ErrorMessage);
+            SetBinding<II9Section2DocumentEntryPageViewModel>(IssuingAuthorityPicker.SelectedItemProperty, vm => vm.Section2.ListADoc1.IssuingAuthority.Value);
             SetBinding<II9Section2DocumentEntryPageViewModel>(IssuingAuthorityPicker.IsRequiredProperty, vm => vm.Section2.ListADoc1.IssuingAuthority.IsRequired, BindingMode.OneWay);
             // One-way to source: the picker pushes its own validity into the view model and never
             // reads it back.
