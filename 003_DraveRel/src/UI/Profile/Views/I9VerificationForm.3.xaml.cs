@@ -186,6 +186,10 @@ namespace DraveRel.UI.Profile.Views
                 _vm.CVList?.Remove(file);
                 await HandleExceptionAlert(ex);
             }
+            finally
+            {
+                EnableDisableIndicator(false);
+            }
         }
 
         void UpdateUloadedFileInUI()
@@ -229,7 +233,7 @@ namespace DraveRel.UI.Profile.Views
 
         void CheckShowedContent()
         {
-            if (!string.IsNullOrEmpty(_vm.DocumentName))
+            if (!string.IsNullOrEmpty(_vm.DocumentName) && _vm.DocumentName.Equals("U.S. Passport"))
             {
                 if (_vm.DocumentName.Equals("U.S. Passport"))
                 {
@@ -403,10 +407,10 @@ namespace DraveRel.UI.Profile.Views
                     {
                         Uri uri;
                         Uri.TryCreate(list.CVThumbnailUrl, UriKind.Absolute, out uri);
-                        // This blocks until the thumbnail URL is probed, with up to three
+                        // The thumbnail URL is probed in the background, with up to three
                         // attempts. If none returns a success status, the image source is null and
                         // no thumbnail is shown.
-                        image.Source = Task.Run(async () =>
+                        Task.Run(async () =>
                         {
                             int retryCount = 1;
                             HttpResponseMessage response = null;
@@ -421,7 +425,10 @@ namespace DraveRel.UI.Profile.Views
                                 retryCount++;
                             }
                             return null;
-                        }).Result;
+                        }).ContinueWith(t => Device.BeginInvokeOnMainThread(() =>
+                        {
+                            image.Source = t.Status == TaskStatus.RanToCompletion ? t.Result : null;
+                        }));
                         activityIndicator.SetBinding(ActivityIndicator.IsRunningProperty, "IsLoading");
                         activityIndicator.BindingContext = image;
                     }
