@@ -462,7 +462,7 @@ namespace DraveRel.UI.Profile.Views
 
                     // The server can send a placeholder string instead of a date. In that case the
                     // field shows the calendar hint text rather than a parsed date.
-                    if (_vm.I9Verification.SupplementBQuestions.expiry_date.ToString() == AppResources.CAND_GeneralInformationDateInvalidLabel)
+                    if (_vm.I9Verification.SupplementBQuestions.expiry_date?.ToString() == AppResources.CAND_GeneralInformationDateInvalidLabel)
                     {
                         cand_dashboard_personnelDetails_DateOfBirthEntry.Text = AppResources.CAND_GeneralInformationCalenderLabel;
                     }
@@ -502,7 +502,7 @@ namespace DraveRel.UI.Profile.Views
                     }
                     else
                     {
-                        if (_vm.I9Verification.UploadedSignatureDetails.uploaded_date + 'T' + _vm.I9Verification.UploadedSignatureDetails.uploaded_time != null)
+                        if (!string.IsNullOrWhiteSpace(_vm.I9Verification.UploadedSignatureDetails.uploaded_date) && !string.IsNullOrWhiteSpace(_vm.I9Verification.UploadedSignatureDetails.uploaded_time))
                         {
                             var a = _vm.I9Verification.UploadedSignatureDetails.uploaded_date + 'T' + _vm.I9Verification.UploadedSignatureDetails.uploaded_time;
                             DateTime output = Convert.ToDateTime(a);
