@@ -563,6 +563,11 @@ namespace DraveRel.UI.Profile.Views
         /// <param name="e">E.</param>
         async void Handle_ClickedSave(object sender, System.EventArgs e)
         {
+            if (saveClicked)
+            {
+                return;
+            }
+
             vmObj.LoadingIndicator = true;
 
             try
