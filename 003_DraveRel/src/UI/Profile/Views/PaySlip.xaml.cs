@@ -65,8 +65,8 @@ namespace DraveRel.UI.Profile.Views
 			try {
 				base.OnAppearing ();
 
-				// A new AnimationView is added to the grid on every appearance, so returning to
-				// the page stacks another view on top of the earlier ones.
+				// A new AnimationView is added to the grid on every appearance, replacing the
+				// one added on the previous appearance.
 				CreateAnimationControl ();
 
 				candidate_PaySlip_listView.IsAnimationEnable = false;
@@ -154,6 +154,8 @@ namespace DraveRel.UI.Profile.Views
 		{
 			try {
 
+				if (_animationView != null)
+					box_Animation_Grid.Children.Remove (_animationView);
 				_animationView = new AnimationView ();
 				_animationView.Loop = false;
 				_animationView.VerticalOptions = LayoutOptions.FillAndExpand;
