@@ -20,7 +20,7 @@ namespace DraveRel.UI.Profile.Views
     {
         ResetPasswordDeepLinkVM vm;
         TapGestureRecognizer tapOnBackButton, tapOnNewPswd, tapOnConfirmPswd;
-        bool selectLanguageClicked;
+        bool selectLanguageClicked, entryHandlersAttached;
 
         /// <summary>
         /// Page opened from a password-reset link. The view model is the binding context, and both
@@ -148,6 +148,9 @@ namespace DraveRel.UI.Profile.Views
             cand_profile_resetPassword_confirmNewPswdGrid.GestureRecognizers.Add(tapOnConfirmPswd);
             cand_profile_resetPassword_PswdEntry.Completed += (sender, e) => { cand_profile_resetPassword_confirmPswdEntry.Focus(); };
 
+            if (entryHandlersAttached)
+                return;
+            entryHandlersAttached = true;
             cand_profile_resetPassword_confirmPswdEntry.Completed += async (sender, e) =>
             {
 
