@@ -138,6 +138,7 @@ namespace DraveRel.UI.Profile.Views.SkillAssessment
             catch (Exception ex)
             {
                 Logger.Log("QuestionnaireFlow - Handle schedule clicked", ex);
+                ShowBusyIndicator = false;
             }
 
         
