@@ -185,12 +185,11 @@ namespace DraveRel.UI.Support
                     IsSupportOptionsVisible = false;
                     break;
                 // Any value other than Faq, Message or Call, including None, lands here. The
-                // condensed row is shown only when it is being force-hidden elsewhere, which is
-                // the reverse of the three branches above.
+                // condensed row is hidden because the full option list is shown instead.
                 default:
                     SelectedSupportOption = SupportOptionsEnum.None;
                     IsSupportOptionsVisible = true;
-                    IsCondensedSupportOptionsVisible = _forceHideCondensedOptions;
+                    IsCondensedSupportOptionsVisible = false;
                     break;
             }
         }
