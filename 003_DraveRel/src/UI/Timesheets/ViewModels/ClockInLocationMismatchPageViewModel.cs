@@ -195,6 +195,8 @@ namespace DraveRel.UI.Timesheets.ViewModels
                 }
 
                 ClockInLocationMismatchPhotoProof.Value = mediaFile;
+                ClockInLocationMismatchPhotoProof.Validate();
+                IsMismatchContinueButtonEnabled = AreAllFieldsValid();
             }
             catch (Exception e)
             {
