@@ -188,6 +188,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
             catch (Exception e)
             {
                 await Logger.Log("Mismatch Time Check In", e);
+                await LoadingPageService.HideLoadingPageAsync();
                 await DialogService.DisplayAlert("Clock in error",
                     "An error occurred while checking in. Please try again.", "Ok", e);
             }
