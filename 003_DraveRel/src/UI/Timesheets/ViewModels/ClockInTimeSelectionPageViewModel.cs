@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Core;
@@ -188,8 +189,8 @@ namespace DraveRel.UI.Timesheets.ViewModels
         }
 
         /// <summary>
-        /// Precedence is (A &amp; B &amp;&amp; !Unusual) || Confirmed. A confirmed unusual
-        /// selection returns true even when the date or time rules fail.
+        /// Precedence is A &amp; B &amp;&amp; (!Unusual || Confirmed). A confirmed unusual
+        /// selection still requires the date and time rules to pass.
         /// IsCheckInDateTimeValidForShift and the null check in SubmitCheckInAsync still guard
         /// submission.
         /// </summary>
@@ -201,12 +202,12 @@ namespace DraveRel.UI.Timesheets.ViewModels
                 // NOTE: Using single & so both properties will call their Validate() function rather than
                 // skipping the second function as soon as the first is found to be false.
                 return ClockInDate.Validate() & ClockInTime.Validate() &&
-                       !HasUnusualSelection || IsUnusualSelectionConfirmed;
+                       (!HasUnusualSelection || IsUnusualSelectionConfirmed);
             }
 
             return ClockInDate.IsValid && !ClockInDate.NeedsValidation &&
-                   ClockInTime.IsValid && !ClockInTime.NeedsValidation && !HasUnusualSelection ||
-                   IsUnusualSelectionConfirmed;
+                   ClockInTime.IsValid && !ClockInTime.NeedsValidation &&
+                   (!HasUnusualSelection || IsUnusualSelectionConfirmed);
         }
 
         /// <summary>
@@ -221,7 +222,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
                 (currentTime.Date == _shiftDetails.PlannedCheckInTime.Date ||
                  currentTime.Date == _shiftDetails.PlannedCheckInTime.Date.AddDays(1)))
             {
-                ClockInTime.Value = currentTime.TimeOfDay;
+                SelectedTime = currentTime.TimeOfDay;
                 return true;
             }
 
@@ -229,7 +230,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
             // time is left empty and the method returns false.
             if (currentTime.Date == _shiftDetails.PlannedCheckInTime.Date)
             {
-                ClockInTime.Value = currentTime.TimeOfDay;
+                SelectedTime = currentTime.TimeOfDay;
                 return true;
             }
 
@@ -270,13 +271,13 @@ namespace DraveRel.UI.Timesheets.ViewModels
 
             // Coordinates arrive as strings. A missing or unparsable venue value throws, and the
             // caller logs it and treats it as no mismatch.
-            if (!double.TryParse(venueAddress?.latitude, out var venueLatitude))
+            if (!double.TryParse(venueAddress?.latitude, NumberStyles.Float, CultureInfo.InvariantCulture, out var venueLatitude))
             {
                 throw new InvalidOperationException(
                     $"Attempted to parse venue latitude (string) to a double but it failed: {venueAddress?.latitude}");
             }
 
-            if (!double.TryParse(venueAddress?.longitude, out var venueLongitude))
+            if (!double.TryParse(venueAddress?.longitude, NumberStyles.Float, CultureInfo.InvariantCulture, out var venueLongitude))
             {
                 throw new InvalidOperationException(
                     $"Attempted to parse venue longitude (string) to a double but it failed: {venueAddress?.longitude}");
