@@ -172,6 +172,8 @@ namespace DraveRel.UI.Timesheets.ViewModels
                 if (uploadState == UploadStateEnum.Success)
                 {
                     MismatchPhotoProof.Value = retrievedMediaFile;
+                    MismatchPhotoProof.Validate();
+                    IsContinueButtonEnabled = AreAllFieldsValid();
                 }
             }
             catch (Exception ex)
