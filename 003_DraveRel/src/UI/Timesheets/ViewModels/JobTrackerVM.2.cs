@@ -543,7 +543,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
             {
                 var template = new TrackerItemTemplate();
                 template.ShiftActionType = model.ActionType;
-                template.CheckOutDateTime = ShiftDetails.PlannedCheckInTime;
+                template.CheckOutDateTime = ShiftDetails.PlannedCheckOutTime;
                 template.ShiftTimeDetails = $"{(global::Core.Common.GetFormattedTime("h:mm tt", ShiftDetails.PlannedCheckOutTime).ToLower())}";
                 template.TopLineVisible = true;
                 template.BottomLineVisible = true;
