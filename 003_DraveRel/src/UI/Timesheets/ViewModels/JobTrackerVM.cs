@@ -943,10 +943,9 @@ namespace DraveRel.UI.Timesheets.ViewModels
         request.BreakType = template.BreakPaymentType;
         // Duration in whole minutes, cut down, not rounded: a span of 29 min 50 s gives 29.
         request.BreakDuration = (int)(shiftBreak.BreakEnd - shiftBreak.BreakStart).TotalMinutes;
-        // Only the date part of the planned break times is sent as the actual start and end, so
-        // both carry midnight of that day.
-        request.ActualBreakStartTime = template.PlannedBreakCheckInDateTime.Date;
-        request.ActualBreakEndTime = template.PlannedBreakCheckOutDateTime.Date;
+        // The entered break start and end are sent as the actual start and end.
+        request.ActualBreakStartTime = shiftBreak.BreakStart;
+        request.ActualBreakEndTime = shiftBreak.BreakEnd;
         if (await TimeSheetService.Instance().SaveBreakDetails(request, ShiftDetails.TimesheetId))
         {
           CreateMainItemsList();
@@ -1907,8 +1906,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
 
     /// <summary>
     /// Same shape as the check-in time flow, but with hours worked required. With no location
-    /// mismatch, this path still sends a location-mismatch survey using the location-mismatch
-    /// fields as they stand.
+    /// mismatch, this path sends only the time-mismatch survey and then the check-out.
     /// </summary>
     private async Task FinishCheckOutTimeMismatchAsync()
     {
@@ -1941,11 +1939,6 @@ namespace DraveRel.UI.Timesheets.ViewModels
 
             await SubmitCheckOutTimeMismatchDataAsync(CheckOutTimeMismatchReason.Value, CheckOutOnsiteManager.Value, CheckOutHoursWorked.Value, CheckOutTimeMismatchPhotoProof.Value);
           }
-
-          await _loadingPageService.ShowLoadingPageAsync(ResourceManager.GetString("SubmittingLocationMismatch"));
-          await Navigation.PopModalAsync();
-
-          await SubmitCheckOutLocationMismatchDataAsync(CheckOutLocationMismatchReason.Value, CheckOutOnsiteManager.Value, CheckOutHoursWorked.Value, CheckOutLocationMismatchPhotoProof.Value);
 
           await _loadingPageService.ShowLoadingPageAsync(ResourceManager.GetString("SubmittingCheckOut"));
           await SubmitTimeSheetAsync(ActualCheckOutLocation);
@@ -1980,6 +1973,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
         Phase = TimesheetGeostampPhaseEnum.CheckOut,
         MismatchReason = mismatchReason,
         ManagerName = onsiteManager,
+        HoursWorked = hoursWorked,
         SurveyDocument = CreateImageRequest(photoProof)
       };
 
