@@ -243,23 +243,23 @@ namespace DraveRel.UI.Timesheets.ViewModels
             if (runValidation)
             {
                 // The single & makes both fields validate, so each shows its own error state.
-                // Because || binds loosest, a confirmed unusual selection makes the result true.
-                return MealBreakStartDate.Validate()
-                       & MealBreakStartTime.Validate()
-                       && !HasUnusualSelection
-                       || IsUnusualSelectionConfirmed;
+                // A confirmed unusual selection passes only when both fields are valid.
+                return (MealBreakStartDate.Validate()
+                       & MealBreakStartTime.Validate())
+                       && (!HasUnusualSelection
+                       || IsUnusualSelectionConfirmed);
             }
             // ReSharper disable once RedundantIfElseBlock
             else
             {
                 // Only cached validity is read here; nothing is re-validated. A confirmed unusual
-                // selection again makes the result true.
+                // selection again passes only when both fields are valid.
                 return MealBreakStartDate.IsValid
+                       && !MealBreakStartDate.NeedsValidation
+                       && MealBreakStartTime.IsValid
                        && !MealBreakStartTime.NeedsValidation
-                       && MealBreakStartDate.IsValid
-                       && !MealBreakStartTime.NeedsValidation
-                       && !HasUnusualSelection
-                       || IsUnusualSelectionConfirmed;
+                       && (!HasUnusualSelection
+                       || IsUnusualSelectionConfirmed);
             }
         }
 
