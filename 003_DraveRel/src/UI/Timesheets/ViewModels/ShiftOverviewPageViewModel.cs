@@ -255,9 +255,9 @@ namespace DraveRel.UI.Timesheets.ViewModels
                 {
                     return ShiftOverviewTileStateEnum.Enabled;
                 }
-                // With zero or one meal break there is nothing to wait on. The BreakDetails list
-                // must not be null here, because it is enumerated directly.
-                if (shiftDetails.BreakDetails.Where(x => x.BreakCategory == BreakType.Meal).ToList().Count <= 1)
+                // With zero or one meal break there is nothing to wait on. A null BreakDetails list
+                // is treated as having no meal breaks.
+                if (shiftDetails.BreakDetails == null || shiftDetails.BreakDetails.Where(x => x.BreakCategory == BreakType.Meal).ToList().Count <= 1)
                 {
                     return ShiftOverviewTileStateEnum.Enabled;
                 }
