@@ -194,8 +194,8 @@ namespace DraveRel.UI.Timesheets.Views
                     var popupResult = await ShiftConfirmPopop.ShowDialog(PopUpEvents.ShiftCancel);
                     if(popupResult)
                     {
-                        // SendShiftConfirm is async void and is not awaited, so an exception it
-                        // rethrows is not caught by this method's handler.
+                        // SendShiftConfirm is async void and is not awaited; it shows its own
+                        // errors.
                         SendShiftConfirm();
                     }
                     else
@@ -352,15 +352,19 @@ namespace DraveRel.UI.Timesheets.Views
 
                 var originalCheckInTime = _vm.ShiftDetails.PlannedCheckInTime.TimeOfDay;
                 // If within 15 minutes then go ahead with check in
-                var isWithinFifteenMinutesEarly = originalCheckInTime > timeFromPicker
-                    && (originalCheckInTime - timeFromPicker).TotalMinutes <= 15;
+                var pickedCheckInTime = DateTime.Now.Date > _vm.ShiftDetails.PlannedCheckInTime.Date
+                    && (originalCheckInTime - timeFromPicker).TotalMinutes > 15
+                    ? timeFromPicker.Add(TimeSpan.FromDays(1))
+                    : timeFromPicker;
+                var isWithinFifteenMinutesEarly = originalCheckInTime > pickedCheckInTime
+                    && (originalCheckInTime - pickedCheckInTime).TotalMinutes <= 15;
 
-                // Only the time of day is compared, so a shift planned to start before midnight
-                // and checked into after midnight compares the small after-midnight value and is
-                // treated as more than 15 minutes early.
-                if (isWithinFifteenMinutesEarly || timeFromPicker >= originalCheckInTime)
+                // When the current date is past the planned date, a picked time more than 15
+                // minutes before the planned time of day is counted on the following day, so a
+                // check-in after midnight is not treated as early.
+                if (isWithinFifteenMinutesEarly || pickedCheckInTime >= originalCheckInTime)
                 {
-                    var calculatedUpdateCheckInTime = _vm.CalculateCheckInTime(timeFromPicker);
+                    var calculatedUpdateCheckInTime = _vm.CalculateCheckInTime(pickedCheckInTime);
                     _vm.ShiftDetails.ActualCheckInTime = calculatedUpdateCheckInTime;
 
                     if (!_vm.IsCheckInTimeValid(_vm.ShiftDetails.PlannedCheckInTime, calculatedUpdateCheckInTime))
@@ -706,9 +710,9 @@ namespace DraveRel.UI.Timesheets.Views
             {
                 Logger.Log("CancelShift", ex, AppLogLevel.Error, ErrorInducedIn.View);
                 _vm.IsLoading = false;
-                // The exception is rethrown after the loading flag is cleared, and this method is
+                // The error is shown after the loading flag is cleared, since this method is
                 // async void.
-                throw;
+                await HandleExceptionAlert(ex);
             }
 
             _vm.IsLoading = false;
