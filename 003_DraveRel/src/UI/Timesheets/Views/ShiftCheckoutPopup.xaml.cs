@@ -123,9 +123,8 @@ namespace DraveRel.UI.Timesheets.Views
                     }
                     else
                     {
-                        // float.Parse uses the current culture, so on a device whose decimal
-                        // separator is a comma "2.5" may not parse as two and a half.
-                        tipRecieved = float.Parse(amountTip);
+                        // Parsed with the invariant culture so the dot is always the decimal separator.
+                        tipRecieved = float.Parse(amountTip, System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }
                 if (isInvalid)
@@ -148,15 +147,14 @@ namespace DraveRel.UI.Timesheets.Views
         {
             try
             {
-                // The "$" literal here is stripped and prepended regardless of the
-                // userCurrencyCode setting used elsewhere; with another code, that code's
-                // characters stay in the text and fail this pattern.
-                var replaceText = e.NewTextValue.Replace("$", "");
+                // The userCurrencyCode setting is stripped before matching and prepended after.
+                var currencyCode = Settings.getSettings("userCurrencyCode");
+                var replaceText = e.NewTextValue.Replace(currencyCode, "");
                 // Accepts up to two integer digits and up to three decimals, e.g. "12.345" passes
                 // but "123" does not; an empty string also matches.
                 if (System.Text.RegularExpressions.Regex.IsMatch(replaceText, @"^[0-9]{0,2}(\.[0-9]{0,3})?$", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
                 {
-                    EntryForTip.Text = $"$" + replaceText;
+                    EntryForTip.Text = currencyCode + replaceText;
                 }
                 else
                 {
