@@ -455,9 +455,10 @@ namespace DraveRel
             finally
             {
                 stream?.Dispose();
-                // _diploma is disposed but not set to null, so the OnAppearing check on _diploma
-                // still sees a picked file.
+                // _diploma is disposed and set to null, so the OnAppearing check on _diploma
+                // does not see an already handled file.
                 _diploma?.Dispose();
+                _diploma = null;
             }
            
         }
