@@ -63,14 +63,20 @@ namespace DraveRel
         }
 
         /// <summary>
-        /// The chained constructor has already run UpdateUI and bound the page to its own
-        /// UploadDiplomaVm. This assignment only changes the field, so BindingContext and the
-        /// visibility set by UpdateUI still come from the view model built for
-        /// EventFlow.ProfileDiploma.
+        /// The page is bound to the given view model before UpdateUI runs, so BindingContext, the
+        /// visibility set by UpdateUI and the handlers all use that same object in the
+        /// EventFlow.ProfileDiploma flow.
         /// </summary>
-        public UploadDiplomaName(UploadDiplomaVm viewModelObject) : this(EventFlow.ProfileDiploma)
+        public UploadDiplomaName(UploadDiplomaVm viewModelObject) : this()
         {
-            _vmObj = viewModelObject;
+            BindingContext = _vmObj = viewModelObject;
+            _filePath = string.Empty;
+            _eventFlow = EventFlow.ProfileDiploma;
+            UpdateUI();
+            cloudButton.RegisterAction(data =>
+            {
+                IcloudFileDetails(data);
+            });
         }
 
         /// <summary>
@@ -756,6 +762,7 @@ namespace DraveRel
                     }
                 }
                 _vmObj.NewDiploma = null;
+                _diplomaPresent = false;
                 // The whole dynamic area is cleared, because the page holds at most one diploma
                 // row at a time.
                 can_profile_uploadDiplomasWithName_DynamicContent.Children.Clear();
@@ -775,8 +782,8 @@ namespace DraveRel
 
         /// <summary>
         /// When the picker is visible, Save needs both a file and a chosen certificate type.
-        /// Otherwise a file alone is enough. _diplomaPresent is never reset here, so after a delete
-        /// only DisableSaveButton turns it off.
+        /// Otherwise a file alone is enough. _diplomaPresent is never reset here; DeleteDiploma
+        /// resets it after a delete.
         /// </summary>
         public void EnableSaveButton()
         {
@@ -825,6 +832,7 @@ namespace DraveRel
             // Save is disabled first so a second tap cannot start a parallel upload.
             DisableSaveButton();
             List<DraveRel.Candidate.ServiceModels.Document> reponseurls = new List<DraveRel.Candidate.ServiceModels.Document>();
+            bool navigatedFromJobFlow = false;
             var file = _vmObj.NewDiploma;
             {
                 // The first row is assumed to be the current diploma. Its delete icon is removed
@@ -935,6 +943,7 @@ namespace DraveRel
                                 }
                                 await goBack();
                             }
+                            navigatedFromJobFlow = true;
                         }
                     }
                 }
@@ -971,8 +980,8 @@ namespace DraveRel
 
                 _vmObj.UpdateAvailable = true;
                 // Only a non-empty response navigates back, and never in the profile-certificates
-                // flow, which stays on this page.
-                if (_eventFlow != EventFlow.ProfileCertificates && reponseurls.Count() > 0)
+                // flow, which stays on this page, nor after a job flow has already navigated.
+                if (_eventFlow != EventFlow.ProfileCertificates && reponseurls.Count() > 0 && !navigatedFromJobFlow)
                 {
                     ShowLoading();
                     await NavigateBackToPreviousPage();
