@@ -98,12 +98,12 @@ namespace DraveRel
                                 // list, so it is only appended once GetSasDocumentUrls has
                                 // returned it.
                                 var newDiplomaItem = vmObj.SasDiplomaList.Where(t => t.DiplomaUrl == vmObj.NewDiploma.DiplomaUrl).FirstOrDefault();
-                                if (newDiplomaItem.DiplomaType == MediaType.Pdf)
+                                if (newDiplomaItem?.DiplomaType == MediaType.Pdf)
                                 {
                                     var template = CreateWebViewTemplate(newDiplomaItem);
                                     can_profile_uploadDiplomas_DynamicContent.Children.Add(template);
                                 }
-                                else
+                                else if (newDiplomaItem != null)
                                 {
                                     var template = CreateDataTemplate(newDiplomaItem);
                                     can_profile_uploadDiplomas_DynamicContent.Children.Add(template);
@@ -474,8 +474,8 @@ namespace DraveRel
                 }
 
                 var safile = vmObj.SasDiplomaList.Where(t => t.DiplomaCode == para).FirstOrDefault();
-                // The lists change only for entries held on the server; their SAS twin is found by
-                // the same code before removal.
+                // Only entries held on the server are deleted remotely; the lists change for every
+                // entry, and its SAS twin is found by the same code before removal.
                 if (file.InServer)
                 {
                     DeleteDocument deleteDoc = new DeleteDocument();
@@ -483,7 +483,7 @@ namespace DraveRel
                     deleteDoc.CandidateId = Settings.getSettings("candidateId");
                     await vmObj.DeleteDiploma(deleteDoc, file.DiplomaUrl);
                             }
-                if (file.InServer)
+                if (file != null)
                 {
                     vmObj.DiplomaList.Remove(file);
                     vmObj.SasDiplomaList.Remove(safile);
