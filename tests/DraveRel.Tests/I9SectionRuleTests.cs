@@ -52,6 +52,17 @@ namespace DraveRel.Tests
         }
 
         [Fact]
+        public void EmployeeInfo_takes_a_full_ssn_after_the_masked_one_was_checked()
+        {
+            var s = FilledEmployeeInfo();
+            s.SocialSecurityNumber.Value = "XXX-XX-6789";
+            Assert.True(s.IsEmployeeInfoSectionValid(true, expectsMaskedSsn: true));
+
+            s.SocialSecurityNumber.Value = "212-45-6789";
+            Assert.True(s.IsEmployeeInfoSectionValid(), s.SocialSecurityNumber.ErrorMessage);
+        }
+
+        [Fact]
         public void Citizenship_needs_a_status_and_a_permanent_resident_needs_a_number()
         {
             var s = new I9Section1ViewModel();
