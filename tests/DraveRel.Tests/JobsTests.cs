@@ -311,6 +311,29 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/submitinterview", "\"preferredAnswers\":[\"Nights\"]"));
         }
 
+        // J41: an interview left after its first answer reopens on the last question, and the
+        // answer given there is submitted too.
+        [Fact]
+        public void ReopenedSkillInterviewSubmitsTheLastAnswer()
+        {
+            app.Open(() => new QuestionnaireStart("t-int", "s1"));
+            app.Screen();
+            DraveRel.Platform.Screen.Tap(Localize.GetString("can_preQuestionnaire_start_buttonText"));
+            app.Screen();
+            DraveRel.Platform.Screen.Tap("Yes");
+            DraveRel.Platform.Screen.Tap("cand_interviewQuestion_answer_nextbtn");
+            app.Screen();
+
+            app.Open(() => new QuestionnaireStart("t-int", "s1"));
+            app.Screen();
+            DraveRel.Platform.Screen.Tap(Localize.GetString("can_preQuestionnaire_start_buttonText"));
+            Assert.Contains("Which shifts can you work?", app.Screen());
+            DraveRel.Platform.Screen.Tap("Nights");
+            DraveRel.Platform.Screen.Tap("cand_interviewQuestion_answer_nextbtn");
+            Assert.StartsWith("QuestionnaireSubmitted", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/submitinterview", "\"preferredAnswers\":[\"Nights\"]"));
+        }
+
         // J42: the interview call is scheduled on a working day at a free slot of the server's
         // working hours; Schedule stays off until a time is picked, and the date is sent.
         [Fact]
