@@ -147,9 +147,9 @@ namespace DraveRel.Tests
             Assert.DoesNotContain(app.Requests, r => r.Path.EndsWith("/Apply"));
         }
 
-        void ShowCompliance()
+        void ShowCompliance(string data = "JobsData/Compliance")
         {
-            app.UseData("JobsData/Compliance");
+            app.UseData(data);
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             DataService.Instance().GetAllCompliances(true).Wait();
             app.OpenFromMenu(typeof(CandidateJobCompliance), EventFlow.CandidateDashboard);
@@ -210,6 +210,15 @@ namespace DraveRel.Tests
             var consent = app.Screen();
             Assert.StartsWith("ConsentForm", consent);
             Assert.Contains(Localize.GetString("res_can_consent_form_disclosure_labe"), consent);
+        }
+
+        // J36: the tutorial opens too where the server defines no E-Verify tag.
+        [Fact]
+        public void BackgroundCheckTutorialOpensWithoutAnEverifyTag()
+        {
+            ShowCompliance("JobsData/NoEverify");
+            DraveRel.Platform.Screen.Tap("Background check");
+            Assert.Contains(Localize.GetString("res_cand_background_check_not_submitted_title"), app.Screen());
         }
 
         // J35: the background check consent is signed on its authorization step with the
