@@ -16,16 +16,18 @@ namespace DraveRel.Business.Implementation.TileConditionMatchers
     {
         private MyShiftDetails nextCheckInShift;
         private CheckInTile _tile;
+        private MyShiftDetails _tileShift;
         
         public override string TileTypeName => "CheckInTile";
 
         public override View GetViewInstance()
         {
-            // The tile is built once, with the shift found at that time. Later IsConditionMet
-            // calls do not update an existing tile.
-            if (_tile == null)
+            // The tile is rebuilt whenever a later IsConditionMet call finds a different shift
+            // than the one it was built with.
+            if (_tile == null || !ReferenceEquals(_tileShift, nextCheckInShift))
             {
                 _tile = new CheckInTile(nextCheckInShift);
+                _tileShift = nextCheckInShift;
             }
 
             return _tile;

@@ -16,6 +16,7 @@ namespace DraveRel.Business.Implementation.TileConditionMatchers
     {
         private MyShiftDetails nextCheckoutShift;
         private CheckoutTile _tile;
+        private MyShiftDetails _tileShift;
         /// <summary>
         /// In hours, measured from the planned checkout and rounded up.
         /// </summary>
@@ -23,9 +24,10 @@ namespace DraveRel.Business.Implementation.TileConditionMatchers
         
         public override View GetViewInstance()
         {
-            if (_tile == null)
+            if (_tile == null || !ReferenceEquals(_tileShift, nextCheckoutShift))
             {
                 _tile = new CheckoutTile(nextCheckoutShift);
+                _tileShift = nextCheckoutShift;
             }
 
             return _tile;

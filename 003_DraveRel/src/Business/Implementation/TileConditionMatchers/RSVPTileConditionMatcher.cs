@@ -15,14 +15,18 @@ namespace DraveRel.Business.Implementation.TileConditionMatchers
     {
         private Models.MyShiftDetails _currentShiftDetails;
         private RSVPTile _tile;
+        private Models.MyShiftDetails _tileShift;
 
         public override string TileTypeName => "RSVPTile";
 
         public override View GetViewInstance()
         {
-            // The tile keeps the shift from the first evaluation, because the view is cached after
-            // it is created.
-            _tile ??= new RSVPTile(_currentShiftDetails);
+            // The cached view is rebuilt whenever a later evaluation finds a different shift.
+            if (_tile is null || !ReferenceEquals(_tileShift, _currentShiftDetails))
+            {
+                _tile = new RSVPTile(_currentShiftDetails);
+                _tileShift = _currentShiftDetails;
+            }
             return _tile;
         }
         public override async Task<bool> IsConditionMet()
