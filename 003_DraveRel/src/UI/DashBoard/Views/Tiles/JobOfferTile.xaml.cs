@@ -47,17 +47,13 @@ namespace DraveRel.UI.DashBoard.Views.Tiles
         {
             try
             {
-                // Null-conditional on a Task: if no NavigationPage detail or BaseView is current,
-                // this awaits null and throws NullReferenceException, which the catch below then
-                // logs.
-                await currentPage?.NavigateToNextPage(new JobMatches());
+                // If no NavigationPage detail or BaseView is current, the tap does nothing.
+                await (currentPage?.NavigateToNextPage(new JobMatches()) ?? Task.CompletedTask);
             }
             catch (Exception ex)
             {
                 Logger.Log("ActiveCandidateDashboard", ex);
-                // The same null case applies here; an exception thrown inside the catch escapes
-                // this async void handler.
-                await (currentPage as Page)?.DisplayAlert(string.Empty, Localize.GetString("res_can_dashboard_errormessage"), Localize.GetString("res_can_cancel"));
+                await ((currentPage as Page)?.DisplayAlert(string.Empty, Localize.GetString("res_can_dashboard_errormessage"), Localize.GetString("res_can_cancel")) ?? Task.CompletedTask);
             }
         }
         
