@@ -222,6 +222,23 @@ namespace DraveRel.Tests
             }
         }
 
+        // An expired session still signs out from the dashboard after a page opened over it
+        // is closed again (the dashboard listens again when it reappears).
+        [Fact]
+        public void ExpiredSessionSignsOutAfterReturningToTheDashboard()
+        {
+            ShowDashboard();
+            var navigation = app.Ui(() => App.mdpage.Detail.Navigation);
+            app.Ui(() => navigation.PushAsync(new ContentPage()));
+            app.Screen();
+            app.Ui(() => navigation.PopAsync());
+
+            app.Ui(() => MessagingCenter.Send(ProfileService.Instance(), "SessionExpired"));
+            var screen = app.Screen();
+            Assert.StartsWith("[alert]", screen);
+            Assert.Contains("\nWelcomeScreen", screen);
+        }
+
         // The RSVP tile's cancellation: Send stays off until a reason is picked, "Other" also needs
         // its text, and the cancellation is sent with the reason.
         [Fact]
