@@ -352,6 +352,26 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/Experience", "{\"RoleId\":7,\"ExperienceLevel\":1}"));
         }
 
+        // J20: a level raised twice on a role whose levels have names of their own (the porter's
+        // Trainee, Skilled) follows each tap and is saved.
+        [Fact]
+        public void RoleLevelRaisedTwiceIsSaved()
+        {
+            DataService.CandidateCategoryRolesList = null;
+            app.OpenFromMenu(typeof(CandidateProfilePage));
+            app.Screen();
+            Screen.Tap(Localize.GetString("res_cand_dashboard_profilevm_1"));
+            app.Screen();
+            Screen.Tap("addRoleExperience#3");
+            app.Screen();
+            Screen.Tap("addRoleExperience#3");
+            Assert.Contains("[RoleExperienceText] \"Skilled\"", app.Screen());
+            Screen.Tap("uit_cli_staffHiring_addAsgnmntRoles_nextBtn");
+            app.Screen();
+            ProfileService.Instance().ProfileCategory.Clear(); // as the dashboard does: no role chosen for the next test
+            Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/Experience", "{\"RoleId\":9,\"ExperienceLevel\":2}"));
+        }
+
         // J19 (UK): for an account of the UK market (ProfileData/UK) the home address is found by its
         // postcode at the back end's stand-in of the postcode look-up; the address picked is saved.
         [Fact]
