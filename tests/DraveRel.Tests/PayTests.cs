@@ -208,6 +208,21 @@ namespace DraveRel.Tests
             Assert.DoesNotContain(app.Requests.Skip(sent), r => r.Path.EndsWith("GenerateOTP"));
         }
 
+        // A social security number left empty is refused with its message.
+        [Fact]
+        public void BankAccountWithoutSsnIsRefused()
+        {
+            SignIn();
+            Push(() => new BankAccountDetails());
+            app.Screen();
+            Screen.Type("uit_cand_profile_bankAccountDetails_ibanNumberEntry", "CH93 0076 2011 6238 5295 7");
+            Screen.Type("uit_cand_profile_bankAccountDetails_bankAccountOwnerEntry", "Ann Lee");
+            Screen.Tap("uit_cand_profile_bankAccountDetails_savebtn");
+            var screen = app.Screen();
+            Assert.StartsWith("BankAccountDetails", screen);
+            Assert.Contains(Localize.GetString("res_cand_profile_bankAccountDetails_invalidSSN"), screen);
+        }
+
         // Direct deposit and W-4 checks: a routing number not of 9 digits, an account number not
         // re-entered the same, and a W-4 with no filing status are refused and nothing is sent.
         [Fact]
