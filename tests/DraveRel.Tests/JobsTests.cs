@@ -263,6 +263,19 @@ namespace DraveRel.Tests
             Assert.False(app.Sent("POST", "/profile/Candidates/42/backgroundcheck"));
         }
 
+        // The I-9 E-Verify step is marked verified by its "got it" button, back to the checklist.
+        [Fact]
+        public void I9EVerifyStepIsMarkedVerified()
+        {
+            ShowCompliance();
+            ProfileService.Instance().GetProfileDetails().Wait();
+            app.Open(() => new ConsentForm("t-i9", TagTypes.ADPI9, CandidateComplianceVerificationFlow.CanVerifyI9, WorkFlowStepType.CodeOfConduct));
+            app.Screen();
+            DraveRel.Platform.Screen.Tap("can_concent_form_next_btn");
+            Assert.StartsWith("CandidateJobCompliance", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidate/42/tags", "\"StepId\":\"a1\",\"Status\":16"));
+        }
+
         // J37 (nothing opens it yet): the driving record check shows its three documents in turn,
         // the e-signature prefilled from the profile, then the driver's details; the licence is
         // checked with the server and the record request sent.
