@@ -240,6 +240,20 @@ namespace DraveRel.Tests
             Assert.StartsWith("EmploymentPaperwork", app.Screen());
         }
 
+        // A document with no link yet opens nothing; the others still open after it.
+        [Fact]
+        public void EmploymentPaperworkOpensADocumentAfterOneWithoutALink()
+        {
+            app.Open(() => new EmploymentPaperwork());
+            app.Screen();
+            Screen.Tap("Safety policy");
+            Assert.StartsWith("EmploymentPaperwork", app.Screen());
+
+            Screen.Tap("Employee Handbook");
+            Assert.StartsWith("PDFViewerModalPage", app.Screen());
+            Screen.Tap("Close");
+        }
+
         // J52: the terms of use open from the settings with the terms kept from the master data.
         [Fact]
         public void TermsOfUseOpenFromTheSettings()
