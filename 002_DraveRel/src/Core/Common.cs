@@ -1205,7 +1205,7 @@ namespace Core
             // ASCII letters only, with single spaces, hyphens or apostrophes between letter runs.
             // "Mary-Ann" and "O'Neil" pass; leading, trailing or doubled separators and accented
             // letters fail.
-            Regex regex = new Regex("^[a-zA-Z]+([\\s\\-']?[a-zA-Z]+)*$", RegexOptions.None);
+            Regex regex = new Regex("^[a-zA-Z]+([\\s\\-'][a-zA-Z]+)*$", RegexOptions.None);
             if (string.IsNullOrEmpty(lastName))
             {
                 return -constant.int3;
@@ -1223,7 +1223,7 @@ namespace Core
 
         public static int ValidateFirstName(string firstName)
         {
-            Regex regex = new Regex("^[a-zA-Z]+([\\s\\-']?[a-zA-Z]+)*$", RegexOptions.None);
+            Regex regex = new Regex("^[a-zA-Z]+([\\s\\-'][a-zA-Z]+)*$", RegexOptions.None);
 
             if (string.IsNullOrEmpty(firstName))
             {
@@ -1242,7 +1242,7 @@ namespace Core
 
         public static int ValidateESignature(string eSignature)
         {
-            Regex regex = new Regex("^[a-zA-Z]+([\\s\\-']?[a-zA-Z]+)*$", RegexOptions.None);
+            Regex regex = new Regex("^[a-zA-Z]+([\\s\\-'][a-zA-Z]+)*$", RegexOptions.None);
             int eSignatureResult = -constant.int99;
             try
             {
@@ -1495,7 +1495,7 @@ namespace Core
 
         public static int Validatei9Name(string name)
         {
-            Regex regex = new Regex("^[a-zA-Z]+([\\s\\-']?[a-zA-Z]+)*$", RegexOptions.None);
+            Regex regex = new Regex("^[a-zA-Z]+([\\s\\-'][a-zA-Z]+)*$", RegexOptions.None);
 
             if (string.IsNullOrEmpty(name))
             {
