@@ -498,6 +498,8 @@ namespace DraveRel
             {
                 // Entries are appended to whatever CountryCodes already holds, so calling this
                 // again adds to the previous list before duplicates are dropped.
+                // Keeps one country per display string so countryCodeList lines up with CountryCodes.
+                countryCodeList = countryCodeList.GroupBy(c => c.CountryName + " (+" + c.CountryCode + ")").Select(g => g.First()).ToList();
                 foreach (var code in countryCodeList)
                 {
                     // Each entry is built as "Name (+code)"; SelectedCodeIndex and
@@ -505,8 +507,6 @@ namespace DraveRel
                     // step with them.
                     CountryCodes.Add(code.CountryName + " (+" + code.CountryCode + ")");
                 }
-                // Distinct drops repeated entries, so indexes here may no longer match
-                // countryCodeList positions when duplicates exist.
                 CountryCodes = new ObservableCollection<string>(CountryCodes.Distinct());
 
                 //Use phone number from registration-flow or update or update failed
@@ -580,8 +580,7 @@ namespace DraveRel
         {
             profileDetails.phoneNumberWithoutExtension = this.mobileNumber;
             // Parsing to int and back drops leading zeros, so "044" becomes "44" for the id lookup
-            // below. SelectedCodeIndex indexes countryCodeList here, which matches CountryCodes
-            // only while Distinct removed nothing.
+            // below. SelectedCodeIndex indexes countryCodeList here, which lines up with CountryCodes.
             var phoneCode = Convert.ToInt32(countryCodeList[SelectedCodeIndex].CountryCode).ToString();
             profileDetails.CountryId = (short)GetCountryId(phoneCode);
             profileDetails.phoneCode = Convert.ToInt16(phoneCode);
