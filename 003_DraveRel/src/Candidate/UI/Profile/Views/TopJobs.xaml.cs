@@ -340,8 +340,8 @@ namespace DraveRel.Candidate.UI.Profile.Views
         {
             try
             {
-                // A new handler is added each time this screen opens, and nothing shown here
-                // removes it.
+                // Removed before subscribing, so opening this screen again keeps a single handler.
+                App.OTPEventTriggered -= new App.OTPEventHandler(ValidateOtp);
                 App.OTPEventTriggered += new App.OTPEventHandler(ValidateOtp);
                 vmobj.Loading = true;
                 vmobj.SetFormattedPhoneText();
