@@ -110,6 +110,17 @@ namespace DraveRel.Tests
             Assert.Equal(page, Page(() => { Host.Program.Link(source, url); return new App(source, url); }));
         }
 
+        // A link whose page cannot load its data (StartData/LinkFails answers the job offers
+        // with HTTP 500) falls back to the dashboard instead of staying on the splash screen.
+        [Fact]
+        public void LinkWhoseDataFailsToLoadOpensTheDashboard()
+        {
+            app.UseData("StartData/LinkFails");
+            SignedIn(true);
+            const string url = "https://links.example/open?pageid=2";
+            Assert.Equal("ActiveCandidateDashboard", Page(() => { Host.Program.Link("joboffers", url); return new App("joboffers", url); }));
+        }
+
         [Fact]
         public void SignedInStartRegistersTheDeviceForNotifications()
         {
