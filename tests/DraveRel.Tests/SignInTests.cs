@@ -4,6 +4,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using DraveRel.Candidate.Business;
 using DraveRel.Candidate.Models;
+using DraveRel.Candidate.UI.CandidateSettings.Views;
 using DraveRel.Candidate.UI.DashBoard.Views;
 using DraveRel.Candidate.UI.Profile.Views;
 using DraveRel.Core;
@@ -411,6 +412,28 @@ namespace DraveRel.Tests
             Assert.Contains("Nia", signup.Body);
             Assert.Equal("43", Helpers.Settings.getSettings("candidateId"));
             Assert.IsType<MasterDetail>(UiPlatform.Invoke(() => Application.Current.MainPage));
+        }
+
+        // J8, the terms step: optional terms that the candidate ticks are sent as accepted with
+        // the sign-up.
+        [Fact]
+        public void TickedOptionalTermsAreSentAsAccepted()
+        {
+            app.UseData("SignInData/Server");
+            DependencyService.Get<IsaveToDisk>().DeleteFileFromDisk("profileimage.jpeg");
+            ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { FirstName = "Nia", LastName = "Moss", Email = "new@example.org", Password = "Secret#123", phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
+            ((DataService)DataService.Instance()).SetConsentDocuments(new System.Collections.Generic.List<ConsentDocuments> { new ConsentDocuments { documentId = 7, documentType = "CandidateTerms", isMandatory = false, languageId = 1, userType = "Candidate" } });
+            try
+            {
+                app.Open(() => new TermsOfUseAndPrivacyPolicy(TermsOfUseAndPrivacyPolicyScreenName.ConsentData, null));
+                Screen.Tap("arb_AcceptTerms");
+                Screen.Tap("uit_cand_profile_uploadPhoto_submitBtn");
+                app.Screen();
+
+                var signup = app.Requests.Last(r => r.Path == "/profile/V2/Candidates/Signup");
+                Assert.Contains("\"documentId\":7,\"isAccepted\":true", signup.Body);
+            }
+            finally { ((DataService)DataService.Instance()).SetConsentDocuments(null); }
         }
 
         // J8 rule: the profile of a new account is not saved with empty fields; the page says all
