@@ -41,6 +41,7 @@ namespace DraveRel.Tests
         [InlineData("NotEmpty", "  ", false)]
         [InlineData("Email", "a.b@example.com", true)]
         [InlineData("Email", "a.b@", false)]
+        [InlineData("Email", "mail a.b@example.com now", false)]
         [InlineData("Email", "", false)]
         [InlineData("EmailOptional", "", true)]
         [InlineData("LettersOnly", "Anna", true)]
