@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using DraveRel.Candidate.Business;
 using DraveRel.Core;
 using DraveRel.Helpers;
@@ -152,6 +153,22 @@ namespace DraveRel.Tests
             var screen = Tap("View shift summary");
             Assert.StartsWith("ShiftSummaryPage", screen);
             Assert.Contains("Hours worked: 4h 0m", screen);
+        }
+
+        // J47: the submitted timesheet carries the meal break with its actual times in the same
+        // fields as its planned ones (the end in the check-in fields), here the plan as no break
+        // was recorded.
+        [Fact]
+        public void ClockOutSendsTheMealBreakLikeItsPlan()
+        {
+            OpenOverview(103);
+            Tap("Clock out");
+            Assert.Contains("You're clocked out!", Tap("Clock out"));
+
+            var body = app.Requests.Last(r => r.Path == "/assignment/assignment/103/SubmitTimeSheet").Body;
+            string Time(string field) => Regex.Match(body, "\"" + field + "\":\"([^\"]+)\"").Groups[1].Value;
+            Assert.Equal(Time("PlannedBreakCheckInTime"), Time("ActualBreakCheckInTime"));
+            Assert.Equal(Time("PlannedBreakCheckOutTime"), Time("ActualBreakCheckOutTime"));
         }
 
         // J45 error path: a check-in the back end refuses is told in an alert over the clock-in page.
