@@ -238,5 +238,28 @@ namespace DraveRel.Tests
             Tap("Shift confirm");
             Assert.True(app.Sent("POST", "/assignment/assignment/102/checkIn", "\"Phase\":1"));
         }
+
+        // J48: a shift planned to start the day before (e.g. 23:50, clocked in at 00:10) checks in
+        // at the time picked, counted on today, and is not refused as too early.
+        [Fact]
+        public void JobTrackerChecksInAfterTheShiftsDay()
+        {
+            OpenPage(nav =>
+            {
+                Shift(102).PlannedCheckInTime = DateTime.Now.AddHours(-23.5);
+                return new JobTracker(102);
+            });
+            UiPlatform.Invoke(() =>
+            {
+                var list = ((Page)Application.Current.MainPage.Navigation.NavigationStack.Last()).FindByName<ListView>("cand_jobtracker_ListView");
+                var cell = (ViewCell)list.TemplatedItems.First(c => ((TrackerItemTemplate)c.BindingContext).ShiftActionText == "Checkin");
+                var stage = cell.View.Descendants().OfType<View>().First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.CommandParameter is TrackerItemTemplate) && v is Grid);
+                stage.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(stage);
+                return 0;
+            });
+
+            Tap("Shift confirm");
+            Assert.True(app.Sent("POST", "/assignment/assignment/102/checkIn", "\"checkInTime\":\"" + DateTime.Now.ToString("yyyy-MM-dd")));
+        }
     }
 }
