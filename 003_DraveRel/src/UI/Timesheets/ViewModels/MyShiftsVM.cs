@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
@@ -157,7 +158,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
         /// </summary>
         public bool DisplayEventLocation(MyShiftDetails shift)
         {
-            if (!double.TryParse(shift?.VenueAddress?.latitude, out var lat) || !double.TryParse(shift.VenueAddress.longitude, out var lon) || lat == 0 || lon == 0)
+            if (!double.TryParse(shift?.VenueAddress?.latitude, NumberStyles.Float, CultureInfo.InvariantCulture, out var lat) || !double.TryParse(shift.VenueAddress.longitude, NumberStyles.Float, CultureInfo.InvariantCulture, out var lon) || lat == 0 || lon == 0)
             {
                 return false;
             }

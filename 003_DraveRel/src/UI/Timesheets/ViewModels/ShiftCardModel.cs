@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using DraveRel.Candidate.ServiceModels;
 using DraveRel.Models;
@@ -46,8 +47,8 @@ namespace DraveRel.UI.Timesheets.ViewModels
 
         public static ShiftCardModel FromShift(MyShiftDetails shift)
         {
-            double.TryParse(shift.VenueAddress?.latitude, out var latitude);
-            double.TryParse(shift.VenueAddress?.longitude, out var longitude);
+            double.TryParse(shift.VenueAddress?.latitude, NumberStyles.Float, CultureInfo.InvariantCulture, out var latitude);
+            double.TryParse(shift.VenueAddress?.longitude, NumberStyles.Float, CultureInfo.InvariantCulture, out var longitude);
             var shifts = shift.AllShifts?.OrderBy(x => x.fromTime).ToList() ?? new List<AllShift>();
             var appointments = new CalendarEventCollection();
             foreach (var day in shifts.GroupBy(x => x.fromTime.Date))
