@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -465,8 +466,8 @@ namespace DraveRel.UI.Timesheets.ViewModels
         {
             if (_shiftDetails.VenueAddress != null)
             {
-                var lat = Convert.ToDouble(_shiftDetails.VenueAddress.latitude);
-                var lon = Convert.ToDouble(_shiftDetails.VenueAddress.longitude);
+                var lat = Convert.ToDouble(_shiftDetails.VenueAddress.latitude, CultureInfo.InvariantCulture);
+                var lon = Convert.ToDouble(_shiftDetails.VenueAddress.longitude, CultureInfo.InvariantCulture);
                 // A coordinate of zero on either axis is treated as missing and shows the error
                 // alert instead.
                 if (lat != 0 && lon != 0)

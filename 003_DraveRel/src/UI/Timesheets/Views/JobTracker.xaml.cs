@@ -1,6 +1,7 @@
 using FFImageLoading;
 using Microsoft.AppCenter.Analytics;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -456,14 +457,14 @@ namespace DraveRel.UI.Timesheets.Views
             double eventLatitude;
             // The venue coordinates are strings; a null or unparsable value throws instead of
             // returning false, and both callers catch this and leave the mismatch flag at false.
-            var latParseSuccess = double.TryParse(venueAddress?.latitude, out eventLatitude);
+            var latParseSuccess = double.TryParse(venueAddress?.latitude, NumberStyles.Float, CultureInfo.InvariantCulture, out eventLatitude);
             if (!latParseSuccess)
             {
                 throw new InvalidOperationException("Attempted to parse venue latitude (string) to a double but it failed: " + venueAddress?.latitude);
             }
 
             double eventLongitude;
-            var lonParseSuccess = double.TryParse(venueAddress?.longitude, out eventLongitude);
+            var lonParseSuccess = double.TryParse(venueAddress?.longitude, NumberStyles.Float, CultureInfo.InvariantCulture, out eventLongitude);
             if (!lonParseSuccess)
             {
                 throw new InvalidOperationException("Attempted to parse venue longitude (string) to a double but it failed: " + venueAddress?.longitude);
