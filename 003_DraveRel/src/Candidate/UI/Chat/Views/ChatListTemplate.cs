@@ -3,7 +3,7 @@ using Xamarin.Forms;
 namespace DraveRel.Candidate.UI.Chat.Views
 {
     /// <summary>
-    /// Builds one row of ChatList's "chatListTemplate" (the loader ChatList.2.xaml.cs hands to the
+    /// Builds one row of ChatList's "chatListTemplate" (the loader ChatList.Layout.cs hands to the
     /// DataTemplate): the opponent's initials, name, event, latest message, time and unread badge,
     /// bound to a ChatDialogTemplateModel and styled by the page's resources.
     /// </summary>

@@ -4,7 +4,7 @@ using Xamarin.Forms;
 namespace DraveRel.Candidate.UI.Profile.Views
 {
 	/// <summary>
-	/// The named elements of the page, which BankAccountDetails.3.xaml.cs builds in code in place
+	/// The named elements of the page, which BankAccountDetails.Layout.cs builds in code in place
 	/// of the XAML (its generated fields).
 	/// </summary>
 	public partial class BankAccountDetails
