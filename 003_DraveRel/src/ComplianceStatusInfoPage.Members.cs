@@ -5,8 +5,8 @@ using Xamarin.Forms;
 namespace DraveRel
 {
     /// <summary>
-    /// The named elements that ComplianceStatusInfoPage.2.xaml.cs creates and the page uses, and
-    /// the step row loader's fields (ComplianceStatusInfoPage.3.xaml.cs builds the row).
+    /// The named elements that ComplianceStatusInfoPage.Layout.cs creates and the page uses, and
+    /// the step row loader's fields (ComplianceStatusInfoPage.StepTemplate.cs builds the row).
     /// </summary>
     public partial class ComplianceStatusInfoPage
     {

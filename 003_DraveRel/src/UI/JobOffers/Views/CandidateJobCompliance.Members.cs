@@ -4,7 +4,7 @@ using Xamarin.Forms;
 namespace DraveRel.UI.JobOffers.Views
 {
     /// <summary>
-    /// The job a compliance checklist was opened for (CandidateJobCompliance.2's CallbackJob).
+    /// The job a compliance checklist was opened for (CandidateJobCompliance.Layout.cs's CallbackJob).
     /// </summary>
     public class JobSelectionTemplate
     {
@@ -13,7 +13,7 @@ namespace DraveRel.UI.JobOffers.Views
     public partial class CandidateJobCompliance
     {
         /// <summary>
-        /// Builds one row of the compliance list (CandidateJobCompliance.2's JobComplianceTemplate):
+        /// Builds one row of the compliance list (CandidateJobCompliance.Layout.cs's JobComplianceTemplate):
         /// the compliance's heading and status, and a tap that opens its step.
         /// </summary>
         private sealed class ComplianceTemplateLoader

@@ -7,7 +7,7 @@ namespace DraveRel.UI.JobOffers.Views
 {
     /// <summary>
     /// The card's properties, events and handlers that its layout (JobMatchTileExpanded.xaml.cs)
-    /// and template factories (JobMatchTileExpanded.2.xaml.cs) use: the card raises Clicked when its
+    /// and template factories (JobMatchTileExpanded.PropertiesAndTemplates.cs) use: the card raises Clicked when its
     /// header is tapped, OnMapToggle when the description's map is toggled, and ActionButton_Clicked
     /// with the tapped button's action and the card's model.
     /// </summary>
