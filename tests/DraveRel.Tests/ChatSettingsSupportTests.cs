@@ -32,7 +32,7 @@ namespace DraveRel.Tests
             typeof(ProfileService).GetField("notificationAlertSettings", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(ProfileService.Instance(), null);
         }
 
-        // J56: a message typed on the support page is sent as a help issue naming the screen.
+        // A message typed on the support page is sent as a help issue naming the screen.
         [Fact]
         public void SupportMessageIsSentAsAHelpIssue()
         {
@@ -49,7 +49,7 @@ namespace DraveRel.Tests
             Screen.Back();
         }
 
-        // J56 rule: the message popup keeps Send closed while empty and returns the typed message.
+        // Rule: the message popup keeps Send closed while empty and returns the typed message.
         [Fact]
         public void MessagePopupSendsNothingWhileEmpty()
         {
@@ -66,7 +66,7 @@ namespace DraveRel.Tests
             Assert.Equal("My shift is missing", message.Result);
         }
 
-        // J56: a call-back request is sent, then the popup tells the number support calls from
+        // A call-back request is sent, then the popup tells the number support calls from
         // (the country configuration the server's country master gives, as after signing in).
         [Fact]
         public void CallBackIsRequested()
@@ -85,7 +85,7 @@ namespace DraveRel.Tests
             Assert.StartsWith("SupportPage", app.Screen());
         }
 
-        // J54: removing the account asks the server, then leaves for the welcome screen.
+        // Removing the account asks the server, then leaves for the welcome screen.
         [Fact]
         public void RemovingTheAccountAsksTheServer()
         {
@@ -99,7 +99,7 @@ namespace DraveRel.Tests
             Assert.DoesNotContain("RemoveAccountConfirmation", screen);
         }
 
-        // J54: pending actions block the removal with the server's message; the page stays.
+        // Pending actions block the removal with the server's message; the page stays.
         [Fact]
         public void PendingActionsBlockTheRemovalWithTheServersMessage()
         {
@@ -115,7 +115,7 @@ namespace DraveRel.Tests
             Screen.Back();
         }
 
-        // J50: the alert settings show the stored choice, and a new choice is saved.
+        // The alert settings show the stored choice, and a new choice is saved.
         [Fact]
         public void AlertSettingsShowTheStoredChoiceAndSaveANewOne()
         {
@@ -128,7 +128,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/Settings", "\"preferenceKey\":\"JobOffer\",\"preferenceValue\":\"3\""));
         }
 
-        // J55: signing out from the settings asks first, logs off and leaves for the welcome screen.
+        // Signing out from the settings asks first, logs off and leaves for the welcome screen.
         [Fact]
         public void SigningOutLogsOffAndLeavesTheSettings()
         {
@@ -144,7 +144,7 @@ namespace DraveRel.Tests
             Assert.DoesNotContain("CandidateSettings", screen);
         }
 
-        // J49: the chat list shows the dialogs from the server; a message written in a dialog is
+        // The chat list shows the dialogs from the server; a message written in a dialog is
         // sent; a new message shows in the open dialog; the stored history serves a restart.
         [Fact]
         public void ChatListShowsTheDialogsAndAMessageIsSent()
@@ -179,7 +179,7 @@ namespace DraveRel.Tests
             Assert.Single(global::Core.SQLite.Providers.Database.Instance().ReadAllMessageTables().Result, m => m.DialogId == 7 && m.MessageId == 100);
         }
 
-        // J57: when support asks for a screenshot and the candidate agrees, it is sent.
+        // When support asks for a screenshot and the candidate agrees, it is sent.
         [Fact]
         public void RequestedScreenshotIsSentWhenTheCandidateAgrees()
         {
@@ -198,7 +198,7 @@ namespace DraveRel.Tests
             Assert.StartsWith("SupportPage", app.Screen());
         }
 
-        // J51: a new password needs a capital letter and a digit; a valid one asks the server for
+        // A new password needs a capital letter and a digit; a valid one asks the server for
         // the code and the code screen follows; the code typed changes this candidate's password.
         [Fact]
         public void ChangingThePasswordAsksForACode()
@@ -224,7 +224,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/ChangePassword", "\"CandidateId\":42"));
         }
 
-        // J53: the employment paperwork lists the documents the server names, and a PDF opens in
+        // The employment paperwork lists the documents the server names, and a PDF opens in
         // the document viewer.
         [Fact]
         public void EmploymentPaperworkOpensADocument()
@@ -254,7 +254,7 @@ namespace DraveRel.Tests
             Screen.Tap("Close");
         }
 
-        // J52: the terms of use open from the settings with the terms kept from the master data.
+        // The terms of use open from the settings with the terms kept from the master data.
         [Fact]
         public void TermsOfUseOpenFromTheSettings()
         {

@@ -45,7 +45,7 @@ namespace DraveRel.Tests
             app.Ui(() => App.ActiveDashBoard());
         }
 
-        // J14: the dashboard greets the candidate and shows the tiles the matchers choose from the
+        // The dashboard greets the candidate and shows the tiles the matchers choose from the
         // server's profile and offers (one offer on top, onboarding below for an unverified profile).
         [Fact]
         public void DashboardGreetsTheCandidateAndShowsTheChosenTiles()
@@ -71,7 +71,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("GET", "/job/v2/candidate/Offers"));
         }
 
-        // J14: a disabled account sees the disabled tile, alone, where offers would otherwise show.
+        // A disabled account sees the disabled tile, alone, where offers would otherwise show.
         [Fact]
         public void DisabledAccountSeesOnlyTheDisabledTile()
         {
@@ -83,7 +83,7 @@ namespace DraveRel.Tests
             Assert.DoesNotContain("[lblUSComplainceDescription]", screen);
         }
 
-        // J14: the top tile the matchers choose: a shift starting now → the check-in tile, which
+        // The top tile the matchers choose: a shift starting now → the check-in tile, which
         // names the shift's role and client; a shift ahead and a tax form still to do → the payroll tile.
         [Theory]
         [InlineData("CheckIn", "[btnCheckIn] \"Go to check in\"", "Server", "Green Grill")]
@@ -98,7 +98,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("GET", "/assignment/tempJobs/42/timesheets"));
         }
 
-        // N10: the network drops with the check-in tile on the dashboard: the clock-in attempt is
+        // The network drops with the check-in tile on the dashboard: the clock-in attempt is
         // tracked as made offline, and fails with an error on the clock-in page.
         [Fact]
         public void ClockInWithoutANetworkIsTrackedAsOffline()
@@ -130,7 +130,7 @@ namespace DraveRel.Tests
             }
         }
 
-        // J14: the menu lists the pages with the unseen offer as a badge, and opens the one tapped.
+        // The menu lists the pages with the unseen offer as a badge, and opens the one tapped.
         [Fact]
         public void MenuShowsTheOfferBadgeAndOpensJobOffers()
         {
@@ -145,7 +145,7 @@ namespace DraveRel.Tests
             Assert.StartsWith("JobMatches", app.Screen());
         }
 
-        // J14: an offline candidate goes online from the dashboard's offline icon.
+        // An offline candidate goes online from the dashboard's offline icon.
         [Fact]
         public void OfflineCandidateGoesOnline()
         {
@@ -160,7 +160,7 @@ namespace DraveRel.Tests
             Assert.False(ProfileService.Instance().ProfileDetails.IsCandidateOffline);
         }
 
-        // J15: the survey popup asks each question from the server in turn and posts each answer,
+        // The survey popup asks each question from the server in turn and posts each answer,
         // closing after the last one.
         [Fact]
         public void SurveyPostsEachAnswerAndClosesAfterTheLast()
@@ -183,7 +183,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidate/42/appsurvey", "\"questionId\":\"q2\""));
         }
 
-        // J16: a verified candidate with no COVID document is prompted for it once the dashboard
+        // A verified candidate with no COVID document is prompted for it once the dashboard
         // has loaded; the prompt can be skipped, leaving the page under it.
         [Fact]
         public void VaccinePromptIsSkipped()
@@ -196,7 +196,7 @@ namespace DraveRel.Tests
             Assert.StartsWith("ActiveCandidateDashboard", app.Screen());
         }
 
-        // N12: a profile photo upload that fails while the dashboard is open is told when the
+        // A profile photo upload that fails while the dashboard is open is told when the
         // dashboard appears next, once: the "FailPhoto" sent after it raises no second prompt.
         [Fact]
         public void FailedPhotoUploadIsToldWhenTheDashboardAppearsNext()

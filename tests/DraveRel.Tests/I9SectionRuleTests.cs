@@ -6,7 +6,7 @@ using Xunit;
 
 namespace DraveRel.Tests
 {
-    // The rules the I-9 pages rest on (J38 section 1, J39 section 2): the section view models
+    // The rules the I-9 pages rest on (section 1, section 2): the section view models
     // that the pages validate before they move on.
     public class I9SectionRuleTests
     {

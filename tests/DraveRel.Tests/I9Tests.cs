@@ -28,7 +28,7 @@ namespace DraveRel.Tests
             ProfileService.Instance().GetProfileDetails().Wait();
         }
 
-        // J38: section 1 from the tutorial App opens: the profile fills the employee information
+        // Section 1 from the tutorial App opens: the profile fills the employee information
         // (the form picture's expand opens the read-only preview),
         // an empty SSN shows its rule's message, then attestation, no preparer, review and submit.
         [Fact]
@@ -65,7 +65,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/i9verification", "Rivera"));
         }
 
-        // J40: the candidate comes back after submitting: the welcome-back page resumes at the
+        // The candidate comes back after submitting: the welcome-back page resumes at the
         // E-Verify wait, and "Review my info" shows the form the server holds, section 1 and the
         // List B and C documents of section 2.
         [Fact]
@@ -89,7 +89,7 @@ namespace DraveRel.Tests
             Assert.DoesNotContain("List a doc 1", documents);
         }
 
-        // J39: section 2 from its tutorial: the trusted friend takes over (section 2 initiated),
+        // Section 2 from its tutorial: the trusted friend takes over (section 2 initiated),
         // chooses List A and a passport, uploads both pages, enters its data, signs as the
         // employer's representative and submits; the phone goes back to the candidate.
         [Fact]
@@ -142,7 +142,7 @@ namespace DraveRel.Tests
             Assert.StartsWith("I9SubmittedPage", app.Screen());
         }
 
-        // J39: a Permanent Resident Card needs a second, number-only document: its number field
+        // A Permanent Resident Card needs a second, number-only document: its number field
         // and that field's message are on the entry page, so Next can be answered.
         [Fact]
         public void PermanentResidentCardShowsTheSecondDocumentNumber()
@@ -166,7 +166,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("GET", "/profile/i9/status/42"));
         }
 
-        // J40: the I-9 status service's "Not Started" is the routing's never-verified candidate: a
+        // The I-9 status service's "Not Started" is the routing's never-verified candidate: a
         // first use marks the I-9 tag in progress and opens the tutorials.
         [Fact]
         public void ComplianceRowStartsTheTutorialsOnFirstUse()

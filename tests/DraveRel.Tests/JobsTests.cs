@@ -43,7 +43,7 @@ namespace DraveRel.Tests
 
         static int Count(string text, string part) => text.Split(part).Length - 1;
 
-        // J32: the offers list shows the server's gig; booking it asks to confirm, books it and
+        // The offers list shows the server's gig; booking it asks to confirm, books it and
         // says so, and the list reloaded after the booking shows each offer once.
         [Fact]
         public void OfferIsBookedFromTheConfirmPopup()
@@ -63,7 +63,7 @@ namespace DraveRel.Tests
             Assert.Equal(1, Count(app.Screen(), "group \"MONDAY, DECEMBER 14, 2026\""));
         }
 
-        // J32: passing an offer shows the server's reasons and sends the one picked.
+        // Passing an offer shows the server's reasons and sends the one picked.
         [Fact]
         public void OfferIsPassedWithAReason()
         {
@@ -78,7 +78,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/job/12/pass", "\"code\":\"TooFar\""));
         }
 
-        // J32: the waitlist puts the offer the server holds reserved under the reserved header;
+        // The waitlist puts the offer the server holds reserved under the reserved header;
         // reserving the other joins it there, counted "2 of 3"; releasing one counts "1 of 3" again.
         [Fact]
         public void WaitlistOffersAreReservedAndReleased()
@@ -106,7 +106,7 @@ namespace DraveRel.Tests
             Assert.Equal(2, app.Requests.Count(r => r.Path.EndsWith("/reserve")));
         }
 
-        // N8: an offer card opened is reported as viewed with the viewed offers.
+        // An offer card opened is reported as viewed with the viewed offers.
         [Fact]
         public void OpenedOfferIsReportedAsViewed()
         {
@@ -120,7 +120,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/job/42/viewedOffers", "\"offerId\":12"));
         }
 
-        // J33 (legacy): applying with documents walks the pending ones, photo then CV, each sent
+        // (legacy): applying with documents walks the pending ones, photo then CV, each sent
         // as it is saved; with no offer selected anywhere the application itself is never sent.
         [Fact]
         public void ApplyWithDocumentsUploadsThePhotoThenTheCv()
@@ -156,9 +156,9 @@ namespace DraveRel.Tests
             app.Screen();
         }
 
-        // J34: the compliance checklist lists the server's pending tags and opens each tag's step:
+        // The compliance checklist lists the server's pending tags and opens each tag's step:
         // the I-9 paperwork opens its consent form, which returns to the checklist once its last
-        // agreement is signed (J35); an approved tag is not listed. Its requirements page closes by its own
+        // agreement is signed; an approved tag is not listed. Its requirements page closes by its own
         // bar's button.
         [Fact]
         public void ComplianceChecklistOpensTheConsentFormOfAPendingTag()
@@ -180,7 +180,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidate/42/tags", "\"StepId\":\"a1\",\"Status\":6"));
         }
 
-        // J34: the checklist's photo row (opened from the dashboard) uploads the photo picked and
+        // The checklist's photo row (opened from the dashboard) uploads the photo picked and
         // returns to the checklist.
         [Fact]
         public void ChecklistPhotoRowUploadsThePhoto()
@@ -197,7 +197,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"ProfilePhoto\""));
         }
 
-        // J36: a background check not yet started shows the tutorial, whose action opens the
+        // A background check not yet started shows the tutorial, whose action opens the
         // background check consent at the candidate's first open step.
         [Fact]
         public void BackgroundCheckTutorialOpensTheConsentForm()
@@ -212,7 +212,7 @@ namespace DraveRel.Tests
             Assert.Contains(Localize.GetString("res_can_consent_form_disclosure_labe"), consent);
         }
 
-        // J36: the tutorial opens too where the server defines no E-Verify tag.
+        // The tutorial opens too where the server defines no E-Verify tag.
         [Fact]
         public void BackgroundCheckTutorialOpensWithoutAnEverifyTag()
         {
@@ -221,7 +221,7 @@ namespace DraveRel.Tests
             Assert.Contains(Localize.GetString("res_cand_background_check_not_submitted_title"), app.Screen());
         }
 
-        // J35: the background check consent is signed on its authorization step with the
+        // The background check consent is signed on its authorization step with the
         // candidate's name as e-signature, then submitted with the SSN and that signature; the app
         // says it started.
         [Fact]
@@ -245,7 +245,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/backgroundcheck", "\"TagDefinitionId\":[\"t-bg\"],\"MiddleName\":null,\"Ssn\":\"123-45-6789\",\"Signature\":\"Ann Lee\""));
         }
 
-        // J35 rules: the background check is not submitted with an SSN missing or malformed; the
+        // Rules: the background check is not submitted with an SSN missing or malformed; the
         // form says which.
         [Fact]
         public void BackgroundCheckIsNotSubmittedWithoutAValidSsn()
@@ -276,7 +276,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidate/42/tags", "\"StepId\":\"a1\",\"Status\":16"));
         }
 
-        // J37 (nothing opens it yet): the driving record check shows its three documents in turn,
+        // (nothing opens it yet): the driving record check shows its three documents in turn,
         // the e-signature prefilled from the profile, then the driver's details; the licence is
         // checked with the server and the record request sent.
         [Fact]
@@ -310,7 +310,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/Mvr", "\"signature\":\"Ann Lee\",\"ssn\":\"123-45-6789\",\"driverlicensestate\":\"NY\",\"tagdefinitionid\":[\"00000000-0000-0000-0000-0000000000a1\"]"));
         }
 
-        // J41: the skill interview asks the server's questions in turn, Next turning to Submit on
+        // The skill interview asks the server's questions in turn, Next turning to Submit on
         // the last, and submits every answer before showing the thank-you page.
         [Fact]
         public void SkillInterviewSubmitsEveryAnswer()
@@ -333,7 +333,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/submitinterview", "\"preferredAnswers\":[\"Nights\"]"));
         }
 
-        // J41: an interview left after its first answer reopens on the last question, and the
+        // An interview left after its first answer reopens on the last question, and the
         // answer given there is submitted too.
         [Fact]
         public void ReopenedSkillInterviewSubmitsTheLastAnswer()
@@ -356,7 +356,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/submitinterview", "\"preferredAnswers\":[\"Nights\"]"));
         }
 
-        // J42: the interview call is scheduled on a working day at a free slot of the server's
+        // The interview call is scheduled on a working day at a free slot of the server's
         // working hours; Schedule stays off until a time is picked, and the date is sent.
         [Fact]
         public void InterviewCallIsScheduled()

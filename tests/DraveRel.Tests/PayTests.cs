@@ -41,7 +41,7 @@ namespace DraveRel.Tests
         /// <summary>Pushes the page as its caller does, on the navigation page of the menu's detail.</summary>
         void Push(Func<Page> page) => app.Ui(() => App.mdpage.Detail.Navigation.PushAsync(page()));
 
-        // J29: the payroll status page lists the W-4 to fill; its instructions open as a PDF; the
+        // The payroll status page lists the W-4 to fill; its instructions open as a PDF; the
         // W-4 sent with a filing status is shown as submitted back on the status page. The saved
         // form's amounts show in their fields; the "only two jobs" box ticked is sent.
         [Fact]
@@ -72,7 +72,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidate/42/taxforms", "\"hasOnlyTwoJobs\":true"));
         }
 
-        // J30: the payment preference row of the payroll status opens the direct deposit form; the
+        // The payment preference row of the payroll status opens the direct deposit form; the
         // account entered is confirmed by a code (event DirectDepositEdited), then sent, and the
         // status page shows direct deposit.
         [Fact]
@@ -101,7 +101,7 @@ namespace DraveRel.Tests
             Screen.Type("cand_profile_directDepositSubmission_reEnter_accountNumberEntry", "123456789");
         }
 
-        // J28: bank details from the profile with a valid Swiss IBAN, civil status, nationality
+        // Bank details from the profile with a valid Swiss IBAN, civil status, nationality
         // and a C permit are confirmed by a code (event CandidateBankChangeRequest), then sent,
         // and the profile follows.
         [Fact]
@@ -120,7 +120,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/BankDetails", "\"permitType\":2"));
         }
 
-        // J28b: an account of the Swiss market (no US country list) has its own country to pick
+        // An account of the Swiss market (no US country list) has its own country to pick
         // as nationality on the bank page, and the details are sent.
         [Fact]
         public void SwissAccountPicksSwitzerlandAsNationality()
@@ -137,7 +137,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/BankDetails", "\"nationality\":41"));
         }
 
-        // J28c: a German IBAN saved: an account of the German market has the German IBAN rule, so
+        // A German IBAN saved: an account of the German market has the German IBAN rule, so
         // a wrong check digit is refused with the German message and a valid DE IBAN is sent.
         [Fact]
         public void GermanAccountSavesGermanIban()
@@ -169,7 +169,7 @@ namespace DraveRel.Tests
             Screen.Pick("uit_cand_profile_bankAccountDetails_permitgridPicker", Localize.GetString("res_cand_profile_bankAccountDetails_permit_c"));
         }
 
-        // J31: "My earnings" lists the pay slips; the rewards tab shows the tier and the points.
+        // "My earnings" lists the pay slips; the rewards tab shows the tier and the points.
         [Fact]
         public void EarningsListPaySlipsAndRewards()
         {

@@ -31,7 +31,7 @@ namespace DraveRel.Tests
             DataService.Instance().GetMasterLanguageDetails(true).Wait();
         }
 
-        // J17: the profile page fetches the profile and shows the candidate and the section rows.
+        // The profile page fetches the profile and shows the candidate and the section rows.
         [Fact]
         public void ProfileShowsTheCandidateAndItsSections()
         {
@@ -44,7 +44,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("GET", "/profile/Candidates/42/ProfileDetails/"));
         }
 
-        // J17: with the profile already loaded (as after sign-in) the completion ring shows its share.
+        // With the profile already loaded (as after sign-in) the completion ring shows its share.
         [Fact]
         public void LoadedProfileSetsTheCompletionRing()
         {
@@ -56,7 +56,7 @@ namespace DraveRel.Tests
             Assert.Equal(65f, app.Ui(() => page.FindByName<Grid>("ProfileImageHolder").Children.OfType<DraveRel.Core.CustomControls.ProgressProfileImage>().Single().progressring.IndicatorPercentage));
         }
 
-        // J24: a photo from the camera is sent as the profile photo and the page says so.
+        // A photo from the camera is sent as the profile photo and the page says so.
         [Fact]
         public void PhotoTakenOnTheProfileIsUploaded()
         {
@@ -72,7 +72,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"ProfilePhoto\""));
         }
 
-        // J19: the address picked from the street search's suggestions is located by its place id (a wrong postcode,
+        // The address picked from the street search's suggestions is located by its place id (a wrong postcode,
         // once corrected, no longer stops the page), the radius page follows, and saving sends both.
         [Fact]
         public void HomeAddressAndRadiusAreSaved()
@@ -101,7 +101,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateAddress", "\"TravelDistance\":\"32\""));
         }
 
-        // J19 (issue 25): a Swiss account's home address is checked against the Swiss postcode
+        // A Swiss account's home address is checked against the Swiss postcode
         // pattern (80X4 refused, 8004 taken), and saved from the radius page.
         [Fact]
         public void SwissAddressIsSaved()
@@ -125,7 +125,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateAddress", "\"PostalCode\":\"8004\""));
         }
 
-        // J21: a language added from the profile's languages row, with its level, is saved with the others.
+        // A language added from the profile's languages row, with its level, is saved with the others.
         [Fact]
         public void LanguageAddedFromTheProfileIsSaved()
         {
@@ -145,7 +145,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateLanguageFluency", "{\"LanguageId\":3,\"ProficiencyLevel\":\"Fluent\"}"));
         }
 
-        // J26: the profile's CV is listed (by its signed address) and removed; one taken with the
+        // The profile's CV is listed (by its signed address) and removed; one taken with the
         // camera then is shown and sent as the resume.
         [Fact]
         public void CvIsListedRemovedAndUploaded()
@@ -169,7 +169,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"Resume\""));
         }
 
-        // J18: edited personal details ask for a code by SMS (event EditPersonalDetail); the OTP
+        // Edited personal details ask for a code by SMS (event EditPersonalDetail); the OTP
         // screen, for a personal edit, saves them at once and the profile follows.
         [Fact]
         public void PersonalDetailsEditAsksForTheOtp()
@@ -186,7 +186,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/CandidateProfile", "\"FirstName\":\"Anna\""));
         }
 
-        // J27: a certificate photographed from the profile's certificates row is sent and then listed.
+        // A certificate photographed from the profile's certificates row is sent and then listed.
         [Fact]
         public void CertificateTakenWithTheCameraIsUploadedAndListed()
         {
@@ -209,7 +209,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/Document/", "\"documentType\":\"Certificate\""));
         }
 
-        // J27: the job offer's certificate overview lists each certificate once after every change
+        // The job offer's certificate overview lists each certificate once after every change
         // of its list (an upload gives it a new one).
         [Fact]
         public void CertificateOverviewListsEachCertificateOnce()
@@ -250,7 +250,7 @@ namespace DraveRel.Tests
             Assert.DoesNotContain(app.Requests.Skip(sent), r => r.Path.Contains("geocode") || r.Path.EndsWith("GenerateOTP"));
         }
 
-        // J22: a shift ticked for Monday on the availability page opened from the profile is saved,
+        // A shift ticked for Monday on the availability page opened from the profile is saved,
         // with the saved Wednesday evening kept, and the profile follows.
         [Fact]
         public void AvailabilityTickedIsSaved()
@@ -268,7 +268,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/ProfileDetails/ShiftPreference", "{\"day\":3,\"weekDayShifts\":[3]}"));
         }
 
-        // J23: a day off tapped on the leave plan opened from the profile is counted and saved.
+        // A day off tapped on the leave plan opened from the profile is counted and saved.
         [Fact]
         public void LeaveDayTappedIsSaved()
         {
@@ -286,7 +286,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/Calendar", "\"fromDateTime\":\"" + day.ToString("yyyy-MM-dd")));
         }
 
-        // J23: for a Candidate the leave plan offers going offline (the screen configuration's
+        // For a Candidate the leave plan offers going offline (the screen configuration's
         // bulk-offline flag).
         [Fact]
         public void LeavePlanOffersGoingOfflineToACandidate()
@@ -302,7 +302,7 @@ namespace DraveRel.Tests
             finally { global::Core.Base.UserProfileConfigFrameWork.Instance().UpdateCandidatePayrollTypeDetails(null); }
         }
 
-        // J25: a video recorded from the profile's video button is sent, and the page says so and offers to play it.
+        // A video recorded from the profile's video button is sent, and the page says so and offers to play it.
         [Fact]
         public void IntroductionVideoIsUploaded()
         {
@@ -321,7 +321,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/ProfileDetails/ProfileVideo", "\"documentType\":\"ProfileVideo\""));
         }
 
-        // J20: the roles row lists the role categories with the candidate's roles, a role's info
+        // The roles row lists the role categories with the candidate's roles, a role's info
         // shows what each experience level means until back closes it, and a level given is saved.
         [Fact]
         public void RolesAreListedWithTheirExperienceLevels()
@@ -352,7 +352,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/Experience", "{\"RoleId\":7,\"ExperienceLevel\":1}"));
         }
 
-        // J20: a level raised twice on a role whose levels have names of their own (the porter's
+        // A level raised twice on a role whose levels have names of their own (the porter's
         // Trainee, Skilled) follows each tap and is saved.
         [Fact]
         public void RoleLevelRaisedTwiceIsSaved()
@@ -372,7 +372,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/Experience", "{\"RoleId\":9,\"ExperienceLevel\":2}"));
         }
 
-        // J19 (UK): for an account of the UK market (ProfileData/UK) the home address is found by its
+        // (UK): for an account of the UK market (ProfileData/UK) the home address is found by its
         // postcode at the back end's stand-in of the postcode look-up; the address picked is saved.
         [Fact]
         public void UkPostcodePickIsSaved()

@@ -62,7 +62,7 @@ namespace DraveRel.Tests
         // The shift as the data writes it (its planned and actual times).
         static Models.MyShiftDetails Shift(int timesheetId) => TimeSheetService.Instance().GetYouJobTrackerItem(timesheetId);
 
-        // J43: My Shifts, opened from the menu, fetches the candidate's shifts and shows the
+        // My Shifts, opened from the menu, fetches the candidate's shifts and shows the
         // month, the days with shifts and the cards of today; a card swiped aside leaves its booking.
         [Fact]
         public void MyShiftsShowsTodaysShiftCards()
@@ -80,7 +80,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/assignment/timesheet/dismisstimesheet"));
         }
 
-        // J44: the RSVP tile of a shift starting within a day asks yes or no; yes confirms the
+        // The RSVP tile of a shift starting within a day asks yes or no; yes confirms the
         // shift with the server.
         [Fact]
         public void RsvpYesConfirmsTheShift()
@@ -92,7 +92,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/assignment/Candidates/42/ShiftConfirm", "\"timesheetId\":101,\"confirmationStatus\":1"));
         }
 
-        // J44: RSVP no asks again, then for a reason, and sends the refusal with it.
+        // RSVP no asks again, then for a reason, and sends the refusal with it.
         [Fact]
         public void RsvpNoSendsTheReason()
         {
@@ -106,7 +106,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/assignment/Candidates/42/ShiftConfirm", "\"timesheetId\":101,\"confirmationStatus\":2,\"reasonCode\":\"TransportationIssues\""));
         }
 
-        // J45: clocking in at the venue at the shift's time sends the check-in and its position,
+        // Clocking in at the venue at the shift's time sends the check-in and its position,
         // and says so.
         [Fact]
         public void ClockInAtTheVenueIsSent()
@@ -119,7 +119,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/assignment/TimeSheet/geolocation", "\"TimeSheetId\":102,\"CandidateId\":42,\"Phase\":1"));
         }
 
-        // J46: a California meal break is started, then, from the shift's overview again, ended.
+        // A California meal break is started, then, from the shift's overview again, ended.
         [Fact]
         public void MealBreakStartsAndEnds()
         {
@@ -139,7 +139,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/assignment/timesheet/103/savebreak", "\"ActualBreakEndTime\":\"" + DateTime.Now.Year));
         }
 
-        // J47: clocking out with cash tips submits the timesheet, and the success page
+        // Clocking out with cash tips submits the timesheet, and the success page
         // leads to the shift's summary.
         [Fact]
         public void ClockOutSubmitsTheTimesheetAndShowsTheSummary()
@@ -155,7 +155,7 @@ namespace DraveRel.Tests
             Assert.Contains("Hours worked: 4h 0m", screen);
         }
 
-        // J47: the submitted timesheet carries the meal break with its actual times in the same
+        // The submitted timesheet carries the meal break with its actual times in the same
         // fields as its planned ones (the end in the check-in fields), here the plan as no break
         // was recorded.
         [Fact]
@@ -171,7 +171,7 @@ namespace DraveRel.Tests
             Assert.Equal(Time("PlannedBreakCheckOutTime"), Time("ActualBreakCheckOutTime"));
         }
 
-        // J45 error path: a check-in the back end refuses is told in an alert over the clock-in page.
+        // Error path: a check-in the back end refuses is told in an alert over the clock-in page.
         [Fact]
         public void ClockInRefusedByTheServerShowsAnError()
         {
@@ -183,7 +183,7 @@ namespace DraveRel.Tests
             Assert.Contains("\nClockInTimeSelectionPage", screen);
         }
 
-        // J47 rules: a clock-out time other than now asks why, who saw it and the hours worked (the
+        // Rules: a clock-out time other than now asks why, who saw it and the hours worked (the
         // photo is optional), and sends that survey for the clock-out before the timesheet.
         [Fact]
         public void ClockOutTimeMismatchSendsTheSurvey()
@@ -200,7 +200,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/assignment/timesheet/geostampsurvey", "\"TimesheetId\":103,\"CandidateId\":42,\"SurveyType\":1,\"Phase\":2,\"MismatchReason\":\"Left without clocking out\",\"ManagerName\":\"Maria Lopez\",\"HoursWorked\":\"3.5\""));
         }
 
-        // J45 rules: an off-site position or a clock-in time other than now each leads to its
+        // Rules: an off-site position or a clock-in time other than now each leads to its
         // mismatch page instead of clocking in.
         [Fact]
         public void ClockInMismatchesAskForProof()
@@ -216,7 +216,7 @@ namespace DraveRel.Tests
             Assert.DoesNotContain(app.Requests, r => r.Path.EndsWith("/104/checkIn") || r.Path.EndsWith("/105/checkIn"));
         }
 
-        // J48: the legacy job tracker, opened for a shift as its constructor takes it: tapping the
+        // The legacy job tracker, opened for a shift as its constructor takes it: tapping the
         // check-in stage asks for the time in a popup, and confirming sends the check-in.
         [Fact]
         public void JobTrackerChecksIn()
@@ -239,7 +239,7 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/assignment/assignment/102/checkIn", "\"Phase\":1"));
         }
 
-        // J48: a shift planned to start the day before (e.g. 23:50, clocked in at 00:10) checks in
+        // A shift planned to start the day before (e.g. 23:50, clocked in at 00:10) checks in
         // at the time picked, counted on today, and is not refused as too early.
         [Fact]
         public void JobTrackerChecksInAfterTheShiftsDay()

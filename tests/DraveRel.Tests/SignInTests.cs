@@ -32,7 +32,7 @@ namespace DraveRel.Tests
             app.UseData("SignInData/Server");
         }
 
-        // J6: the address is looked up first; a known account then asks for the password, and the
+        // The address is looked up first; a known account then asks for the password, and the
         // password signs in and opens the dashboard.
         [Fact]
         public void EmailAndPasswordSignInOpensTheDashboard()
@@ -53,7 +53,7 @@ namespace DraveRel.Tests
             Assert.IsType<MasterDetail>(UiPlatform.Invoke(() => Application.Current.MainPage));
         }
 
-        // J2: the back end places the address in Switzerland: every service address moves to the
+        // The back end places the address in Switzerland: every service address moves to the
         // Swiss ones and the country's languages are offered; the language picked goes with the
         // sign-in request (only English strings ship, so the shown texts stay English).
         [Fact]
@@ -92,7 +92,7 @@ namespace DraveRel.Tests
             }
         }
 
-        // J6 error path: a wrong password shows the server's message and keeps the page.
+        // Error path: a wrong password shows the server's message and keeps the page.
         [Fact]
         public void WrongPasswordShowsTheServersMessage()
         {
@@ -109,7 +109,7 @@ namespace DraveRel.Tests
             Screen.Back();
         }
 
-        // J6 rule: an empty address is refused on the page; nothing is sent.
+        // Rule: an empty address is refused on the page; nothing is sent.
         [Fact]
         public void EmptyEmailIsRefusedWithoutALookUp()
         {
@@ -122,7 +122,7 @@ namespace DraveRel.Tests
             Assert.Equal(before, app.Requests.Count(r => r.Path == "/isregistered"));
         }
     
-        // J7: Google sign-in (the run supplies the account) with an address the back end does not
+        // Google sign-in (the run supplies the account) with an address the back end does not
         // know opens the profile creation of a new account, with the Google name and address.
         [Fact]
         public void GoogleSignInWithANewAddressOpensCreateProfile()
@@ -147,7 +147,7 @@ namespace DraveRel.Tests
             }
         }
 
-        // J7 with Apple: the return link of the shown Apple page (its id token carrying the page's
+        // Social sign-in with Apple: the return link of the shown Apple page (its id token carrying the page's
         // nonce) signs in; the back end's answer names a new user, whose names fill CreateProfile.
         [Fact]
         public void AppleSignInWithANewAddressOpensCreateProfileWithTheNames()
@@ -167,7 +167,7 @@ namespace DraveRel.Tests
             Assert.Contains("[cand_profile_createprofile_lastNameEntry] \"Duarte\"", screen);
         }
     
-        // J9 (the step that ends J8): the code sent to the new number, typed box by box, is checked
+        // The sign-up's phone step: the code sent to the new number, typed box by box, is checked
         // with the reference id of its request, and the registration goes on to the home address.
         [Fact]
         public void RightCodeVerifiesTheNumberAndGoesOnToTheHomeAddress()
@@ -180,7 +180,7 @@ namespace DraveRel.Tests
             Assert.Contains("1234", check.Body);
         }
 
-        // J9 error path: a code the server refuses shows its message under the boxes; the screen stays.
+        // Error path: a code the server refuses shows its message under the boxes; the screen stays.
         [Fact]
         public void WrongCodeShowsTheServersMessageUnderTheBoxes()
         {
@@ -205,7 +205,7 @@ namespace DraveRel.Tests
             Screen.Type("uit_code4", "4");
         }
     
-        // J10: "forgot password" sends the address for a reset link and tells the user to check
+        // "forgot password" sends the address for a reset link and tells the user to check
         // the mail.
         [Fact]
         public void ForgotPasswordRequestsTheResetLink()
@@ -222,7 +222,7 @@ namespace DraveRel.Tests
             Screen.Back();
         }
     
-        // J11: the password set from the e-mailed link ("pwdreset") is kept for the change and a
+        // The password set from the e-mailed link ("pwdreset") is kept for the change and a
         // code is sent to the number the link was validated for; the code screen follows.
         [Fact]
         public void PasswordFromTheLinkAsksForACode()
@@ -243,7 +243,7 @@ namespace DraveRel.Tests
             Assert.Contains("\"EventType\":3", request.Body);
         }
     
-        // J3: "Join" with a phone number: the number gets a code, the code typed on the same page
+        // "Join" with a phone number: the number gets a code, the code typed on the same page
         // is checked, and the community map of a first registration follows.
         [Fact]
         public void JoinWithAPhoneNumberVerifiesTheCodeAndShowsTheCommunityMap()
@@ -267,7 +267,7 @@ namespace DraveRel.Tests
             Assert.Contains("1234", app.Requests.Last(r => r.Path == "/profile/Candidate/ValidateOTPCandidateRegistration").Body);
         }
     
-        // J4: the community map after a registration asks the back end for the members around the
+        // The community map after a registration asks the back end for the members around the
         // phone and pins those with a place; its info button opens the walkthrough, whose close
         // comes back; "Finish" goes on to the notification opt-in (notifications are off).
         [Fact]
@@ -302,7 +302,7 @@ namespace DraveRel.Tests
             }
         }
 
-        // J5: the top jobs shown before registering (the bundled sample jobs of the country); applying
+        // The top jobs shown before registering (the bundled sample jobs of the country); applying
         // to one keeps its ids for the registration and opens the sign-in panel.
         [Fact]
         public void ApplyingToATopJobKeepsItForTheRegistration()
@@ -317,7 +317,7 @@ namespace DraveRel.Tests
             Assert.Equal(901, ProfileService.Instance().AppliedJobOrderId);
         }
     
-        // J13: allowing notifications after registering turns them on and opens the dashboard (no
+        // Allowing notifications after registering turns them on and opens the dashboard (no
         // job was chosen before registering).
         [Fact]
         public void AllowingNotificationsOpensTheDashboard()
@@ -331,7 +331,7 @@ namespace DraveRel.Tests
             Assert.IsType<MasterDetail>(UiPlatform.Invoke(() => Application.Current.MainPage));
         }
     
-        // J12: a candidate whose account a recruiter created sets a password from the onboarding
+        // A candidate whose account a recruiter created sets a password from the onboarding
         // link; a code is asked for the link's number (as a password change) and the code screen follows.
         [Fact]
         public void RecruiterCreatedAccountSetsAPasswordAndGetsACode()
@@ -348,7 +348,7 @@ namespace DraveRel.Tests
             Assert.Contains("\"EventType\":3", app.Requests.Last(r => r.Path == "/profile/V2/Authenticate/GenerateOTP").Body);
         }
     
-        // J12: with mandatory terms the new password opens the terms first; accepting them asks
+        // With mandatory terms the new password opens the terms first; accepting them asks
         // for the onboarding code (no sign-up is sent) and the code screen follows.
         [Fact]
         public void MandatoryTermsAfterTheNewPasswordAskForTheCode()
@@ -369,7 +369,7 @@ namespace DraveRel.Tests
             finally { ((DataService)DataService.Instance()).SetConsentDocuments(null); }
         }
 
-        // J8: an address the back end does not know signs up: the new password, then the profile
+        // An address the back end does not know signs up: the new password, then the profile
         // (name, birth date, number) asks for a code for the number and the code screen follows.
         [Fact]
         public void SignUpWithANewAddressCreatesTheProfileAndAsksForACode()
@@ -393,7 +393,7 @@ namespace DraveRel.Tests
             Assert.Equal("Nia", ProfileService.Instance().ProfileDetails.FirstName);
         }
 
-        // J8, its last step: the photo step that the roles open ends the sign-up; without a photo
+        // The sign-up's last step: the photo step that the roles open ends the sign-up; without a photo
         // (confirmed) the candidate is registered and the dashboard opens.
         [Fact]
         public void PhotoStepRegistersTheCandidate()
@@ -414,7 +414,7 @@ namespace DraveRel.Tests
             Assert.IsType<MasterDetail>(UiPlatform.Invoke(() => Application.Current.MainPage));
         }
 
-        // J8, the terms step: optional terms that the candidate ticks are sent as accepted with
+        // The sign-up's terms step: optional terms that the candidate ticks are sent as accepted with
         // the sign-up.
         [Fact]
         public void TickedOptionalTermsAreSentAsAccepted()
@@ -436,7 +436,7 @@ namespace DraveRel.Tests
             finally { ((DataService)DataService.Instance()).SetConsentDocuments(null); }
         }
 
-        // J8 rule: the profile of a new account is not saved with empty fields; the page says all
+        // Rule: the profile of a new account is not saved with empty fields; the page says all
         // fields are needed and no code is asked for.
         [Fact]
         public void CreateProfileWithEmptyFieldsAsksForAllOfThem()

@@ -166,7 +166,7 @@ namespace DraveRel.Tests
             Assert.Equal(uploaded, app.Requests.Any(r => r.Method == "PUT" && r.Path.EndsWith("ClientLogging") && r.Body.Contains("level " + level)));
         }
 
-        // N11: the start fetches the country list first, then reaches the profile service at the
+        // The start fetches the country list first, then reaches the profile service at the
         // address the list gives for the US ("{server}profile/") to preload the country data and
         // the candidate's profile.
         [Fact]
@@ -184,7 +184,7 @@ namespace DraveRel.Tests
             Assert.True(paths.IndexOf("GET /profile/Candidates/42/ProfileDetails/") > countries);
         }
 
-        // N8: a job-offer notification is recorded as an analytics event, which the job matches
+        // A job-offer notification is recorded as an analytics event, which the job matches
         // page's next event sends to the analytics service.
         [Fact]
         public void JobOfferNotificationIsSentToAnalytics()
@@ -194,7 +194,7 @@ namespace DraveRel.Tests
             Assert.True(Sent(r => r.Method == "POST" && r.Path == "/job/analytics" && r.Body.Contains("Job matches notification")));
         }
 
-        // N8: viewed offers are reported only once some were viewed.
+        // Viewed offers are reported only once some were viewed.
         [Fact]
         public void ViewedOffersAreReportedOnlyOnceSomeWereViewed()
         {
@@ -208,7 +208,7 @@ namespace DraveRel.Tests
             Assert.True(Sent(r => r.Method == "POST" && r.Path == "/job/42/viewedOffers" && r.Body.Contains("\"offerId\":12")));
         }
 
-        // N9: a signed-in start syncs the device's location permission (granted here) to the
+        // A signed-in start syncs the device's location permission (granted here) to the
         // candidate's settings.
         [Fact]
         public void SignedInStartSyncsTheLocationPermission()
@@ -219,7 +219,7 @@ namespace DraveRel.Tests
                 && r.Body.Contains("\"preferenceKey\":\"GeoLocationAllowed\",\"preferenceValue\":\"1\"")));
         }
 
-        // N12: the profile photo's upload fails while the new candidate is asked about
+        // The profile photo's upload fails while the new candidate is asked about
         // notifications at the end of sign-up (UploadPhoto as AddRole opens it); the dashboard,
         // once shown, tells of the failure (StartData answers every document upload with HTTP 500).
         [Fact]
