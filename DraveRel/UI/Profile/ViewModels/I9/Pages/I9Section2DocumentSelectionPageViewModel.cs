@@ -434,10 +434,10 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
             // ListANoExpirationDate is used as is for the first document's required flag. The
             // second document requires an expiration date only when the server sent a non-blank
             // ListAExpirationDate2. The third never does.
-            bool isListA1ExpirationRequired = listADocData.ListANoExpirationDate;
-            bool isListA2ExpirationRequired = !string.IsNullOrWhiteSpace(listADocData.ListAExpirationDate2);
-            Section2.ListADoc1.SetExpirationDateValidations(isListA1ExpirationRequired);
-            Section2.ListADoc2.SetExpirationDateValidations(isListA2ExpirationRequired);
+            bool hasListA1OptionalExpirationDate = listADocData.ListANoExpirationDate;
+            bool hasListA2OptionalExpirationDate = !string.IsNullOrWhiteSpace(listADocData.ListAExpirationDate2);
+            Section2.ListADoc1.SetExpirationDateValidations(hasListA1OptionalExpirationDate);
+            Section2.ListADoc2.SetExpirationDateValidations(hasListA2OptionalExpirationDate);
             Section2.ListADoc3.SetExpirationDateValidations(false);
         }
 
