@@ -373,9 +373,8 @@ namespace DraveRel.Candidate.UI.Profile.Views
                             HideRedirectionAlert();
                             break;
                         case 4:
-                            Exception exception4 = (Exception)exception;
-                            Logger.Log("LogInWithEmail ValidateUserAndLogin error", "App In background: " + App.IsAppInBackground.ToString() + exception4);
-                            await HandleExceptionAlert(exception4);
+                            Logger.Log("LogInWithEmail ValidateUserAndLogin error", "App In background: " + App.IsAppInBackground.ToString() + exception);
+                            await HandleExceptionAlert(exception);
                             can_profile_login_emailEntry.IsEnabled = true;
                             can_profile_login_pswdEntry.IsEnabled = true;
                             can_profile_login_forgotPswdBtn.IsEnabled = true;
