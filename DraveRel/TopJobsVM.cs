@@ -859,7 +859,7 @@ namespace DraveRel
                 // Day offset to the next Friday, 0 when today is Friday. Adding 7 before % 7 keeps
                 // the result non-negative: on a Saturday (6) it is (5 - 6 + 7) % 7 = 6; on a
                 // Monday (1) it is (5 - 1 + 7) % 7 = 4.
-                int start = (int)(DayOfWeek.Friday - DateTime.Today.DayOfWeek + 7) % 7;
+                int start = (DayOfWeek.Friday - DateTime.Today.DayOfWeek + 7) % 7;
                 jobOffer.StartDate = DateTime.Today.AddDays(start);
                 // Sample offers always span two days, the computed Friday and the day after.
                 jobOffer.EndDate = DateTime.Today.AddDays(start+1);

@@ -211,7 +211,7 @@ namespace DraveRel.Candidate.Business
                     // each call repeats it until an update runs.
                     if (cachedPrivacyDoc == null)
                     {
-                        byte[] PrivacyDocs = (byte[])await cacheAgent.ReadDataFromCache<byte[]>(CacheConstant.PRIVACYDOC, false);
+                        byte[] PrivacyDocs = await cacheAgent.ReadDataFromCache<byte[]>(CacheConstant.PRIVACYDOC, false);
                         if (PrivacyDocs != null)
                         {
                             // Returns null when neither memory nor cache holds the document, or
@@ -228,7 +228,7 @@ namespace DraveRel.Candidate.Business
                 {
                     if (cachedTermsDoc == null)
                     {
-                        byte[] TermsDocs = (byte[])await cacheAgent.ReadDataFromCache<byte[]>(CacheConstant.TERMSDOC, false);
+                        byte[] TermsDocs = await cacheAgent.ReadDataFromCache<byte[]>(CacheConstant.TERMSDOC, false);
                         if (TermsDocs != null)
                         {
                             return System.Text.Encoding.UTF8.GetString((TermsDocs), 0, TermsDocs.Length);

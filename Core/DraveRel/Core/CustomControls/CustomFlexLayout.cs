@@ -112,7 +112,7 @@ namespace DraveRel.Core.CustomControls
 			if (ItemTemplate != null)
 			{
 				// The template must create a ViewCell. Its View becomes the child.
-				var content = (View)(ItemTemplate.CreateContent() as ViewCell).View;
+				var content = (ItemTemplate.CreateContent() as ViewCell).View;
 
 				if (content == null)
 				{

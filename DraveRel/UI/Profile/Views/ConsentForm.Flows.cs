@@ -157,7 +157,7 @@ namespace DraveRel.UI.Profile.Views
                     can_concent_form_next_btn.Text = Localize.GetString("res_lbl_ESignature").ToUpper();
                     // Uses the current step, not the next one. Its name replaces the default
                     // worker-agreement label when present.
-                    var workFlowItem = vm.WorkFlowsSteps.Find(type => type.Type == (WorkFlowStepType)currentStepType);
+                    var workFlowItem = vm.WorkFlowsSteps.Find(type => type.Type == currentStepType);
                     if (workFlowItem != null)
                     {
                         nextWorkFlowLabel = workFlowItem.Name ?? string.Empty;
@@ -182,7 +182,7 @@ namespace DraveRel.UI.Profile.Views
                 // at the current step and Skip(1) steps past it. Without one, it takes the current
                 // step itself. Both give null when nothing matches, and the block below is then
                 // skipped.
-                ComplianceWorkFlowStep nextWorkFlowItem = hasPopUp ? vm.WorkFlowsSteps.SkipWhile(type => type.Type != (WorkFlowStepType)currentStepType).Skip(1).FirstOrDefault() : vm.WorkFlowsSteps.Find(type => type.Type == (WorkFlowStepType)currentStepType);
+                ComplianceWorkFlowStep nextWorkFlowItem = hasPopUp ? vm.WorkFlowsSteps.SkipWhile(type => type.Type != currentStepType).Skip(1).FirstOrDefault() : vm.WorkFlowsSteps.Find(type => type.Type == currentStepType);
                 if (nextWorkFlowItem != null)
                 {
                     var indexNumber = GetIndexNumber(nextWorkFlowItem);
@@ -284,7 +284,7 @@ namespace DraveRel.UI.Profile.Views
         #region OnBoarding flow
         public async Task DisplayNoticesAboutLaws()
         {
-            var notice = vm.WorkFlowsSteps.Find(type => type.Type == (WorkFlowStepType)currentStepType);
+            var notice = vm.WorkFlowsSteps.Find(type => type.Type == currentStepType);
             // Assumes the current step type is present in WorkFlowsSteps. Cancel leaves the page
             // without marking the notice done, while OK submits it like an agreement.
             var isNext = await DisplayAlert(notice.Name, notice.Description, Localize.GetString("res_can_ok"), Localize.GetString("res_can_cancel"));

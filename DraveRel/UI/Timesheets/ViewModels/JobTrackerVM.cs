@@ -1251,8 +1251,8 @@ namespace DraveRel.UI.Timesheets.ViewModels
       if (shiftduration < 0 || shiftduration > 14)
       {
         Core.Logger.Log("ShiftCheckOutTimeLog", $"Shift Issue :- ActualCheckIn :- {(DateTimeOffset)ShiftDetails.ActualCheckInTime}:- ActualCheckOut :-{(DateTimeOffset)combinedCheckOutTime}" +
-        $":- PlannedCheckIn :-{(DateTimeOffset)ShiftDetails.PlannedCheckInTimeForLogging}" +
-        $":- PlannedCheckOut :-{(DateTimeOffset)ShiftDetails.PlannedCheckOutTimeForLogging}:- OriginalDate:-{DateTimeOffset.Now}" +
+        $":- PlannedCheckIn :-{ShiftDetails.PlannedCheckInTimeForLogging}" +
+        $":- PlannedCheckOut :-{ShiftDetails.PlannedCheckOutTimeForLogging}:- OriginalDate:-{DateTimeOffset.Now}" +
         $":- TimesheetId :-{ShiftDetails.TimesheetId}:- ClientName :-{ShiftDetails.ClientName}:- Shift Duration :- {shiftduration}", AppLogLevel.Exception, ErrorInducedIn.Code);
       }
       return combinedCheckOutTime;
