@@ -90,8 +90,8 @@ namespace DraveRel.UI.Profile.Views
             // The handler is removed before it is added, so a page that appears many times still
             // runs Back only once per tap.
             vmObj.LoadingIndicator = false;
-            ((Button)LeftBarButton).Clicked -= LeftBarButton_Clicked;
-            ((Button)LeftBarButton).Clicked += LeftBarButton_Clicked;
+            LeftBarButton.Clicked -= LeftBarButton_Clicked;
+            LeftBarButton.Clicked += LeftBarButton_Clicked;
         }
 
         private void LeftBarButton_Clicked(object sender, EventArgs e)
