@@ -586,9 +586,8 @@ namespace Core
         /// <returns></returns>
         public static double GetYCoordinateForElement(View item)
         {
-            View viewItem = item;
-            double yCoordinate = viewItem.Y;
-            VisualElement tempElement = viewItem.ParentView;
+            double yCoordinate = item.Y;
+            VisualElement tempElement = item.ParentView;
             // Only layout Y values are summed; TranslationY and scroll offsets are not included.
             while (tempElement != null)
             {

@@ -1208,14 +1208,13 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
 
         private async Task SetEmployeeInfoAsync()
         {
-            IProfileService profileService = _profileService;
             I9VerificationFormDetails details = null;
 
             try
             {
                 // A failed profile fetch is only logged, and the names end up null. The popup and
                 // review pages still open, just with blank names.
-                details = await profileService.GetI9VerificationDetails(false, false);
+                details = await _profileService.GetI9VerificationDetails(false, false);
             }
             catch (Exception ex)
             {
