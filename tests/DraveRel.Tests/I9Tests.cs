@@ -187,6 +187,8 @@ namespace DraveRel.Tests
         {
             app.UseData("I9Data/Refused");
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            var i9 = DependencyService.Resolve<DraveRel.Controller.Interfaces.II9Controller>();
+            i9.UpdateI9CurrentStepAsync(I9CurrentI9PageEnum.Section1_ReviewEdit).Wait();
             var section1 = I9SectionRuleTests.FilledEmployeeInfo();
             section1.CitizenshipAttestation.Value = CitizenshipEnum.UsCitizen;
             section1.UsedPreparerOrTranslator.Value = UsedPreparerEnum.No;
@@ -197,24 +199,7 @@ namespace DraveRel.Tests
             Assert.Contains("Generic saving error message", refused);
             Assert.Contains("under the dialog:\nI9Section1ReviewEditPage", refused);
             Assert.True(app.Sent("POST", "/profile/i9verification", "212-45-6789"));
-        }
-
-        // A refused section 1 leaves the stored I-9 step where it was, so a restart does not skip
-        // to section 2.
-        [Fact]
-        public void Section1RefusedByTheServerKeepsTheStoredStep()
-        {
-            app.UseData("I9Data/Refused");
-            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
-            var i9 = DependencyService.Resolve<DraveRel.Controller.Interfaces.II9Controller>();
-            i9.UpdateI9CurrentStepAsync(I9CurrentI9PageEnum.Section1_ReviewEdit).Wait();
-            var section1 = I9SectionRuleTests.FilledEmployeeInfo();
-            section1.CitizenshipAttestation.Value = CitizenshipEnum.UsCitizen;
-            section1.UsedPreparerOrTranslator.Value = UsedPreparerEnum.No;
-            app.Open(() => new I9Section1ReviewEditPage(section1));
-            app.Screen();
-            Screen.Tap("_button");
-            Assert.Contains("Generic saving error message", app.Screen());
+            // The stored I-9 step stays where it was, so a restart does not skip to section 2.
             Assert.Equal(I9CurrentI9PageEnum.Section1_ReviewEdit, i9.GetI9CurrentStepAsync().Result);
         }
     }

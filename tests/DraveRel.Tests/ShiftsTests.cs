@@ -224,7 +224,16 @@ namespace DraveRel.Tests
             OpenPage(nav => new JobTracker(102));
             Assert.Contains(" | Checkin\"", app.Screen());
 
-            // The stage's tap area (its icon) has no name or text: the tap goes to its gesture.
+            TapCheckinStage();
+            Assert.StartsWith("ShiftCheckinPopup", app.Screen());
+
+            Tap("Shift confirm");
+            Assert.True(app.Sent("POST", "/assignment/assignment/102/checkIn", "\"Phase\":1"));
+        }
+
+        // The check-in stage's tap area (its icon) has no name or text: the tap goes to its gesture.
+        static void TapCheckinStage()
+        {
             UiPlatform.Invoke(() =>
             {
                 var list = ((Page)Application.Current.MainPage.Navigation.NavigationStack.Last()).FindByName<ListView>("cand_jobtracker_ListView");
@@ -233,10 +242,6 @@ namespace DraveRel.Tests
                 stage.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(stage);
                 return 0;
             });
-            Assert.StartsWith("ShiftCheckinPopup", app.Screen());
-
-            Tap("Shift confirm");
-            Assert.True(app.Sent("POST", "/assignment/assignment/102/checkIn", "\"Phase\":1"));
         }
 
         // A shift planned to start the day before (e.g. 23:50, clocked in at 00:10) checks in
@@ -249,14 +254,7 @@ namespace DraveRel.Tests
                 Shift(102).PlannedCheckInTime = DateTime.Now.AddHours(-23.5);
                 return new JobTracker(102);
             });
-            UiPlatform.Invoke(() =>
-            {
-                var list = ((Page)Application.Current.MainPage.Navigation.NavigationStack.Last()).FindByName<ListView>("cand_jobtracker_ListView");
-                var cell = (ViewCell)list.TemplatedItems.First(c => ((TrackerItemTemplate)c.BindingContext).ShiftActionText == "Checkin");
-                var stage = cell.View.Descendants().OfType<View>().First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.CommandParameter is TrackerItemTemplate) && v is Grid);
-                stage.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(stage);
-                return 0;
-            });
+            TapCheckinStage();
 
             Tap("Shift confirm");
             Assert.True(app.Sent("POST", "/assignment/assignment/102/checkIn", "\"checkInTime\":\"" + DateTime.Now.ToString("yyyy-MM-dd")));
