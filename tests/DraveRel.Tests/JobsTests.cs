@@ -310,14 +310,20 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/Mvr", "\"signature\":\"Ann Lee\",\"ssn\":\"123-45-6789\",\"driverlicensestate\":\"NY\",\"tagdefinitionid\":[\"00000000-0000-0000-0000-0000000000a1\"]"));
         }
 
+        // Opens the skill interview and starts it from its start page.
+        void StartSkillInterview()
+        {
+            app.Open(() => new QuestionnaireStart("t-int", "s1"));
+            app.Screen();
+            DraveRel.Platform.Screen.Tap(Localize.GetString("can_preQuestionnaire_start_buttonText"));
+        }
+
         // The skill interview asks the server's questions in turn, Next turning to Submit on
         // the last, and submits every answer before showing the thank-you page.
         [Fact]
         public void SkillInterviewSubmitsEveryAnswer()
         {
-            app.Open(() => new QuestionnaireStart("t-int", "s1"));
-            app.Screen();
-            DraveRel.Platform.Screen.Tap(Localize.GetString("can_preQuestionnaire_start_buttonText"));
+            StartSkillInterview();
             Assert.Contains("Have you worked as a server before?", app.Screen());
 
             DraveRel.Platform.Screen.Tap("Yes");
@@ -338,17 +344,13 @@ namespace DraveRel.Tests
         [Fact]
         public void ReopenedSkillInterviewSubmitsTheLastAnswer()
         {
-            app.Open(() => new QuestionnaireStart("t-int", "s1"));
-            app.Screen();
-            DraveRel.Platform.Screen.Tap(Localize.GetString("can_preQuestionnaire_start_buttonText"));
+            StartSkillInterview();
             app.Screen();
             DraveRel.Platform.Screen.Tap("Yes");
             DraveRel.Platform.Screen.Tap("cand_interviewQuestion_answer_nextbtn");
             app.Screen();
 
-            app.Open(() => new QuestionnaireStart("t-int", "s1"));
-            app.Screen();
-            DraveRel.Platform.Screen.Tap(Localize.GetString("can_preQuestionnaire_start_buttonText"));
+            StartSkillInterview();
             Assert.Contains("Which shifts can you work?", app.Screen());
             DraveRel.Platform.Screen.Tap("Nights");
             DraveRel.Platform.Screen.Tap("cand_interviewQuestion_answer_nextbtn");
