@@ -179,6 +179,24 @@ namespace DraveRel.Tests
             Assert.Single(global::Core.SQLite.Providers.Database.Instance().ReadAllMessageTables().Result, m => m.DialogId == 7 && m.MessageId == 100);
         }
 
+        // A picture opened from a chat is saved as a .png file named by the time, in the app's files.
+        [Fact]
+        public void ChatPictureIsSavedAsAPngFile()
+        {
+            var files = System.IO.Path.Combine(Xamarin.Essentials.DeviceFolder.Path, "files");
+            var before = System.IO.Directory.Exists(files) ? System.IO.Directory.GetFiles(files) : new string[0];
+            var picture = new byte[] { 1, 2, 3 };
+            app.Open(() => new DraveRel.UI.Chat.Views.ChatPhotoPreview(picture));
+            app.Screen();
+
+            Screen.Tap("Save image");
+            app.Screen();
+
+            var saved = Assert.Single(System.IO.Directory.GetFiles(files).Except(before));
+            Assert.Matches(@"^ChatImage[0-9]+\.png$", System.IO.Path.GetFileName(saved));
+            Assert.Equal(picture, System.IO.File.ReadAllBytes(saved));
+        }
+
         // When support asks for a screenshot and the candidate agrees, it is sent.
         [Fact]
         public void RequestedScreenshotIsSentWhenTheCandidateAgrees()

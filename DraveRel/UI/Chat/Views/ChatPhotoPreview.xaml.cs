@@ -74,9 +74,9 @@ namespace DraveRel.UI.Chat.Views
             try
             {
                 // The file name is built from the current date and time, so two saves in different
-                // seconds get different names; the format follows the device culture and "png" is
-                // appended without a dot.
-                DependencyService.Get<IsaveToDisk>().SaveImageToDisk("ChatImage" + DateTime.Now.ToString() + "png", _imageByteArray);
+                // seconds get different names; the fixed digits-only format keeps separators out of
+                // the name whatever the device culture.
+                DependencyService.Get<IsaveToDisk>().SaveImageToDisk("ChatImage" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".png", _imageByteArray);
                 DependencyService.Get<IMessageToast>().ShortAlert(Localize.GetString("res_cand_chat_save_image_Toast"));
             }
             catch (Exception e1)
