@@ -23,7 +23,7 @@ namespace DraveRel.Core.CustomControls
 
             SetBinding(IsEnabledProperty, new Binding("IsParentEnabled", BindingMode.OneWay));
 
-            // Explicit OneWay overrides the property's TwoWay default, so values flow only from
+            // Explicit OneWayToSource overrides the property's TwoWay default, so values flow only to
             // the view model.
             SetBinding(SendMessageCommandProperty, new Binding("SendMessageCommand", BindingMode.OneWayToSource));
             
