@@ -239,6 +239,23 @@ namespace DraveRel.Tests
             Assert.Contains("\nWelcomeScreen", screen);
         }
 
+        // A profile tile made without profile data takes the dashboard's screen settings once it
+        // loads: for a Candidate the leave-plan flag is on and the profile button is hidden.
+        [Fact]
+        public void ProfileTileLoadedLaterTakesTheDashboardSettings()
+        {
+            ShowDashboard();
+            global::Core.Base.UserProfileConfigFrameWork.Instance().UpdateCandidatePayrollTypeDetails(UserProfileDetailsUIConfigProvider.Instance().GetAppUIConfigBasedOnCandidateType("Candidate"));
+            try
+            {
+                var vm = app.Ui(() => new DraveRel.UI.DashBoard.ViewModels.Tiles.ProfileTileVM());
+                app.Ui(() => vm.Init()).Wait();
+                Assert.True(vm.UserProfileDetailsUIConfig_IsNavigationToLeavePlanVisible);
+                Assert.False(vm.IsProfileButton);
+            }
+            finally { global::Core.Base.UserProfileConfigFrameWork.Instance().UpdateCandidatePayrollTypeDetails(null); }
+        }
+
         // The RSVP tile's cancellation: Send stays off until a reason is picked, "Other" also needs
         // its text, and the cancellation is sent with the reason.
         [Fact]

@@ -32,9 +32,9 @@ namespace Core.Base
         {
             if(CountryDetail != null)
             {
-                // Lookup uses the runtime type's short name, so a screen matches only when
-                // ScreenName equals that class name exactly, without namespace.
-                string screenName = obj.GetType().Name;
+                // Lookup uses the given screen name, or else the runtime type's short name, so a
+                // screen matches only when ScreenName equals that name exactly, without namespace.
+                string screenName = obj as string ?? obj.GetType().Name;
                 Predicate<ScreenDetail> predicate = screenDetail => screenDetail.ScreenName == screenName;
                 // Returns the first match, or null when none matches; throws if ScreenDetails is
                 // null.

@@ -28,14 +28,14 @@ namespace Core.Base
         }
       
         /// <summary>
-        /// Returns the screen whose name equals the short class name of obj, or null when no
-        /// details are set or nothing matches.
+        /// Returns the screen whose name equals obj when it is a name, else the short class name of
+        /// obj, or null when no details are set or nothing matches.
         /// </summary>
         public ScreenDetail  GetConfigScreenDetails(object obj)
         {
             if (UserProfileDetails != null)
             {
-                string screenName = obj.GetType().Name;
+                string screenName = obj as string ?? obj.GetType().Name;
                 Predicate<ScreenDetail> predicate = screenDetail => screenDetail.ScreenName == screenName;
                 return UserProfileDetails.ScreenDetails.Find(predicate);
             }
