@@ -87,6 +87,7 @@ namespace DraveRel.Candidate.UI.JobOffers.Views
                             // dropping offers that can no longer be booked.
                             await DisplayAlert(Localize.GetString("res_cand_disabledAlertTitle", ""), Localize.GetString("res_cand_disabledJobAlertMessage", ""), Localize.GetString("res_cand_ok", ""));
                             await _vmObj.RefreshListData();
+                            _vmObj.BusyLoading = false;
                             Logger.Log("JobMatches - Book gig ShowMoreShiftTapped- when worker got disabled from Ops", ex, AppLogLevel.Critical, ErrorInducedIn.Ops);
                         }
 
