@@ -161,6 +161,7 @@ namespace DraveRel.UI.JobOffers.ViewModels
                 
                 // Shows the uploading state while the picker and the upload are awaited.
                 certBox.CertStatus = CertificationBoxWorkflowStatus.Uploading;
+                certBox.IsCertUploading = true;
                 if (action.Equals(uploadFromCloud))
                 {
                     result = await FromCloud(certBox.CertName);
@@ -174,6 +175,7 @@ namespace DraveRel.UI.JobOffers.ViewModels
                     result = await ChoosePhoto(certBox.CertName);
                 }
 
+                certBox.IsCertUploading = false;
                 certBox.DocumentUrl = result.url;
                 certBox.CertStatus = result.status;
                 // The cell shows Uploaded, but the stored tag and profile record ToBeValidated, so
@@ -203,9 +205,10 @@ namespace DraveRel.UI.JobOffers.ViewModels
             if (certBox.IsCertUploading && cancellationTokenSource.Token.CanBeCanceled)
             {
                 cancellationTokenSource.Cancel();
-                // After cancelling, this always throws OperationCanceledException, so the status
-                // and profile updates below are skipped.
-                token.ThrowIfCancellationRequested();
+                // The cancelled upload leaves no document, so the status is set as for a
+                // certificate without one.
+                certBox.CertStatus = CertificationBoxWorkflowStatus.DataNotFound;
+                tag.Status = (int)CertificationBoxWorkflowStatus.DataNotFound;
             }
             else if (!string.IsNullOrEmpty(certBox.DocumentUrl))
             {
