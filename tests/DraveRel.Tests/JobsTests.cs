@@ -221,6 +221,14 @@ namespace DraveRel.Tests
             Assert.Contains(Localize.GetString("res_cand_background_check_not_submitted_title"), app.Screen());
         }
 
+        // The processing view of the meet-your-friend step names that step on its button.
+        [Fact]
+        public void ProcessingViewOfTheMeetFriendStepShowsTheMeetFriendCaption()
+        {
+            var view = app.Ui(() => new DraveRel.UI.JobOffers.Views.BackgroundCheckTutorial.ProcessingView(WorkFlowStepType.MeetFriend));
+            Assert.Equal(Localize.GetString("res_cand_background_check_processing_meet_your_friend"), view.ActionButtonText);
+        }
+
         // The background check consent is signed on its authorization step with the
         // candidate's name as e-signature, then submitted with the SSN and that signature; the app
         // says it started.

@@ -31,7 +31,7 @@ namespace DraveRel.UI.JobOffers.Views.BackgroundCheckTutorial
                     ActionButtonText = Localize.GetString("res_cand_background_check_processing_complete_i9");
                     break;
 
-                case WorkFlowStepType.Dummy:
+                case WorkFlowStepType.MeetFriend:
                     ActionButtonText = Localize.GetString("res_cand_background_check_processing_meet_your_friend");
                     break;
 
