@@ -595,8 +595,8 @@ namespace DraveRel.UI.JobOffers.ViewModels
 
     public async Task LoadMoreGuaranteed()
     {
-      // Paging stops for a disabled candidate or once a short page has been seen. Neither flag is
-      // reset in this class, so a pull-to-refresh does not restart paging.
+      // Paging stops for a disabled candidate or once a short page has been seen. A reload of
+      // page 1 (SetJobMatchDetails) restarts paging.
       if (CandidateIsDisabled == true || _guaranteedListReachEnd) return;
 
       try
@@ -1417,6 +1417,8 @@ namespace DraveRel.UI.JobOffers.ViewModels
         // only guaranteed offers are loaded at this point.
         GuaranteedJobCardsList?.Clear();
         WaitListCardsList?.Clear();
+        _guaranteedPageNumber = _waitlistedPageNumber = 1;
+        _guaranteedListReachEnd = _waitlistListReachEnd = false;
         var guaranteedOffers = await GetJobOffersFromServerPage(OfferType.BookingGig, 1);
 
         if (guaranteedOffers is null || guaranteedOffers.Count == 0)
