@@ -436,6 +436,38 @@ namespace DraveRel.Tests
             finally { ((DataService)DataService.Instance()).SetConsentDocuments(null); }
         }
 
+        // Rule: without a photo too, the sign-up is not sent while the terms are unticked: after an
+        // offline submit the candidate unticks them and submits again; the page asks to accept them.
+        [Fact]
+        public void UntickedTermsWithoutAPhotoAreRefused()
+        {
+            app.UseData("SignInData/Server");
+            DependencyService.Get<IsaveToDisk>().DeleteFileFromDisk("profileimage.jpeg");
+            ProfileService.Instance().ProfileDetails = new CandidateProfileDetails { FirstName = "Nia", LastName = "Moss", Email = "new@example.org", Password = "Secret#123", phoneCode = 1, phoneNumberWithoutExtension = "5125550100" };
+            ((DataService)DataService.Instance()).SetConsentDocuments(new System.Collections.Generic.List<ConsentDocuments> { new ConsentDocuments { documentId = 7, documentType = "CandidateTerms", isMandatory = true, languageId = 1, userType = "Candidate" } });
+            try
+            {
+                app.Open(() => new TermsOfUseAndPrivacyPolicy(TermsOfUseAndPrivacyPolicyScreenName.ConsentPrivacyPolicyData, null));
+                Screen.Tap("arb_AcceptTerms");
+                Xamarin.Essentials.Connectivity.NetworkAccess = Xamarin.Essentials.NetworkAccess.None;
+                Screen.Tap("uit_cand_profile_uploadPhoto_submitBtn");
+                app.Screen();
+                Xamarin.Essentials.Connectivity.NetworkAccess = Xamarin.Essentials.NetworkAccess.Internet;
+                Screen.Tap(Localize.GetString("res_cand_ok"));
+                Screen.Tap("arb_AcceptTerms");
+                Screen.Tap("uit_cand_profile_uploadPhoto_submitBtn");
+
+                var screen = app.Screen();
+                Assert.Contains(Localize.GetString("res_cand_profile_uploadPhoto_tcPopup"), screen);
+                Assert.DoesNotContain(app.Requests, r => r.Path == "/profile/V2/Candidates/Signup");
+            }
+            finally
+            {
+                Xamarin.Essentials.Connectivity.NetworkAccess = Xamarin.Essentials.NetworkAccess.Internet;
+                ((DataService)DataService.Instance()).SetConsentDocuments(null);
+            }
+        }
+
         // Rule: the profile of a new account is not saved with empty fields; the page says all
         // fields are needed and no code is asked for.
         [Fact]

@@ -148,8 +148,7 @@ namespace DraveRel.Candidate.UI.CandidateSettings.Views
             cand_profile_uploadPhoto_submitBtn.IsEnabled = false;
             try
             {
-                // The terms-accepted check only guards the photo path. Without a saved photo the
-                // profile is submitted straight away.
+                // The terms-accepted check guards both paths, with and without a saved photo.
                 if (DependencyService.Get<IsaveToDisk>().IfFileExists("profileimage.jpeg"))
                 {
                     if (!arb_AcceptTerms.Checked)
@@ -172,6 +171,12 @@ namespace DraveRel.Candidate.UI.CandidateSettings.Views
                 }
                 else
                 {
+                    if (!arb_AcceptTerms.Checked)
+                    {
+                        await DisplayAlert(string.Empty, Localize.GetString("res_cand_profile_uploadPhoto_tcPopup"), Localize.GetString("res_can_ok"));//please accept terms & conditions
+                        cand_profile_uploadPhoto_submitBtn.IsEnabled = true;
+                        return;
+                    }
                     RunActivityIndicator();
                     await CandidateSubmitClicked();
                     if (!submitSucceeded) return;
