@@ -14,8 +14,8 @@ namespace DraveRel.Controllers
         void SaveMealBreakStartTime(int timeSheetId,int mealBreakId,DateTime startTime);
 
         /// <summary>
-        /// Returns void, so the value read is not handed back to the caller.
+        /// Returns the start time saved for the pair, or DateTime.MinValue when none was saved.
         /// </summary>
-        void GetMealBreakStartTime(int timeSheetId, int mealBreakId);
+        DateTime GetMealBreakStartTime(int timeSheetId, int mealBreakId);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Xamarin.Essentials;
 
 namespace DraveRel.Controllers
@@ -39,9 +40,12 @@ namespace DraveRel.Controllers
 
         public void SaveMealBreakStartTime(int timeSheetId, int mealBreakId, DateTime startTime)
         {
+            Preferences.Set($"mealBreakStartTime_{timeSheetId}_{mealBreakId}", startTime.ToString("o", CultureInfo.InvariantCulture));
         }
-        public void GetMealBreakStartTime(int timeSheetId, int mealBreakId)
+        public DateTime GetMealBreakStartTime(int timeSheetId, int mealBreakId)
         {
+            var startTime = Preferences.Get($"mealBreakStartTime_{timeSheetId}_{mealBreakId}", string.Empty);
+            return string.IsNullOrEmpty(startTime) ? DateTime.MinValue : DateTime.Parse(startTime, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
         }
     }
 }
