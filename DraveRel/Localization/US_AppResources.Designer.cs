@@ -559,6 +559,12 @@ namespace DraveRel.Localization {
             }
         }
         
+        public static string res_can_lbl_timesheet_summary_Cash {
+            get {
+                return ResourceManager.GetString("res_can_lbl_timesheet_summary_Cash", resourceCulture);
+            }
+        }
+        
         public static string res_can_lbl_timesheet_summary_DirectDeposit {
             get {
                 return ResourceManager.GetString("res_can_lbl_timesheet_summary_DirectDeposit", resourceCulture);

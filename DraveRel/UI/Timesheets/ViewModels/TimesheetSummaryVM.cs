@@ -246,7 +246,7 @@ namespace DraveRel.UI.Timesheets.ViewModels
                     paymentMode = Localize.GetString("res_can_lbl_timesheet_summary_DirectDeposit", string.Empty);
                     break;
                 case PaymentPreference.Cash:
-                    paymentMode = Localize.GetString("res_can_lbl_timesheet_summary_PaperCheck", string.Empty);
+                    paymentMode = Localize.GetString("res_can_lbl_timesheet_summary_Cash", string.Empty);
                     break;
                 default:
                     break;
