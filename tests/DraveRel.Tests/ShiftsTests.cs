@@ -139,6 +139,17 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/assignment/timesheet/103/savebreak", "\"ActualBreakEndTime\":\"" + DateTime.Now.Year));
         }
 
+        // A meal break start time saved for a timesheet and break is read back for that pair.
+        [Fact]
+        public void MealBreakStartTimeIsReadBack()
+        {
+            var storage = new Controllers.SecureStorageController();
+            var startTime = Shift(103).PlannedCheckOutTime.AddMinutes(-40);
+            storage.SaveMealBreakStartTime(103, 9, startTime);
+
+            Assert.Equal(startTime, storage.GetMealBreakStartTime(103, 9));
+        }
+
         // Clocking out with cash tips submits the timesheet, and the success page
         // leads to the shift's summary.
         [Fact]
@@ -169,6 +180,18 @@ namespace DraveRel.Tests
             string Time(string field) => Regex.Match(body, "\"" + field + "\":\"([^\"]+)\"").Groups[1].Value;
             Assert.Equal(Time("PlannedBreakCheckInTime"), Time("ActualBreakCheckInTime"));
             Assert.Equal(Time("PlannedBreakCheckOutTime"), Time("ActualBreakCheckOutTime"));
+        }
+
+        // The timesheet summary of a shift paid in cash names cash as its payment method.
+        [Fact]
+        public void TimesheetSummaryShowsCashPayment()
+        {
+            TimeSheetService.Instance().ReloadShiftsData(DateTime.Now, true).Wait();
+            Shift(103).PaymentMethod = PaymentPreference.Cash;
+            var summary = new TimesheetSummaryVM();
+            summary.GetBusinessData(103);
+
+            Assert.Equal("Cash", summary.PaymentMethod);
         }
 
         // Error path: a check-in the back end refuses is told in an alert over the clock-in page.
