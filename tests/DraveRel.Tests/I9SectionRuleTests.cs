@@ -112,5 +112,23 @@ namespace DraveRel.Tests
             s.ListADoc1.ExpirationDate.Value = DateTime.Today.AddYears(2);
             Assert.True(s.IsListADocsValid(), string.Join("; ", s.ListADoc1.Errors));
         }
+
+        // The F-1 and J-1 student combinations: slot 2 and slot 3 keep their preset titles (I-94
+        // and I-20 for the F-1 receipt, I-20 and I-94 for the F-1 passport, DS-2019 and I-94 for
+        // the J-1 receipt) and pass their title rules.
+        [Theory]
+        [InlineData(ListADocTypeEnum.ReceiptReplacementForeignPassportI20I94_F1, I9ListADocTitleEnum.FormI94OrI94A, I9ListADocTitleEnum.FormI20)]
+        [InlineData(ListADocTypeEnum.ForeignPassportI20I94_F1, I9ListADocTitleEnum.FormI20, I9ListADocTitleEnum.FormI94OrI94A)]
+        [InlineData(ListADocTypeEnum.ReceiptReplacementForeignPassportDS2019I94_J1, I9ListADocTitleEnum.Ds2019, I9ListADocTitleEnum.FormI94OrI94A)]
+        public void ListA_student_preset_titles_pass_their_rules(ListADocTypeEnum type, I9ListADocTitleEnum title2, I9ListADocTitleEnum title3)
+        {
+            var s = new I9Section2ViewModel();
+            s.ListADocType = type;
+
+            Assert.Equal(title2, s.ListADoc2.Title.Value);
+            Assert.Equal(title3, s.ListADoc3.Title.Value);
+            Assert.True(s.ListADoc2.Title.Validate(), s.ListADoc2.Title.ErrorMessage);
+            Assert.True(s.ListADoc3.Title.Validate(), s.ListADoc3.Title.ErrorMessage);
+        }
     }
 }

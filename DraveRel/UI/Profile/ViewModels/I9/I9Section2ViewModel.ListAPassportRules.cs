@@ -279,7 +279,7 @@ namespace DraveRel.UI.Profile.ViewModels.I9
             ListADoc2.Title.Value = I9ListADocTitleEnum.FormI20;
             ListADoc2.Title.Validations = new ValidationRulesCollection<I9ListADocTitleEnum>(new List<IValidationRule<I9ListADocTitleEnum>>()
             {
-                new I94ListADocTitleValidationRule("Please select a valid document title"),
+                new FormI20ListADocTitleValidationRule("Please select a valid document title"),
             });
             ListADoc2.Title.IsRequired = true;
 
@@ -293,7 +293,7 @@ namespace DraveRel.UI.Profile.ViewModels.I9
             ListADoc3.Title.Value = I9ListADocTitleEnum.FormI94OrI94A;
             ListADoc3.Title.Validations = new ValidationRulesCollection<I9ListADocTitleEnum>(new List<IValidationRule<I9ListADocTitleEnum>>()
             {
-                new FormI20ListADocTitleValidationRule("Please select a valid document title"),
+                new I94ListADocTitleValidationRule("Please select a valid document title"),
             });
             ListADoc3.Title.IsRequired = true;
 

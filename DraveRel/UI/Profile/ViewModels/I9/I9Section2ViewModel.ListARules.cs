@@ -257,12 +257,9 @@ namespace DraveRel.UI.Profile.ViewModels.I9
             ListADoc1.DocNumber.IsRequired = true;
 
             ListADoc2.Title.Value = I9ListADocTitleEnum.FormI94OrI94A;
-            // This slot's title is set to the I-94 value but is checked by the I-20 title rule,
-            // while slot 3 does the reverse. Any change to the titles or rules has to keep these
-            // pairings in mind.
             ListADoc2.Title.Validations = new ValidationRulesCollection<I9ListADocTitleEnum>()
             {
-                new FormI20ListADocTitleValidationRule("Please select a valid document title")
+                new I94ListADocTitleValidationRule("Please select a valid document title")
             };
             ListADoc2.Title.IsRequired = true;
 
@@ -300,7 +297,7 @@ namespace DraveRel.UI.Profile.ViewModels.I9
             ListADoc3.Title.Value = I9ListADocTitleEnum.FormI20;
             ListADoc3.Title.Validations = new ValidationRulesCollection<I9ListADocTitleEnum>()
             {
-                new I94ListADocTitleValidationRule("Please select a valid document title")
+                new FormI20ListADocTitleValidationRule("Please select a valid document title")
             };
             ListADoc3.Title.IsRequired = true;
 
@@ -337,11 +334,9 @@ namespace DraveRel.UI.Profile.ViewModels.I9
             ListADoc1.DocNumber.IsRequired = true;
 
             ListADoc2.Title.Value = I9ListADocTitleEnum.Ds2019;
-            // The DS-2019 title is checked by the I-94 title rule, and slot 3 (I-94) is checked by
-            // the DS-2019 rule. The rules sit one slot apart from the titles they are paired with.
             ListADoc2.Title.Validations = new ValidationRulesCollection<I9ListADocTitleEnum>()
             {
-                new I94ListADocTitleValidationRule("Please select a valid document title")
+                new DS2019ListADocTitleValidationRule("Please select a valid document title")
             };
             ListADoc2.Title.IsRequired = true;
 
@@ -356,7 +351,7 @@ namespace DraveRel.UI.Profile.ViewModels.I9
             ListADoc3.Title.Value = I9ListADocTitleEnum.FormI94OrI94A;
             ListADoc3.Title.Validations = new ValidationRulesCollection<I9ListADocTitleEnum>()
             {
-                new DS2019ListADocTitleValidationRule("Please select a valid document title")
+                new I94ListADocTitleValidationRule("Please select a valid document title")
             };
             ListADoc3.Title.IsRequired = true;
 
