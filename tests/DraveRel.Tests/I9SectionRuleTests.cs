@@ -130,5 +130,13 @@ namespace DraveRel.Tests
             Assert.True(s.ListADoc2.Title.Validate(), s.ListADoc2.Title.ErrorMessage);
             Assert.True(s.ListADoc3.Title.Validate(), s.ListADoc3.Title.ErrorMessage);
         }
+
+        // A worker's two-word last name ("De La Cruz") written twice as the representative's
+        // last name is refused, as "Lee Lee" is for a worker "Lee".
+        [Fact]
+        public void AuthorizedRep_refuses_a_two_word_worker_name_written_twice()
+        {
+            Assert.False(DraveRel.UI.Profile.ViewModels.I9.Pages.AuthorizedRepValidator.IsAuthorizedRepNameValid("Maria", "De La Cruz", "Sam", "De La Cruz De La Cruz"));
+        }
     }
 }

@@ -80,25 +80,25 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
                 return false;
             }
 
-            // The worker's lowercased name is the regex pattern and the escaped representative
+            // The worker's escaped lowercased name is the regex pattern and the representative
             // name is the text searched. Two or more hits reject the name, so worker "Ann" with a
             // representative first name of "annabelle-ann" counts 2 and is rejected.
-            if (Regex.Matches(Regex.Escape(authRepFirstName.ToLower()), firstName.ToLower()).Count >= 2)
+            if (Regex.Matches(authRepFirstName.ToLower(), Regex.Escape(firstName.ToLower())).Count >= 2)
             {
                 return false;
             }
 
-            if (Regex.Matches(Regex.Escape(authRepLastName.ToLower()), firstName.ToLower()).Count >= 2)
+            if (Regex.Matches(authRepLastName.ToLower(), Regex.Escape(firstName.ToLower())).Count >= 2)
             {
                 return false;
             }
 
-            if (Regex.Matches(Regex.Escape(authRepFirstName.ToLower()), lastName.ToLower()).Count >= 2)
+            if (Regex.Matches(authRepFirstName.ToLower(), Regex.Escape(lastName.ToLower())).Count >= 2)
             {
                 return false;
             }
 
-            if (Regex.Matches(Regex.Escape(authRepLastName.ToLower()), lastName.ToLower()).Count >= 2)
+            if (Regex.Matches(authRepLastName.ToLower(), Regex.Escape(lastName.ToLower())).Count >= 2)
             {
                 return false;
             }
