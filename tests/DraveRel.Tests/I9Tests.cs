@@ -202,5 +202,33 @@ namespace DraveRel.Tests
             // The stored I-9 step stays where it was, so a restart does not skip to section 2.
             Assert.Equal(I9CurrentI9PageEnum.Section1_ReviewEdit, i9.GetI9CurrentStepAsync().Result);
         }
+
+        // The phone cannot store section 1 (its cache file cannot be written): choosing no
+        // preparer shows the saving error and the candidate stays on the preparer page.
+        [Fact]
+        public void PreparerPageStaysWhenSection1CannotBeSaved()
+        {
+            var section1 = I9SectionRuleTests.FilledEmployeeInfo();
+            section1.CitizenshipAttestation.Value = CitizenshipEnum.UsCitizen;
+            var cache = Path.Combine(Xamarin.Essentials.DeviceFolder.Path, "files", "I9Section1Data");
+            if (File.Exists(cache)) File.Delete(cache);
+            Directory.CreateDirectory(cache);
+            try
+            {
+                app.Open(() => new I9PreparerTranslatorPage(section1));
+                app.Screen();
+                Screen.Tap("UsedPreparerNoButton");
+                var refused = app.Screen();
+                Assert.Contains("Generic saving error message", refused);
+                Assert.Contains("under the dialog:\nI9PreparerTranslatorPage", refused);
+                Screen.Tap("Ok");
+                Assert.StartsWith("I9PreparerTranslatorPage", app.Screen());
+            }
+            finally
+            {
+                DraveRel.Platform.Screen.CloseDialogs();
+                Directory.Delete(cache);
+            }
+        }
     }
 }

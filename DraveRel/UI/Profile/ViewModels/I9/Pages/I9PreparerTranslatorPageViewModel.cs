@@ -172,8 +172,9 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
             }
             catch (Exception ex)
             {
-                // The error is handled, but execution still carries on to the review page.
+                // When the save fails the method returns before the review page is pushed.
                 await HandleSubmissionErrorAsync(ex);
+                return;
             }
 
             var result = await Navigation.PushAsync(new I9Section1ReviewEditPage(Section1));
