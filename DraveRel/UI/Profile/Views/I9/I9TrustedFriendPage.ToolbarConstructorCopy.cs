@@ -9,11 +9,11 @@ namespace DraveRel.UI.Profile.Views.I9
 {
     public partial class I9TrustedFriendPage : I9BasePage
     {
-        public I9TrustedFriendPage()
+        public I9TrustedFriendPage() : this(Section2TutorialStepEnum.NeedTrustedFriend)
         {
-            // Must run first, because NavigationBarControl, ContentContainer and the styles read
-            // from Resources are only populated once the XAML has loaded.
-            InitializeComponent();
+            // InitializeComponent must run first, because NavigationBarControl, ContentContainer
+            // and the styles read from Resources are only populated once the XAML has loaded; the
+            // chained constructor runs it and assigns the view model.
 
             // These bindings have no source, so they resolve against the inherited BindingContext
             // and take effect only once a view model is assigned.
