@@ -372,6 +372,18 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/Experience", "{\"RoleId\":9,\"ExperienceLevel\":2}"));
         }
 
+        // A profile awaiting its uploads is not verified and is offered the onboarding (US
+        // compliance) tile; a verified one is not.
+        [Theory]
+        [InlineData("To_Be_Uploaded", true)]
+        [InlineData("Verified", false)]
+        public void OnboardingTileFollowsTheVerificationStatus(string status, bool shown)
+        {
+            ProfileService.Instance().ProfileDetails = new Candidate.Models.CandidateProfileDetails { FirstName = "Ann", VerificationStatus = status };
+
+            Assert.Equal(shown, new DraveRel.Business.Implementation.TileConditionMatchers.USComplainceTileConditionMatcher().IsConditionMet().Result);
+        }
+
         // (UK): for an account of the UK market (ProfileData/UK) the home address is found by its
         // postcode at the back end's stand-in of the postcode look-up; the address picked is saved.
         [Fact]

@@ -309,7 +309,7 @@ namespace DraveRel.Candidate.Models
         /// Throws NullReferenceException when VerificationStatus is null; the comparison is exact
         /// and case-sensitive.
         /// </summary>
-        public bool IsProfileVerified => VerificationStatus.Equals(UserVerificationStatus.To_Be_Uploaded.ToString());
+        public bool IsProfileVerified => VerificationStatus.Equals(UserVerificationStatus.Verified.ToString());
 
         public string FromPage
         {
