@@ -159,6 +159,28 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/BankDetails", "\"nationality\":49"));
         }
 
+        // UK bank details saved with a second tap on save while the code is still asked for:
+        // save is off until the answer, so one code is asked for and the details are sent once.
+        [Fact]
+        public void UkBankDetailsSavedTwiceAskOneOtp()
+        {
+            SignIn();
+            Push(() => new BankAccountDetailsUK());
+            app.Screen();
+            Screen.Type("can_profile_uk_bank_nameentry", "Ann Lee");
+            Screen.Type("can_profile_uk_bank_numberentry", "44120098");
+            Screen.Type("can_profile_uk_bank_sortcodeentry", "40-12-76");
+            Screen.Type("can_profile_uk_bank_ninentry", "QQ123456C");
+            Screen.Type("can_profile_uk_bank_rolerefentry", "ROS-7781");
+            var sent = app.Requests.Count;
+            Screen.Tap("can_profile_uk_bank_savebtn");
+            try { Screen.Tap("can_profile_uk_bank_savebtn"); } catch (InvalidOperationException) { }
+
+            Assert.StartsWith("CandidateProfilePage", app.Screen());
+            Assert.Single(app.Requests.Skip(sent), r => r.Path.EndsWith("GenerateOTP"));
+            Assert.Single(app.Requests.Skip(sent), r => r.Method == "PUT" && r.Path == "/profile/Candidates/42/ProfileDetails/BankDetails" && r.Body.Contains("\"sortCode\":\"40-12-76\""));
+        }
+
         void FillBankDetails(string iban, string nationality = "United States")
         {
             Screen.Type("uit_cand_profile_bankAccountDetails_ibanNumberEntry", iban);

@@ -387,8 +387,6 @@ namespace DraveRel.Candidate.UI.Profile.Views
                                 // code request and the navigation to the code screen run only when
                                 // SubmitBankDetails returns without throwing.
                                 vm.SubmitBankDetails();
-                                HideActivityIndicator();
-                                EnableCloseandSaveButtons();
                                 // The number sent for the code is the numeric phone code written
                                 // straight in front of the number without extension. For example,
                                 // 41 and "791234567" give "41791234567", with no plus sign and no
@@ -399,6 +397,8 @@ namespace DraveRel.Candidate.UI.Profile.Views
                                 // treats the pending edit as a personal or bank change.
                                 App.EditsArePersonalOrBank = true;
                                 await Business.ProfileService.Instance().RequestOTP(OTPEventType.CandidateBankChangeRequest, phonenumber, false);
+                                HideActivityIndicator();
+                                EnableCloseandSaveButtons();
                                 await NavigateToNextPage(new OTPSingleScreen(false));
                             }
                         }

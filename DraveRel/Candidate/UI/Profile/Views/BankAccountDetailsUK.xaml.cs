@@ -142,10 +142,6 @@ namespace DraveRel.Candidate.UI.Profile.Views
 
                     vm.SaveDetails();
 
-                    // Re-enabled before the OTP request, so the buttons are live during that
-                    // await.
-                    DisableActivityIndicator();
-
                     // Builds the number as the phone code followed by the number without
                     // extension.
                     var phoneNumber = Business.ProfileService.Instance().ProfileDetails.phoneCode.ToString() + Business.ProfileService.Instance().ProfileDetails.phoneNumberWithoutExtension;
@@ -154,6 +150,9 @@ namespace DraveRel.Candidate.UI.Profile.Views
                     App.EditsArePersonalOrBank = true;
                     await Business.ProfileService.Instance().RequestOTP(OTPEventType.profileEdit, phoneNumber);
 
+                    // Re-enabled only after the OTP request, so the buttons stay off during that
+                    // await.
+                    DisableActivityIndicator();
 
                     await NavigateToNextPage(new Views.OTPSingleScreen(false));
                 }
