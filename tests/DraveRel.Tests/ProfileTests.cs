@@ -268,6 +268,30 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("POST", "/profile/Candidates/42/ProfileDetails/ShiftPreference", "{\"day\":3,\"weekDayShifts\":[3]}"));
         }
 
+        // The availability page shown again (after a page over it is closed) starts on Monday with
+        // Monday's shifts, though Wednesday (evening saved) was picked before: evenings ticked is
+        // saved for Monday.
+        [Fact]
+        public void AvailabilityShownAgainStartsOnMondaysShifts()
+        {
+            app.OpenFromMenu(typeof(CandidateProfilePage));
+            app.Screen();
+            Screen.Tap(Localize.GetString("res_cand_dashboard_profilevm_3"));
+            app.Screen();
+            Screen.Tap(Localize.GetString("res_can_profile_availability_wednesday").ToUpper());
+            app.Screen();
+            app.Ui(() => App.mdpage.Detail.Navigation.PushAsync(new ContentPage()));
+            app.Screen();
+            Screen.Back();
+            Assert.StartsWith("CandidateAvailability", app.Screen());
+
+            Screen.Tap(Localize.GetString("res_can_profile_availability_evenings"));
+            app.Screen();
+            Screen.Tap("uit_cli_profile_availability_saveBtn");
+            Assert.StartsWith("CandidateProfilePage", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/Candidates/42/ProfileDetails/ShiftPreference", "{\"day\":1,\"weekDayShifts\":[3]}"));
+        }
+
         // A day off tapped on the leave plan opened from the profile is counted and saved.
         [Fact]
         public void LeaveDayTappedIsSaved()

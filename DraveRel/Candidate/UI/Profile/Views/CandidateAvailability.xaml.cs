@@ -90,11 +90,11 @@ namespace DraveRel.Candidate.UI.Profile.Views
             await GetAvailability();
             cli_profile_availability_weekstack.Children.Add(CreateWeekGrid());
             cli_profile_availability_availabilitystack.Children.Add(CreateAvailabilityStack());
-            LoadAvailabilityContent();
             // Monday (index 0) starts selected. This matches the highlighted first tab in
             // CreateWeekGrid, so the controls show Monday's shifts.
             candidateAvailabilityVM.BoxViewList[0].BackgroundColor = Color.FromHex("#19caa7");
             candidateAvailabilityVM.SelectedWeekIndex = 0;
+            LoadAvailabilityContent();
             StopActivityInd();
         }
 
