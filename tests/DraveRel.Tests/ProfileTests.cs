@@ -396,6 +396,29 @@ namespace DraveRel.Tests
             Assert.True(app.Sent("PUT", "/profile/Candidates/42/ProfileDetails/Experience", "{\"RoleId\":9,\"ExperienceLevel\":2}"));
         }
 
+        // In the I-9 address form a phone number with letters, or none, is refused: its line
+        // turns red and the form stays open. (Here the birth date is refused too: no date format
+        // is set for the country.)
+        [Theory]
+        [InlineData("555CALLME")]
+        [InlineData("")]
+        public void I9AddressWithAWrongPhoneIsRefused(string phone)
+        {
+            Settings.applySettings("selectedCountryCode", "US");
+            ProfileService.Instance().I9FormCandidateDetails = new DraveRel.Models.I9FormCandidateDetails { street = "12 Main Street", city = "New York", state = "NY", zipCode = "10001", dateOfBirth = new DateTime(1990, 2, 3), telephonenumber = phone, email = "ann@example.org" };
+            try
+            {
+                HomeAddress page = null;
+                app.Open(() => page = new HomeAddress(false, HomeAddressPageRequests.I9));
+                app.Screen();
+                Screen.Tap("cli_profile_SelectCountry_nextbtn");
+
+                Assert.StartsWith("HomeAddress", app.Screen());
+                Assert.Equal(Color.Red, app.Ui(() => page.FindByName<BoxView>("can_profile_homeAddress_mobileSeperator").Color));
+            }
+            finally { ProfileService.Instance().I9FormCandidateDetails = null; }
+        }
+
         // A profile awaiting its uploads is not verified and is offered the onboarding (US
         // compliance) tile; a verified one is not.
         [Theory]

@@ -87,10 +87,9 @@ namespace DraveRel.Candidate.UI.Profile.Views
 
         private bool ValidatePhoneNumber()
         {
-            // When the error grid is hidden, no earlier check has failed, so the phone is accepted
-            // and its separator is reset. This makes the result depend on which validators ran
-            // before this one.
-            if (requiredFieldsGrid.IsVisible == false)
+            // Outside the I-9 flow the phone is not checked, so it is accepted and its separator is
+            // reset.
+            if (!isI9Flow)
             {
                 can_profile_homeAddress_mobileSeperator.Color = ResourceManager.Instance.GetColor("zircon");
                 return true;
@@ -101,6 +100,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
                 if (string.IsNullOrEmpty(vmObj?.PhoneNumber))
                 {
                     can_profile_homeAddress_mobileSeperator.Color = Color.Red;
+                    requiredFieldsGrid.IsVisible = true;
                     res_can_profile_homeAddress_validationerror.Text = Localize.GetString("res_cand_i9Form_invalid_phone_number");
                     return false;
                 }
@@ -110,6 +110,7 @@ namespace DraveRel.Candidate.UI.Profile.Views
             if (isI9Flow && !Regex.IsMatch(vmObj?.PhoneNumber ?? "", @"^[0-9]+$", RegexOptions.Multiline))
             {
                 can_profile_homeAddress_mobileSeperator.Color = Color.Red;
+                requiredFieldsGrid.IsVisible = true;
                 res_can_profile_homeAddress_validationerror.Text = Localize.GetString("res_cand_i9Form_invalid_phone_number");
                 return false;
             }
