@@ -293,6 +293,7 @@ namespace DraveRel.Tests
             app.UseData("JobsData/Compliance");
             Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
             ProfileService.Instance().GetProfileDetails().Wait();
+            App.HasRunVaccineInfoCheck = true; // the verified candidate was asked for the vaccine earlier in the session
             Dictionary<string, string> Doc(string name) => new Dictionary<string, string> { { name, "https://docs.example.org/" + name + ".pdf" } };
             app.Open(() => new ContentPage());
             app.Ui(() => Application.Current.MainPage.Navigation.PushAsync(new DrivingRecordDisclosurePage(Application.Current.MainPage.Navigation,
