@@ -130,6 +130,23 @@ namespace DraveRel.Tests
             Assert.Contains(app.Requests, r => r.Path == "/notification/Notification/NotificationDeviceRegistration" && r.Body.Contains("push-token-1"));
         }
 
+        // A registration the back end fails (StartData/RegisterFails answers it with HTTP 500) is
+        // sent again on the next start.
+        [Fact]
+        public void FailedDeviceRegistrationIsSentAgainOnTheNextStart()
+        {
+            app.UseData("StartData/RegisterFails");
+            SignedIn(true);
+            Settings.applySettings("deviceToken", "push-token-2");
+            Page(() => new App());
+            Assert.True(Sent(r => r.Path == "/notification/Notification/NotificationDeviceRegistration" && r.Body.Contains("push-token-2")));
+            app.UseData("StartData");
+            SignedIn(true);
+            Settings.applySettings("deviceToken", "push-token-2");
+            Page(() => new App());
+            Assert.True(Sent(r => r.Path == "/notification/Notification/NotificationDeviceRegistration" && r.Body.Contains("push-token-2")));
+        }
+
         [Fact]
         public void ExpiredSessionSignsOutToTheWelcomeScreenWithAnAlert()
         {

@@ -198,7 +198,7 @@ namespace DraveRel.Candidate.Data
                         request.appVersion = Api.BundleShortVersion;
 
                         CacheServiceAgent cache = new CacheServiceAgent();
-                        // The marker holds the inputs of the last attempted registration; if every
+                        // The marker holds the inputs of the last successful registration; if every
                         // field matches, the call is skipped.
                         DeviceNotificationMarker cachedData = await cache.ReadDataFromCache<DeviceNotificationMarker>("devicenotifymarker", true);
                         if (cachedData != null)
@@ -217,8 +217,8 @@ namespace DraveRel.Candidate.Data
 
                         if (shouldInvokeNotifRequest)
                         {
-                            // The marker is rewritten before the post, so a failed or non-200 post
-                            // still counts as done and an identical retry is skipped.
+                            // The marker is rewritten only after a 200, so a failed or non-200 post
+                            // is tried again on the next registration.
                             DeviceNotificationMarker cacheData = new DeviceNotificationMarker()
                             {
                                 DeviceToken = deviceToken,
@@ -229,8 +229,6 @@ namespace DraveRel.Candidate.Data
                                 Model = model,
                                 OSVersion = osversion
                             };
-                            cache.DeleteCacheFromDisk("devicenotifymarker");
-                            await cache.SaveDataToCache<DeviceNotificationMarker>("devicenotifymarker", cacheData, true);
 
                             DeviceAttribute deviceAttributes1 = new DeviceAttribute();
                             deviceAttributes1.Name = "DeviceModel";
@@ -251,6 +249,8 @@ namespace DraveRel.Candidate.Data
                                 // registration carries it as oldHandle and is no longer identical
                                 // to this marker.
                                 Settings.applySettings("olddeviceToken", newToken);
+                                cache.DeleteCacheFromDisk("devicenotifymarker");
+                                await cache.SaveDataToCache<DeviceNotificationMarker>("devicenotifymarker", cacheData, true);
                             }
                         }
                     }
