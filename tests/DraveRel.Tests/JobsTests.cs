@@ -106,6 +106,30 @@ namespace DraveRel.Tests
             Assert.Equal(2, app.Requests.Count(r => r.Path.EndsWith("/reserve")));
         }
 
+        // The upload sheet of a certificate that already has a document, left by Cancel, keeps
+        // that document in the profile.
+        [Fact]
+        public void CancelledCertificateUploadKeepsTheDocument()
+        {
+            app.UseData("JobsData/Certs");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            ShowJobMatches();
+            DraveRel.Platform.Screen.Tap("waitlistjobButton");
+            app.Screen();
+            DraveRel.Platform.Screen.Tap("$15.25");
+            app.Screen();
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_jobmatches_upload_you_certs"));
+            app.Screen();
+            DraveRel.Platform.Screen.Tap("Food Handler");
+            app.Screen();
+            DraveRel.Platform.Screen.Tap("UploadLabel");
+            app.Screen();
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_profilephoto_cancelBtn"));
+            app.Screen();
+            var document = ProfileService.Instance().ProfileDetails.profileDocumentsUrlList.First(d => d.DocumentName == "Food Handler");
+            Assert.Equal("https://docs.example.org/foodhandler.pdf", document.Url);
+        }
+
         // An offer card opened is reported as viewed with the viewed offers.
         [Fact]
         public void OpenedOfferIsReportedAsViewed()

@@ -146,16 +146,16 @@ namespace DraveRel.UI.JobOffers.ViewModels
             string takePhoto = Localize.GetString("res_cand_profilephoto_takeBtn");
             string chooseFromGallery = Localize.GetString("res_cand_profilephoto_chooseBtn");
             string uploadFromCloud = Localize.GetString("res_can_profile_uploadDiplomasWithName_uploadpdf", string.Empty);
+            string cancel = Localize.GetString("res_cand_profilephoto_cancelBtn", string.Empty);
 
             string action = await Application.Current.MainPage.DisplayActionSheet(null,
-                Localize.GetString("res_cand_profilephoto_cancelBtn", string.Empty),
+                cancel,
                 null,
                 takePhoto, chooseFromGallery, uploadFromCloud);
 
-            // A null action means the sheet was dismissed, and nothing changes. The cancel button
-            // returns its own label, matches no branch, and still writes DataNotFound with an
-            // empty URL.
-            if (action != null)
+            // A null action means the sheet was dismissed and the cancel button returns its own
+            // label; in both cases nothing changes.
+            if (action != null && action != cancel)
             {
                 (CertificationBoxWorkflowStatus status, string url) result = (CertificationBoxWorkflowStatus.DataNotFound, string.Empty);
                 
