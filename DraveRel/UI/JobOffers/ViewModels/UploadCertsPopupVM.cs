@@ -186,9 +186,7 @@ namespace DraveRel.UI.JobOffers.ViewModels
                     tag.Status = (int)CertificationBoxWorkflowStatus.ToBeValidated;
                 }
 
-                // ConfigureAwait(false) means the line that resets CloseEnabled may run off the UI
-                // thread.
-                await ProfileService.Instance().UpdateLocalCertificate(certBox.CertName, tag.Status, certBox.DocumentUrl).ConfigureAwait(false);
+                await ProfileService.Instance().UpdateLocalCertificate(certBox.CertName, tag.Status, certBox.DocumentUrl);
             }
 
             CloseEnabled = true;
@@ -238,7 +236,7 @@ namespace DraveRel.UI.JobOffers.ViewModels
             }
             // The URL is always cleared locally, even when the server delete failed and the status
             // was set to Error.
-            await ProfileService.Instance().UpdateLocalCertificate(certBox.CertName, tag.Status, string.Empty).ConfigureAwait(false);
+            await ProfileService.Instance().UpdateLocalCertificate(certBox.CertName, tag.Status, string.Empty);
             CloseEnabled = true;
         }
 
