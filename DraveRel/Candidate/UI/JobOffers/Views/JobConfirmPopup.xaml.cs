@@ -185,8 +185,8 @@ namespace DraveRel.Candidate.UI.JobOffers.Views
         void Handle_BindingContextChanged(object sender, System.EventArgs e)
         {
             shiftCard = sender as StackLayout;
-            // FirstOrDefault on an empty Shifts list returns null for a reference type, so reading
-            // FromTime would throw here.
+            // An offer without shifts leaves the card empty.
+            if (!JobCardModel.Shifts.Any()) return;
             var firstShiftDate = JobCardModel.Shifts.FirstOrDefault().FromTime;
             this.UpdateShiftCard(shiftCard, firstShiftDate);
         }

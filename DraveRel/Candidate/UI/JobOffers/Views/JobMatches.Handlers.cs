@@ -454,11 +454,11 @@ namespace DraveRel.Candidate.UI.JobOffers.Views
         {
             var jobModel = (sender as StackLayout).BindingContext as JobCardModel;
 
-            if (jobModel != null)
+            // An offer with no shifts leaves the card empty, as the second card is left.
+            if (jobModel != null && jobModel.Shifts.Any())
             {
                 var cardContainer = sender as StackLayout;
-                // Uses the first shift's start time; an offer with no shifts makes FirstOrDefault
-                // return null here.
+                // Uses the first shift's start time.
                 var firstDate = jobModel.Shifts.FirstOrDefault().FromTime;
                 UpdateShiftCard(cardContainer, jobModel, firstDate);
             }
