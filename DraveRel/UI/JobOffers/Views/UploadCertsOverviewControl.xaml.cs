@@ -117,10 +117,10 @@ namespace DraveRel.UI.JobOffers.Views
         protected override void OnPropertyChanged(string propertyName = null)
         {
             // When the BindingContext changes, the grid is rebuilt only if certificates are
-            // already present. The default value is an empty list.
+            // already present. The default value is an empty list; a null list counts as empty.
             if (propertyName == "BindingContext")
             {
-                if (Certificates.Any())
+                if (Certificates?.Any() == true)
                     CreateCertificatesContainer();
             }
 
