@@ -138,5 +138,13 @@ namespace DraveRel.Tests
         {
             Assert.False(DraveRel.UI.Profile.ViewModels.I9.Pages.AuthorizedRepValidator.IsAuthorizedRepNameValid("Maria", "De La Cruz", "Sam", "De La Cruz De La Cruz"));
         }
+
+        // The worker's own full name, written as usual ("Ana Rivera"), as the representative's
+        // first name is refused.
+        [Fact]
+        public void AuthorizedRep_refuses_the_workers_full_name_as_first_name()
+        {
+            Assert.False(DraveRel.UI.Profile.ViewModels.I9.Pages.AuthorizedRepValidator.IsAuthorizedRepNameValid("Ana", "Rivera", "Ana Rivera", "Okafor"));
+        }
     }
 }

@@ -35,25 +35,25 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
                 return false;
             }
 
-            // These comparisons are ordinal and case-sensitive against lowercased worker names.
-            // For worker "Ann Lee", a first name of "ann lee", "annlee", "lee ann" or "leeann" is
-            // rejected.
-            if (authRepFirstName.Equals($"{firstName.ToLower()} {lastName.ToLower()}"))
+            // The lowercased representative first name is compared with the lowercased worker
+            // names. For worker "Ann Lee", a first name of "Ann Lee", "annlee", "lee ann" or
+            // "LeeAnn" is rejected.
+            if (authRepFirstName.ToLower().Equals($"{firstName.ToLower()} {lastName.ToLower()}"))
             {
                 return false;
             }
 
-            if (authRepFirstName.Equals($"{firstName.ToLower()}{lastName.ToLower()}"))
+            if (authRepFirstName.ToLower().Equals($"{firstName.ToLower()}{lastName.ToLower()}"))
             {
                 return false;
             }
             
-            if (authRepFirstName.Equals($"{lastName.ToLower()} {firstName.ToLower()}"))
+            if (authRepFirstName.ToLower().Equals($"{lastName.ToLower()} {firstName.ToLower()}"))
             {
                 return false;
             }
             
-            if (authRepFirstName.Equals($"{lastName.ToLower()}{firstName.ToLower()}"))
+            if (authRepFirstName.ToLower().Equals($"{lastName.ToLower()}{firstName.ToLower()}"))
             {
                 return false;
             }
