@@ -203,6 +203,24 @@ namespace DraveRel.Tests
             Assert.Equal(I9CurrentI9PageEnum.Section1_ReviewEdit, i9.GetI9CurrentStepAsync().Result);
         }
 
+        // A preparer's state typed before the candidate chooses No is not sent with section 1.
+        [Fact]
+        public void PreparerStateIsNotSentAfterChoosingNoPreparer()
+        {
+            var section1 = I9SectionRuleTests.FilledEmployeeInfo();
+            section1.CitizenshipAttestation.Value = CitizenshipEnum.UsCitizen;
+            app.Open(() => new I9PreparerTranslatorPage(section1));
+            app.Screen();
+            Screen.Tap("UsedPreparerYesButton");
+            Screen.Type("PreparerStateEntry", "NM");
+            Screen.Tap("UsedPreparerNoButton");
+            Assert.StartsWith("I9Section1ReviewEditPage", app.Screen());
+            Screen.Tap("_button");
+            Assert.StartsWith("I9Section2Tutorial1Page", app.Screen());
+            Assert.True(app.Sent("POST", "/profile/i9verification", "Rivera"));
+            Assert.False(app.Sent("POST", "/profile/i9verification", "\"NM\""));
+        }
+
         // The phone cannot store section 1 (its cache file cannot be written): choosing no
         // preparer shows the saving error and the candidate stays on the preparer page.
         [Fact]

@@ -144,6 +144,7 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
                 Section1.PreparerLastName.Value = null;
                 Section1.PreparerAddress.Value = null;
                 Section1.PreparerCityOrTown.Value = null;
+                Section1.PreparerState.Value = null;
                 Section1.PreparerZipCode.Value = null;
                 Section1.PreparerSelectedSecurityQuestion.Value = I9SecurityQuestionEnum.Unknown;
                 Section1.PreparerSecurityQuestionAnswer.Value = null;
