@@ -201,8 +201,8 @@ namespace DraveRel.UI.Profile.ViewModels.I9.Pages
 
             UpdatePickerIndexesFromSection1Values();
 			
-			// This evaluates the employee-info section, not the preparer section.
-			IsPageValid = Section1.IsEmployeeInfoSectionValid(runValidation: true); 
+			// Validity is refreshed with error states shown once the picker indexes are restored.
+			IsPageValid = Section1.IsPreparerTranslatorSectionValid(runValidation: true); 
         }
         
         void UpdatePickerIndexesFromSection1Values()
