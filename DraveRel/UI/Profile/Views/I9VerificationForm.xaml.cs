@@ -582,10 +582,10 @@ namespace DraveRel.UI.Profile.Views
                                 _vm.UploadDiplomaText = Path.GetFileName(path);
                             }
 
-                            // The entry at index 1 of the item source is the one
-                            // DocumentCalssification treats as List B. Index 2 is treated as List
-                            // A.
-                            _vm.SelectedDocument = _vm.Get_I9VerificationDetailItemsSource()[1];
+                            // The saved list picks the entry: index 2 is the one
+                            // DocumentCalssification treats as List A, index 1 as List B, and
+                            // index 0 falls to List C.
+                            _vm.SelectedDocument = _vm.Get_I9VerificationDetailItemsSource()[_vm.Get_I9VerificationDetailModel().I9EmployeeDocument.list_a == true ? 2 : _vm.Get_I9VerificationDetailModel().I9EmployeeDocument.list_b == true ? 1 : 0];
                         }
                         DocumentCalssification();
                     }
