@@ -239,6 +239,26 @@ namespace DraveRel.Tests
             Assert.DoesNotContain(app.Requests, r => r.Path.EndsWith("/104/checkIn") || r.Path.EndsWith("/105/checkIn"));
         }
 
+        // On a phone east of UTC the shifts load, one whose last part has no end time (106)
+        // included.
+        [Fact]
+        public void ShiftsLoadEastOfUtcWithAPartWithoutEndTime()
+        {
+            var tz = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                TimeSheetService.Instance().ReloadShiftsData(DateTime.Now, true).Wait();
+                Assert.Equal(DateTime.MinValue, Shift(106).AllShifts[1].toTime.DateTime);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", tz);
+                TimeZoneInfo.ClearCachedData();
+            }
+        }
+
         // The legacy job tracker, opened for a shift as its constructor takes it: tapping the
         // check-in stage asks for the time in a popup, and confirming sends the check-in.
         [Fact]

@@ -409,14 +409,14 @@ namespace DraveRel.Candidate.Business
                         {
                             // Same object as subShift, so the server list is changed in place.
                             var allShift = subShift;
-                            // DateTime.MinValue is kept as the "not set" marker rather than
+                            // DateTimeOffset.MinValue is kept as the "not set" marker rather than
                             // converted to local time. Converting it could move it off MinValue
                             // and break every MinValue check in this class.
                             allShift.fromTime =
-                                (subShift.fromTime.DateTime != DateTime.MinValue) ? subShift.fromTime.LocalDateTime : DateTime.MinValue;
+                                (subShift.fromTime.DateTime != DateTime.MinValue) ? subShift.fromTime.LocalDateTime : DateTimeOffset.MinValue;
 
                             allShift.toTime =
-                                (subShift.toTime.DateTime != DateTime.MinValue) ? subShift.toTime.LocalDateTime : DateTime.MinValue;
+                                (subShift.toTime.DateTime != DateTime.MinValue) ? subShift.toTime.LocalDateTime : DateTimeOffset.MinValue;
 
                             breakList.Add(allShift);
                         }
