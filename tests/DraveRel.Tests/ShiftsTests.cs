@@ -239,6 +239,19 @@ namespace DraveRel.Tests
             Assert.DoesNotContain(app.Requests, r => r.Path.EndsWith("/104/checkIn") || r.Path.EndsWith("/105/checkIn"));
         }
 
+        // A meal break whose planned window is running, on a shift clocked in, is the tracker's
+        // next step, pending (orange), not disabled.
+        [Fact]
+        public void RunningMealBreakIsPendingOnTheTracker()
+        {
+            TimeSheetService.Instance().ReloadShiftsData(DateTime.Now, true).Wait();
+            Shift(103).BreakDetails[0].PlannedBreakEndTime = DateTime.Now.AddMinutes(30);
+
+            var meal = TimeSheetService.Instance().GetYouJobTrackerItem(103).JobTrackerItemList.Single(m => m.ActionType == YouTrackerActionType.MealBreak);
+            Assert.Equal(YouTrackerStatus.Pending, meal.TrackerStatus);
+            Assert.Equal(JobTrackerAnimationType.Orange, meal.AnimationType);
+        }
+
         // On a phone east of UTC the shifts load, one whose last part has no end time (106)
         // included.
         [Fact]

@@ -1053,7 +1053,7 @@ namespace DraveRel.Candidate.Business
                 {
                     // Active meal step: the animation depends on where the planned start and end
                     // fall relative to now.
-                    if (breakItem.PlannedBreakEndTime < DateTime.Now && breakItem.PlannedBreakStartTime > DateTime.Now)
+                    if (breakItem.PlannedBreakEndTime > DateTime.Now && breakItem.PlannedBreakStartTime < DateTime.Now)
                     {
                         model.ActionType = YouTrackerActionType.MealBreak;
                         model.TrackerStatus = YouTrackerStatus.Pending;
