@@ -16,7 +16,8 @@ using Xunit;
 namespace DraveRel.Tests
 {
     // The app signed in as candidate 42 in the US, against DashboardData/Server (or
-    // DashboardData/Survey, DashboardData/Disabled, DashboardData/Vaccine: a verified profile).
+    // DashboardData/Survey, DashboardData/Disabled, DashboardData/Vaccine: a verified profile,
+    // DashboardData/Rsvp: a shift under way and one to answer).
     [Collection(AppCollection.Name)]
     public class DashboardTests
     {
@@ -273,6 +274,23 @@ namespace DraveRel.Tests
 
             Assert.True(cancelled.Wait(5000) && cancelled.Result);
             Assert.True(app.Sent("POST", "/assignment/Candidates/42/ShiftConfirm", "\"reasonCode\":\"Other\",\"reasonText\":\"Car broke down\""));
+        }
+
+        // A shift cancelled from the RSVP tile leaves the stored shifts without its job order,
+        // and with the others, the one under way included (DashboardData/Rsvp).
+        [Fact]
+        public void RsvpCancelKeepsTheShiftUnderWayStored()
+        {
+            ShowDashboard("Rsvp");
+            app.Screen();
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_rsvp_cant_make_it"));
+            DraveRel.Platform.Screen.Tap("cell");
+            DraveRel.Platform.Screen.Type(Localize.GetString("res_cand_cancellation_other_placeholder"), "Car broke down");
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_rsvp_cancel_submit"));
+            app.Screen();
+
+            var stored = new Candidate.Data.CacheServiceAgent().ReadDataFromCache<System.Collections.Generic.List<MyShiftDetails>>("AssignmentData.json").Result;
+            Assert.Equal(new[] { 7230 }, stored.Select(s => s.TimesheetId));
         }
     }
 }

@@ -74,14 +74,14 @@ namespace DraveRel.Business.Implementation.TileConditionMatchers
         /// </summary>
         public async Task DropJobOrderShifts(int jobOrderId)
         {
-            var shifts = await GetCurrentShiftList();
-            // The saved list is the filtered one, so shifts that have already started are left out
-            // of the rewritten cache as well.
+            var shifts = await GetCurrentShiftList(false);
+            // The saved list is the whole one, so shifts that have already started stay in the
+            // rewritten cache.
             shifts?.RemoveAll(s => s.JobOrderId == jobOrderId);
             await _cacheAgent.SaveDataToCache("AssignmentData.json", shifts, true);
         }
 
-        private async Task<System.Collections.Generic.List<Models.MyShiftDetails>> GetCurrentShiftList()
+        private async Task<System.Collections.Generic.List<Models.MyShiftDetails>> GetCurrentShiftList(bool upcomingOnly = true)
         {
             var list = Candidate.Business.TimeSheetService.Instance().ReturnShiftDetails();
 
@@ -91,8 +91,9 @@ namespace DraveRel.Business.Implementation.TileConditionMatchers
                 list = await _cacheAgent.ReadDataFromCache<System.Collections.Generic.List<Models.MyShiftDetails>>("AssignmentData.json", true);
             }
 
-            // Keeps only shifts that have not yet reached their planned start.
-            return list?.Where(s => s.PlannedCheckInTime >= DateTime.Now).ToList();
+            // Keeps only shifts that have not yet reached their planned start, unless upcomingOnly
+            // is false.
+            return list?.Where(s => !upcomingOnly || s.PlannedCheckInTime >= DateTime.Now).ToList();
         }
 
         private bool IsShiftPreRSVP(Models.MyShiftDetails shift, DateTime now)
