@@ -109,7 +109,7 @@ namespace DraveRel.UI.DashBoard.Views.Tiles
         /// </summary>
         public Thickness MainPadding
         {
-            get => (Thickness)GetDoubleValueFromResource();
+            get => GetValueFromResource<Thickness>();
             set => SetValueToResource(value: value);
         }
 
