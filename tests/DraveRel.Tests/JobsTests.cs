@@ -106,8 +106,8 @@ namespace DraveRel.Tests
             Assert.Equal(2, app.Requests.Count(r => r.Path.EndsWith("/reserve")));
         }
 
-        // The upload sheet of a certificate that already has a document, left by Cancel, keeps
-        // that document in the profile.
+        // The upload sheet of a certificate that already has a document, left by Cancel, or a
+        // gallery left without a picture, keeps that document in the profile.
         [Fact]
         public void CancelledCertificateUploadKeepsTheDocument()
         {
@@ -125,6 +125,11 @@ namespace DraveRel.Tests
             DraveRel.Platform.Screen.Tap("UploadLabel");
             app.Screen();
             DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_profilephoto_cancelBtn"));
+            app.Screen();
+            Plugin.Media.MediaImplementation.FilePath = null;
+            DraveRel.Platform.Screen.Tap("UploadLabel");
+            app.Screen();
+            DraveRel.Platform.Screen.Tap(Localize.GetString("res_cand_profilephoto_chooseBtn"));
             app.Screen();
             var document = ProfileService.Instance().ProfileDetails.profileDocumentsUrlList.First(d => d.DocumentName == "Food Handler");
             Assert.Equal("https://docs.example.org/foodhandler.pdf", document.Url);

@@ -158,6 +158,7 @@ namespace DraveRel.UI.JobOffers.ViewModels
             if (action != null && action != cancel)
             {
                 (CertificationBoxWorkflowStatus status, string url) result = (CertificationBoxWorkflowStatus.DataNotFound, string.Empty);
+                var previous = (certBox.CertStatus, certBox.DocumentUrl);
                 
                 // Shows the uploading state while the picker and the upload are awaited.
                 certBox.CertStatus = CertificationBoxWorkflowStatus.Uploading;
@@ -176,6 +177,10 @@ namespace DraveRel.UI.JobOffers.ViewModels
                 }
 
                 certBox.IsCertUploading = false;
+                // A picker left without a file puts back the status and URL the certificate had,
+                // unless a delete has cancelled the upload meanwhile.
+                if (result.status == CertificationBoxWorkflowStatus.DataNotFound && certBox.CertStatus == CertificationBoxWorkflowStatus.Uploading)
+                    result = previous;
                 certBox.DocumentUrl = result.url;
                 certBox.CertStatus = result.status;
                 // The cell shows Uploaded, but the stored tag and profile record ToBeValidated, so
