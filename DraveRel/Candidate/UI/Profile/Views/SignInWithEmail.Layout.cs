@@ -18,9 +18,9 @@ namespace DraveRel.Candidate.UI.Profile.Views
        
         public void FocusedItem(object sender, FocusEventArgs e)
         {
-            // The sender's Id is parsed to an int and matched against Entries, so each entry's Id
-            // must hold the matching enum number.
-            switch (int.Parse(((Entry)sender).Id.ToString()))
+            // The sender is matched against the email and password entries (an element's Id is a
+            // Guid, not an Entries number); any other entry matches no case.
+            switch (sender == can_profile_login_emailEntry ? (int)Entries.Email : sender == can_profile_login_pswdEntry ? (int)Entries.Password : -1)
             {
                 case (int)Entries.Email:
                     can_profile_login_emailBoxView.HeightRequest = 2;
