@@ -431,6 +431,17 @@ namespace DraveRel.Tests
             Assert.Equal(shown, new DraveRel.Business.Implementation.TileConditionMatchers.USComplainceTileConditionMatcher().IsConditionMet().Result);
         }
 
+        // A profile with roles in two categories counts the roles of both.
+        [Fact]
+        public void RolesOfEveryCategoryAreCounted()
+        {
+            app.UseData("ProfileData/TwoCategories");
+            Settings.applySettings(AppConstants.CANDIDATE_ID, "42");
+            ProfileService.Instance().GetProfileDetails().Wait();
+
+            Assert.Equal(3, ProfileService.Instance().SelectedRoleCount);
+        }
+
         // (UK): for an account of the UK market (ProfileData/UK) the home address is found by its
         // postcode at the back end's stand-in of the postcode look-up; the address picked is saved.
         [Fact]

@@ -181,7 +181,7 @@ namespace DraveRel.Candidate.Business
                     {
                         if(item.roleDetails!=null && item.roleDetails.Count>0)
                         {
-                            profileRoleCount = item.roleDetails.Count;
+                            profileRoleCount += item.roleDetails.Count;
                         }
                     }
                 }
