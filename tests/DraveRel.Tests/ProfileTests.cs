@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DraveRel.Candidate.Business;
@@ -440,6 +441,27 @@ namespace DraveRel.Tests
             ProfileService.Instance().GetProfileDetails().Wait();
 
             Assert.Equal(3, ProfileService.Instance().SelectedRoleCount);
+        }
+
+        // (legacy) In a job's document flow a cancelled photo pick turns submit on; a tap on it
+        // then sends nothing and stays on the photo page, the photo not taken as uploaded.
+        [Fact]
+        public void PhotoStepWithThePickCancelledUploadsNothing()
+        {
+            Plugin.Media.MediaImplementation.FilePath = null;
+            var pending = new List<Candidate.Models.ApplicableTagModel> { new Candidate.Models.ApplicableTagModel { TagID = "t-photo", TagType = WorkFlowStepType.ProfilePhoto, Tapped = true }, new Candidate.Models.ApplicableTagModel { TagID = "t-cv", TagType = WorkFlowStepType.CV } };
+            app.Open(() => new UploadPhoto(EventFlow.JobApply, pending));
+            app.Screen();
+            Screen.Tap("button#1");
+            app.Screen();
+            Screen.Tap(Localize.GetString("res_cand_profilephoto_chooseBtn"));
+            app.Screen();
+            Screen.Tap(Localize.GetString("res_cand_ok"));
+            app.Screen();
+            Screen.Tap("uit_cand_profile_uploadPhoto_submitBtn");
+
+            Assert.StartsWith("UploadPhoto", app.Screen());
+            Assert.False(app.Sent("POST", "/profile/Candidates/42/Document/"));
         }
 
         // (UK): for an account of the UK market (ProfileData/UK) the home address is found by its

@@ -578,10 +578,12 @@ namespace DraveRel.Candidate.UI.Profile.Views
                 // stop a NullReferenceException when no photo was chosen. FirstOrDefault is safe
                 // here because both callers add exactly one page before calling.
                 if (documentRequest != null && documentRequest.document != null && documentRequest.document.documentPages != null && documentRequest.document.documentPages.FirstOrDefault().content != null && documentRequest.document.documentPages.FirstOrDefault().content.Length != 0)
+                {
                     await vm.Upload(documentRequest);
-                // With no photo bytes the method still returns true, so the flow moves on without
-                // any upload call.
-                return true;
+                    return true;
+                }
+                // With no photo bytes nothing is uploaded, so false keeps the user on this page.
+                return false;
             }
             catch (Exception ex)
             {
