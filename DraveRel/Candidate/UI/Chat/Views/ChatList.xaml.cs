@@ -113,7 +113,7 @@ namespace DraveRel.Candidate.UI.Chat.Views
 		/// CallerMemberName makes each property's own name its key in this page's Resources. A get
 		/// before any set returns the type's default, which is 0.
 		/// </summary>
-		protected Thickness MainContainerPadding { get { return (Thickness)GetDoubleValueFromResource(); } set { SetValueToResource(value: value); } }
+		protected Thickness MainContainerPadding { get { return GetValueFromResource<Thickness>(); } set { SetValueToResource(value: value); } }
 		protected double ExtraBigFont { get { return GetDoubleValueFromResource(); } set { SetValueToResource(value: value); } }
 		protected double BigFont { get { return GetDoubleValueFromResource(); } set { SetValueToResource(value: value); } }
 		protected double MediumFont { get { return GetDoubleValueFromResource(); } set { SetValueToResource(value: value); } }
